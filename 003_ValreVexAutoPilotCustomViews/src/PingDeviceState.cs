@@ -1,0 +1,16 @@
+namespace ValreVex.AutoPilot.CustomViews
+{
+    /// <summary>
+    /// The result of pinging a device for the Ping command.
+    /// </summary>
+    public enum PingDeviceState
+    {
+        On,
+        Offline,
+        /// <summary>
+        /// A reply came back, but later than allowed.
+        /// </summary>
+        ResponseTooLong,
+        MissingResponse
+    }
+}

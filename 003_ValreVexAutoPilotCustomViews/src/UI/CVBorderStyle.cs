@@ -1,0 +1,35 @@
+using Infragistics.Win;
+
+namespace ValreVex.AutoPilot.CustomViews.UI
+{
+    /// <summary>
+    /// Specifies the border style of a component.
+    /// </summary>
+    public enum CVBorderStyle
+    {
+        /// <summary>
+        /// Specifies a control without a border.
+        /// </summary>
+        None,
+
+        /// <summary>
+        /// This choice is recommended because it gives a 3D look to the control.
+        /// </summary>
+        XPStyle,
+
+        /// <summary>
+        /// Specifies that the component displays with a flat border
+        /// </summary>
+        Flat,
+
+        /// <summary>
+        /// Specifies that the component displays with a raised border
+        /// </summary>
+        Raised,
+
+        /// <summary>
+        /// Specifies that the component displays with a sunken border
+        /// </summary>
+        Sunken
+    }
+}

@@ -1,0 +1,9 @@
+namespace ValreVex.AutoPilot.Framework
+{
+    public enum AutoPilotSystemFolder
+    {
+        Mibs,
+        Templates,
+        CustomViewTemplates
+    }
+}

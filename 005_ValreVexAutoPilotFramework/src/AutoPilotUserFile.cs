@@ -1,0 +1,29 @@
+namespace ValreVex.AutoPilot.Framework
+{
+    public enum AutoPilotUserFile
+    {
+        SecurityTest,
+        LogDatabase,
+        IncomingCallSettings,
+        Networks,
+        NetworkDevices,
+        AuthCodeArchive,
+        ConfigPassword,
+        SubordinateAlarmsDefinitions,
+        ChartCache,
+        Licenses,
+        ApplicationEventLog,
+        CustomViewWindowSettings,
+        LegacyEmailAlarms,
+        EmailAlarmSettings,
+        FlexDocking,
+        DefaultLogDatabase,
+        AccessLogDatabase,
+        VirtualChartCache,
+        PidValidatorLog,
+        UserConfigBackup,
+        DockingManager,
+        ApiServerConnections,
+        TowerLightMonitors
+    }
+}

@@ -1,0 +1,9 @@
+using ValreVex.RemoteControls.ObjectModel;
+
+namespace ValreVex.AutoPilot.Framework
+{
+    public interface IConnectionManager
+    {
+        bool ConnectAutomaticallyIfNeeded(IUserConnectable site);
+    }
+}

@@ -1,0 +1,7 @@
+namespace ValreVex.AutoPilot.Framework
+{
+    public interface IPopupManager
+    {
+        void Popup();
+    }
+}

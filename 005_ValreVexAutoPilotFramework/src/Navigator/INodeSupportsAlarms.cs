@@ -1,0 +1,7 @@
+namespace ValreVex.AutoPilot.Framework.Navigator
+{
+    public interface INodeSupportsAlarms
+    {
+        void ShowAlarmList();
+    }
+}

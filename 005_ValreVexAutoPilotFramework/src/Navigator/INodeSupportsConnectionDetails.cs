@@ -1,0 +1,8 @@
+namespace ValreVex.AutoPilot.Framework.Navigator
+{
+    public interface INodeSupportsConnectionDetails
+    {
+        bool CanShowConnectionDetails { get; }
+        void ShowConnectionDetails();
+    }
+}

@@ -1,0 +1,7 @@
+namespace ValreVex.AutoPilot.Framework.Navigator
+{
+    public interface INodeSupportsToolTip
+    {
+        string GetToolTip();
+    }
+}

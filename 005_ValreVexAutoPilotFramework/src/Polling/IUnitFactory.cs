@@ -1,0 +1,9 @@
+using ValreVex.RemoteControls.ObjectModel;
+
+namespace ValreVex.AutoPilot.Framework.Polling
+{
+    public interface IUnitFactory
+    {
+        IUnitPoller Create(ISupportsPolling unit);
+    }
+}

@@ -1,0 +1,213 @@
+using System;
+
+namespace ValreVex.AutoPilot.Jet.ObjectSettings
+{
+	/// <summary>
+	/// These are bit flags. ArcPlus covers both versions 2 and 3, and All is 0x1F.
+	/// </summary>
+	[Flags]
+	public enum TargetSystems
+	{
+		None = 0,
+		JetNative = 0x1,
+		ArcPlusVersion2 = 0x2,
+		ArcPlusVersion3 = 0x4,
+		ArcPlus = ArcPlusVersion2 | ArcPlusVersion3,
+		Gsc = 0x8,
+		ArcSolo = 0x10,
+		All = JetNative | ArcPlusVersion2 | ArcPlusVersion3 | Gsc | ArcSolo
+	}
+
+	/// <summary>
+	/// Describes a data type that can be displayed in the
+	/// property grid.
+	/// </summary>
+	/// <remarks>
+	/// These are the fundamental types: integer, float, string, date-time - their
+	/// strongly typed objects.
+	/// </remarks>
+	public enum FlowchartObjectPropertyType
+	{
+		/// <summary>
+		/// The values are numbered by their position, so adding one in the middle renumbers every
+		/// value after it.
+		/// </summary>
+		NetworkName,
+		SiteId,
+		Macro,
+		InputChannel,
+		MeterChannel,
+		StatusChannel,
+		CommandChannel,
+		CommandDuration,
+		Double,
+		Integer,
+		Date,
+		Time,
+		DayOfWeek,
+		Calendar,
+		CalendarTime,
+		Operator,
+		EqualityOperator,
+		OffOn,
+		RelayState,
+		AlarmSeverity,
+		DialoutList,
+		EmailList,
+		InputChannelType,
+		MuteState,
+		MeterLimit,
+		EsiPhrase,
+		String,
+		Flowchart,
+		LongString,
+		EmailTemplate,
+		LeftSideTypedValue,
+		RightSideTypedValue,
+		CustomView,
+		WindowState,
+		ShowCustomView,
+		TimerChannel,
+		Month,
+		DayOfMonth
+	}
+
+	/// <summary>
+	/// Provides an enumeration of all the supported AutoPilot objects
+	/// that can be utilized in a flowchart.
+	/// </summary>
+	public enum FlowchartSettingsObjectType
+	{
+		/// <summary>
+		/// If these are stored as integers, insert new values only at the end.
+		/// </summary>
+		None,
+		IfValue,
+		IfNewValue,
+		IfStatus,
+		IfNewStatus,
+		IfRelayState,
+		IfAlarm,
+		IfMaintMode,
+		Raise,
+		Lower,
+		Alarm,
+		SetMute,
+		SetLimit,
+		IfDate,
+		IfTime,
+		IfCalendarTime,
+		IfDay,
+		IfMemory,
+		SetMemory,
+		Increment,
+		Decrement,
+		IfMacro,
+		SetMacro,
+		Wait,
+		Message,
+		SendEmail,
+		SpeakPhrase,
+		SetFlowchart,
+		IfFlowchart,
+		SendNativeEmail,
+		TakeLog,
+		ClearAlarms,
+		LogMessage,
+		If,
+		Set,
+		EmailReport,
+		CommentText,
+		AlarmSolo,
+		TakeCapture,
+
+		OpenCustomView,
+		CloseCustomView,
+
+		StartTimer,
+		StopTimer,
+		ResetTimer,
+
+		IfMonth,
+		IfDayOfMonth,
+		SetSiteLimits
+	}
+
+	public enum FlowchartOperator
+	{
+		Equals,
+		NotEquals,
+		LessThan,
+		GreaterThan
+	}
+
+	public enum FlowchartEqualityOperator
+	{
+		Equals,
+		NotEquals
+	}
+
+	/// <summary>
+	/// This has the same members in the same order as FlowchartCalendarTime, so a cast between them
+	/// maps by position.
+	/// </summary>
+	public enum CalendarTime
+	{
+		PreSunrise,
+		Sunrise,
+		Sunset,
+		PostSunset,
+		User1,
+		User2
+	}
+
+	public enum OffOn
+	{
+		Off,
+		On
+	}
+
+	public enum InputChannelType
+	{
+		Status,
+		Meter
+	}
+
+	public enum RelayState
+	{
+		/// <summary>
+		/// The numbers are set explicitly, so they stay stable if the members are reordered.
+		/// </summary>
+		Off = 0,
+		Raised = 1,
+		Lowered = 2
+	}
+
+	public enum MuteState
+	{
+		Muted,
+		Unmuted
+	}
+
+	public enum AlarmSeverity
+	{
+		Warning,
+		Critical
+	}
+
+	public enum MeterLimit
+	{
+		LowCritical,
+		LowWarning,
+		HighWarning,
+		HighCritical
+	}
+
+    public enum CustomViewWindowState
+    {
+        Normal,
+        Minimized,
+        Maximized,
+        AutoPilotView
+    }
+}

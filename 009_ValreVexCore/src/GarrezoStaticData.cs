@@ -1,0 +1,7 @@
+namespace ValreVex.Core
+{
+    public static class GarrezoStaticData
+    {
+        public static bool SendPidsToRedis=false;
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ValreVex.Core
+{
+    public interface IDateTimeProvider
+    {
+        DateTime Now
+        {
+            get;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ValreVex.Core
+{
+    public interface IDefinesConstructorDictionaryKey<T>
+    {
+        T DictionaryKey { get; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ValreVex.Core
+{
+    public interface ILockHelper : IDisposable
+    {
+        ILockableObject Parent
+        {
+            get;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ValreVex.Core
+{
+    public interface IWritable
+    {
+        byte[] GetBytes();
+    }
+}

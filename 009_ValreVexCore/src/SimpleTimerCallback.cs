@@ -1,0 +1,3 @@
+namespace ValreVex.Core {
+    public delegate void SimpleTimerCallback();
+}

@@ -1,0 +1,9 @@
+using System.Xml.XPath;
+
+namespace ValreVex.RemoteControls.Arc16
+{
+    public interface ISupportsLoad
+    {
+        void Load(IXPathNavigable xml);
+    }
+}

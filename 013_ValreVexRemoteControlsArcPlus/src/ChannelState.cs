@@ -1,0 +1,21 @@
+namespace ValreVex.RemoteControls.ArcPlus
+{
+	/// <summary>
+	/// Represents the possible state of a channel.
+	/// </summary>
+	public enum ChannelState
+	{
+		/// <summary>
+		/// Gets the value of 'nonexistent'.
+		/// </summary>
+		Nonexistent,
+		/// <summary>
+		/// Gets a value of 'online'.
+		/// </summary>
+		Online,
+		/// <summary>
+		/// Gets a value of 'missing'.
+		/// </summary>
+		Missing,
+	}
+}

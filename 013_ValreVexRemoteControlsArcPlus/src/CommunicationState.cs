@@ -1,0 +1,10 @@
+namespace ValreVex.RemoteControls.ArcPlus
+{
+	public enum CommunicationState
+	{
+		Connecting,
+		VerifyingPassword,
+		ReadingConfiguration,
+		Connected
+	}
+}

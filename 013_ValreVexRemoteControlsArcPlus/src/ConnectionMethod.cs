@@ -1,0 +1,10 @@
+namespace ValreVex.RemoteControls.ArcPlus
+{
+	public enum ConnectionMethod
+	{
+		Tcp,
+		Modem,
+		Rs232,
+		Arcadia
+	}
+}

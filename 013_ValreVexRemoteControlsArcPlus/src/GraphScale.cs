@@ -1,0 +1,8 @@
+namespace ValreVex.RemoteControls.ArcPlus
+{
+    public enum GraphScale
+    {
+        Minutes,
+        Hours,
+    }
+}

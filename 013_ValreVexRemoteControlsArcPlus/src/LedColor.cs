@@ -1,0 +1,13 @@
+namespace ValreVex.RemoteControls.ArcPlus
+{
+	/// <summary>
+	/// Represents the possible LED colors.
+	/// </summary>
+	public enum LedColor
+	{
+		Dark,
+		Red,
+		Green,
+		Amber
+	}
+}

@@ -1,0 +1,9 @@
+namespace ValreVex.RemoteControls.ArcPlus
+{
+	public enum MacroOverrideOperation
+	{
+		None,
+		Start,
+		Stop,
+	}
+}

@@ -1,0 +1,9 @@
+namespace ValreVex.RemoteControls.ArcPlus
+{
+	public enum PeripheralCurrentState
+	{
+		NotInstalled,
+		Installed,
+		Missing,
+	}
+}

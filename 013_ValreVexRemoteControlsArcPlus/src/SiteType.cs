@@ -1,0 +1,10 @@
+namespace ValreVex.RemoteControls.ArcPlus
+{
+	public enum SiteType
+	{
+		Invalid,
+		LocalArcPlus,
+		RemoteArcPlus,
+		Arc16
+	}
+}

@@ -1,0 +1,97 @@
+namespace ValreVex.RemoteControls.ArcPlus
+{
+    using ValreVex.RemoteControls.ArcPlus.Protocol;
+
+    /// <summary>
+    /// The settings for the SNMP as manager lower output.
+    /// </summary>
+    public class SnmpAsManagerLowerSettings : SnmpAsManagerOutputOidSetting
+    {
+        /// <summary>
+        /// Upper bound on the number of SNMP object identifiers; it is not used by the properties
+        /// of this class.
+        /// </summary>
+        public const int MaxSnmpOids = 512;
+
+        #region Properties
+
+        /// <summary>
+        /// Gets or sets the Device Agent address.
+        /// </summary>
+        /// <value>The Device Agent address.</value>
+        [RequiredPidProperty]
+        [PidProperty((PidParameter)0x1F71, 1, "5.0.2.4")]
+        public override byte DeviceAgent
+        {
+            // Same layout as the raise settings, but reads parameter 0x1F71 so raise and lower
+            // target their agents independently.
+            get { return (byte)this.ArcData[(PidParameter)0x1F71, this].ToByte(); }
+            set { this.ArcData[(PidParameter)0x1F71, this].SetData(value); }
+        }
+
+        /// <summary>
+        /// Gets or sets the Object Identifier of the variable to send.
+        /// </summary>
+        /// <value>The Object Identifier of the variable to send.</value>
+        [RequiredPidProperty]
+        [PidProperty((PidParameter)0x1F72, 16, "5.0.2.4")]
+        public override byte[] Oid
+        {
+            // Up to 16 bytes are declared; only the first OidLength bytes count as the identifier.
+            get { return (byte[])this.ArcData[(PidParameter)0x1F72, this].Data; }
+            set { this.ArcData[(PidParameter)0x1F72, this].SetData(value); }
+        }
+
+        /// <summary>
+        /// Gets or sets the integer variable.
+        /// </summary>
+        /// <value>The integer variable.</value>
+        [PidProperty((PidParameter)0x1F75, 4, "5.0.2.4")]
+        [RequiredPidProperty]
+        public override int DataArgument
+        {
+            // Stored in four bytes and read back through ToInteger with a cast to int.
+            get { return (int)this.ArcData[(PidParameter)0x1F75, this].ToInteger(); }
+            set { this.ArcData[(PidParameter)0x1F75, this].SetData(value); }
+        }
+
+        /// <summary>
+        /// Gets or sets the type of the data.
+        /// </summary>
+        /// <value>The type of the data.</value>
+        [RequiredPidProperty]
+        [PidProperty((PidParameter)0x1F74, 1, "5.0.2.4")]
+        public override SnmpCommandDataType DataType
+        {
+            // Written as a byte through an explicit cast, so the enum must keep values that fit in
+            // one byte.
+            get { return (SnmpCommandDataType)this.ArcData[(PidParameter)0x1F74, this].ToByte(); }
+            set { this.ArcData[(PidParameter)0x1F74, this].SetData((byte)value); }
+        }
+
+        /// <summary>
+        /// Gets or sets the Object Identifier length of the variable to send.
+        /// </summary>
+        /// <value>The Object Identifier length of the variable to send.</value>
+        [RequiredPidProperty]
+        [PidProperty((PidParameter)0x1F73, 1, "5.0.2.4")]
+        public override byte OidLength
+        {
+            // Must agree with the bytes actually held in Oid, since the two are stored as separate
+            // parameters.
+            get { return (byte)this.ArcData[(PidParameter)0x1F73, this].ToByte(); }
+            set { this.ArcData[(PidParameter)0x1F73, this].SetData(value); }
+        }
+
+        #endregion // Properties
+
+        /// <summary>
+        /// The lower parameters are all in the 0x1F71 to 0x1F75 range; the index is passed to the
+        /// base class unchanged.
+        /// </summary>
+        public SnmpAsManagerLowerSettings(ArcPlusUnit myArcPlus, ushort index)
+            : base(myArcPlus, index)
+        {
+        }
+    }
+}

@@ -1,0 +1,101 @@
+#region Using Declarations
+using ValreVex.RemoteControls.ObjectModel;
+using ValreVex.RemoteControls.ObjectModel.PidData;
+using System;
+using ValreVex.RemoteControls.ArcPlus.Protocol.Packets;
+#endregion
+
+namespace ValreVex.RemoteControls.ArcPlus
+{
+    /// <summary>
+    /// Output command sent when the raise action turns off. Each property maps to its own PID
+    /// parameter.
+    /// </summary>
+    public class SnmpAsManagerRaiseOffSettings : SnmpAsManagerOutputOidSetting
+    {
+        #region Public Properties
+
+        [PidProperty((PidParameter)0x1F66, 1, "5.0.7.0")]
+        [RequiredPidProperty]
+        public override byte DeviceAgent
+        {
+            get
+            {
+                return ArcData[(PidParameter)0x1F66, this].ToByte();
+            }
+            set
+            {
+                ArcData[(PidParameter)0x1F66, this].SetData(value);
+            }
+        }
+
+        /// <summary>
+        /// The OID tail field holds 16 bytes; OidLength says how many of them are used.
+        /// </summary>
+        [PidProperty((PidParameter)0x1F67, 16, "5.0.7.0")]
+        [RequiredPidProperty]
+        public override byte[] Oid
+        {
+            get
+            {
+                return ArcData[(PidParameter)0x1F67, this].Data;
+            }
+            set
+            {
+                ArcData[(PidParameter)0x1F67, this].SetData(value);
+            }
+        }
+
+        /// <summary>
+        /// The argument is 4 bytes wide, so it can carry an IP address or a 32-bit integer.
+        /// </summary>
+        [PidProperty((PidParameter)0x1F6A, 4, "5.0.7.0")]
+        [RequiredPidProperty]
+        public override Int32 DataArgument
+        {
+            get
+            {
+                return ArcData[(PidParameter)0x1F6A, this].ToInteger();
+            }
+            set
+            {
+                ArcData[(PidParameter)0x1F6A, this].SetData(value);
+            }
+        }
+
+        [PidProperty((PidParameter)0x1F69, 1, "5.0.7.0")]
+        [RequiredPidProperty]
+        public override SnmpCommandDataType DataType
+        {
+            get
+            {
+                return (SnmpCommandDataType)ArcData[(PidParameter)0x1F69, this].ToByte();
+            }
+            set
+            {
+                ArcData[(PidParameter)0x1F69, this].SetData((byte)value);
+            }
+        }
+
+        [PidProperty((PidParameter)0x1F68, 1, "5.0.7.0")]
+        [RequiredPidProperty]
+        public override byte OidLength
+        {
+            get
+            {
+                return ArcData[(PidParameter)0x1F68, this].ToByte();
+            }
+            set
+            {
+                ArcData[(PidParameter)0x1F68, this].SetData(value);
+            }
+        }
+
+        #endregion
+
+        public SnmpAsManagerRaiseOffSettings(ArcPlusUnit myArcPlus, UInt16 index) : base(myArcPlus, index)
+        {
+
+        }
+    }
+}

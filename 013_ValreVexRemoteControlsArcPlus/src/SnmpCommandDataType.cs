@@ -1,0 +1,13 @@
+namespace ValreVex.RemoteControls.ArcPlus
+{
+	public enum SnmpCommandDataType
+	{
+		Integer,
+		IpAddress,
+		Counter,
+		String,
+		MeterChannel,
+		StatusChannel,
+		Unsigned
+	}
+}

@@ -1,0 +1,8 @@
+namespace ValreVex.RemoteControls.ArcPlus
+{
+	public enum StatusCalculationType
+	{
+		Normal,
+		Average
+	}
+}

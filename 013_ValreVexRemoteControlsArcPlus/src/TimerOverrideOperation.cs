@@ -1,0 +1,10 @@
+namespace ValreVex.RemoteControls.ArcPlus
+{
+	public enum TimerOverrideOperation
+	{
+		None,
+		Start,
+		Stop,
+		Reset
+	}
+}

@@ -1,0 +1,11 @@
+namespace ValreVex.RemoteControls.ArcPlus.IO
+{
+    public enum FirmwareLoadState
+    {
+        Loading,
+        Complete,
+        FileError,
+        TcpError,
+    }
+
+}

@@ -1,0 +1,10 @@
+namespace ValreVex.RemoteControls.ArcPlus.Protocol {
+   public enum AckState {
+      /// <summary>
+      /// Zero means no valid state was read.
+      /// </summary>
+      Invalid  = 0,
+      DataAccepted = 1,
+      DataRejected = 2
+   }
+}

@@ -1,0 +1,9 @@
+namespace ValreVex.RemoteControls.ArcPlus.Protocol {
+   public enum ArcPlusAlarmSeverity {
+      /// <summary>
+      /// Warning is 0 and Critical is 1.
+      /// </summary>
+      Warning, 
+      Critical
+   }
+}

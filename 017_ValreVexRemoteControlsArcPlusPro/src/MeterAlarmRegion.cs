@@ -1,0 +1,13 @@
+namespace ValreVex.RemoteControls.ArcPlus.Protocol {
+   public enum MeterAlarmRegion {
+      /// <summary>
+      /// Regions rise in order from low critical to high critical, with 0 unknown.
+      /// </summary>
+      Unknown = 0,
+      LowCritical = 1,
+      LowWarning = 2,
+      Normal = 3,
+      HighWarning = 4,
+      HighCritical = 5
+   }
+}

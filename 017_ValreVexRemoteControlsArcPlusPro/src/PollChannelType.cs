@@ -1,0 +1,11 @@
+namespace ValreVex.RemoteControls.ArcPlus.Protocol {
+   public enum PollChannelType {
+      /// <summary>
+      /// Order sets the values 0 to 3 and must not change.
+      /// </summary>
+      System = 0,
+      Status,
+      Meter,
+      Command
+   }
+}

@@ -1,0 +1,13 @@
+namespace ValreVex.RemoteControls.Gsc
+{
+    public enum AddedUnitState
+    {
+        QueryUnitStatus,
+        QueryMacroStatus,
+        TakeCapture,
+        QueryModemVersion,
+        DirectoryListing,
+        DownloadConfiguration,
+        Connected
+    }
+}

@@ -1,0 +1,9 @@
+namespace ValreVex.RemoteControls.Gsc
+{
+    public enum ConnectionMethod
+    {
+        Direct,
+        Tcp,
+        Dialup
+    }
+}

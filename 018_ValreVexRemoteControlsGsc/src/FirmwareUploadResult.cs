@@ -1,0 +1,13 @@
+namespace ValreVex.RemoteControls.Gsc
+{
+    public enum FirmwareUploadResult
+    {
+        Success,
+        Canceled,
+        PortOpenFailed,
+        InvalidPassword,
+        AccessDenied,
+        UploadError,
+        ConnectionLost
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Xml;
+using ValreVex.RemoteControls.ObjectModel;
+
+namespace ValreVex.RemoteControls.Gsc
+{
+    [NetworkTypeNameAttribute("Gsc")]
+    public class GscNetwork
+        : NetworkBase
+    {
+        public GscNetwork()
+            : base() { }
+
+        public GscNetwork(String networkName)
+            : base(networkName) { }
+
+        /// <summary>
+        /// Builds the network from XML. Only the first Sites/Site node is loaded, and the null
+        /// check runs only after the base constructor has already received the node.
+        /// </summary>
+        public GscNetwork(XmlNode parentNode)
+            : base(parentNode)
+        {
+            if (parentNode == null)
+            {
+                throw new ArgumentNullException("parentNode");
+            }
+
+            Sites.Add(new GscSite(parentNode.SelectSingleNode("Sites/Site")));
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ValreVex.RemoteControls.Gsc
+{
+    public enum LoggingMethod
+    {
+        Direct,
+        Captures
+    }
+}

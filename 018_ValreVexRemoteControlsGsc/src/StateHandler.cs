@@ -1,0 +1,4 @@
+namespace ValreVex.RemoteControls.Gsc
+{
+    public delegate void StateHandler();
+}

@@ -1,0 +1,40 @@
+using System;
+using ValreVex.Core.Encryption;
+using ValreVex.Core.IO;
+using ValreVex.Radios;
+
+namespace ValreVex.RemoteControls.ArcSolo
+{
+    public class ConnectionSettings : ConnectionSettingsBase, ICloneable
+    {
+        public object Clone() {
+            return null;
+        }
+
+        public override void SetPassword(string password) {
+            this.Password = password;
+        }
+
+        public string HostName { get; set; }
+
+        public int Port { get; set; }
+
+        public string Username { get; set; }
+
+        /// <summary>
+        /// Only the encrypted form is stored, so each get decrypts it again.
+        /// </summary>
+        public string Password {
+            get {
+                return PasswordEncryptor.DecryptPassword(this.EncryptedPassword);
+            }
+            set {
+                this.EncryptedPassword = PasswordEncryptor.EncryptPassword(value);
+            }
+        }
+
+        public bool UseSsl { get; set; }
+
+        public ConnectionMethod ConnectionMethod { get; set; }
+    }
+}

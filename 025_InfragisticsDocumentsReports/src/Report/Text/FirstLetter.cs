@@ -1,0 +1,40 @@
+using System;
+
+namespace Infragistics.Documents.Reports.Report.Text
+{
+    /// <summary>
+    /// Style and Indents are never null: both start as defaults and both setters reject null.
+    /// </summary>
+    public class FirstLetter
+    {
+        private Style _style;
+        private Report.Indents _indents;
+
+        public FirstLetter()
+        {
+            _style = Text.DefaultStyle;
+            _indents = new Report.Indents();
+        }
+
+        public Report.Indents Indents
+        {
+            get { return _indents; }
+            set
+            {
+                if (value == null)
+                    throw new ArgumentNullException();
+                _indents = value;
+            }
+        }
+        public Style Style
+        {
+            get { return _style; }
+            set
+            {
+                if (value == null)
+                    throw new ArgumentNullException();
+                _style = value;
+            }
+        }
+    }
+}

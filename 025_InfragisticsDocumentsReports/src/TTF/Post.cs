@@ -1,0 +1,47 @@
+namespace Infragistics.Documents.Reports.TTF
+{
+#region Post
+
+/// <summary>
+/// Reads the start of the TrueType 'post' table: the italic angle and the fixed-pitch flag.
+/// </summary>
+internal class Post
+{
+	#region Members
+
+	private int _italicAngle;
+	private uint _isFixedPitch;
+
+	#endregion // Members
+
+	#region Properties
+
+	public uint IsFixedPitch
+	{
+		get { return _isFixedPitch; }
+	}
+
+	public int ItalicAngle
+	{
+		get { return _italicAngle; }
+	}
+	#endregion // Properties
+
+	#region Methods
+
+	public void Load(Reader reader)
+	{
+		// Skips the leading 32-bit field.
+		reader.ReadInt();
+		_italicAngle = reader.ReadInt();
+		// Skips two 32-bit fields before the fixed-pitch flag.
+		reader.ReadInt();
+		reader.ReadInt ();
+		_isFixedPitch = reader.ReadUInt();
+	}
+	#endregion // Methods
+}
+
+#endregion // Post
+
+}

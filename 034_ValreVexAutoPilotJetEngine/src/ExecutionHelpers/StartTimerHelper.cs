@@ -1,0 +1,34 @@
+using ValreVex.AutoPilot.Jet.ObjectSettings;
+using ValreVex.RemoteControls.ArcPlus;
+
+namespace ValreVex.AutoPilot.Jet.Engine.ExecutionHelpers
+{
+	/// <summary>
+	/// The helper class for the start timer flowchart item.
+	/// </summary>
+	[ExecutionHelper(FlowchartSettingsObjectType.StartTimer)]
+	public class StartTimerHelper : ExecutionHelperBase<StartTimerSettings>
+	{
+		/// <summary>
+		/// Constructor
+		/// </summary>
+		/// <param name="mySettings"></param>
+		public StartTimerHelper(IFlowchartObjectSettings mySettings) : base(mySettings as StartTimerSettings)
+		{}
+
+		/// <summary>
+		/// Executes the actions of this helper.
+		/// </summary>
+		/// <returns></returns>
+		protected override ActionExecutionResult Tick()
+		{
+			// Only ArcPlus units have timer channels; on any other unit the step does nothing and
+			// still goes to the primary path.
+			if (GetUnit(MySettings) is ArcPlusUnit unit)
+			{
+				unit.TimerChannels[MySettings.TimerIndex].Start();
+			}
+			return ActionExecutionResult.GotoPrimary;
+		}
+	}
+}

@@ -1,0 +1,11 @@
+namespace ValreVex.AutoPilot.VirtualChannels
+{
+    /// <summary>
+    /// Selects whether a channel produces a meter reading or a status value.
+    /// </summary>
+    public enum VirtualChannelValueType
+    {
+        Meter,
+        Status
+    }
+}

@@ -1,0 +1,12 @@
+namespace ValreVex.RemoteControls.Gsc.Protocol
+{
+   /// <summary>
+   /// Kinds of alarm a unit can raise; values are ordinal from 0.
+   /// </summary>
+   public enum AlarmType
+   {
+      System,
+      Status,
+      Meter,
+   }
+}

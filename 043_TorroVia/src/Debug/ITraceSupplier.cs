@@ -1,0 +1,7 @@
+namespace TorroVia.Debug
+{
+	public interface ITraceSupplier 
+	{
+		event TraceEventHandler Trace;
+	}
+}

@@ -1,0 +1,4 @@
+namespace TorroVia.Debug
+{
+	public delegate void TraceEventHandler(object sender, TraceEventArgs e);
+}
