@@ -1,0 +1,20 @@
+#!/usr/bin/env bash
+# Installs what the build and the tests need, builds every project and runs the tests under Mono and Xvfb.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+export DEBIAN_FRONTEND=noninteractive DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 MONO_IOMAP=all
+need="mono-complete libgdiplus xvfb xauth"
+missing=$(for p in $need; do dpkg -s "$p" >/dev/null 2>&1 || echo "$p"; done)
+if [ -n "$missing" ]; then
+  apt-get update -qq && apt-get install -y -qq $missing >/dev/null
+fi
+dotnet build ValreVex.sln -nologo -v:q -clp:ErrorsOnly
+log=$(mktemp)
+set +e
+xvfb-run -a dotnet test tests/ValreVex.Tests.csproj --no-build -nologo 2>&1 | tee "$log"
+rc=${PIPESTATUS[0]}
+set -e
+passed=$(grep -oE 'Passed: +[0-9]+' "$log" | grep -oE '[0-9]+' | tail -1)
+failed=$(grep -oE 'Failed: +[0-9]+' "$log" | grep -oE '[0-9]+' | tail -1)
+echo "${passed:-0} passed, ${failed:-0} failed"
+exit $rc

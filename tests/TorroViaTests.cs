@@ -1,0 +1,40 @@
+using TorroVia;
+using TorroVia.Encoding.Asn;
+using Xunit;
+
+namespace ValreVex.Tests
+{
+    public class TorroViaTests
+    {
+        [Fact]
+        public void SequenceOfIntegersAndStringIsReadBack()
+        {
+            AsnSequence sequence = new AsnSequence();
+            sequence.AsnObjects.Add(new AsnInteger(-129));
+            sequence.AsnObjects.Add(new AsnInteger(300));
+            sequence.AsnObjects.Add(new AsnOctetString("public"));
+
+            AsnApplication message = new AsnApplication();
+            message.AsnObjects.Add(sequence);
+            byte[] encoded = message.Encode();
+            Assert.Equal(new byte[] { 0x02, 0x02, 0xFF, 0x7F }, new AsnInteger(-129).Encode());
+
+            AsnApplication read = new AsnApplication();
+            read.Decode(new ByteBuffer(encoded, true));
+            AsnSequence decoded = (AsnSequence)read.AsnObjects[0];
+
+            Assert.Equal(3, decoded.AsnObjects.Count);
+            Assert.Equal(-129, ((AsnInteger)decoded.AsnObjects[0]).Value);
+            Assert.Equal(300, ((AsnInteger)decoded.AsnObjects[1]).Value);
+            Assert.Equal("public", ((AsnOctetString)decoded.AsnObjects[2]).Value);
+        }
+
+        [Fact]
+        public void TruncatedIntegerIsRefused()
+        {
+            byte[] truncated = { 0x02, 0x04, 0x01, 0x02 };
+            Assert.Throws<AsnException>(() => new AsnInteger().Decode(new ByteBuffer(truncated, true)));
+            Assert.Throws<AsnException>(() => new AsnSequence().Decode(new ByteBuffer(new byte[] { 0x02, 0x01, 0x05 }, true)));
+        }
+    }
+}
