@@ -1,0 +1,142 @@
+// Stand-in for the Infragistics core (Infragistics.Shared resources, attributes, design helpers):
+// written from the callers in parts 032 and 033, not the maker's code.
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Configuration;
+using System.Drawing.Design;
+using System.Windows.Forms;
+
+namespace Infragistics.Shared
+{
+	/// <summary>Strings that a program sets in place of an assembly's resource strings.</summary>
+	public class ResourceCustomizer
+	{
+		private readonly Hashtable strings = new Hashtable();
+
+		public string GetCustomizedString(string name)
+		{
+			return name == null ? null : this.strings[name] as string;
+		}
+
+		public void SetCustomizedString(string name, string value)
+		{
+			if (value == null)
+				this.strings.Remove(name);
+			else
+				this.strings[name] = value;
+		}
+
+		public void ResetCustomizedString(string name) { this.strings.Remove(name); }
+
+		public void ResetAllCustomizedStrings() { this.strings.Clear(); }
+	}
+
+	public enum FxCopIgnoreReason
+	{
+		ClassIsPublicForGlobalization,
+	}
+
+	/// <summary>Marks a class as a public resource class.</summary>
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed class InfragisticsResourceCategoryAttribute : Attribute
+	{
+		public InfragisticsResourceCategoryAttribute(FxCopIgnoreReason reason) { }
+	}
+
+	/// <summary>Names a designer property page of a component.</summary>
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public class UltraPropertyPageAttribute : Attribute
+	{
+		private readonly string tabCaption;
+		private readonly string typeName;
+
+		public UltraPropertyPageAttribute(string tabCaption, Type ultraPropControlType)
+			: this(tabCaption, ultraPropControlType == null ? null : ultraPropControlType.AssemblyQualifiedName)
+		{
+		}
+
+		public UltraPropertyPageAttribute(string tabCaption, string ultraPropControlType)
+		{
+			this.tabCaption = tabCaption;
+			this.typeName = ultraPropControlType;
+		}
+
+		public virtual string TabCaption { get { return this.tabCaption; } }
+
+		public string PropertyPageTypeName { get { return this.typeName; } }
+	}
+
+	/// <summary>A designer property page: a user control that edits one object.</summary>
+	public class UltraPropertyPageBase : UserControl
+	{
+		public virtual void InitializeControl(object baseObject) { }
+		public virtual void ApplyChanges() { }
+		public virtual void CancelChanges() { }
+	}
+
+	/// <summary>The property grid of a designer property page.</summary>
+	public class UltraPropPagePropertyGrid : PropertyGrid
+	{
+		public void Initialize(object obj)
+		{
+			this.SelectedObject = obj;
+		}
+	}
+
+	/// <summary>Converter of a property typed object that holds a primitive value.</summary>
+	public class PrimitiveTypeConverter : TypeConverter
+	{
+	}
+
+	/// <summary>Editor of a property typed object that holds a primitive value.</summary>
+	public class PrimitiveTypeUITypeEditor : UITypeEditor
+	{
+	}
+
+	/// <summary>Editor of a component's About property (shows nothing).</summary>
+	public class AboutDialogEditor : UITypeEditor
+	{
+	}
+}
+
+namespace Infragistics.Shared.Serialization
+{
+	using System.Runtime.Serialization;
+
+	/// <summary>Writes and reads properties of serialized objects.</summary>
+	public static class Utils
+	{
+		public static void SerializeProperty(SerializationInfo info, string name, object value)
+		{
+			info.AddValue(name, value);
+		}
+
+		/// <summary>Value of the entry as the given type; the default when it can't be had.</summary>
+		public static object DeserializeProperty(SerializationEntry entry, Type type, object defaultValue)
+		{
+			object value = entry.Value;
+			if (value == null)
+				return defaultValue;
+			if (type == null || type.IsInstanceOfType(value))
+				return value;
+			try
+			{
+				if (type.IsEnum)
+				{
+					if (value is string)
+						return Enum.Parse(type, (string)value);
+					return Enum.ToObject(type, value);
+				}
+				TypeConverter converter = TypeDescriptor.GetConverter(type);
+				if (value is string && converter.CanConvertFrom(typeof(string)))
+					return converter.ConvertFromInvariantString((string)value);
+				return Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+			}
+			catch
+			{
+				return defaultValue;
+			}
+		}
+	}
+}

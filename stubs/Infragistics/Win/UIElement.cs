@@ -1,0 +1,644 @@
+// Stand-in for the Infragistics core (Infragistics.Win UI elements): a plain renderer written from the
+// callers in parts 032 and 033, not the maker's code. An element is a rectangle of a control with child
+// elements; PositionChildElements lays the children out, drawing goes through System.Drawing, and the
+// control element routes the control's mouse messages to the element under the mouse.
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+
+namespace Infragistics.Win
+{
+	public enum UIElementBorderStyle
+	{
+		Default = 0, None, Solid, SolidBold, Inset, InsetSoft, Raised, RaisedSoft, RaisedSolid, RecessedSoft,
+		RecessedSolid, Etched, Dashed, Dotted, Double, Rounded, Rounded4, Rounded5Filled, RoundedSoft, Square,
+		TwoColor, WindowsVista,
+	}
+
+	public enum UIElementButtonStyle
+	{
+		Default = 0, Button, Button3D, Button3DOldStyle, ButtonSoft, Flat, FlatBorderless, FlatBorders,
+		Office2003, Office2003ToolbarButton, Office2007, Office2007RibbonButton, Office2010, PopupBorderless,
+		VS2005FormDialogButton, VisualStudio2005Button, WindowsVistaButton, WindowsXPCommand, ScenicRibbonButton,
+	}
+
+	[Flags]
+	public enum UIElementButtonState
+	{
+		None = 0, MouseOver = 1, MouseDownAndOver = 2, Pressed = 4, StateButtonDown = 8, HotTracked = 16,
+		ActiveAndHotTracked = 32,
+	}
+
+	public enum AlphaBlendMode { Optimized = 0, Standard, Disabled }
+
+	/// <summary>Widths of the four borders of an element.</summary>
+	public struct UIElementBorderWidths
+	{
+		public int Left;
+		public int Top;
+		public int Right;
+		public int Bottom;
+
+		public UIElementBorderWidths(int left, int top, int right, int bottom)
+		{
+			this.Left = left; this.Top = top; this.Right = right; this.Bottom = bottom;
+		}
+	}
+
+	/// <summary>Limits of a splitter-like adjustment, in the coordinates of the element's control.</summary>
+	public struct UIElementAdjustmentRangeParams
+	{
+		public int maxDeltaLeft;
+		public int maxDeltaRight;
+		public int maxDeltaUp;
+		public int maxDeltaDown;
+		public int deltaInitialX;
+		public int deltaInitialY;
+		public Rectangle upDownAdjustmentBar;
+		public Rectangle leftRightAdjustmentBar;
+	}
+
+	/// <summary>What an element draws with: the graphics, the area to draw and the resolved appearance.</summary>
+	public struct UIElementDrawParams
+	{
+		private Graphics graphics;
+		private Rectangle invalidRect;
+		private UIElement element;
+		internal AppearanceData appearance;
+		private bool usesThemes;
+
+		internal UIElementDrawParams(Graphics graphics, Rectangle invalidRect, UIElement element)
+		{
+			this.graphics = graphics;
+			this.invalidRect = invalidRect;
+			this.element = element;
+			this.appearance = new AppearanceData();
+			this.usesThemes = false;
+		}
+
+		public Graphics Graphics { get { return this.graphics; } }
+		public Rectangle InvalidRect { get { return this.invalidRect; } }
+		public UIElement Element { get { return this.element; } }
+		public AppearanceData AppearanceData { get { return this.appearance; } }
+		public bool UsesThemes { get { return this.usesThemes; } }
+
+		public Brush CreateSolidBrush(Color color)
+		{
+			return new SolidBrush(color);
+		}
+
+		public Color GetAlphaBlendColor(Color color)
+		{
+			return color;
+		}
+
+		public Pen CreatePen(Color color)
+		{
+			return new Pen(color);
+		}
+
+		public void DrawBorders(UIElementBorderStyle borderStyle, Border3DSide sides, Color borderColor, Rectangle rect, Rectangle clipRect)
+		{
+			DrawUtility.DrawBorders(this.graphics, rect, borderStyle, sides, borderColor);
+		}
+
+		public void DrawBorders(UIElementBorderStyle borderStyle, Border3DSide sides, Rectangle rect)
+		{
+			Color c = this.appearance.BorderColor.IsEmpty ? SystemColors.ControlDark : this.appearance.BorderColor;
+			DrawUtility.DrawBorders(this.graphics, rect, borderStyle, sides, c);
+		}
+
+		public void DrawBackColor(Rectangle rect)
+		{
+			DrawUtility.DrawBackColor(this.graphics, rect, ref this.appearance);
+		}
+	}
+
+	/// <summary>The child elements of an element.</summary>
+	public class UIElementsCollection : IEnumerable
+	{
+		private readonly ArrayList list;
+
+		public UIElementsCollection() : this(4) { }
+
+		public UIElementsCollection(int capacity)
+		{
+			this.list = new ArrayList(Math.Max(0, capacity));
+		}
+
+		public int Count { get { return this.list.Count; } }
+
+		public UIElement this[int index] { get { return (UIElement)this.list[index]; } }
+
+		public int Add(UIElement element) { return this.list.Add(element); }
+
+		public void Insert(int index, UIElement element) { this.list.Insert(index, element); }
+
+		public void Remove(UIElement element) { this.list.Remove(element); }
+
+		public void RemoveAt(int index) { this.list.RemoveAt(index); }
+
+		public int IndexOf(UIElement element) { return this.list.IndexOf(element); }
+
+		public bool Contains(UIElement element) { return this.list.Contains(element); }
+
+		public void Clear() { this.list.Clear(); }
+
+		public UIElement[] All { get { return (UIElement[])this.list.ToArray(typeof(UIElement)); } }
+
+		public IEnumerator GetEnumerator() { return this.All.GetEnumerator(); }
+	}
+
+	/// <summary>A rectangle of a control that draws itself and its child elements.</summary>
+	public abstract class UIElement : IDisposable
+	{
+		private UIElement parent;
+		private Rectangle rect;
+		private object primaryContext;
+		private bool childElementsDirty = true;
+		private bool disposed;
+		protected UIElementsCollection childElementsCollection;
+
+		protected UIElement(UIElement parent)
+		{
+			this.parent = parent;
+		}
+
+		protected UIElement(UIElement parent, object primaryContext) : this(parent)
+		{
+			this.primaryContext = primaryContext;
+		}
+
+		#region Tree
+
+		public UIElement Parent
+		{
+			get { return this.parent; }
+			set { this.parent = value; }
+		}
+
+		public virtual UIElementsCollection ChildElements
+		{
+			get
+			{
+				if (this.childElementsCollection == null)
+					this.childElementsCollection = new UIElementsCollection();
+				return this.childElementsCollection;
+			}
+		}
+
+		public bool HasChildElements
+		{
+			get { return this.childElementsCollection != null && this.childElementsCollection.Count > 0; }
+		}
+
+		/// <summary>The control element at the top of the element tree.</summary>
+		public virtual ControlUIElementBase ControlElement
+		{
+			get
+			{
+				UIElement e = this;
+				while (e.parent != null)
+					e = e.parent;
+				return e as ControlUIElementBase;
+			}
+		}
+
+		public virtual Control Control
+		{
+			get
+			{
+				ControlUIElementBase c = this.ControlElement;
+				return c == null || c == this ? null : c.Control;
+			}
+		}
+
+		public virtual object PrimaryContext
+		{
+			get { return this.primaryContext; }
+			set { this.primaryContext = value; }
+		}
+
+		/// <summary>The primary context of this element or an ancestor that is of the given type.</summary>
+		public object GetContext(Type type, bool checkParentElementContexts)
+		{
+			for (UIElement e = this; e != null; e = e.parent)
+			{
+				object c = e.primaryContext;
+				if (c != null && (type == null || type.IsInstanceOfType(c)))
+					return c;
+				if (!checkParentElementContexts)
+					break;
+			}
+			return null;
+		}
+
+		public object GetContext(Type type) { return this.GetContext(type, false); }
+
+		public object GetContext() { return this.primaryContext; }
+
+		public UIElement GetAncestor(Type type)
+		{
+			for (UIElement e = this.parent; e != null; e = e.parent)
+				if (type.IsInstanceOfType(e))
+					return e;
+			return null;
+		}
+
+		public UIElement GetDescendant(Type type)
+		{
+			return this.GetDescendant(type, null);
+		}
+
+		public UIElement GetDescendant(Type type, object context)
+		{
+			if (this.childElementsCollection == null)
+				return null;
+			foreach (UIElement child in this.childElementsCollection)
+			{
+				if (type.IsInstanceOfType(child) && (context == null || child.primaryContext == context))
+					return child;
+				UIElement found = child.GetDescendant(type, context);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		/// <summary>Takes the first element of the type out of a list of old child elements for reuse.</summary>
+		public static UIElement ExtractExistingElement(UIElementsCollection elements, Type type, bool remove)
+		{
+			if (elements == null)
+				return null;
+			for (int i = 0; i < elements.Count; i++)
+			{
+				UIElement e = elements[i];
+				if (e != null && e.GetType() == type)
+				{
+					if (remove)
+						elements.RemoveAt(i);
+					return e;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>The deepest visible element that contains the point.</summary>
+		public UIElement ElementFromPoint(Point point)
+		{
+			return this.ElementFromPoint(point, false);
+		}
+
+		public UIElement ElementFromPoint(Point point, bool ignoreClipping)
+		{
+			if (!this.rect.Contains(point))
+				return null;
+			if (this.childElementsCollection != null)
+			{
+				for (int i = this.childElementsCollection.Count - 1; i >= 0; i--)
+				{
+					UIElement found = this.childElementsCollection[i].ElementFromPoint(point, ignoreClipping);
+					if (found != null)
+						return found;
+				}
+			}
+			return this;
+		}
+
+		#endregion
+
+		#region Layout
+
+		public Rectangle Rect
+		{
+			get { return this.rect; }
+			set
+			{
+				if (value == this.rect)
+					return;
+				if (value.Size != this.rect.Size)
+					this.childElementsDirty = true;
+				else if (this.childElementsCollection != null)
+				{
+					int dx = value.X - this.rect.X, dy = value.Y - this.rect.Y;
+					foreach (UIElement child in this.childElementsCollection)
+						child.Offset(dx, dy);
+				}
+				this.rect = value;
+			}
+		}
+
+		public virtual Rectangle RectInsideBorders
+		{
+			get
+			{
+				UIElementBorderWidths w = this.GetBorderWidths(this.BorderStyle, this.BorderSides);
+				Rectangle r = this.rect;
+				r.X += w.Left;
+				r.Y += w.Top;
+				r.Width = Math.Max(0, r.Width - w.Left - w.Right);
+				r.Height = Math.Max(0, r.Height - w.Top - w.Bottom);
+				return r;
+			}
+		}
+
+		public virtual Rectangle ClipRect
+		{
+			get
+			{
+				Rectangle r = this.rect;
+				if (this.parent != null)
+					r.Intersect(this.parent.ClipRect);
+				return r;
+			}
+		}
+
+		protected virtual Rectangle ClipRectChildren { get { return this.RectInsideBorders; } }
+		protected virtual bool ClipSelf { get { return false; } }
+		protected virtual bool ClipChildren { get { return false; } }
+
+		public void Offset(int deltaX, int deltaY)
+		{
+			this.Offset(deltaX, deltaY, true);
+		}
+
+		public void Offset(int deltaX, int deltaY, bool recursive)
+		{
+			this.rect.Offset(deltaX, deltaY);
+			if (recursive && this.childElementsCollection != null)
+				foreach (UIElement child in this.childElementsCollection)
+					child.Offset(deltaX, deltaY, true);
+		}
+
+		public void Offset(Size offset) { this.Offset(offset.Width, offset.Height, true); }
+		public void Offset(Point offset) { this.Offset(offset.X, offset.Y, true); }
+
+		public bool ChildElementsDirty { get { return this.childElementsDirty; } }
+
+		/// <summary>Marks the children for layout before the next draw or verify.</summary>
+		public void DirtyChildElements()
+		{
+			this.DirtyChildElements(true);
+		}
+
+		public virtual void DirtyChildElements(bool invalidate)
+		{
+			this.childElementsDirty = true;
+			ControlUIElementBase c = this.ControlElement;
+			if (c != null && c != this)
+				c.ElementsChanged = true;
+			if (invalidate)
+				this.Invalidate();
+		}
+
+		/// <summary>Lays the child elements out (the element's own work).</summary>
+		protected virtual void PositionChildElements() { }
+
+		public void VerifyChildElements() { this.VerifyChildElements(false); }
+
+		public void VerifyChildElements(bool recursive)
+		{
+			this.VerifyChildElements(this.ControlElement, recursive);
+		}
+
+		protected virtual void VerifyChildElements(ControlUIElementBase controlElement, bool recursive)
+		{
+			if (this.childElementsDirty)
+			{
+				this.childElementsDirty = false;
+				this.PositionChildElements();
+			}
+			if (recursive && this.childElementsCollection != null)
+				foreach (UIElement child in this.childElementsCollection)
+					child.VerifyChildElements(controlElement, true);
+		}
+
+		internal void InternalVerify(ControlUIElementBase controlElement, bool recursive)
+		{
+			this.VerifyChildElements(controlElement, recursive);
+		}
+
+		#endregion
+
+		#region Appearance and state
+
+		public virtual UIElementBorderStyle BorderStyle { get { return UIElementBorderStyle.None; } }
+
+		public virtual Border3DSide BorderSides { get { return Border3DSide.All; } }
+
+		public virtual UIElementBorderWidths GetBorderWidths(UIElementBorderStyle style, Border3DSide sides)
+		{
+			return DrawUtility.CalculateBorderWidths(style, sides, this);
+		}
+
+		public virtual AppStyling.UIRole UIRole { get { return null; } }
+
+		public virtual bool Enabled
+		{
+			get { return this.parent == null || this.parent.Enabled; }
+		}
+
+		public virtual bool IsElementDrawn { get { return true; } }
+
+		public virtual Cursor Cursor { get { return null; } }
+
+		protected virtual void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
+		{
+			if (this.parent != null)
+				this.parent.InitAppearance(ref appearance, ref requestedProps);
+			else
+			{
+				Control c = this.Control;
+				if (c != null)
+				{
+					if ((requestedProps & AppearancePropFlags.BackColor) != 0) appearance.BackColor = c.BackColor;
+					if ((requestedProps & AppearancePropFlags.ForeColor) != 0) appearance.ForeColor = c.ForeColor;
+				}
+			}
+		}
+
+		/// <summary>Resolves the element's appearance for the requested values.</summary>
+		public void ResolveAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
+		{
+			this.InitAppearance(ref appearance, ref requestedProps);
+		}
+
+		internal void InternalInitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
+		{
+			this.InitAppearance(ref appearance, ref requestedProps);
+		}
+
+		#endregion
+
+		#region Drawing
+
+		public void Invalidate()
+		{
+			Control c = this.Control;
+			if (c != null && !c.IsDisposed)
+				c.Invalidate(this.rect);
+		}
+
+		public void Invalidate(bool invalidateChildren)
+		{
+			this.Invalidate();
+		}
+
+		/// <summary>Draws the element and its children on the graphics.</summary>
+		public void DrawElement(Graphics graphics, Rectangle invalidRect)
+		{
+			if (!this.IsElementDrawn || this.rect.Width <= 0 || this.rect.Height <= 0)
+				return;
+			if (!invalidRect.IsEmpty && !invalidRect.IntersectsWith(this.rect))
+				return;
+			UIElementDrawParams drawParams = new UIElementDrawParams(graphics, invalidRect, this);
+			AppearancePropFlags requested = AppearancePropFlags.AllRender;
+			this.InitAppearance(ref drawParams.appearance, ref requested);
+			Region oldClip = null;
+			if (this.ClipSelf)
+			{
+				oldClip = graphics.Clip;
+				graphics.SetClip(this.rect, CombineMode.Intersect);
+			}
+			try
+			{
+				if (!this.DrawTheme(ref drawParams))
+				{
+					this.DrawBackColor(ref drawParams);
+					this.DrawImageBackground(ref drawParams);
+					this.DrawBorders(ref drawParams);
+				}
+				this.DrawImage(ref drawParams);
+				this.DrawForeground(ref drawParams);
+				this.DrawChildElements(ref drawParams);
+			}
+			finally
+			{
+				if (oldClip != null)
+					graphics.Clip = oldClip;
+			}
+		}
+
+		protected virtual bool DrawTheme(ref UIElementDrawParams drawParams) { return false; }
+
+		protected virtual void DrawBackColor(ref UIElementDrawParams drawParams)
+		{
+			drawParams.DrawBackColor(this.rect);
+		}
+
+		protected virtual void DrawImageBackground(ref UIElementDrawParams drawParams)
+		{
+			Image img = drawParams.appearance.ImageBackground;
+			if (img != null)
+				drawParams.Graphics.DrawImage(img, this.rect);
+		}
+
+		protected virtual void DrawBorders(ref UIElementDrawParams drawParams)
+		{
+			UIElementBorderStyle style = this.BorderStyle;
+			if (style != UIElementBorderStyle.None && style != UIElementBorderStyle.Default)
+				drawParams.DrawBorders(style, this.BorderSides, this.rect);
+		}
+
+		protected virtual void DrawImage(ref UIElementDrawParams drawParams) { }
+
+		protected virtual void DrawForeground(ref UIElementDrawParams drawParams) { }
+
+		protected virtual void DrawFocus(ref UIElementDrawParams drawParams) { }
+
+		protected virtual void DrawChildElements(ref UIElementDrawParams drawParams)
+		{
+			if (this.childElementsCollection == null)
+				return;
+			Graphics g = drawParams.Graphics;
+			Region oldClip = null;
+			if (this.ClipChildren)
+			{
+				oldClip = g.Clip;
+				g.SetClip(this.ClipRectChildren, CombineMode.Intersect);
+			}
+			try
+			{
+				foreach (UIElement child in this.childElementsCollection)
+					child.DrawElement(g, drawParams.InvalidRect);
+			}
+			finally
+			{
+				if (oldClip != null)
+					g.Clip = oldClip;
+			}
+		}
+
+		protected virtual ImageAttributes GetImageAttributes(ref UIElementDrawParams drawParams) { return null; }
+
+		#endregion
+
+		#region Mouse and adjustment
+
+		public virtual bool Adjustable { get { return false; } }
+
+		public virtual bool PointInAdjustableArea(Point point) { return this.Adjustable && this.rect.Contains(point); }
+
+		public virtual Cursor GetAdjustableCursor(Point point) { return null; }
+
+		public virtual void GetAdjustmentRange(Point point, out UIElementAdjustmentRangeParams range)
+		{
+			range = new UIElementAdjustmentRangeParams();
+		}
+
+		public virtual void ApplyAdjustment(Point delta) { }
+
+		public virtual void OnElementAdjustmentAborted() { }
+
+		protected virtual bool WantsMouseHoverNotification { get { return false; } }
+
+		protected virtual bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		{
+			return false;
+		}
+
+		protected virtual bool OnMouseUp(MouseEventArgs e) { return false; }
+		protected virtual void OnMouseMove(MouseEventArgs e) { }
+		protected virtual void OnMouseEnter() { }
+		protected virtual void OnMouseLeave() { }
+		protected virtual void OnMouseHover() { }
+		protected virtual void OnClick() { }
+		protected virtual void OnDoubleClick(bool adjustableArea) { }
+		protected virtual void OnCaptureAborted() { }
+
+		internal bool RaiseMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement capture) { return this.OnMouseDown(e, adjustableArea, ref capture); }
+		internal bool RaiseMouseUp(MouseEventArgs e) { return this.OnMouseUp(e); }
+		internal void RaiseMouseMove(MouseEventArgs e) { this.OnMouseMove(e); }
+		internal void RaiseMouseEnter() { this.OnMouseEnter(); }
+		internal void RaiseMouseLeave() { this.OnMouseLeave(); }
+		internal void RaiseMouseHover() { if (this.WantsMouseHoverNotification) this.OnMouseHover(); }
+		internal void RaiseClick() { this.OnClick(); }
+		internal void RaiseDoubleClick(bool adjustableArea) { this.OnDoubleClick(adjustableArea); }
+		internal void RaiseCaptureAborted() { this.OnCaptureAborted(); }
+
+		#endregion
+
+		public bool Disposed { get { return this.disposed; } }
+
+		protected virtual void Dispose(bool disposing)
+		{
+			if (this.childElementsCollection != null)
+			{
+				foreach (UIElement child in this.childElementsCollection)
+					child.Dispose();
+				this.childElementsCollection = null;
+			}
+		}
+
+		public void Dispose()
+		{
+			if (this.disposed)
+				return;
+			this.disposed = true;
+			this.Dispose(true);
+		}
+	}
+}
