@@ -12,3 +12,16 @@ using Infragistics.Shared;
 [assembly: AssemblyDescription("Enables the use of UltraDockManager")]
 
 [assembly: AssemblyDelaySign(ShippedToGacVersionInfo.IsSigned && ShippedToGacVersionInfo.DelaySigned)]
+
+namespace Infragistics.Shared
+{
+	/// <summary>
+	/// How the assembly is signed. It is built without a strong-name key, so it is neither signed
+	/// nor delay-signed.
+	/// </summary>
+	internal static class ShippedToGacVersionInfo
+	{
+		internal const bool IsSigned = false;
+		internal const bool DelaySigned = false;
+	}
+}

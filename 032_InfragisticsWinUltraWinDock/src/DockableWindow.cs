@@ -10,7 +10,6 @@ using Infragistics.Win.AppStyling.Runtime;
 
 using Infragistics.Shared;
 using Infragistics.Win;
-using Infragistics.Win.Design;
 #endregion // Using directives
 
 namespace Infragistics.Win.UltraWinDock

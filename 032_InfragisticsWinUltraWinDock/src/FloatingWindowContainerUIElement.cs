@@ -1,9 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.ThemedWindow;
-using Infragistics.Win.XPThemes;
 
 namespace Infragistics.Win.UltraWinDock
 {

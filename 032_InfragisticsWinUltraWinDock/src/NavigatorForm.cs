@@ -25,7 +25,7 @@ namespace Infragistics.Win.UltraWinDock
 		// this.HandleCreated. This scenario generally happens when the NavigatorForm instance is created
 		// from the NavigatorForm.Create method.
 		private System.Windows.Forms.Form		activeMdiChild = null;
-		private Infragistics.Win.DockablePaneBase		activePane		= null;
+		private DockablePaneBase		activePane		= null;
 
 		private Infragistics.Win.UIElementButtonStyle	buttonStyle		= Infragistics.Win.UIElementButtonStyle.WindowsXPCommand;
 		private NavigatorFormUIElement	controlElement	= null;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Collections;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinDock.Docking;
 
 namespace Infragistics.Win.UltraWinDock
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Infragistics.Win.Layout;
-using Infragistics.Win.UltraWinDock.Docking;
 
 namespace Infragistics.Win.UltraWinDock
 {

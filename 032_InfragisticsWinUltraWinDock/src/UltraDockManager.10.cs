@@ -21,7 +21,6 @@ using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
 using Infragistics.Shared.Serialization;
 using System.Collections.Generic;
-using Infragistics.Win.UltraWinToolTip;
 using Infragistics.Win.IGControls;
 
 using Infragistics.Win.UltraWinTabs;

@@ -16,7 +16,6 @@ using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTabs;
-using Infragistics.Win.UltraMessageBox;
 #endregion // Using directives
 namespace Infragistics.Win.UltraWinDock
 {

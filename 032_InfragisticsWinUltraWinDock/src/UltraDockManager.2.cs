@@ -10,6 +10,7 @@ using System.Security.Permissions;
 using System.Runtime.Serialization;
 using System.Reflection;
 using Infragistics.Win;
+using Infragistics.Shared;
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.AppStyling.Runtime;
 using System.Security;

@@ -10,6 +10,7 @@ using System.Windows.Forms.Design;
 using System.Drawing.Design;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Runtime.Serialization;
 
 using Infragistics.Win.AppStyling;
 using Infragistics.Win.UltraWinDock.Design;

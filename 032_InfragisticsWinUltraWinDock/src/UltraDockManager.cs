@@ -28,7 +28,6 @@ using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinDock.Design;
 using Infragistics.Win.UltraWinTabs;
 
-using Infragistics.Win.Printing;
 
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;

@@ -7,6 +7,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 	using System.Windows.Forms;
 	using System.ComponentModel;
 	using Infragistics.Shared;
+	using Infragistics.Win.IGControls;
 
 	/// <summary>
 	/// <p class="body">Provides an office style context menu manager.  The context menu supports menu items along with office style menu theming.</p>

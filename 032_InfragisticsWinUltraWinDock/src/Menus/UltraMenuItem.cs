@@ -5,6 +5,7 @@ using System.Drawing.Design;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using Infragistics.Shared;
+using Infragistics.Win.IGControls;
 
 namespace Infragistics.Win.UltraWinDock.Menus
 {

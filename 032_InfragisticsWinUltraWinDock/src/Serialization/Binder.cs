@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using System.Security.Permissions;
 using System.Runtime.CompilerServices;
-using Infragistics.Win.UltraWinToolTip;
 namespace Infragistics.Win.UltraWinDock.Serialization {
 	/// <summary>
 	/// A binder that allows 6.3 files to be deserialized in future versions.

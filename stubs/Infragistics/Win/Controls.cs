@@ -313,10 +313,28 @@ namespace Infragistics.Win
 				if (this.owner == value)
 					return;
 				this.owner = value;
+				this.OwnerChanged();
 				if (value != null)
 					value.InternalManagedControlInitialized(this);
 			}
 		}
+
+		protected virtual void OwnerChanged() { }
+
+		private Infragistics.Shared.SubObjectPropChangeEventHandler subObjectPropChangeHandler;
+
+		/// <summary>Handler the control hooks into the sub-objects it shows.</summary>
+		protected Infragistics.Shared.SubObjectPropChangeEventHandler SubObjectPropChangeHandler
+		{
+			get
+			{
+				if (this.subObjectPropChangeHandler == null)
+					this.subObjectPropChangeHandler = new Infragistics.Shared.SubObjectPropChangeEventHandler(this.OnSubObjectPropChanged);
+				return this.subObjectPropChangeHandler;
+			}
+		}
+
+		protected virtual void OnSubObjectPropChanged(Infragistics.Shared.PropChangeInfo propChange) { }
 
 		protected abstract ControlUIElementBase ControlUIElement { get; }
 

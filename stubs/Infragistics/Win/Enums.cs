@@ -14,3 +14,30 @@ namespace Infragistics.Win
 
 	public enum TextRenderingMode { Default = 0, GDI, GDIPlus }
 }
+
+namespace Infragistics.Win
+{
+	/// <summary>An integer that may be left at its default.</summary>
+	[Serializable]
+	public struct DefaultableInteger
+	{
+		private readonly int value;
+		private readonly bool hasValue;
+
+		public DefaultableInteger(int value)
+		{
+			this.value = value;
+			this.hasValue = true;
+		}
+
+		public static readonly DefaultableInteger Default = new DefaultableInteger();
+
+		public bool IsDefault { get { return !this.hasValue; } }
+
+		public int Value { get { return this.value; } }
+
+		public static implicit operator DefaultableInteger(int value) { return new DefaultableInteger(value); }
+
+		public override string ToString() { return this.IsDefault ? "Default" : this.value.ToString(); }
+	}
+}

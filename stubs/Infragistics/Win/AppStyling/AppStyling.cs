@@ -228,3 +228,37 @@ namespace Infragistics.Win.AppStyling.Runtime
 	{
 	}
 }
+
+namespace Infragistics.Win.AppStyling
+{
+	/// <summary>A fixed number of cached resolved property values, each either set or not.</summary>
+	public class StylePropertyCache
+	{
+		private readonly object[] values;
+		private readonly bool[] isSet;
+
+		public StylePropertyCache(int count)
+		{
+			this.values = new object[count];
+			this.isSet = new bool[count];
+		}
+
+		public bool GetCachedProperty(int index, out object value)
+		{
+			value = this.values[index];
+			return this.isSet[index];
+		}
+
+		public void CachePropertyValue(int index, object value)
+		{
+			this.values[index] = value;
+			this.isSet[index] = true;
+		}
+
+		public void ClearCachedPropertyValues()
+		{
+			Array.Clear(this.values, 0, this.values.Length);
+			Array.Clear(this.isSet, 0, this.isSet.Length);
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace Infragistics.Win.UltraWinDock
+{
+	/// <summary>
+	/// Represents the method that will handle events of the <see cref="UltraDockManager"/> class
+	/// raised when a navigator item description is initialized.
+	/// </summary>
+	public delegate void InitializeNavigatorItemDescriptionHandler(object sender, InitializeNavigatorItemDescriptionEventArgs e);
+}
