@@ -49,6 +49,11 @@ namespace Infragistics.Win.UltraWinDock
 		/// Represents the highest animation speed.
 		/// </summary>
         StandardSpeedPlus5 = 10,
+
+        /// <summary>
+        /// The flyout is shown and hidden at once, without animation.
+        /// </summary>
+        NoAnimation = 11,
 	}
 
 }

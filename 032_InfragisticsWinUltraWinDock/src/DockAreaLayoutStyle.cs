@@ -13,6 +13,11 @@ namespace Infragistics.Win.UltraWinDock
         /// <summary>
         /// The dock area fills the remaining area of the container.
         /// </summary>
-        FillContainer = 1
+        FillContainer = 1,
+
+        /// <summary>
+        /// The dock manager leaves the dock styles of the dock areas as they are.
+        /// </summary>
+        None = 2
 	}
 }

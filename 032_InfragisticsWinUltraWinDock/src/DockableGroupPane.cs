@@ -1086,7 +1086,7 @@ namespace Infragistics.Win.UltraWinDock
             get
             {
                 GroupSettingsResolved settingsResolved = this.GroupSettingsResolved;
-                return StyleUtils.GetRole( this, settingsResolved.SlidingGroupOrientation == DefaultableOrientation.Vertical ? StyleUtils.Role.CaptionButtonAreaSlidingGroupVertical : StyleUtils.Role.CaptionButtonAreaSlidingGroupHorizontal );
+                return StyleUtils.GetRole( this, settingsResolved.SlidingGroupOrientation == DefaultableOrientation.Vertical ? StyleUtils.Role.SlidingGroupHeaderVert : StyleUtils.Role.SlidingGroupHeaderHorz );
             }
         }
 
@@ -1729,8 +1729,8 @@ namespace Infragistics.Win.UltraWinDock
 			ResolutionOrderInfo orderInfo;
 			UIRole clientAreaRole = StyleUtils.GetRole( this.Manager, 
 				this.GroupSettingsResolved.IsVerticalTab 
-				? StyleUtils.Role.GroupPaneContentVertTab 
-				: StyleUtils.Role.GroupPaneContentHorzTab,
+				? StyleUtils.Role.GroupPaneTabClientAreaVert 
+				: StyleUtils.Role.GroupPaneTabClientAreaHorz,
 				out orderInfo );
 
 			if ( orderInfo.UseStyleBefore || orderInfo.UseStyleAfter )

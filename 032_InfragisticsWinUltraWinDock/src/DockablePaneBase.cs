@@ -1537,8 +1537,8 @@ namespace Infragistics.Win.UltraWinDock
 				bool isVertical = this.HasVerticalCaption;
 
 				StyleUtils.Role role = !isFloatingCaption 
-							? isVertical ? StyleUtils.Role.DockMgrPaneCaptionVert : StyleUtils.Role.DockMgrPaneCaptionHorz
-							: isVertical ? StyleUtils.Role.DockMgrPaneCaptionFloatingVert : StyleUtils.Role.DockMgrPaneCaptionFloatingHorz;
+							? isVertical ? StyleUtils.Role.PaneCaptionVert : StyleUtils.Role.PaneCaptionHorz
+							: isVertical ? StyleUtils.Role.FloatingWindowCaptionVert : StyleUtils.Role.FloatingWindowCaptionHorz;
 
 				return StyleUtils.GetRole(this.manager, role);
 			}

@@ -183,7 +183,7 @@ namespace Infragistics.Win.UltraWinDock
                 // out.
                 if ( this.manager != null && this.manager.IsDesignMode && this == this.manager.DefaultGroupSettings )
                 {
-				    InheritanceAttribute attrib = Utilities.GetInheritanceAttribute( this.manager );
+				    InheritanceAttribute attrib = Infragistics.Win.Utilities.GetInheritanceAttribute( this.manager );
 				    if ( attrib != null && attrib.InheritanceLevel == System.ComponentModel.InheritanceLevel.Inherited )
 				        return !this.ShouldSerialize();
                 }

@@ -331,8 +331,8 @@ namespace Infragistics.Win.UltraWinDock
 					// The cached property is chosen by the resolved orientation, so vertical and
 					// horizontal sliding groups keep separate cached styles.
 					StyleUtils.CachedProperty cachedProperty = this.SlidingGroupOrientation == DefaultableOrientation.Vertical
-						? StyleUtils.CachedProperty.VerticalSlidingGroupButtonStyle
-						: StyleUtils.CachedProperty.HorizontalSlidingGroupButtonStyle;
+						? StyleUtils.CachedProperty.ButtonStyleSlidingGroupHeaderVert
+						: StyleUtils.CachedProperty.ButtonStyleSlidingGroupHeaderHorz;
 
 					return StyleUtils.CalculateButtonStyle(this.group, this.group.UIRoleChildSlidingGroupHeader, cachedProperty, val, SlidingGroupButtonStyleDefault);
 				}

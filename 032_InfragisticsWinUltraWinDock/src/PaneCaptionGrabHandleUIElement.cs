@@ -83,7 +83,7 @@ namespace Infragistics.Win.UltraWinDock
 				// Vertical and horizontal handles resolve to different style roles, so app styling
 				// can theme each one separately.
 				return StyleUtils.GetRole(this.pane, this.isVertical ? 
-					StyleUtils.Role.DockablePaneVGrabHandle : StyleUtils.Role.DockablePaneHGrabHandle);
+					StyleUtils.Role.DockCaptionGrabHandleVert : StyleUtils.Role.DockCaptionGrabHandleHorz);
 			}
 		}
 
@@ -136,7 +136,7 @@ namespace Infragistics.Win.UltraWinDock
             // last square.
             Rectangle rectInside = RectInsideBorders;
 
-            Brush brushDark = Utilities.CreateSolidBrush(Office2003Colors.GrabHandleDarkSquare);
+            Brush brushDark = Infragistics.Win.Utilities.CreateSolidBrush(Office2003Colors.GrabHandleDarkSquare);
             Brush brushLight = Brushes.White;
 
             int handleOffset = 0;

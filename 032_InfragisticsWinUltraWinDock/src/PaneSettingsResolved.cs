@@ -3866,7 +3866,7 @@ namespace Infragistics.Win.UltraWinDock
                            || captionLocation == Location.Right;
 
             Infragistics.Win.AppStyling.ResolutionOrderInfo order;
-            Infragistics.Win.AppStyling.UIRole topUiRole = StyleUtils.GetRole( this.pane, isVertical ? StyleUtils.Role.VerticalCaptionGrabHandleArea : StyleUtils.Role.HorizontalCaptionGrabHandleArea, out order );
+            Infragistics.Win.AppStyling.UIRole topUiRole = StyleUtils.GetRole( this.pane, isVertical ? StyleUtils.Role.DockCaptionGrabHandleVert : StyleUtils.Role.DockCaptionGrabHandleHorz, out order );
             if ( order.UseStyleBefore )
                 topUiRole.ResolveAppearance( ref appearance, ref requestedProps, RoleState.Normal );
 

@@ -140,7 +140,7 @@ namespace Infragistics.Win.UltraWinDock
                 
                     // strip out the mnemonics if any
                     if ( caption != null && caption.Length > 2 )
-                        caption = Utilities.StripMnemonics(caption);
+                        caption = Infragistics.Win.Utilities.StripMnemonics(caption);
                 }
 
                 // A null or empty caption is still passed on, so a caption that fits shows no

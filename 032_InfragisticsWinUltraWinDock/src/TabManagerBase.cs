@@ -402,7 +402,7 @@ namespace Infragistics.Win.UltraWinDock
 				object cachedVal;
 				// Vertical and horizontal tabs use separate cache entries, because their roles can
 				// define different button styles.
-				StyleUtils.TabManagerCachedProperty prop = this.IsVerticalTab ? StyleUtils.TabManagerCachedProperty.TabItemButtonStyleVertTab : StyleUtils.TabManagerCachedProperty.TabItemButtonStyleHorzTab;
+				StyleUtils.TabManagerCachedProperty prop = this.IsVerticalTab ? StyleUtils.TabManagerCachedProperty.TabButtonStyleVert : StyleUtils.TabManagerCachedProperty.TabButtonStyleHorz;
 				StyleUtils.Role tabItemRole = this.DefaultTabItemRole;
 				
 				// When the property is not set in the UIRole, the cache bit is not set, so check

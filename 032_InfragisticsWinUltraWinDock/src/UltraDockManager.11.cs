@@ -1166,7 +1166,7 @@ namespace Infragistics.Win.UltraWinDock
 				// The assert is made only when Utilities.CanAssert reports it possible. A
 				// SecurityException from saving is swallowed, which leaves an empty or partly
 				// written stream; LoadManagerSettings would later read that stream.
-				if ( Utilities.CanAssert )
+				if ( Infragistics.Win.Utilities.CanAssert )
 					p.Assert( );
 
 				this.SaveAsBinary( msDockManager );

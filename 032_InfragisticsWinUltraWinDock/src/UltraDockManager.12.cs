@@ -115,7 +115,7 @@ namespace Infragistics.Win.UltraWinDock
 			if( this.ShouldSerializeDefaultPaneSettings( ) )
 				Utils.SerializeProperty( info, PRP_DefaultPaneSettings, this.defaultPaneSettings );
 
-            if ( this.dragWindowStyle != default( DockDragWindowStyle ) )
+            if ( this.dragWindowStyle != default( DragWindowStyle ) )
 				Utils.SerializeProperty( info, "DragWindowStyle", this.dragWindowStyle );
 
 			if( this.ShouldSerializeCursor() )
@@ -246,7 +246,7 @@ namespace Infragistics.Win.UltraWinDock
 			// Save the layout style.
 			// 
 			// ------------------------------------------------------------------------------------
-			if ( default( LayoutStyle ) != LayoutStyle )
+			if ( default( DockAreaLayoutStyle ) != LayoutStyle )
 				Utils.SerializeProperty( info, "LayoutStyle", LayoutStyle );
 			// ------------------------------------------------------------------------------------
 			

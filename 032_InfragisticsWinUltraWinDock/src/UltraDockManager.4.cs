@@ -383,7 +383,7 @@ namespace Infragistics.Win.UltraWinDock
 				{
 					UIPermission permission = new UIPermission(UIPermissionWindow.AllWindows);
 
-					if (Utilities.CanAssert)
+					if (Infragistics.Win.Utilities.CanAssert)
 						permission.Assert();
 
 					return this.HostControl.TopLevelControl != null;
@@ -413,7 +413,7 @@ namespace Infragistics.Win.UltraWinDock
 				{
 					UIPermission permission = new UIPermission(UIPermissionWindow.AllWindows);
 
-					if (Utilities.CanAssert)
+					if (Infragistics.Win.Utilities.CanAssert)
 						permission.Assert();
 
 					for (Control control = this.HostControl; control != null; control = control.Parent)

@@ -137,7 +137,8 @@ namespace Infragistics.Win.UltraWinDock
 				// The stream is kept and not disposed, because GDI+ needs the source stream to
 				// stay open for as long as an image made by Image.FromStream is in use.
 				this.paneButtonImageStreams[imageIndex] = stream;
-				this.paneButtonImages[imageIndex] = Image.FromStream( stream );
+				// A button image missing from the resources is shown as a blank placeholder.
+				this.paneButtonImages[imageIndex] = stream != null ? Image.FromStream( stream ) : new Bitmap( 16, 16 );
 
 				// All four VC expand images come from the same icon. VCExpandUp uses it as loaded,
 				// and the others are rotated or flipped once here, before caching, so a cached

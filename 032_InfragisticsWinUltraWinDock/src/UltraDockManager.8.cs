@@ -601,7 +601,7 @@ namespace Infragistics.Win.UltraWinDock
 
             try
             {
-                if (Utilities.CanAssert)
+                if (Infragistics.Win.Utilities.CanAssert)
                     memberAccessPermission.Assert();
 
                 BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.InvokeMethod;
@@ -697,7 +697,7 @@ namespace Infragistics.Win.UltraWinDock
             try
             {
                 UIPermission perm = new UIPermission(UIPermissionWindow.AllWindows);
-                if (Utilities.CanAssert)
+                if (Infragistics.Win.Utilities.CanAssert)
                     perm.Assert();
 
                 Form activeForm = Form.ActiveForm;
@@ -869,7 +869,7 @@ namespace Infragistics.Win.UltraWinDock
 
 					try
 					{
-						if (Utilities.CanAssert)
+						if (Infragistics.Win.Utilities.CanAssert)
 							safeWindowPermission.Assert();
 
 						safeWindowPermission.Demand();
@@ -985,7 +985,7 @@ namespace Infragistics.Win.UltraWinDock
 
 			try
 			{
-				if (Utilities.CanAssert)
+				if (Infragistics.Win.Utilities.CanAssert)
 					sectyPermission.Assert();
 
                 mdiForm = this.CreateUnmanagedMdiChildForm(pane);
@@ -1003,7 +1003,7 @@ namespace Infragistics.Win.UltraWinDock
 
 				try
 				{
-					if (Utilities.CanAssert)
+					if (Infragistics.Win.Utilities.CanAssert)
 						safeWindowPermission.Assert();
 
 					safeWindowPermission.Demand();

@@ -52,7 +52,7 @@ namespace Infragistics.Win.UltraWinDock.Design
 				return false;
 
 			if ( value is Infragistics.Win.IDockingArea
-				|| value is Infragistics.Win.DockControlBase
+				|| value is DockControlBase
 				|| value is Form )
 				return false;
 

@@ -778,7 +778,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
         {
             get
             {
-                return Utilities.GetLocalizedShortcutString(this.Shortcut);
+                return Infragistics.Win.Utilities.GetLocalizedShortcutString(this.Shortcut);
             }
         }
 
@@ -1030,9 +1030,9 @@ namespace Infragistics.Win.UltraWinDock.Menus
             // An existing pen is reused and recolored, so DrawXPItem disposes only one pen no
             // matter how many times this is called.
             if (oldPen == null)
-                return Utilities.CreatePen(color, width);
+                return Infragistics.Win.Utilities.CreatePen(color, width);
 
-            oldPen.Color = Utilities.GetNonSystemColor(color);
+            oldPen.Color = Infragistics.Win.Utilities.GetNonSystemColor(color);
             oldPen.Width = width;
 
             return oldPen;
@@ -1043,7 +1043,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
         private static void FillRect(Graphics g, Rectangle rect, Color color)
         {
             // The brush is disposed right after the fill, so callers never own it.
-            Brush brush = Utilities.CreateSolidBrush(color);
+            Brush brush = Infragistics.Win.Utilities.CreateSolidBrush(color);
             g.FillRectangle(brush, rect);
             brush.Dispose();
         }
@@ -1403,7 +1403,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
                 bounds.Width -= ArrowAreaWidth;
                 Color color = this.Enabled ? SystemColors.WindowText : SystemColors.GrayText;
                 
-                Brush brush = Utilities.CreateSolidBrush(color);
+                Brush brush = Infragistics.Win.Utilities.CreateSolidBrush(color);
 
                 // The shortcut string is now drawn separately to immitate the way the standard shell menu behaves
                 bool showShortcut = this.ShowShortcutResolved;

@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Configuration;
+using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
 
@@ -70,6 +71,15 @@ namespace Infragistics.Shared
 	/// <summary>A designer property page: a user control that edits one object.</summary>
 	public class UltraPropertyPageBase : UserControl
 	{
+		private bool dirty;
+
+		/// <summary>Whether the page has changes not yet applied.</summary>
+		public bool IsDirty { get { return this.dirty; } }
+
+		protected void Dirty() { this.dirty = true; }
+
+		protected void Clean() { this.dirty = false; }
+
 		public virtual void InitializeControl(object baseObject) { }
 		public virtual void ApplyChanges() { }
 		public virtual void CancelChanges() { }
@@ -81,6 +91,44 @@ namespace Infragistics.Shared
 		public void Initialize(object obj)
 		{
 			this.SelectedObject = obj;
+		}
+	}
+
+	/// <summary>Colours of the XP look and a hue/luminance/saturation helper.</summary>
+	public static class XPItemColor
+	{
+		public static Color HighlightBorder { get { return SystemColors.Highlight; } }
+		public static Color HighlightMouseDown { get { return ControlPaint.Light(SystemColors.Highlight); } }
+		public static Color HighlightMouseOver { get { return ControlPaint.LightLight(SystemColors.Highlight); } }
+		public static Color MenuIconArea { get { return SystemColors.Control; } }
+		public static Color ToolSeparator { get { return SystemColors.ControlDark; } }
+
+		/// <summary>The colour of the hue (degrees), luminance and saturation (0 to 1).</summary>
+		public static Color ColorFromHLS(float hue, float luminance, float saturation)
+		{
+			luminance = Math.Max(0f, Math.Min(1f, luminance));
+			saturation = Math.Max(0f, Math.Min(1f, saturation));
+			if (saturation == 0f)
+			{
+				int g = (int)Math.Round(luminance * 255f);
+				return Color.FromArgb(g, g, g);
+			}
+			float q = luminance < 0.5f ? luminance * (1f + saturation) : luminance + saturation - luminance * saturation;
+			float p = 2f * luminance - q;
+			float h = (hue % 360f) / 360f;
+			return Color.FromArgb(Channel(p, q, h + 1f / 3f), Channel(p, q, h), Channel(p, q, h - 1f / 3f));
+		}
+
+		private static int Channel(float p, float q, float t)
+		{
+			if (t < 0f) t += 1f;
+			if (t > 1f) t -= 1f;
+			float v;
+			if (t < 1f / 6f) v = p + (q - p) * 6f * t;
+			else if (t < 0.5f) v = q;
+			else if (t < 2f / 3f) v = p + (q - p) * (2f / 3f - t) * 6f;
+			else v = p;
+			return Math.Max(0, Math.Min(255, (int)Math.Round(v * 255f)));
 		}
 	}
 

@@ -53,16 +53,26 @@ namespace Infragistics.Shared
 
 	public delegate void SubObjectPropChangeEventHandler(PropChangeInfo propChange);
 
+	public delegate void SubObjectDisposedEventHandler(SubObjectBase objectDisposed);
+
 	/// <summary>Base of the objects that report their property changes to their owners.</summary>
 	[Serializable]
 	public abstract class SubObjectBase : IDisposable
 	{
 		private SubObjectPropChangeEventHandler subObjectPropChanged;
 		private SubObjectPropChangeEventHandler handler;
-		private object tag;
+		protected object tagValue;
 		private bool disposed;
+		private SubObjectDisposedEventHandler subObjectDisposed;
 
 		protected SubObjectBase() { }
+
+		/// <summary>Raised when the object is disposed.</summary>
+		public event SubObjectDisposedEventHandler SubObjectDisposed
+		{
+			add { this.subObjectDisposed += value; }
+			remove { this.subObjectDisposed -= value; }
+		}
 
 		public event SubObjectPropChangeEventHandler SubObjectPropChanged
 		{
@@ -89,12 +99,12 @@ namespace Infragistics.Shared
 		[DefaultValue(null), Browsable(false)]
 		public object Tag
 		{
-			get { return this.tag; }
+			get { return this.tagValue; }
 			set
 			{
-				if (this.tag != value)
+				if (this.tagValue != value)
 				{
-					this.tag = value;
+					this.tagValue = value;
 					this.NotifyPropChange("Tag");
 				}
 			}
@@ -116,7 +126,7 @@ namespace Infragistics.Shared
 
 		protected bool ShouldSerializeTag()
 		{
-			return this.tag != null && (this.tag is string || this.tag.GetType().IsSerializable);
+			return this.tagValue != null && (this.tagValue is string || this.tagValue.GetType().IsSerializable);
 		}
 
 		protected void ResetTag() { this.Tag = null; }
@@ -124,12 +134,12 @@ namespace Infragistics.Shared
 		protected void SerializeTag(SerializationInfo info)
 		{
 			if (this.ShouldSerializeTag())
-				info.AddValue("Tag", this.tag);
+				info.AddValue("Tag", this.tagValue);
 		}
 
 		protected void DeserializeTag(SerializationEntry entry)
 		{
-			this.tag = entry.Value;
+			this.tagValue = entry.Value;
 		}
 
 		protected virtual void OnDispose() { }
@@ -140,6 +150,10 @@ namespace Infragistics.Shared
 				return;
 			this.disposed = true;
 			this.OnDispose();
+			SubObjectDisposedEventHandler h = this.subObjectDisposed;
+			if (h != null)
+				h(this);
+			this.subObjectDisposed = null;
 			this.subObjectPropChanged = null;
 		}
 
@@ -210,9 +224,16 @@ namespace Infragistics.Shared
 		public override string ToString() { return this.Key; }
 	}
 
+	/// <summary>A collection of objects that is disposed with its owner.</summary>
+	[Serializable]
+	public abstract class DisposableObjectCollectionBase : SubObjectBase
+	{
+		public abstract int Count { get; }
+	}
+
 	/// <summary>List of sub-objects that passes their changes on.</summary>
 	[Serializable]
-	public abstract class SubObjectsCollectionBase : SubObjectBase, ICollection, IEnumerable
+	public abstract class SubObjectsCollectionBase : DisposableObjectCollectionBase, ICollection, IEnumerable
 	{
 		private ArrayList list;
 
@@ -232,7 +253,7 @@ namespace Infragistics.Shared
 
 		public abstract bool IsReadOnly { get; }
 
-		public int Count { get { return this.list == null ? 0 : this.list.Count; } }
+		public override int Count { get { return this.list == null ? 0 : this.list.Count; } }
 
 		public virtual object GetItem(int index) { return this.List[index]; }
 

@@ -51,6 +51,7 @@ namespace Infragistics.Win
 		BorderColor = 1L << 8,
 		BorderColor2 = 1L << 9,
 		BorderColor3DBase = 1L << 10,
+		BorderColor3D = BorderColor3DBase,
 		BorderAlpha = 1L << 11,
 		AlphaLevel = 1L << 12,
 		AlphaTransparency = 1L << 13,
@@ -170,34 +171,67 @@ namespace Infragistics.Win
 		public override string ToString() { return string.Empty; }
 	}
 
-	/// <summary>The resolved drawing values of an element.</summary>
+	/// <summary>The resolved drawing values of an element; it remembers which values were set.</summary>
 	public struct AppearanceData
 	{
-		public Color BackColor;
-		public Color BackColor2;
-		public Color BackColorDisabled;
-		public GradientStyle BackGradientStyle;
-		public GradientAlignment BackGradientAlignment;
-		public HatchStyle BackHatchStyle;
-		public Color ForeColor;
-		public Color ForeColorDisabled;
-		public Color BorderColor;
-		public Color BorderColor2;
-		public Color BorderColor3DBase;
-		public Alpha BorderAlpha;
-		public Alpha AlphaLevelMode;
-		public short AlphaLevel;
-		public Alpha ImageAlpha;
-		public Alpha ThemedElementAlpha;
-		public object Image;
-		public HAlign ImageHAlign;
-		public VAlign ImageVAlign;
-		public Image ImageBackground;
-		public ImageBackgroundStyle ImageBackgroundStyle;
-		public HAlign TextHAlign;
-		public VAlign TextVAlign;
-		public TextTrimming TextTrimming;
-		public Cursor Cursor;
+		private AppearancePropFlags setProps;
+		private Color backColor;
+		private Color backColor2;
+		private Color backColorDisabled;
+		private GradientStyle backGradientStyle;
+		private GradientAlignment backGradientAlignment;
+		private HatchStyle backHatchStyle;
+		private Color foreColor;
+		private Color foreColorDisabled;
+		private Color borderColor;
+		private Color borderColor2;
+		private Color borderColor3DBase;
+		private Alpha borderAlpha;
+		private short alphaLevel;
+		private Alpha imageAlpha;
+		private Alpha themedElementAlpha;
+		private object image;
+		private HAlign imageHAlign;
+		private VAlign imageVAlign;
+		private Image imageBackground;
+		private ImageBackgroundStyle imageBackgroundStyle;
+		private HAlign textHAlign;
+		private VAlign textVAlign;
+		private TextTrimming textTrimming;
+		private Cursor cursor;
+
+		public Color BackColor { get { return this.backColor; } set { this.backColor = value; this.setProps |= AppearancePropFlags.BackColor; } }
+		public Color BackColor2 { get { return this.backColor2; } set { this.backColor2 = value; this.setProps |= AppearancePropFlags.BackColor2; } }
+		public Color BackColorDisabled { get { return this.backColorDisabled; } set { this.backColorDisabled = value; this.setProps |= AppearancePropFlags.BackColorDisabled; } }
+		public GradientStyle BackGradientStyle { get { return this.backGradientStyle; } set { this.backGradientStyle = value; this.setProps |= AppearancePropFlags.BackGradientStyle; } }
+		public GradientAlignment BackGradientAlignment { get { return this.backGradientAlignment; } set { this.backGradientAlignment = value; this.setProps |= AppearancePropFlags.BackGradientAlignment; } }
+		public HatchStyle BackHatchStyle { get { return this.backHatchStyle; } set { this.backHatchStyle = value; this.setProps |= AppearancePropFlags.BackHatchStyle; } }
+		public Color ForeColor { get { return this.foreColor; } set { this.foreColor = value; this.setProps |= AppearancePropFlags.ForeColor; } }
+		public Color ForeColorDisabled { get { return this.foreColorDisabled; } set { this.foreColorDisabled = value; this.setProps |= AppearancePropFlags.ForeColorDisabled; } }
+		public Color BorderColor { get { return this.borderColor; } set { this.borderColor = value; this.setProps |= AppearancePropFlags.BorderColor; } }
+		public Color BorderColor2 { get { return this.borderColor2; } set { this.borderColor2 = value; this.setProps |= AppearancePropFlags.BorderColor2; } }
+		public Color BorderColor3DBase { get { return this.borderColor3DBase; } set { this.borderColor3DBase = value; this.setProps |= AppearancePropFlags.BorderColor3DBase; } }
+		public Alpha BorderAlpha { get { return this.borderAlpha; } set { this.borderAlpha = value; this.setProps |= AppearancePropFlags.BorderAlpha; } }
+		public short AlphaLevel { get { return this.alphaLevel; } set { this.alphaLevel = value; this.setProps |= AppearancePropFlags.AlphaLevel; } }
+		public Alpha ImageAlpha { get { return this.imageAlpha; } set { this.imageAlpha = value; this.setProps |= AppearancePropFlags.ImageAlpha; } }
+		public Alpha ThemedElementAlpha { get { return this.themedElementAlpha; } set { this.themedElementAlpha = value; this.setProps |= AppearancePropFlags.ThemedElementAlpha; } }
+		public object Image { get { return this.image; } set { this.image = value; this.setProps |= AppearancePropFlags.Image; } }
+		public HAlign ImageHAlign { get { return this.imageHAlign; } set { this.imageHAlign = value; this.setProps |= AppearancePropFlags.ImageHAlign; } }
+		public VAlign ImageVAlign { get { return this.imageVAlign; } set { this.imageVAlign = value; this.setProps |= AppearancePropFlags.ImageVAlign; } }
+		public Image ImageBackground { get { return this.imageBackground; } set { this.imageBackground = value; this.setProps |= AppearancePropFlags.ImageBackground; } }
+		public ImageBackgroundStyle ImageBackgroundStyle { get { return this.imageBackgroundStyle; } set { this.imageBackgroundStyle = value; this.setProps |= AppearancePropFlags.ImageBackgroundStyle; } }
+		public HAlign TextHAlign { get { return this.textHAlign; } set { this.textHAlign = value; this.setProps |= AppearancePropFlags.TextHAlign; } }
+		public VAlign TextVAlign { get { return this.textVAlign; } set { this.textVAlign = value; this.setProps |= AppearancePropFlags.TextVAlign; } }
+		public TextTrimming TextTrimming { get { return this.textTrimming; } set { this.textTrimming = value; this.setProps |= AppearancePropFlags.TextTrimming; } }
+		public Cursor Cursor { get { return this.cursor; } set { this.cursor = value; this.setProps |= AppearancePropFlags.Cursor; } }
+
+		/// <summary>Whether all of the values were set on this data.</summary>
+		public bool HasPropertyBeenSet(AppearancePropFlags flags)
+		{
+			AppearancePropFlags set = this.setProps | (this.fontData == null ? 0 : this.fontData.SetFlags);
+			return (set & flags) == flags;
+		}
+
 		private FontData fontData;
 
 		public FontData FontData

@@ -47,16 +47,21 @@ namespace Infragistics.Win
 		public static MicrosoftColorTable Colors { get { return colors; } }
 	}
 
+	/// <summary>The colour table of the Visual Studio looks.</summary>
+	public class VisualStudioBaseColorTable : MicrosoftColorTable
+	{
+	}
+
 	public static class VisualStudio2005ColorTable
 	{
-		private static readonly MicrosoftColorTable colors = new MicrosoftColorTable();
+		private static readonly MicrosoftColorTable colors = new VisualStudioBaseColorTable();
 
 		public static MicrosoftColorTable Colors { get { return colors; } }
 	}
 
 	public static class VisualStudio2008ColorTable
 	{
-		private static readonly MicrosoftColorTable colors = new MicrosoftColorTable();
+		private static readonly MicrosoftColorTable colors = new VisualStudioBaseColorTable();
 
 		public static MicrosoftColorTable Colors { get { return colors; } }
 	}

@@ -269,6 +269,11 @@ namespace Infragistics.Win
 			this.SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
 		}
 
+		/// <summary>The appearance values a preview image of a control is drawn with.</summary>
+		public const AppearancePropFlags PreviewAppearanceFlags =
+			AppearancePropFlags.BackColor | AppearancePropFlags.BackColor2 | AppearancePropFlags.BackGradientStyle
+			| AppearancePropFlags.ForeColor | AppearancePropFlags.BorderColor;
+
 		protected abstract ControlUIElementBase ControlUIElement { get; }
 
 		ControlUIElementBase IUltraControlElement.MainUIElement { get { return this.ControlUIElement; } }
@@ -292,6 +297,25 @@ namespace Infragistics.Win
 			base.OnResize(e);
 			this.Invalidate();
 		}
+	}
+
+	/// <summary>A component whose look may come from an application style.</summary>
+	public abstract class UltraStylableComponent : Component, AppStyling.ISupportAppStyling
+	{
+		private AppStyling.ComponentRole componentRole;
+
+		/// <summary>The application-styling role of the component (made on first use).</summary>
+		public AppStyling.ComponentRole ComponentRole
+		{
+			get
+			{
+				if (this.componentRole == null)
+					this.componentRole = this.CreateComponentRole();
+				return this.componentRole;
+			}
+		}
+
+		protected virtual AppStyling.ComponentRole CreateComponentRole() { return null; }
 	}
 
 	/// <summary>A container control created and owned by a component manager (the dock areas).</summary>
@@ -389,15 +413,17 @@ namespace Infragistics.Win
 	public delegate void PropertyChangedEventHandler(object sender, PropertyChangedEventArgs e);
 
 	/// <summary>A component that creates and looks after controls on a host control (the dock manager).</summary>
-	public abstract class UltraComponentControlManagerBase : Component, IUltraControl
+	public abstract class UltraComponentControlManagerBase : UltraStylableComponent, IUltraControl
 	{
 		private bool enabled = true;
 		private bool visible = true;
 		private DefaultableBoolean useFlatMode = DefaultableBoolean.Default;
 		private DefaultableBoolean useOsThemes = DefaultableBoolean.Default;
 		private AlphaBlendMode alphaBlendMode = AlphaBlendMode.Optimized;
-		private AppStyling.ComponentRole componentRole;
 		private PropertyChangedEventHandler propertyChanged;
+		private Cursor cursor;
+		private int updateCount;
+		private TextRenderingMode textRenderingMode = TextRenderingMode.Default;
 		private UIElementEventHandler mouseEnterElement;
 		private UIElementEventHandler mouseLeaveElement;
 
@@ -467,18 +493,60 @@ namespace Infragistics.Win
 
 		public new bool DesignMode { get { return base.DesignMode; } }
 
-		/// <summary>The application-styling role of the component (made on first use).</summary>
-		public AppStyling.ComponentRole ComponentRole
+		public bool UseFlatModeResolved { get { return this.useFlatMode == DefaultableBoolean.True; } }
+
+		public bool UseOsThemesResolved { get { return this.useOsThemes != DefaultableBoolean.False; } }
+
+		[DefaultValue(TextRenderingMode.Default)]
+		public TextRenderingMode TextRenderingMode
 		{
-			get
+			get { return this.textRenderingMode; }
+			set { this.textRenderingMode = value; this.InvalidateControls(); }
+		}
+
+		/// <summary>The cursor shown over the component's controls (none: the controls' own).</summary>
+		public virtual Cursor Cursor
+		{
+			get { return this.cursor; }
+			set { this.cursor = value; }
+		}
+
+		protected bool ShouldSerializeCursor() { return this.cursor != null; }
+
+		/// <summary>True between BeginUpdate and the matching EndUpdate.</summary>
+		public bool IsUpdating { get { return this.updateCount > 0; } }
+
+		public void BeginUpdate() { this.updateCount++; }
+
+		/// <summary>Ends an update; the last one redraws the controls.</summary>
+		public void EndUpdate()
+		{
+			if (this.updateCount > 0 && --this.updateCount == 0)
 			{
-				if (this.componentRole == null)
-					this.componentRole = this.CreateComponentRole();
-				return this.componentRole;
+				this.DirtyChildElements();
+				this.InvalidateControls();
 			}
 		}
 
-		protected virtual AppStyling.ComponentRole CreateComponentRole() { return null; }
+		/// <summary>Tells the designer that the component changed (no designer at run time).</summary>
+		protected void NotifyDesignEnvironmentOfChange()
+		{
+			System.ComponentModel.Design.IComponentChangeService changes =
+				this.GetService(typeof(System.ComponentModel.Design.IComponentChangeService)) as System.ComponentModel.Design.IComponentChangeService;
+			if (changes != null)
+				changes.OnComponentChanged(this, null, null, null);
+		}
+
+		protected void NotifyPropChange(object propId)
+		{
+			this.NotifyPropChange(propId, null);
+		}
+
+		/// <summary>Raises PropertyChanged for the property (and the sub-object change that caused it).</summary>
+		protected void NotifyPropChange(object propId, Infragistics.Shared.PropChangeInfo trigger)
+		{
+			this.OnPropertyChanged(new PropertyChangedEventArgs(new Infragistics.Shared.PropChangeInfo(this, propId, trigger)));
+		}
 
 		/// <summary>Creates a control of the type through the designer host; null when there is none.</summary>
 		protected Control CreateControl(Type type, string name)

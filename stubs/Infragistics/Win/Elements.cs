@@ -16,7 +16,16 @@ namespace Infragistics.Win
 	{
 		private Image image;
 
+		private bool scaled;
+		private ColorMap[] colorMaps;
+
 		protected ImageUIElementBase(UIElement parent) : base(parent) { }
+
+		/// <summary>True to draw the image at the element's size instead of its own.</summary>
+		public bool Scaled { get { return this.scaled; } set { this.scaled = value; } }
+
+		/// <summary>Colours of the image that are drawn as other colours.</summary>
+		public ColorMap[] ColorMaps { get { return this.colorMaps; } set { this.colorMaps = value; } }
 
 		public virtual Image Image
 		{
@@ -33,11 +42,16 @@ namespace Infragistics.Win
 			Image img = this.Image;
 			if (img == null)
 				return;
-			Rectangle r = new Rectangle(this.Rect.Location, img.Size);
+			Rectangle r = this.scaled ? this.Rect : new Rectangle(this.Rect.Location, img.Size);
 			DrawUtility.AdjustHAlign(HAlign.Center, ref r, this.Rect);
 			DrawUtility.AdjustVAlign(VAlign.Middle, ref r, this.Rect);
 			this.AdjustImageDisplayRect(ref r);
 			ImageAttributes attributes = this.GetImageAttributes(ref drawParams);
+			if (attributes == null && this.colorMaps != null && this.colorMaps.Length > 0)
+			{
+				attributes = new ImageAttributes();
+				attributes.SetRemapTable(this.colorMaps);
+			}
 			if (!this.Enabled && this.CanRenderDisabled)
 				ControlPaint.DrawImageDisabled(drawParams.Graphics, img, r.X, r.Y, Color.Empty);
 			else if (attributes != null)
@@ -87,6 +101,9 @@ namespace Infragistics.Win
 		public int CharactersRendered { get { return this.charactersRendered; } }
 
 		public bool MultiLine { get { return this.multiLine; } set { this.multiLine = value; } }
+
+		/// <summary>Whether a multi-line text wraps at the element's width.</summary>
+		public bool WrapText { get { return this.multiLine; } set { this.multiLine = value; } }
 
 		public bool Vertical { get { return this.vertical; } set { this.vertical = value; } }
 
@@ -152,6 +169,19 @@ namespace Infragistics.Win
 		public string Text { get { return this.text ?? string.Empty; } set { this.text = value; this.DirtyChildElements(false); } }
 
 		public bool MultiLine { get { return this.multiLine; } set { this.multiLine = value; } }
+
+		public bool WrapText { get { return this.multiLine; } set { this.multiLine = value; } }
+
+		private bool drawsBackColor;
+
+		/// <summary>Whether the element fills its own back colour (else it shows its parent's).</summary>
+		public bool DrawsBackColor { get { return this.drawsBackColor; } set { this.drawsBackColor = value; } }
+
+		protected override void DrawBackColor(ref UIElementDrawParams drawParams)
+		{
+			if (this.drawsBackColor)
+				base.DrawBackColor(ref drawParams);
+		}
 
 		public bool Vertical { get { return this.vertical; } set { this.vertical = value; } }
 
@@ -298,12 +328,50 @@ namespace Infragistics.Win
 	{
 		private bool isPressed;
 		private bool isMouseOver;
+		private bool isChecked;
+		protected bool leftButtonDown;
 
 		protected ButtonUIElementBase(UIElement parent) : base(parent) { }
 
 		public virtual UIElementButtonStyle ButtonStyle { get { return UIElementButtonStyle.Default; } }
 
+		public virtual UIElementButtonType ButtonType { get { return UIElementButtonType.Normal; } }
+
 		public bool IsPressed { get { return this.isPressed; } }
+
+		public bool IsMouseDown { get { return this.isPressed; } }
+
+		public bool IsMouseOver { get { return this.isMouseOver; } }
+
+		public bool IsHotTracked { get { return this.isMouseOver && this.Enabled; } }
+
+		/// <summary>Whether a state button is down.</summary>
+		public bool IsChecked
+		{
+			get { return this.isChecked; }
+			set { if (this.isChecked != value) { this.isChecked = value; this.Invalidate(); } }
+		}
+
+		/// <summary>True while this button holds the mouse capture of its control.</summary>
+		public bool HasCapture { get { return this.isPressed; } }
+
+		public void ResetButtonState()
+		{
+			this.isPressed = false;
+			this.isMouseOver = false;
+			this.leftButtonDown = false;
+			this.Invalidate();
+		}
+
+		public Rectangle RectInsideButtonBorders
+		{
+			get
+			{
+				Rectangle r = this.Rect;
+				r.Inflate(-2, -2);
+				return r;
+			}
+		}
 
 		public UIElementButtonState ButtonState
 		{
@@ -312,6 +380,7 @@ namespace Infragistics.Win
 				UIElementButtonState state = UIElementButtonState.None;
 				if (this.isMouseOver) state |= UIElementButtonState.MouseOver;
 				if (this.isPressed) state |= UIElementButtonState.Pressed;
+				if (this.isChecked) state |= UIElementButtonState.StateButtonDown;
 				if (this.isPressed && this.isMouseOver) state |= UIElementButtonState.MouseDownAndOver;
 				return state;
 			}
@@ -351,6 +420,7 @@ namespace Infragistics.Win
 			if (e.Button != MouseButtons.Left || !this.CanClickButton)
 				return false;
 			this.isPressed = true;
+			this.leftButtonDown = true;
 			captureMouseForElement = this;
 			this.Invalidate();
 			return true;
@@ -358,6 +428,7 @@ namespace Infragistics.Win
 
 		protected override bool OnMouseUp(MouseEventArgs e)
 		{
+			this.leftButtonDown = false;
 			if (!this.isPressed)
 				return false;
 			this.isPressed = false;
@@ -376,6 +447,7 @@ namespace Infragistics.Win
 		protected override void OnCaptureAborted()
 		{
 			this.isPressed = false;
+			this.leftButtonDown = false;
 			this.Invalidate();
 		}
 	}
@@ -409,6 +481,12 @@ namespace Infragistics.Win
 			set { this.ImageAndTextElement.Image = value; }
 		}
 
+		public bool Vertical { get { return this.ImageAndTextElement.Vertical; } set { this.ImageAndTextElement.Vertical = value; } }
+		public bool RotateText { get { return this.ImageAndTextElement.RotateText; } set { this.ImageAndTextElement.RotateText = value; } }
+		public bool UseTextPlacement { get { return this.ImageAndTextElement.UseTextPlacement; } set { this.ImageAndTextElement.UseTextPlacement = value; } }
+		public ScaleImage ScaleImage { get { return this.ImageAndTextElement.ScaleImage; } set { this.ImageAndTextElement.ScaleImage = value; } }
+		public Size ScaledImageSize { get { return this.ImageAndTextElement.ScaledImageSize; } set { this.ImageAndTextElement.ScaledImageSize = value; } }
+
 		protected override void PositionChildElements()
 		{
 			this.childElementsCollection = null;
@@ -434,7 +512,7 @@ namespace Infragistics.Win
 			this.scrollButton = scrollButton;
 		}
 
-		public ScrollButton ScrollButton { get { return this.scrollButton; } }
+		public ScrollButton ScrollButtonType { get { return this.scrollButton; } }
 
 		protected override void DrawForeground(ref UIElementDrawParams drawParams)
 		{
@@ -465,8 +543,85 @@ namespace Infragistics.Win
 			this.verticalSplit = verticalSplit;
 		}
 
+		private bool adjusting;
+		private Point adjustStart;
+		private Point lastDelta;
+		private UIElementAdjustmentRangeParams range;
+
 		/// <summary>True when the bar is vertical (it splits left from right).</summary>
 		public bool VerticalSplit { get { return this.verticalSplit; } }
+
+		/// <summary>True when the bar moves left and right.</summary>
+		public bool SupportsLeftRightAdjustments { get { return this.verticalSplit; } }
+
+		public bool SupportsUpDownAdjustments { get { return !this.verticalSplit; } }
+
+		private Rectangle GhostRect(Point delta)
+		{
+			Rectangle r = this.Rect;
+			r.Offset(delta);
+			return r;
+		}
+
+		private Point ClampDelta(Point pt)
+		{
+			if (this.verticalSplit)
+			{
+				int dx = pt.X - this.adjustStart.X;
+				dx = Math.Max(-this.range.maxDeltaLeft, Math.Min(this.range.maxDeltaRight, dx));
+				return new Point(dx, 0);
+			}
+			int dy = pt.Y - this.adjustStart.Y;
+			dy = Math.Max(-this.range.maxDeltaUp, Math.Min(this.range.maxDeltaDown, dy));
+			return new Point(0, dy);
+		}
+
+		/// <summary>Starts dragging the bar: the range comes from GetAdjustmentRange.</summary>
+		protected override bool OnMouseDown(MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement)
+		{
+			if (e.Button != MouseButtons.Left || !this.Adjustable)
+				return false;
+			this.GetAdjustmentRange(e.Location, out this.range);
+			this.adjusting = true;
+			this.adjustStart = e.Location;
+			this.lastDelta = Point.Empty;
+			this.InvertRect(this.GhostRect(this.lastDelta));
+			captureMouseForElement = this;
+			return true;
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			if (!this.adjusting)
+				return;
+			Point delta = this.ClampDelta(e.Location);
+			if (delta == this.lastDelta)
+				return;
+			this.InvertRect(this.GhostRect(this.lastDelta));
+			this.lastDelta = delta;
+			this.InvertRect(this.GhostRect(delta));
+		}
+
+		protected override bool OnMouseUp(MouseEventArgs e)
+		{
+			if (!this.adjusting)
+				return false;
+			this.adjusting = false;
+			this.InvertRect(this.GhostRect(this.lastDelta));
+			Point delta = this.ClampDelta(e.Location);
+			if (delta != Point.Empty)
+				this.ApplyAdjustment(delta);
+			return true;
+		}
+
+		protected override void OnCaptureAborted()
+		{
+			if (!this.adjusting)
+				return;
+			this.adjusting = false;
+			this.InvertRect(this.GhostRect(this.lastDelta));
+			this.OnElementAdjustmentAborted();
+		}
 
 		public override bool Adjustable { get { return true; } }
 

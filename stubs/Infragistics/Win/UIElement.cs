@@ -32,7 +32,7 @@ namespace Infragistics.Win
 		ActiveAndHotTracked = 32,
 	}
 
-	public enum AlphaBlendMode { Optimized = 0, Standard, Disabled }
+	public enum AlphaBlendMode { Optimized = 0, Standard, Disabled, OpaqueAlphaOnly }
 
 	/// <summary>Widths of the four borders of an element.</summary>
 	public struct UIElementBorderWidths
@@ -69,6 +69,14 @@ namespace Infragistics.Win
 		private UIElement element;
 		internal AppearanceData appearance;
 		private bool usesThemes;
+
+		public UIElementDrawParams(UIElement element, DrawCache drawCache, Rectangle invalidRect, ref AppearanceData appearance,
+			bool drawBorders, bool usesThemes, bool isPrinting)
+			: this(drawCache.Graphics, invalidRect, element)
+		{
+			this.appearance = appearance;
+			this.usesThemes = usesThemes;
+		}
 
 		internal UIElementDrawParams(Graphics graphics, Rectangle invalidRect, UIElement element)
 		{
@@ -115,6 +123,30 @@ namespace Infragistics.Win
 		{
 			DrawUtility.DrawBackColor(this.graphics, rect, ref this.appearance);
 		}
+	}
+
+	/// <summary>Graphics to draw an element on (drawn straight on the given graphics here).</summary>
+	public class DrawCache : IDisposable
+	{
+		private readonly Graphics graphics;
+
+		public DrawCache(Graphics graphics, UIElement element, AlphaBlendMode alphaBlendMode, bool doubleBuffer)
+		{
+			this.graphics = graphics;
+		}
+
+		public Graphics Graphics { get { return this.graphics; } }
+
+		/// <summary>How far a button's image moves while the button is pressed.</summary>
+		public static Size GetButtonImageOffset(UIElementButtonState state, UIElementButtonStyle style, UIElementButtonType type, bool isVertical)
+		{
+			if ((state & (UIElementButtonState.Pressed | UIElementButtonState.MouseDownAndOver)) != 0
+				&& style != UIElementButtonStyle.Flat && style != UIElementButtonStyle.FlatBorderless && style != UIElementButtonStyle.Office2007)
+				return new Size(1, 1);
+			return Size.Empty;
+		}
+
+		public void Dispose() { }
 	}
 
 	/// <summary>The child elements of an element.</summary>
@@ -238,6 +270,30 @@ namespace Infragistics.Win
 
 		public object GetContext(Type type) { return this.GetContext(type, false); }
 
+		/// <summary>Whether the context is this element's (or, if asked, an ancestor's) primary context.</summary>
+		public bool HasContext(object context, bool checkParentElementContexts)
+		{
+			for (UIElement e = this; e != null; e = e.parent)
+			{
+				if (e.primaryContext != null && e.primaryContext.Equals(context))
+					return true;
+				if (!checkParentElementContexts)
+					break;
+			}
+			return false;
+		}
+
+		protected void SetParent(UIElement newParent)
+		{
+			this.parent = newParent;
+		}
+
+		/// <summary>The working area of the screen that holds most of the rectangle.</summary>
+		public static Rectangle GetDeskTopWorkArea(Rectangle rect)
+		{
+			return Screen.FromRectangle(rect).WorkingArea;
+		}
+
 		public object GetContext() { return this.primaryContext; }
 
 		public UIElement GetAncestor(Type type)
@@ -264,6 +320,23 @@ namespace Infragistics.Win
 				UIElement found = child.GetDescendant(type, context);
 				if (found != null)
 					return found;
+			}
+			return null;
+		}
+
+		public static UIElement ExtractExistingElement(UIElementsCollection elements, Type type, bool remove, object context)
+		{
+			if (elements == null)
+				return null;
+			for (int i = 0; i < elements.Count; i++)
+			{
+				UIElement e = elements[i];
+				if (e != null && e.GetType() == type && object.Equals(e.primaryContext, context))
+				{
+					if (remove)
+						elements.RemoveAt(i);
+					return e;
+				}
 			}
 			return null;
 		}
@@ -487,8 +560,34 @@ namespace Infragistics.Win
 			this.Invalidate();
 		}
 
+		private bool isDrawing;
+
+		/// <summary>True while the element is being drawn.</summary>
+		public bool IsDrawing { get { return this.isDrawing; } }
+
+		/// <summary>Lays out and draws the element and its children on the graphics.</summary>
+		public void Draw(Graphics graphics, Rectangle invalidRect, bool doubleBuffer, AlphaBlendMode alphaBlendMode)
+		{
+			this.VerifyChildElements(true);
+			this.DrawElement(graphics, invalidRect);
+		}
+
 		/// <summary>Draws the element and its children on the graphics.</summary>
 		public void DrawElement(Graphics graphics, Rectangle invalidRect)
+		{
+			bool wasDrawing = this.isDrawing;
+			this.isDrawing = true;
+			try
+			{
+				this.DrawElementCore(graphics, invalidRect);
+			}
+			finally
+			{
+				this.isDrawing = wasDrawing;
+			}
+		}
+
+		private void DrawElementCore(Graphics graphics, Rectangle invalidRect)
 		{
 			if (!this.IsElementDrawn || this.rect.Width <= 0 || this.rect.Height <= 0)
 				return;

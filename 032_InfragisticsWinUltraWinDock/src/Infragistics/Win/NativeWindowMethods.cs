@@ -632,4 +632,21 @@ namespace Infragistics.Win
 
 		#endregion // Layered windows
 	}
+
+	/// <summary>
+	/// Window messages the dock manager's message filter looks for.
+	/// </summary>
+	internal enum WM
+	{
+		KEYDOWN = 0x0100,
+		KEYUP = 0x0101,
+	}
+
+	/// <summary>
+	/// Virtual key codes the dock manager's message filter looks for.
+	/// </summary>
+	internal enum VK
+	{
+		TAB = 0x09,
+	}
 }

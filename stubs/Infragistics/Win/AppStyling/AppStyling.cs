@@ -119,6 +119,22 @@ namespace Infragistics.Win.AppStyling
 		public void CachePropertyValue(int index, object value) { this.cache[index] = value; }
 
 		public void ClearCachedPropertyValues() { this.cache.Clear(); }
+
+		/// <summary>How many property values are cached.</summary>
+		public int PropertiesCacheCount { get { return this.cache.Count; } }
+	}
+
+	public enum SpinButtonTypes { None = 0, RightOrBottomAligned, LeftOrTopAligned }
+
+	/// <summary>Names of the roles shared by several components.</summary>
+	public static class UIRoleNames
+	{
+		public static string[] GetSpinButtonRoles(SpinButtonTypes types)
+		{
+			if (types == SpinButtonTypes.None)
+				return new string[0];
+			return new string[] { "SpinButtonItemUp", "SpinButtonItemDown" };
+		}
 	}
 
 	/// <summary>An object whose look may come from an application style.</summary>
@@ -153,6 +169,8 @@ namespace Infragistics.Win.AppStyling
 
 namespace Infragistics.Win.AppStyling.Definitions
 {
+	using Infragistics.Win.AppStyling;
+
 	/// <summary>Converts a style property's text form.</summary>
 	public class AppStylePropertyConverter : TypeConverter
 	{
@@ -174,6 +192,22 @@ namespace Infragistics.Win.AppStyling.Definitions
 
 		public string Name { get { return this.name; } }
 		public Type PropertyType { get { return this.type; } }
+		public object DefaultValue { get; set; }
+		public ValueConstraint Constraint { get; set; }
+		public string Description { get; set; }
+	}
+
+	[Flags]
+	public enum SupportedRoleProperties { None = 0, Settings = 1, ButtonStyle = 2, BorderStyle = 4 }
+
+	[Flags]
+	public enum SupportedComponentProperties { None = 0, BorderStyle = 1, ResizeHandleSize = 2, Sizable = 4 }
+
+	/// <summary>Limits a style property's value may take.</summary>
+	public class ValueConstraint
+	{
+		public object MinInclusive { get; set; }
+		public object MaxInclusive { get; set; }
 	}
 
 	/// <summary>Describes a role a component offers to style libraries.</summary>
@@ -181,20 +215,21 @@ namespace Infragistics.Win.AppStyling.Definitions
 	{
 		private readonly string name;
 		private readonly string baseRoleName;
+		private readonly RoleState supportedStates;
+		private readonly SupportedRoleProperties supportedProperties;
 
-		public UIRoleDefinition(string name, string baseRoleName, AppearancePropFlags supportedProps, RoleState supportedStates)
+		public UIRoleDefinition(string name, string baseRoleName, RoleState supportedStates, SupportedRoleProperties supportedProperties)
 		{
 			this.name = name;
 			this.baseRoleName = baseRoleName;
-		}
-
-		public UIRoleDefinition(string name, string baseRoleName, AppearancePropFlags supportedProps, RoleState supportedStates, AppStyleProperty[] customProperties)
-			: this(name, baseRoleName, supportedProps, supportedStates)
-		{
+			this.supportedStates = supportedStates;
+			this.supportedProperties = supportedProperties;
 		}
 
 		public string Name { get { return this.name; } }
 		public string BaseRoleName { get { return this.baseRoleName; } }
+		public RoleState SupportedStates { get { return this.supportedStates; } }
+		public SupportedRoleProperties SupportedProperties { get { return this.supportedProperties; } }
 	}
 
 	/// <summary>Describes a component to style libraries.</summary>
@@ -211,6 +246,10 @@ namespace Infragistics.Win.AppStyling.Definitions
 
 		public string Name { get { return this.name; } }
 		public Type ComponentType { get { return this.componentType; } }
+		public string[] RelatedRoles { get; set; }
+		public AppStyleProperty[] CustomProperties { get; set; }
+		public bool UsesToolTips { get; set; }
+		public SupportedComponentProperties SupportedProperties { get; set; }
 	}
 
 	/// <summary>The style information an assembly offers.</summary>

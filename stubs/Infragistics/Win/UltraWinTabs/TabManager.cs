@@ -21,7 +21,8 @@ namespace Infragistics.Win.UltraWinTabs
 
 	public enum TabSizing { Default = 0, AutoSize, Compressed, Fixed, Justified, SizeToFit, TabsPerRow, Variable = AutoSize }
 
-	public enum TabState { Normal = 0, Hot, Selected, Active, HotTracked = Hot, HotTracking = Hot, Hovered = Hot, ActiveState = Active }
+	[Flags]
+	public enum TabState { Normal = 0, Hot = 1, Selected = 2, Active = 4, HotTracked = Hot, HotTracking = Hot, Hovered = Hot, ActiveState = Active }
 
 	public enum TabOrientation { Default = 0, TopLeft, TopRight, BottomLeft, BottomRight, LeftTop, LeftBottom, RightTop, RightBottom }
 
@@ -167,7 +168,7 @@ namespace Infragistics.Win.UltraWinTabs
 		private Size tabAreaSize;
 		private bool metricsDirty = true;
 		private Size requiredSize;
-		private TabAreaUIElement tabAreaElement;
+		private TabGroupUIElement tabAreaElement;
 
 		public event SelectedTabItemChangingEventHandler SelectedTabItemChanging;
 		public event SelectedTabItemChangedEventHandler SelectedTabItemChanged;
@@ -312,6 +313,11 @@ namespace Infragistics.Win.UltraWinTabs
 
 		public void DirtyFont() { this.Dirty(true, false, true); }
 
+		public void DirtyTabItem(ITabItem tab, bool invalidate, bool dirtyMetrics, bool dirtyFont)
+		{
+			this.Dirty(invalidate, false, dirtyMetrics || dirtyFont);
+		}
+
 		public void InvalidateTabItem(ITabItem tab)
 		{
 			if (this.tabAreaElement != null)
@@ -377,9 +383,9 @@ namespace Infragistics.Win.UltraWinTabs
 		#endregion
 
 		/// <summary>Makes the element that shows the tabs.</summary>
-		public UIElement CreateTabAreaUIElement(UIElement parent)
+		public UIElement CreateTabGroupUIElement(UIElement parent)
 		{
-			this.tabAreaElement = new TabAreaUIElement(parent, this);
+			this.tabAreaElement = new TabGroupUIElement(parent, this);
 			return this.tabAreaElement;
 		}
 
@@ -473,12 +479,30 @@ namespace Infragistics.Win.UltraWinTabs
 		}
 	}
 
+	/// <summary>The row of tab item elements inside a tab group element.</summary>
+	public class TabRowUIElement : UIElement
+	{
+		public TabRowUIElement(UIElement parent) : base(parent) { }
+	}
+
+	/// <summary>A button shown on a tab (such as its close button).</summary>
+	public class TabItemButtonUIElement : ButtonUIElementBase
+	{
+		public TabItemButtonUIElement(UIElement parent) : base(parent) { }
+	}
+
+	/// <summary>The line drawn between the tabs and the tabbed area.</summary>
+	public class TabLineUIElement : UIElement
+	{
+		public TabLineUIElement(UIElement parent) : base(parent) { }
+	}
+
 	/// <summary>The element that holds a tab manager's tab item elements.</summary>
-	public class TabAreaUIElement : UIElement
+	public class TabGroupUIElement : UIElement
 	{
 		private readonly TabManager manager;
 
-		public TabAreaUIElement(UIElement parent, TabManager manager) : base(parent)
+		public TabGroupUIElement(UIElement parent, TabManager manager) : base(parent)
 		{
 			this.manager = manager;
 		}
@@ -533,7 +557,7 @@ namespace Infragistics.Win.UltraWinTabs
 	/// <summary>The element of one tab: draws the tab's text and selects it on a click.</summary>
 	public class TabItemUIElement : UIElement
 	{
-		private readonly ITabItem tab;
+		private ITabItem tab;
 		private readonly TabManager manager;
 
 		public TabItemUIElement(UIElement parent, ITabItem tab, TabManager tabManager) : base(parent, tab)
@@ -543,6 +567,12 @@ namespace Infragistics.Win.UltraWinTabs
 		}
 
 		public ITabItem Tab { get { return this.tab; } }
+
+		public ITabItem TabItem
+		{
+			get { return this.tab; }
+			set { this.tab = value; this.PrimaryContext = value; }
+		}
 
 		public TabManager TabManager { get { return this.manager; } }
 
