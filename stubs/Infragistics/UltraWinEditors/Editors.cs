@@ -56,19 +56,19 @@ namespace Infragistics.Win.UltraWinEditors
 		public ValueListItem SelectedItem
 		{
 			get { return m_list.SelectedItem; }
-			set { SelectedIndex = value == null ? -1 : Items.IndexOf(value); }
+			set { SelectedIndex = value == null ? -1 : ValueLists.IndexOfItem(m_list, value); }
 		}
 
 		public object Value
 		{
 			get { return SelectedItem?.DataValue; }
-			set { SelectedIndex = Items.FindIndex(i => Equals(i.DataValue, value)); }
+			set { SelectedIndex = ValueLists.IndexOfValue(m_list, value); }
 		}
 
 		public override string Text
 		{
 			get { return SelectedItem?.DisplayText ?? Box.Text; }
-			set { int i = Items.FindIndex(x => x.DisplayText == value); if (i >= 0) SelectedIndex = i; else Box.Text = value; }
+			set { int i = ValueLists.IndexOfText(m_list, value); if (i >= 0) SelectedIndex = i; else Box.Text = value; }
 		}
 
 		/// <summary>Shows the items and the selection in the ComboBox.</summary>

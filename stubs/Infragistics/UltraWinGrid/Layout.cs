@@ -432,23 +432,17 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		private readonly UltraGrid m_grid;
 		internal UltraGridUIElement(UltraGrid grid) { m_grid = grid; }
-		public GridHitElement ElementFromPoint(Point point) { return new GridHitElement(m_grid, point); }
+
+		/// <summary>The element at a point of the grid: its context is the row there (none over headers or empty space).</summary>
+		public UIElement ElementFromPoint(Point point)
+		{
+			return new GridHitElement(m_grid?.RowFromPoint(point));
+		}
 	}
 
-	/// <summary>What lies under a point of the grid: a row, a cell, a header or nothing.</summary>
-	public class GridHitElement
+	/// <summary>What lies under a point of the grid.</summary>
+	internal class GridHitElement : UIElement
 	{
-		private readonly UltraGrid m_grid;
-		private readonly Point m_point;
-		internal GridHitElement(UltraGrid grid, Point point) { m_grid = grid; m_point = point; }
-		public object GetContext(Type type)
-		{
-			if (m_grid == null) return null;
-			if (type == typeof(UltraGridRow)) return m_grid.RowFromPoint(m_point);
-			if (type == typeof(UltraGridCell)) return m_grid.CellFromPoint(m_point);
-			if (type == typeof(UltraGridColumn)) return m_grid.CellFromPoint(m_point)?.Column;
-			return null;
-		}
-		public object GetContext(Type type, bool searchParentElements) { return GetContext(type); }
+		internal GridHitElement(object context) : base(null, context) { }
 	}
 }

@@ -447,7 +447,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			if (value == null || value is DBNull) return column.NullText ?? "";
 			var vl = column.ValueList as ValueList;
-			if (vl != null) return vl.GetText(value);
+			if (vl != null) return ValueLists.TextFor(vl, value);
 			if (!string.IsNullOrEmpty(column.Format) && value is IFormattable f) return f.ToString(column.Format, column.FormatInfo);
 			return value.ToString();
 		}

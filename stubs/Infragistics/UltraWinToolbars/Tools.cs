@@ -251,7 +251,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		public object Value
 		{
 			get { return SelectedItem?.DataValue; }
-			set { SelectedIndex = ValueList.ValueListItems.FindIndex(i => Equals(i.DataValue, value)); }
+			set { SelectedIndex = ValueLists.IndexOfValue(ValueList, value); }
 		}
 
 		public string Text { get { return SelectedItem?.DisplayText ?? ""; } }

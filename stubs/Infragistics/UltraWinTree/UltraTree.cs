@@ -220,10 +220,11 @@ namespace Infragistics.Win.UltraWinTree
 			}
 		}
 
-		public int Count { get { return m_nodes.Count; } }
+		public override bool IsReadOnly { get { return false; } }
+		public new int Count { get { return m_nodes.Count; } }
 		public UltraTreeNode this[int index] { get { return m_nodes[index]; } }
-		public UltraTreeNode this[string key] { get { return m_nodes.Find(n => n.Key == key) ?? throw new KeyNotFoundException(key); } }
-		public bool Exists(string key) { return m_nodes.Exists(n => n.Key == key); }
+		public new UltraTreeNode this[string key] { get { return m_nodes.Find(n => n.Key == key) ?? throw new KeyNotFoundException(key); } }
+		public new bool Exists(string key) { return m_nodes.Exists(n => n.Key == key); }
 		public int IndexOf(UltraTreeNode node) { return m_nodes.IndexOf(node); }
 		public bool Contains(UltraTreeNode node) { return m_nodes.Contains(node); }
 
@@ -304,7 +305,7 @@ namespace Infragistics.Win.UltraWinTree
 			}
 		}
 
-		public IEnumerator<UltraTreeNode> GetEnumerator() { return m_nodes.GetEnumerator(); }
+		public new IEnumerator<UltraTreeNode> GetEnumerator() { return m_nodes.GetEnumerator(); }
 		IEnumerator IEnumerable.GetEnumerator() { return m_nodes.GetEnumerator(); }
 	}
 

@@ -1,5 +1,4 @@
 // Stand-in (not the maker's code): root Infragistics.Win types that only the ValreVex controls need.
-// Types that the core stand-in (stubcore) also writes are dropped from here when it lands.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,54 +6,9 @@ using System.Drawing;
 
 namespace Infragistics.Win
 {
-	public enum DefaultableBoolean { Default, True, False }
-	public enum UIElementBorderStyle { Default, None, Solid, Dotted, Dashed, Inset, InsetSoft, Raised, RaisedSoft, Etched, Rounded1, Rounded4, TwoColor, WindowsVista }
-	public enum UIElementButtonStyle { Default, Borderless, Button, Button3D, Flat, Office2007ScrollbarButton, ScenicRibbonButton, WindowsVistaButton, Office2003ToolbarButton, OfficeXPToolbarButton, PopupBorderless, PopupSoft, Button3DOldStyle, FlatBorderless, ButtonSoft, ButtonSoftExtended, Office2007RibbonButton, VisualStudio2005Button, WindowsXPCommandButton }
-	public enum GradientStyle { Default, None, Vertical, Horizontal, BackwardDiagonal, ForwardDiagonal, Elliptical, Rectangular, Circular, VerticalBump, HorizontalBump, GlassTop20, GlassTop37, GlassTop50, GlassBottom20, GlassBottom37, GlassBottom50, GlassLeft20, GlassLeft37, GlassLeft50, GlassRight20, GlassRight37, GlassRight50, VerticalWithGlassTop50, VerticalWithGlassBottom50, VerticalWithGlassLeft50, VerticalWithGlassRight50, HorizontalWithGlassTop50 }
-	public enum GradientAlignment { Default, Element, Client, Container, Form }
-	public enum TextTrimming { Default, None, Character, Word, EllipsisCharacter, EllipsisWord, EllipsisPath }
-	public enum HAlign { Default, Left, Center, Right }
-	public enum VAlign { Default, Top, Middle, Bottom }
 	public enum AutoCompleteMode { Default, None, Append, Suggest, SuggestAppend }
 	public enum DropDownStyle { Default, DropDown, DropDownList }
 	public enum ValueListDisplayStyle { Default, DisplayText, Picture, DisplayTextAndPicture, DataValue }
-
-	/// <summary>Font settings of an appearance.</summary>
-	public class FontData
-	{
-		public string Name { get; set; }
-		public float SizeInPoints { get; set; }
-		public DefaultableBoolean Bold { get; set; }
-		public DefaultableBoolean Italic { get; set; }
-		public DefaultableBoolean Underline { get; set; }
-		public DefaultableBoolean Strikeout { get; set; }
-	}
-
-	public abstract class AppearanceBase
-	{
-		public virtual Color BackColor { get; set; }
-		public virtual Color BackColor2 { get; set; }
-		public virtual Color ForeColor { get; set; }
-		public virtual Color BorderColor { get; set; }
-		public virtual object Image { get; set; }
-		public virtual GradientStyle BackGradientStyle { get; set; }
-		public virtual GradientAlignment BackGradientAlignment { get; set; }
-		public virtual TextTrimming TextTrimming { get; set; }
-		public virtual HAlign TextHAlign { get; set; }
-		public virtual VAlign TextVAlign { get; set; }
-		public virtual HAlign ImageHAlign { get; set; }
-		public virtual VAlign ImageVAlign { get; set; }
-		public string TextHAlignAsString { get { return TextHAlign.ToString(); } set { TextHAlign = (HAlign)Enum.Parse(typeof(HAlign), value); } }
-		private FontData m_font = new FontData();
-		public FontData FontData { get { return m_font; } }
-	}
-
-	public class Appearance : AppearanceBase
-	{
-		public Appearance() { }
-		public Appearance(string key) { Key = key; }
-		public string Key { get; set; }
-	}
 
 	/// <summary>One entry of a value list: a stored value and the text shown for it.</summary>
 	public class ValueListItem
@@ -90,25 +44,6 @@ namespace Infragistics.Win
 		public int SelectedIndex { get; set; } = -1;
 		public ValueListItem SelectedItem { get { return SelectedIndex >= 0 && SelectedIndex < ValueListItems.Count ? ValueListItems[SelectedIndex] : null; } }
 		public Appearance Appearance { get; set; } = new Appearance();
-		/// <summary>The text shown for a stored value (the value's own text where no item holds it).</summary>
-		public string GetText(object dataValue)
-		{
-			var item = ValueListItems.ValueListItemFor(dataValue);
-			return item != null ? item.DisplayText : (dataValue == null ? "" : dataValue.ToString());
-		}
-	}
-}
-
-namespace Infragistics.Win
-{
-	public enum SaveSettingsFormat { Binary, Xml }
-}
-
-namespace Infragistics.Shared
-{
-	/// <summary>Base of the keyed collections of sub-objects.</summary>
-	public abstract class KeyedSubObjectsCollectionBase
-	{
 	}
 }
 
@@ -130,5 +65,45 @@ namespace Infragistics.Win
 			get { foreach (System.TimeZoneInfo z in System.TimeZoneInfo.GetSystemTimeZones()) yield return new TimeZoneInfo(z); }
 		}
 		public override string ToString() { return DisplayName; }
+	}
+}
+
+namespace Infragistics.Win
+{
+	public enum Office2007ColorScheme { Blue, Black, Silver }
+
+	/// <summary>The colour scheme that Office 2007 styled controls draw with (the stand-in keeps the choice).</summary>
+	public static class Office2007ColorTable
+	{
+		public static Office2007ColorScheme ColorScheme { get; set; }
+	}
+}
+
+namespace Infragistics.Win
+{
+	/// <summary>Look-ups on a value list that the controls share.</summary>
+	internal static class ValueLists
+	{
+		public static int IndexOfValue(ValueList list, object dataValue)
+		{
+			for (int i = 0; i < list.ValueListItems.Count; i++) if (Equals(list.ValueListItems[i].DataValue, dataValue)) return i;
+			return -1;
+		}
+		public static int IndexOfItem(ValueList list, ValueListItem item)
+		{
+			for (int i = 0; i < list.ValueListItems.Count; i++) if (list.ValueListItems[i] == item) return i;
+			return -1;
+		}
+		public static int IndexOfText(ValueList list, string text)
+		{
+			for (int i = 0; i < list.ValueListItems.Count; i++) if (list.ValueListItems[i].DisplayText == text) return i;
+			return -1;
+		}
+		/// <summary>The text shown for a stored value (the value's own text where no item holds it).</summary>
+		public static string TextFor(ValueList list, object dataValue)
+		{
+			int i = IndexOfValue(list, dataValue);
+			return i >= 0 ? list.ValueListItems[i].DisplayText : (dataValue == null ? "" : dataValue.ToString());
+		}
 	}
 }
