@@ -1,0 +1,109 @@
+// Stand-in (not the maker's code): root Infragistics.Win types that only the ValreVex controls need.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace Infragistics.Win
+{
+	public enum AutoCompleteMode { Default, None, Append, Suggest, SuggestAppend }
+	public enum DropDownStyle { Default, DropDown, DropDownList }
+	public enum ValueListDisplayStyle { Default, DisplayText, Picture, DisplayTextAndPicture, DataValue }
+
+	/// <summary>One entry of a value list: a stored value and the text shown for it.</summary>
+	public class ValueListItem
+	{
+		public ValueListItem() { }
+		public ValueListItem(object dataValue) { DataValue = dataValue; }
+		public ValueListItem(object dataValue, string displayText) { DataValue = dataValue; DisplayText = displayText; }
+		public object DataValue { get; set; }
+		private string m_text;
+		public string DisplayText { get { return m_text ?? (DataValue == null ? "" : DataValue.ToString()); } set { m_text = value; } }
+		public object Tag { get; set; }
+		public Appearance Appearance { get; set; } = new Appearance();
+		public override string ToString() { return DisplayText; }
+	}
+
+	public class ValueListItemsCollection : List<ValueListItem>
+	{
+		public ValueListItem Add(object dataValue) { var i = new ValueListItem(dataValue); Add(i); return i; }
+		public ValueListItem Add(object dataValue, string displayText) { var i = new ValueListItem(dataValue, displayText); Add(i); return i; }
+		public ValueListItem ValueListItemFor(object dataValue) { return Find(i => Equals(i.DataValue, dataValue)); }
+	}
+
+	/// <summary>A list of value/text pairs that editors and grid columns show as a drop-down.</summary>
+	public class ValueList
+	{
+		public ValueList() { }
+		public ValueList(int key) { Key = key.ToString(); }
+		public string Key { get; set; }
+		public ValueListItemsCollection ValueListItems { get; } = new ValueListItemsCollection();
+		public ValueListDisplayStyle DisplayStyle { get; set; }
+		public bool ScaleItemImage { get; set; }
+		/// <summary>The index of the chosen item (-1 for none), for editors that show the list.</summary>
+		public int SelectedIndex { get; set; } = -1;
+		public ValueListItem SelectedItem { get { return SelectedIndex >= 0 && SelectedIndex < ValueListItems.Count ? ValueListItems[SelectedIndex] : null; } }
+		public Appearance Appearance { get; set; } = new Appearance();
+	}
+}
+
+namespace Infragistics.Win
+{
+	/// <summary>A time zone of the machine, as the time-zone editor lists them.</summary>
+	public class TimeZoneInfo
+	{
+		private readonly System.TimeZoneInfo m_zone;
+		private TimeZoneInfo(System.TimeZoneInfo zone) { m_zone = zone; }
+		public string StandardName { get { return m_zone.StandardName; } }
+		public string DaylightName { get { return m_zone.DaylightName; } }
+		public string DisplayName { get { return m_zone.DisplayName; } }
+		/// <summary>The zone's offset from UTC, without daylight saving.</summary>
+		public TimeSpan UtcOffset { get { return m_zone.BaseUtcOffset; } }
+		public static TimeZoneInfo CurrentTimeZone { get { return new TimeZoneInfo(System.TimeZoneInfo.Local); } }
+		public static IEnumerable<TimeZoneInfo> TimeZones
+		{
+			get { foreach (System.TimeZoneInfo z in System.TimeZoneInfo.GetSystemTimeZones()) yield return new TimeZoneInfo(z); }
+		}
+		public override string ToString() { return DisplayName; }
+	}
+}
+
+namespace Infragistics.Win
+{
+	public enum Office2007ColorScheme { Blue, Black, Silver }
+
+	/// <summary>The colour scheme that Office 2007 styled controls draw with (the stand-in keeps the choice).</summary>
+	public static class Office2007ColorTable
+	{
+		public static Office2007ColorScheme ColorScheme { get; set; }
+	}
+}
+
+namespace Infragistics.Win
+{
+	/// <summary>Look-ups on a value list that the controls share.</summary>
+	internal static class ValueLists
+	{
+		public static int IndexOfValue(ValueList list, object dataValue)
+		{
+			for (int i = 0; i < list.ValueListItems.Count; i++) if (Equals(list.ValueListItems[i].DataValue, dataValue)) return i;
+			return -1;
+		}
+		public static int IndexOfItem(ValueList list, ValueListItem item)
+		{
+			for (int i = 0; i < list.ValueListItems.Count; i++) if (list.ValueListItems[i] == item) return i;
+			return -1;
+		}
+		public static int IndexOfText(ValueList list, string text)
+		{
+			for (int i = 0; i < list.ValueListItems.Count; i++) if (list.ValueListItems[i].DisplayText == text) return i;
+			return -1;
+		}
+		/// <summary>The text shown for a stored value (the value's own text where no item holds it).</summary>
+		public static string TextFor(ValueList list, object dataValue)
+		{
+			int i = IndexOfValue(list, dataValue);
+			return i >= 0 ? list.ValueListItems[i].DisplayText : (dataValue == null ? "" : dataValue.ToString());
+		}
+	}
+}
