@@ -833,6 +833,19 @@ namespace Infragistics.Win.UltraWinDock
 
 		#region Interface Implementations
 
+		#region UseFramePreview
+
+		/// <summary>
+		/// Whether a themed frame is drawn as a preview image instead of the window's own frame. The
+		/// floating window always draws its own frame.
+		/// </summary>
+		internal bool UseFramePreview
+		{
+			get { return false; }
+		}
+
+		#endregion // UseFramePreview
+
 		#region IUltraControlElement Members
 
 		ControlUIElementBase IUltraControlElement.MainUIElement

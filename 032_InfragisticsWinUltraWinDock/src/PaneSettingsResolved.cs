@@ -690,7 +690,7 @@ namespace Infragistics.Win.UltraWinDock
 			if ( visiblePanes < 2 )
 				return DefaultableBoolean.False;
 
-			DefaultableBoolean showCaption = this.ResolveShowCaptionHelper( group );
+			DefaultableBoolean showCaption = PaneSettingsResolved.ResolveShowCaptionHelper( group );
 
 			// Sliding groups return True and tab groups False here; only split groups carry on to
 			// the checks below.

@@ -777,7 +777,7 @@ namespace Infragistics.Win.UltraWinDock
 
 			this.tooltip.ToolTipText = tooltip;
 			this.tooltip.Show( );
-			this.ResetCursorPosition( );
+			UltraDockManager.ResetCursorPosition( );
 		}
 
 		/// <summary>

@@ -14,6 +14,7 @@ using System.Security.Permissions;
 using System.Windows.Forms;
 
 using Infragistics.Shared;
+using Infragistics.Win.UltraMessageBox;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTabs;
 #endregion // Using directives

@@ -583,7 +583,7 @@ namespace Infragistics.Win.UltraWinDock
 			get
 			{
 				// if we don't support layered windows fallback to outline
-				if ( ! this.areLayeredWindowsSupported )
+				if ( ! UltraDockManager.areLayeredWindowsSupported )
 				{
 					switch ( this.dragWindowStyle )
 					{
@@ -704,7 +704,7 @@ namespace Infragistics.Win.UltraWinDock
 				// DefaultImageSize is a marker for "not set"; the caption size then comes from
 				// DefaultImageSizeCaption instead of the marker itself.
 				if ( this.imageSizeCaption == DefaultImageSize )
-					return this.DefaultImageSizeCaption;
+					return UltraDockManager.DefaultImageSizeCaption;
 
 				return imageSizeCaption;
 			}
@@ -787,7 +787,7 @@ namespace Infragistics.Win.UltraWinDock
 				// As with the caption size, the marker value means "not set" and resolves to
 				// DefaultResolvedImageSize.
 				if ( this.imageSizeTab == DefaultImageSize )
-					return this.DefaultResolvedImageSize;
+					return UltraDockManager.DefaultResolvedImageSize;
 
 				return imageSizeTab;
 			}

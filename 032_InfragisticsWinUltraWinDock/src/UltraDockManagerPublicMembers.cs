@@ -715,7 +715,7 @@ namespace Infragistics.Win.UltraWinDock
             if (pane.IsMdiChild)
                 pane.IsMdiChild = false;
 
-            DockablePaneBase parentPane = pane.Parent;
+            DockableGroupPane parentPane = pane.Parent;
 
             if ( parentPane != null )
                 parentPane.Panes.Remove(pane);

@@ -98,7 +98,7 @@ namespace Infragistics.Win.Misc
 				UltraDesktopAlertButton button = b;
 				var image = b.Appearance?.Image as Image;
 				var control = new Button { Text = image == null ? (b.ToolTipText ?? b.Key ?? "") : "", Image = image, AutoSize = true };
-				new ToolTip().SetToolTip(control, b.ToolTipText ?? "");
+				new System.Windows.Forms.ToolTip().SetToolTip(control, b.ToolTipText ?? "");
 				control.Click += delegate { AlertButtonClicked?.Invoke(this, new AlertButtonClickedEventArgs(windowInfo, button)); form.Close(); };
 				buttons.Controls.Add(control);
 			}

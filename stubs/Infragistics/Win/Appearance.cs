@@ -487,6 +487,9 @@ namespace Infragistics.Win
 	{
 		public AppearancesCollection() { }
 
+		/// <summary>A collection whose appearances belong to the component.</summary>
+		public AppearancesCollection(object owner) { this.owner = owner; }
+
 		public override bool IsReadOnly { get { return false; } }
 
 		public AppearanceBase this[int index] { get { return (AppearanceBase)this.GetItem(index); } }
@@ -516,19 +519,15 @@ namespace Infragistics.Win
 
 		public void Clear() { this.InternalClear(); }
 
-		/// <summary>Takes copies of the appearances of another collection.</summary>
-		public void Initialize(AppearancesCollection source)
+		private object owner;
+
+		/// <summary>Gives the collection to the component whose appearances it holds.</summary>
+		public void Initialize(object owner)
 		{
-			this.InternalClear();
-			if (source == null)
-				return;
-			foreach (AppearanceBase a in source)
-			{
-				Appearance copy = a is Appearance ? (Appearance)((Appearance)a).Clone() : new Appearance();
-				copy.Key = a.Key;
-				this.InternalAdd(copy);
-			}
+			this.owner = owner;
 		}
+
+		public object Owner { get { return this.owner; } }
 
 		protected override void OnSubObjectPropChanged(PropChangeInfo propChange)
 		{

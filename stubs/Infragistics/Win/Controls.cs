@@ -99,6 +99,8 @@ namespace Infragistics.Win
 
 		public UIElement LastElementEntered { get { return this.lastElementEntered; } }
 
+		internal UIElement CaptureElement { get { return this.captureElement; } }
+
 		public Cursor CurrentCursor
 		{
 			get

@@ -157,7 +157,7 @@ namespace Infragistics.Win
 		private VAlign imageVAlign = VAlign.Default;
 		private bool multiLine;
 		private bool vertical;
-		private int imagePadding = 2;
+		private Size imagePadding = new Size(2, 0);
 		private ScaleImage scaleImage = ScaleImage.Never;
 		private HotkeyPrefix hotkeyPrefix = HotkeyPrefix.None;
 		private Size scaledImageSize;
@@ -191,7 +191,7 @@ namespace Infragistics.Win
 		public VAlign TextVAlign { get { return this.textVAlign; } set { this.textVAlign = value; } }
 		public HAlign ImageHAlign { get { return this.imageHAlign; } set { this.imageHAlign = value; } }
 		public VAlign ImageVAlign { get { return this.imageVAlign; } set { this.imageVAlign = value; } }
-		public int ImagePadding { get { return this.imagePadding; } set { this.imagePadding = value; } }
+		public Size ImagePadding { get { return this.imagePadding; } set { this.imagePadding = value; } }
 		public ScaleImage ScaleImage { get { return this.scaleImage; } set { this.scaleImage = value; } }
 		public Size ScaledImageSize { get { return this.scaledImageSize; } set { this.scaledImageSize = value; } }
 		public HotkeyPrefix HotkeyPrefix { get { return this.hotkeyPrefix; } set { this.hotkeyPrefix = value; } }
@@ -235,7 +235,7 @@ namespace Infragistics.Win
 				DrawUtility.AdjustVAlign(this.imageVAlign == VAlign.Default ? VAlign.Middle : this.imageVAlign, ref ir, r);
 				this.imageElement.Rect = ir;
 				this.ChildElements.Add(this.imageElement);
-				int used = size.Width + this.imagePadding;
+				int used = size.Width + this.imagePadding.Width;
 				r.X += used;
 				r.Width = Math.Max(0, r.Width - used);
 			}
@@ -643,6 +643,31 @@ namespace Infragistics.Win
 		protected virtual void InvertLine(Rectangle rect)
 		{
 			this.InvertRect(rect);
+		}
+	}
+}
+
+namespace Infragistics.Win
+{
+	/// <summary>The region of a bitmap's pixels that are not the transparent colour.</summary>
+	public class ImageRegion : IDisposable
+	{
+		private Region region;
+
+		public ImageRegion(Bitmap bitmap, Color transparentColor)
+		{
+			this.region = ImageManager.CreateBitmapRegion(bitmap, transparentColor);
+		}
+
+		public Region Region { get { return this.region; } }
+
+		public void Dispose()
+		{
+			if (this.region != null)
+			{
+				this.region.Dispose();
+				this.region = null;
+			}
 		}
 	}
 }

@@ -9,42 +9,6 @@ namespace Infragistics.Win
 	public enum AutoCompleteMode { Default, None, Append, Suggest, SuggestAppend }
 	public enum DropDownStyle { Default, DropDown, DropDownList }
 	public enum ValueListDisplayStyle { Default, DisplayText, Picture, DisplayTextAndPicture, DataValue }
-
-	/// <summary>One entry of a value list: a stored value and the text shown for it.</summary>
-	public class ValueListItem
-	{
-		public ValueListItem() { }
-		public ValueListItem(object dataValue) { DataValue = dataValue; }
-		public ValueListItem(object dataValue, string displayText) { DataValue = dataValue; DisplayText = displayText; }
-		public object DataValue { get; set; }
-		private string m_text;
-		public string DisplayText { get { return m_text ?? (DataValue == null ? "" : DataValue.ToString()); } set { m_text = value; } }
-		public object Tag { get; set; }
-		public Appearance Appearance { get; set; } = new Appearance();
-		public override string ToString() { return DisplayText; }
-	}
-
-	public class ValueListItemsCollection : List<ValueListItem>
-	{
-		public ValueListItem Add(object dataValue) { var i = new ValueListItem(dataValue); Add(i); return i; }
-		public ValueListItem Add(object dataValue, string displayText) { var i = new ValueListItem(dataValue, displayText); Add(i); return i; }
-		public ValueListItem ValueListItemFor(object dataValue) { return Find(i => Equals(i.DataValue, dataValue)); }
-	}
-
-	/// <summary>A list of value/text pairs that editors and grid columns show as a drop-down.</summary>
-	public class ValueList
-	{
-		public ValueList() { }
-		public ValueList(int key) { Key = key.ToString(); }
-		public string Key { get; set; }
-		public ValueListItemsCollection ValueListItems { get; } = new ValueListItemsCollection();
-		public ValueListDisplayStyle DisplayStyle { get; set; }
-		public bool ScaleItemImage { get; set; }
-		/// <summary>The index of the chosen item (-1 for none), for editors that show the list.</summary>
-		public int SelectedIndex { get; set; } = -1;
-		public ValueListItem SelectedItem { get { return SelectedIndex >= 0 && SelectedIndex < ValueListItems.Count ? ValueListItems[SelectedIndex] : null; } }
-		public Appearance Appearance { get; set; } = new Appearance();
-	}
 }
 
 namespace Infragistics.Win
@@ -65,17 +29,6 @@ namespace Infragistics.Win
 			get { foreach (System.TimeZoneInfo z in System.TimeZoneInfo.GetSystemTimeZones()) yield return new TimeZoneInfo(z); }
 		}
 		public override string ToString() { return DisplayName; }
-	}
-}
-
-namespace Infragistics.Win
-{
-	public enum Office2007ColorScheme { Blue, Black, Silver }
-
-	/// <summary>The colour scheme that Office 2007 styled controls draw with (the stand-in keeps the choice).</summary>
-	public static class Office2007ColorTable
-	{
-		public static Office2007ColorScheme ColorScheme { get; set; }
 	}
 }
 

@@ -20,6 +20,10 @@ namespace Infragistics.Win
 			this.owner = owner;
 		}
 
+		public ToolTip(Control owner, AppStyling.ComponentRole componentRole) : this(owner)
+		{
+		}
+
 		public string ToolTipText
 		{
 			get { return this.toolTipText; }

@@ -67,14 +67,14 @@ namespace Infragistics.Win
 		private Graphics graphics;
 		private Rectangle invalidRect;
 		private UIElement element;
-		internal AppearanceData appearance;
+		public AppearanceData AppearanceData;
 		private bool usesThemes;
 
 		public UIElementDrawParams(UIElement element, DrawCache drawCache, Rectangle invalidRect, ref AppearanceData appearance,
 			bool drawBorders, bool usesThemes, bool isPrinting)
 			: this(drawCache.Graphics, invalidRect, element)
 		{
-			this.appearance = appearance;
+			this.AppearanceData = appearance;
 			this.usesThemes = usesThemes;
 		}
 
@@ -83,14 +83,13 @@ namespace Infragistics.Win
 			this.graphics = graphics;
 			this.invalidRect = invalidRect;
 			this.element = element;
-			this.appearance = new AppearanceData();
+			this.AppearanceData = new AppearanceData();
 			this.usesThemes = false;
 		}
 
 		public Graphics Graphics { get { return this.graphics; } }
 		public Rectangle InvalidRect { get { return this.invalidRect; } }
 		public UIElement Element { get { return this.element; } }
-		public AppearanceData AppearanceData { get { return this.appearance; } }
 		public bool UsesThemes { get { return this.usesThemes; } }
 
 		public Brush CreateSolidBrush(Color color)
@@ -115,13 +114,13 @@ namespace Infragistics.Win
 
 		public void DrawBorders(UIElementBorderStyle borderStyle, Border3DSide sides, Rectangle rect)
 		{
-			Color c = this.appearance.BorderColor.IsEmpty ? SystemColors.ControlDark : this.appearance.BorderColor;
+			Color c = this.AppearanceData.BorderColor.IsEmpty ? SystemColors.ControlDark : this.AppearanceData.BorderColor;
 			DrawUtility.DrawBorders(this.graphics, rect, borderStyle, sides, c);
 		}
 
 		public void DrawBackColor(Rectangle rect)
 		{
-			DrawUtility.DrawBackColor(this.graphics, rect, ref this.appearance);
+			DrawUtility.DrawBackColor(this.graphics, rect, ref this.AppearanceData);
 		}
 	}
 
@@ -150,38 +149,19 @@ namespace Infragistics.Win
 	}
 
 	/// <summary>The child elements of an element.</summary>
-	public class UIElementsCollection : IEnumerable
+	public class UIElementsCollection : ArrayList
 	{
-		private readonly ArrayList list;
+		public UIElementsCollection() : base(4) { }
 
-		public UIElementsCollection() : this(4) { }
+		public UIElementsCollection(int capacity) : base(Math.Max(0, capacity)) { }
 
-		public UIElementsCollection(int capacity)
+		public new UIElement this[int index]
 		{
-			this.list = new ArrayList(Math.Max(0, capacity));
+			get { return (UIElement)base[index]; }
+			set { base[index] = value; }
 		}
 
-		public int Count { get { return this.list.Count; } }
-
-		public UIElement this[int index] { get { return (UIElement)this.list[index]; } }
-
-		public int Add(UIElement element) { return this.list.Add(element); }
-
-		public void Insert(int index, UIElement element) { this.list.Insert(index, element); }
-
-		public void Remove(UIElement element) { this.list.Remove(element); }
-
-		public void RemoveAt(int index) { this.list.RemoveAt(index); }
-
-		public int IndexOf(UIElement element) { return this.list.IndexOf(element); }
-
-		public bool Contains(UIElement element) { return this.list.Contains(element); }
-
-		public void Clear() { this.list.Clear(); }
-
-		public UIElement[] All { get { return (UIElement[])this.list.ToArray(typeof(UIElement)); } }
-
-		public IEnumerator GetEnumerator() { return this.All.GetEnumerator(); }
+		public UIElement[] All { get { return (UIElement[])this.ToArray(typeof(UIElement)); } }
 	}
 
 	/// <summary>A rectangle of a control that draws itself and its child elements.</summary>
@@ -324,13 +304,13 @@ namespace Infragistics.Win
 			return null;
 		}
 
-		public static UIElement ExtractExistingElement(UIElementsCollection elements, Type type, bool remove, object context)
+		public static UIElement ExtractExistingElement(ArrayList elements, Type type, bool remove, object context)
 		{
 			if (elements == null)
 				return null;
 			for (int i = 0; i < elements.Count; i++)
 			{
-				UIElement e = elements[i];
+				UIElement e = elements[i] as UIElement;
 				if (e != null && e.GetType() == type && object.Equals(e.primaryContext, context))
 				{
 					if (remove)
@@ -342,13 +322,13 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>Takes the first element of the type out of a list of old child elements for reuse.</summary>
-		public static UIElement ExtractExistingElement(UIElementsCollection elements, Type type, bool remove)
+		public static UIElement ExtractExistingElement(ArrayList elements, Type type, bool remove)
 		{
 			if (elements == null)
 				return null;
 			for (int i = 0; i < elements.Count; i++)
 			{
-				UIElement e = elements[i];
+				UIElement e = elements[i] as UIElement;
 				if (e != null && e.GetType() == type)
 				{
 					if (remove)
@@ -565,6 +545,16 @@ namespace Infragistics.Win
 		/// <summary>True while the element is being drawn.</summary>
 		public bool IsDrawing { get { return this.isDrawing; } }
 
+		/// <summary>True while this element holds the mouse capture of its control.</summary>
+		public bool HasCapture
+		{
+			get
+			{
+				ControlUIElementBase c = this.ControlElement;
+				return c != null && c.CaptureElement == this;
+			}
+		}
+
 		/// <summary>Lays out and draws the element and its children on the graphics.</summary>
 		public void Draw(Graphics graphics, Rectangle invalidRect, bool doubleBuffer, AlphaBlendMode alphaBlendMode)
 		{
@@ -595,7 +585,7 @@ namespace Infragistics.Win
 				return;
 			UIElementDrawParams drawParams = new UIElementDrawParams(graphics, invalidRect, this);
 			AppearancePropFlags requested = AppearancePropFlags.AllRender;
-			this.InitAppearance(ref drawParams.appearance, ref requested);
+			this.InitAppearance(ref drawParams.AppearanceData, ref requested);
 			Region oldClip = null;
 			if (this.ClipSelf)
 			{
@@ -630,7 +620,7 @@ namespace Infragistics.Win
 
 		protected virtual void DrawImageBackground(ref UIElementDrawParams drawParams)
 		{
-			Image img = drawParams.appearance.ImageBackground;
+			Image img = drawParams.AppearanceData.ImageBackground;
 			if (img != null)
 				drawParams.Graphics.DrawImage(img, this.rect);
 		}

@@ -18,7 +18,7 @@ namespace Infragistics.Win
 
 		public static Brush CreateSolidBrush(Color color) { return new SolidBrush(color); }
 
-		public static Pen CreatePen(Color color, int width) { return new Pen(color, width); }
+		public static Pen CreatePen(Color color, float width) { return new Pen(color, width); }
 
 		/// <summary>A colour with the same value that does not follow system colour changes.</summary>
 		public static Color GetNonSystemColor(Color color)

@@ -1,5 +1,5 @@
 // Stand-in for the Infragistics core (Infragistics.Win.ValueList): a list of value/text items, written from
-// the callers in part 032, not the maker's code.
+// the callers in part 032 and the controls stand-in, not the maker's code.
 using System;
 using Infragistics.Shared;
 
@@ -108,6 +108,15 @@ namespace Infragistics.Win
 
 		public ValueListItem Add(object dataValue) { return this.Add(dataValue, null); }
 
+		/// <summary>The first item holding the data value, or null.</summary>
+		public ValueListItem ValueListItemFor(object dataValue)
+		{
+			foreach (ValueListItem item in this)
+				if (object.Equals(item.DataValue, dataValue))
+					return item;
+			return null;
+		}
+
 		public void AddRange(ValueListItem[] items)
 		{
 			foreach (ValueListItem item in items)
@@ -140,8 +149,48 @@ namespace Infragistics.Win
 	public class ValueList : KeyedSubObjectBase
 	{
 		private ValueListItemsCollection items;
+		private int selectedIndex = -1;
+		private AppearanceHolder appearanceHolder;
 
 		public ValueList() { }
+
+		public ValueList(int key) : base(key.ToString()) { }
+
+		public ValueListDisplayStyle DisplayStyle { get; set; }
+
+		public bool ScaleItemImage { get; set; }
+
+		/// <summary>The index of the chosen item (-1 for none), for editors that show the list.</summary>
+		public int SelectedIndex
+		{
+			get { return this.selectedIndex; }
+			set { this.selectedIndex = value; }
+		}
+
+		public ValueListItem SelectedItem
+		{
+			get
+			{
+				return this.selectedIndex >= 0 && this.selectedIndex < this.ValueListItems.Count
+					? this.ValueListItems[this.selectedIndex] : null;
+			}
+		}
+
+		public AppearanceBase Appearance
+		{
+			get
+			{
+				if (this.appearanceHolder == null)
+					this.appearanceHolder = new AppearanceHolder();
+				return this.appearanceHolder.Appearance;
+			}
+			set
+			{
+				if (this.appearanceHolder == null)
+					this.appearanceHolder = new AppearanceHolder();
+				this.appearanceHolder.Appearance = value;
+			}
+		}
 
 		public ValueListItemsCollection ValueListItems
 		{

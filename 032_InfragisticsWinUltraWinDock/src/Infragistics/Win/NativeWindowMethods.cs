@@ -40,8 +40,8 @@ namespace Infragistics.Win
 		internal const byte AC_SRC_ALPHA = 0x01;
 		internal const int ULW_ALPHA = 0x00000002;
 
-		private const int GW_HWNDNEXT = 2;
-		private const int GW_HWNDPREV = 3;
+		private const uint GW_HWNDNEXT = 2;
+		private const uint GW_HWNDPREV = 3;
 
 		[Flags]
 		internal enum WindowStyle
@@ -234,7 +234,7 @@ namespace Infragistics.Win
 		/// <summary>
 		/// The sibling before (GW_HWNDPREV) or after (GW_HWNDNEXT) the window in its parent's z-order.
 		/// </summary>
-		internal static IntPtr GetWindow(IntPtr hwnd, int command)
+		internal static IntPtr GetWindow(IntPtr hwnd, uint command)
 		{
 			Control c = FromHandle(hwnd);
 			if (c == null || c.Parent == null)
@@ -414,13 +414,15 @@ namespace Infragistics.Win
 		/// Turns the drawing of the control on or off; when it is turned on again the control is
 		/// redrawn if asked.
 		/// </summary>
-		internal static void SetRedraw(Control control, bool redraw, bool invalidate)
+		internal static bool SetRedraw(Control control, bool redraw, bool invalidate)
 		{
 			if (control == null || control.IsDisposed)
-				return;
+				return false;
 
 			if (redraw && invalidate)
 				control.Invalidate(true);
+
+			return true;
 		}
 
 		/// <summary>
@@ -636,10 +638,10 @@ namespace Infragistics.Win
 	/// <summary>
 	/// Window messages the dock manager's message filter looks for.
 	/// </summary>
-	internal enum WM
+	internal static class WM
 	{
-		KEYDOWN = 0x0100,
-		KEYUP = 0x0101,
+		internal const int KEYDOWN = 0x0100;
+		internal const int KEYUP = 0x0101;
 	}
 
 	/// <summary>

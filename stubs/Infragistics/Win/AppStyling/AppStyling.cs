@@ -114,9 +114,25 @@ namespace Infragistics.Win.AppStyling
 
 		public object GetProperty(string propertyName) { return this.properties[propertyName]; }
 
-		public object GetCachedProperty(int index) { return this.cache[index]; }
+		public bool GetCachedProperty(int index, out object value)
+		{
+			value = this.cache[index];
+			return this.cache.ContainsKey(index);
+		}
 
-		public void CachePropertyValue(int index, object value) { this.cache[index] = value; }
+		/// <summary>Resolves the style and control values in the resolution order, and caches the result.</summary>
+		public object CachePropertyValue(object styleValue, object controlValue, object defaultValue, object resolveValue, int index)
+		{
+			object value = StyleUtilities.CalculateResolvedValue(this.ResolutionOrder, styleValue, controlValue, defaultValue, resolveValue);
+			this.cache[index] = value;
+			return value;
+		}
+
+		/// <summary>The role at the position in the component's role definitions.</summary>
+		public UIRole GetRole(int roleIndex)
+		{
+			return this.GetRole("#" + roleIndex.ToString(System.Globalization.CultureInfo.InvariantCulture));
+		}
 
 		public void ClearCachedPropertyValues() { this.cache.Clear(); }
 

@@ -383,7 +383,7 @@ namespace Infragistics.Win.UltraWinTabs
 		#endregion
 
 		/// <summary>Makes the element that shows the tabs.</summary>
-		public UIElement CreateTabGroupUIElement(UIElement parent)
+		public UIElement CreateTabAreaUIElement(UIElement parent)
 		{
 			this.tabAreaElement = new TabGroupUIElement(parent, this);
 			return this.tabAreaElement;
