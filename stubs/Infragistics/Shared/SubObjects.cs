@@ -402,13 +402,10 @@ namespace Infragistics.Shared
 		private readonly object[] items;
 		private int position = -1;
 
-		protected DisposableObjectEnumeratorBase(IEnumerable collection)
+		protected DisposableObjectEnumeratorBase(SubObjectsCollectionBase collection)
 		{
-			ArrayList a = new ArrayList();
-			if (collection != null)
-				foreach (object o in collection)
-					a.Add(o);
-			this.items = a.ToArray();
+			// a copy of the items, so the collection may change while it is enumerated
+			this.items = collection == null ? new object[0] : collection.All;
 		}
 
 		public object Current

@@ -208,7 +208,16 @@ namespace Infragistics.Win
 			}
 		}
 
-		public ImageUIElement ImageElement { get { return this.imageElement; } }
+		/// <summary>The element that shows the image (made on first use; it is shown only when there is an image).</summary>
+		public ImageUIElement ImageElement
+		{
+			get
+			{
+				if (this.imageElement == null)
+					this.imageElement = new ImageUIElement(this, null);
+				return this.imageElement;
+			}
+		}
 
 		private Image ResolveImage()
 		{
@@ -228,9 +237,7 @@ namespace Infragistics.Win
 			if (img != null)
 			{
 				Size size = this.scaledImageSize.IsEmpty ? img.Size : this.scaledImageSize;
-				if (this.imageElement == null)
-					this.imageElement = new ImageUIElement(this, img);
-				this.imageElement.Image = img;
+				this.ImageElement.Image = img;
 				Rectangle ir = new Rectangle(r.Location, size);
 				DrawUtility.AdjustVAlign(this.imageVAlign == VAlign.Default ? VAlign.Middle : this.imageVAlign, ref ir, r);
 				this.imageElement.Rect = ir;
