@@ -160,6 +160,25 @@ namespace Infragistics.Shared
 		public override string ToString() { return string.Empty; }
 	}
 
+	/// <summary>Helpers for objects of the component assemblies.</summary>
+	public abstract class DisposableObject
+	{
+		/// <summary>Whether the type's assembly is signed with the same public key as this assembly.</summary>
+		public static bool HasSamePublicKey(Type type)
+		{
+			if (type == null)
+				return false;
+			byte[] mine = typeof(DisposableObject).Assembly.GetName().GetPublicKeyToken() ?? new byte[0];
+			byte[] theirs = type.Assembly.GetName().GetPublicKeyToken() ?? new byte[0];
+			if (mine.Length != theirs.Length)
+				return false;
+			for (int i = 0; i < mine.Length; i++)
+				if (mine[i] != theirs[i])
+					return false;
+			return true;
+		}
+	}
+
 	/// <summary>Sub-object with a key, kept in a keyed collection.</summary>
 	[Serializable]
 	public abstract class KeyedSubObjectBase : SubObjectBase

@@ -280,6 +280,72 @@ namespace Infragistics.Win
 
 		ControlUIElementBase IUltraControlElement.MainUIElement { get { return this.ControlUIElement; } }
 
+		private AppStyling.ComponentRole componentRole;
+		private AppearancesCollection appearances;
+		private ImageList imageList;
+		private Color imageTransparentColor = Color.Transparent;
+		private PropertyChangedEventHandler propertyChanged;
+
+		public event PropertyChangedEventHandler PropertyChanged
+		{
+			add { this.propertyChanged += value; }
+			remove { this.propertyChanged -= value; }
+		}
+
+		/// <summary>The application-styling role of the control (made on first use).</summary>
+		public AppStyling.ComponentRole ComponentRole
+		{
+			get
+			{
+				if (this.componentRole == null)
+					this.componentRole = this.CreateComponentRole();
+				return this.componentRole;
+			}
+		}
+
+		protected virtual AppStyling.ComponentRole CreateComponentRole() { return new AppStyling.ComponentRole(this); }
+
+		/// <summary>The named appearances that the control's appearance properties may share.</summary>
+		public AppearancesCollection Appearances
+		{
+			get
+			{
+				if (this.appearances == null)
+					this.appearances = new AppearancesCollection(this);
+				return this.appearances;
+			}
+		}
+
+		public ImageList ImageList
+		{
+			get { return this.imageList; }
+			set { this.imageList = value; this.Invalidate(); }
+		}
+
+		public Color ImageTransparentColor
+		{
+			get { return this.imageTransparentColor; }
+			set { this.imageTransparentColor = value; this.Invalidate(); }
+		}
+
+		/// <summary>The control is drawn at its own size; it is not zoomed.</summary>
+		protected virtual bool SupportsZooming { get { return false; } }
+
+		protected float ZoomFactor { get { return 1f; } }
+
+		protected void NotifyPropChange(object propId)
+		{
+			this.NotifyPropChange(propId, null);
+		}
+
+		/// <summary>Raises PropertyChanged for the property (and the sub-object change that caused it).</summary>
+		protected void NotifyPropChange(object propId, Infragistics.Shared.PropChangeInfo trigger)
+		{
+			PropertyChangedEventHandler h = this.propertyChanged;
+			if (h != null)
+				h(this, new PropertyChangedEventArgs(new Infragistics.Shared.PropChangeInfo(this, propId, trigger)));
+		}
+
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			ControlUIElementBase element = this.ControlUIElement;

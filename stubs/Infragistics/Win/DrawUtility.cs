@@ -167,6 +167,11 @@ namespace Infragistics.Win
 			g.DrawString(text, font, brush, bounds, format);
 		}
 
+		public static SizeF MeasureString(Graphics g, string text, Font font)
+		{
+			return g.MeasureString(text, font);
+		}
+
 		public static SizeF MeasureString(Graphics g, string text, Font font, PointF origin, StringFormat format)
 		{
 			return g.MeasureString(text, font, origin, format);

@@ -168,7 +168,7 @@ namespace Infragistics.Win
 	public abstract class UIElement : IDisposable
 	{
 		private UIElement parent;
-		private Rectangle rect;
+		protected Rectangle rectValue;
 		private object primaryContext;
 		private bool childElementsDirty = true;
 		private bool disposed;
@@ -347,7 +347,7 @@ namespace Infragistics.Win
 
 		public UIElement ElementFromPoint(Point point, bool ignoreClipping)
 		{
-			if (!this.rect.Contains(point))
+			if (!this.rectValue.Contains(point))
 				return null;
 			if (this.childElementsCollection != null)
 			{
@@ -365,22 +365,22 @@ namespace Infragistics.Win
 
 		#region Layout
 
-		public Rectangle Rect
+		public virtual Rectangle Rect
 		{
-			get { return this.rect; }
+			get { return this.rectValue; }
 			set
 			{
-				if (value == this.rect)
+				if (value == this.rectValue)
 					return;
-				if (value.Size != this.rect.Size)
+				if (value.Size != this.rectValue.Size)
 					this.childElementsDirty = true;
 				else if (this.childElementsCollection != null)
 				{
-					int dx = value.X - this.rect.X, dy = value.Y - this.rect.Y;
+					int dx = value.X - this.rectValue.X, dy = value.Y - this.rectValue.Y;
 					foreach (UIElement child in this.childElementsCollection)
 						child.Offset(dx, dy);
 				}
-				this.rect = value;
+				this.rectValue = value;
 			}
 		}
 
@@ -389,7 +389,7 @@ namespace Infragistics.Win
 			get
 			{
 				UIElementBorderWidths w = this.GetBorderWidths(this.BorderStyle, this.BorderSides);
-				Rectangle r = this.rect;
+				Rectangle r = this.rectValue;
 				r.X += w.Left;
 				r.Y += w.Top;
 				r.Width = Math.Max(0, r.Width - w.Left - w.Right);
@@ -402,7 +402,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				Rectangle r = this.rect;
+				Rectangle r = this.rectValue;
 				if (this.parent != null)
 					r.Intersect(this.parent.ClipRect);
 				return r;
@@ -420,7 +420,7 @@ namespace Infragistics.Win
 
 		public void Offset(int deltaX, int deltaY, bool recursive)
 		{
-			this.rect.Offset(deltaX, deltaY);
+			this.rectValue.Offset(deltaX, deltaY);
 			if (recursive && this.childElementsCollection != null)
 				foreach (UIElement child in this.childElementsCollection)
 					child.Offset(deltaX, deltaY, true);
@@ -489,12 +489,31 @@ namespace Infragistics.Win
 
 		public virtual AppStyling.UIRole UIRole { get { return null; } }
 
+		/// <summary>The application-styling role of the element's control.</summary>
+		public AppStyling.ComponentRole GetComponentRole()
+		{
+			AppStyling.ISupportAppStyling styled = this.Control as AppStyling.ISupportAppStyling;
+			return styled == null ? null : styled.ComponentRole;
+		}
+
 		public virtual bool Enabled
 		{
 			get { return this.parent == null || this.parent.Enabled; }
 		}
 
 		public virtual bool IsElementDrawn { get { return true; } }
+
+		public virtual RightToLeft RightToLeft
+		{
+			get
+			{
+				Control c = this.Control;
+				return c == null ? RightToLeft.No : c.RightToLeft;
+			}
+		}
+
+		/// <summary>Carries out a keyboard action of the element; true when it was done.</summary>
+		protected virtual bool PerformKeyAction(Enum actionCode, bool shift, bool control) { return false; }
 
 		public virtual Cursor Cursor { get { return null; } }
 
@@ -532,7 +551,7 @@ namespace Infragistics.Win
 		{
 			Control c = this.Control;
 			if (c != null && !c.IsDisposed)
-				c.Invalidate(this.rect);
+				c.Invalidate(this.rectValue);
 		}
 
 		public void Invalidate(bool invalidateChildren)
@@ -579,9 +598,9 @@ namespace Infragistics.Win
 
 		private void DrawElementCore(Graphics graphics, Rectangle invalidRect)
 		{
-			if (!this.IsElementDrawn || this.rect.Width <= 0 || this.rect.Height <= 0)
+			if (!this.IsElementDrawn || this.rectValue.Width <= 0 || this.rectValue.Height <= 0)
 				return;
-			if (!invalidRect.IsEmpty && !invalidRect.IntersectsWith(this.rect))
+			if (!invalidRect.IsEmpty && !invalidRect.IntersectsWith(this.rectValue))
 				return;
 			UIElementDrawParams drawParams = new UIElementDrawParams(graphics, invalidRect, this);
 			AppearancePropFlags requested = AppearancePropFlags.AllRender;
@@ -590,7 +609,7 @@ namespace Infragistics.Win
 			if (this.ClipSelf)
 			{
 				oldClip = graphics.Clip;
-				graphics.SetClip(this.rect, CombineMode.Intersect);
+				graphics.SetClip(this.rectValue, CombineMode.Intersect);
 			}
 			try
 			{
@@ -615,21 +634,21 @@ namespace Infragistics.Win
 
 		protected virtual void DrawBackColor(ref UIElementDrawParams drawParams)
 		{
-			drawParams.DrawBackColor(this.rect);
+			drawParams.DrawBackColor(this.rectValue);
 		}
 
 		protected virtual void DrawImageBackground(ref UIElementDrawParams drawParams)
 		{
 			Image img = drawParams.AppearanceData.ImageBackground;
 			if (img != null)
-				drawParams.Graphics.DrawImage(img, this.rect);
+				drawParams.Graphics.DrawImage(img, this.rectValue);
 		}
 
 		protected virtual void DrawBorders(ref UIElementDrawParams drawParams)
 		{
 			UIElementBorderStyle style = this.BorderStyle;
 			if (style != UIElementBorderStyle.None && style != UIElementBorderStyle.Default)
-				drawParams.DrawBorders(style, this.BorderSides, this.rect);
+				drawParams.DrawBorders(style, this.BorderSides, this.rectValue);
 		}
 
 		protected virtual void DrawImage(ref UIElementDrawParams drawParams) { }
@@ -669,7 +688,7 @@ namespace Infragistics.Win
 
 		public virtual bool Adjustable { get { return false; } }
 
-		public virtual bool PointInAdjustableArea(Point point) { return this.Adjustable && this.rect.Contains(point); }
+		public virtual bool PointInAdjustableArea(Point point) { return this.Adjustable && this.rectValue.Contains(point); }
 
 		public virtual Cursor GetAdjustableCursor(Point point) { return null; }
 

@@ -56,6 +56,22 @@ namespace Infragistics.Win
 
 		public static Screen ScreenFromRectangle(Rectangle rect) { return Screen.FromRectangle(rect); }
 
+		public static Control GetParent(Control control) { return control == null ? null : control.Parent; }
+
+		/// <summary>The back colour: the appearance's, else the control's own.</summary>
+		public static Color ResolveControlBackColor(AppStyling.UIRole role, AppStyling.ResolutionOrderInfo order, AppearanceBase appearance, Color controlBackColor)
+		{
+			AppearanceData data = new AppearanceData();
+			AppearancePropFlags flags = AppearancePropFlags.BackColor;
+			if (role != null && order.UseStyleBefore)
+				role.ResolveAppearance(ref data, ref flags, AppStyling.RoleState.Normal);
+			if (appearance != null && order.UseControlInfo)
+				appearance.MergeData(ref data, ref flags);
+			if (role != null && order.UseStyleAfter)
+				role.ResolveAppearance(ref data, ref flags, AppStyling.RoleState.Normal);
+			return (flags & AppearancePropFlags.BackColor) == 0 && !data.BackColor.IsEmpty ? data.BackColor : controlBackColor;
+		}
+
 		/// <summary>The text without its mnemonic ampersands ("&&" stays one "&").</summary>
 		public static string StripMnemonics(string text)
 		{

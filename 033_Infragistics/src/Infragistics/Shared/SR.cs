@@ -248,7 +248,6 @@ namespace Infragistics.Shared
 	using System.Drawing.Imaging;
 	using Infragistics.Win;
 	using System.Globalization;
-	using Infragistics.Win.Editors;
 
 	[AttributeUsage( AttributeTargets.All, AllowMultiple=false, Inherited=true )]
 	internal sealed class LocalizedCategoryAttribute : CategoryAttribute

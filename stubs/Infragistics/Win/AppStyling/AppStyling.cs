@@ -60,6 +60,9 @@ namespace Infragistics.Win.AppStyling
 
 		public UIElementBorderStyle BorderStyle { get { return UIElementBorderStyle.Default; } }
 
+		/// <summary>Whether the role sets any appearance value for the state (none without a style library).</summary>
+		public bool HasAppearance(RoleState state) { return false; }
+
 		public bool HasProperty(string name) { return this.properties.ContainsKey(name); }
 
 		public object GetProperty(string name) { return this.properties[name]; }
@@ -91,6 +94,9 @@ namespace Infragistics.Win.AppStyling
 		public ResolutionOrder ResolutionOrder { get { return ResolutionOrder.Default; } }
 
 		public ViewStyle ViewStyle { get { return ViewStyle.Standard; } }
+
+		/// <summary>The button style the style gives the component (none without a style library).</summary>
+		public UIElementButtonStyle ButtonStyle { get { return UIElementButtonStyle.Default; } }
 
 		public ResolutionOrderInfo GetResolutionOrderInfo() { return new ResolutionOrderInfo(this.ResolutionOrder); }
 
@@ -128,6 +134,14 @@ namespace Infragistics.Win.AppStyling
 			return value;
 		}
 
+		/// <summary>Resolves the named style property (none without a style library), the control value and the defaults.</summary>
+		public object CachePropertyValue(int index, string propertyName, object controlValue, object[] defaultValues, object resolveValue)
+		{
+			object styleValue = propertyName == null ? null : this.GetProperty(propertyName);
+			object defaultValue = defaultValues != null && defaultValues.Length > 0 ? defaultValues[0] : null;
+			return this.CachePropertyValue(styleValue, controlValue, defaultValue, resolveValue, index);
+		}
+
 		/// <summary>The role at the position in the component's role definitions.</summary>
 		public UIRole GetRole(int roleIndex)
 		{
@@ -136,8 +150,8 @@ namespace Infragistics.Win.AppStyling
 
 		public void ClearCachedPropertyValues() { this.cache.Clear(); }
 
-		/// <summary>How many property values are cached.</summary>
-		public int PropertiesCacheCount { get { return this.cache.Count; } }
+		/// <summary>How many property values the component caches.</summary>
+		public int PropertiesCacheCount { get; set; }
 	}
 
 	public enum SpinButtonTypes { None = 0, RightOrBottomAligned, LeftOrTopAligned }
@@ -151,6 +165,12 @@ namespace Infragistics.Win.AppStyling
 				return new string[0];
 			return new string[] { "SpinButtonItemUp", "SpinButtonItemDown" };
 		}
+	}
+
+	/// <summary>The style role of a control, named after the control.</summary>
+	public class UltraControlRole : ComponentRole
+	{
+		public UltraControlRole(object control, string name) : base(control, name) { }
 	}
 
 	/// <summary>An object whose look may come from an application style.</summary>
@@ -214,10 +234,10 @@ namespace Infragistics.Win.AppStyling.Definitions
 	}
 
 	[Flags]
-	public enum SupportedRoleProperties { None = 0, Settings = 1, ButtonStyle = 2, BorderStyle = 4 }
+	public enum SupportedRoleProperties { None = 0, Settings = 1, ButtonStyle = 2, BorderStyle = 4, Appearance = 8 }
 
 	[Flags]
-	public enum SupportedComponentProperties { None = 0, BorderStyle = 1, ResizeHandleSize = 2, Sizable = 4 }
+	public enum SupportedComponentProperties { None = 0, BorderStyle = 1, ResizeHandleSize = 2, Sizable = 4, Appearance = 8, ButtonStyle = 16, ThreeStateCheckBox = 32, HighlightOnFocus = 64 }
 
 	/// <summary>Limits a style property's value may take.</summary>
 	public class ValueConstraint
@@ -265,6 +285,7 @@ namespace Infragistics.Win.AppStyling.Definitions
 		public string[] RelatedRoles { get; set; }
 		public AppStyleProperty[] CustomProperties { get; set; }
 		public bool UsesToolTips { get; set; }
+		public Type EditorType { get; set; }
 		public SupportedComponentProperties SupportedProperties { get; set; }
 	}
 

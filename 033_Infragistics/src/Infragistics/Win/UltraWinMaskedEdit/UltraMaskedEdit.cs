@@ -2172,7 +2172,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				this.MaskEditor.Value = value;
 
 
-				EditAsType autoSensedType;
+				EditAsType autoSensedType = default( EditAsType );
 				// Short-circuit evaluation means sensing only runs under AutoSense. When newType
 				// is true, origData is known to be non-null.
 				bool newType = (EditAsType.AutoSense == this.EditAs) && this.AutoSense( origData, out autoSensedType );
