@@ -71,7 +71,7 @@ namespace Infragistics.Win
 			this.ultraControl = ultraControl;
 			if (control != null)
 			{
-				this.Rect = control.ClientRectangle;
+				this.rectValue = control.ClientRectangle;
 				control.MouseDown += this.OnControlMouseDown;
 				control.MouseMove += this.OnControlMouseMove;
 				control.MouseUp += this.OnControlMouseUp;
