@@ -12,6 +12,23 @@ namespace ValreVex.Tests
         [Fact]
         public void DockManagerLaysOutDockedPaneWithItsControl()
         {
+            // Like the program's Main, on a single-threaded apartment thread (the dock manager
+            // checks it before it allows drag and drop).
+            System.Exception failure = null;
+            System.Threading.Thread thread = new System.Threading.Thread(() =>
+            {
+                try { LayOutDockedPane(); }
+                catch (System.Exception e) { failure = e; }
+            });
+            thread.SetApartmentState(System.Threading.ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (failure != null)
+                throw new System.Exception(failure.Message, failure);
+        }
+
+        private static void LayOutDockedPane()
+        {
             using (Form form = new Form())
             using (UltraDockManager manager = new UltraDockManager())
             {
@@ -40,6 +57,10 @@ namespace ValreVex.Tests
                 Assert.True(dockingArea.Contains(box));
                 Assert.True(box.Visible);
                 Assert.True(box.Width > 0 && box.Height > 0, "size " + box.Size);
+                // the pane's window shows its caption above the control, which fills the rest
+                Assert.IsType<DockableWindow>(box.Parent);
+                Size client = box.Parent.ClientSize;
+                Assert.True(box.Top > 0 && box.Bottom == client.Height && box.Width == client.Width, "box " + box.Bounds + " in " + client);
                 Assert.True(dockingArea.Width < form.ClientSize.Width);
                 Assert.True(body.Left >= dockingArea.Right, "body " + body.Bounds + ", dock area " + dockingArea.Bounds);
             }

@@ -12,5 +12,6 @@ namespace Infragistics.Win.UltraWinDock
 		Last,
 		Next,
 		Previous,
+		Tabbed,
 	}
 }

@@ -35,7 +35,6 @@ namespace Infragistics.Win
 					return;
 			}
 			parent.ControlAdded += OnControlAdded;
-			parent.Layout += OnLayout;
 			SortDockingAreas(parent);
 		}
 
@@ -56,18 +55,11 @@ namespace Infragistics.Win
 				parents.Remove(parent);
 			}
 			parent.ControlAdded -= OnControlAdded;
-			parent.Layout -= OnLayout;
 		}
 
 		private static void OnControlAdded(object sender, ControlEventArgs e)
 		{
 			if (e.Control is IDockingArea)
-				SortDockingAreas((Control)sender);
-		}
-
-		private static void OnLayout(object sender, LayoutEventArgs e)
-		{
-			if (e.AffectedControl is IDockingArea && e.AffectedControl != sender)
 				SortDockingAreas((Control)sender);
 		}
 
@@ -78,15 +70,13 @@ namespace Infragistics.Win
 		private static void SortDockingAreas(Control parent)
 		{
 			Control.ControlCollection controls = parent.Controls;
-			ArrayList slots = new ArrayList();
+			Control[] desired = new Control[controls.Count];
 			ArrayList areas = new ArrayList();
 			for (int i = 0; i < controls.Count; i++)
 			{
+				desired[i] = controls[i];
 				if (controls[i] is IDockingArea)
-				{
-					slots.Add(i);
 					areas.Add(controls[i]);
-				}
 			}
 			if (areas.Count < 2)
 				return;
@@ -95,12 +85,16 @@ namespace Infragistics.Win
 			for (int i = 0; i < sorted.Length; i++)
 				keys[i] = GetPriorityLevel(sorted[i]);
 			StableSort(keys, sorted);
+			for (int i = 0, k = 0; i < desired.Length; i++)
+				if (desired[i] is IDockingArea)
+					desired[i] = sorted[k++];
 			bool changed = false;
-			for (int i = 0; i < sorted.Length; i++)
+			// Placing the controls in ascending order leaves each placed one where it is.
+			for (int i = 0; i < desired.Length; i++)
 			{
-				if (controls[(int)slots[i]] != sorted[i])
+				if (controls[i] != desired[i])
 				{
-					controls.SetChildIndex(sorted[i], (int)slots[i]);
+					controls.SetChildIndex(desired[i], i);
 					changed = true;
 				}
 			}

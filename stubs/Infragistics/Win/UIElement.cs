@@ -463,9 +463,14 @@ namespace Infragistics.Win
 			{
 				this.childElementsDirty = false;
 				this.PositionChildElements();
+				// the children were placed again, so their own children are laid out again too
+				if (this.childElementsCollection != null)
+					foreach (UIElement child in this.childElementsCollection.All)
+						child.childElementsDirty = true;
+				recursive = true;
 			}
 			if (recursive && this.childElementsCollection != null)
-				foreach (UIElement child in this.childElementsCollection)
+				foreach (UIElement child in this.childElementsCollection.All)
 					child.VerifyChildElements(controlElement, true);
 		}
 

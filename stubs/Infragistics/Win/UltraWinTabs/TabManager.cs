@@ -165,7 +165,6 @@ namespace Infragistics.Win.UltraWinTabs
 		private ITabItem selectedTabItem;
 		private ITabItem hotTrackTabItem;
 		private ITabItem firstDisplayedTabItem;
-		private Size tabAreaSize;
 		private bool metricsDirty = true;
 		private Size requiredSize;
 		private TabGroupUIElement tabAreaElement;
@@ -294,10 +293,16 @@ namespace Infragistics.Win.UltraWinTabs
 			}
 		}
 
-		/// <summary>The size the tab area took in the last layout.</summary>
-		public Size TabAreaSize { get { return this.tabAreaSize; } }
-
-		internal void SetTabAreaSize(Size size) { this.tabAreaSize = size; }
+		/// <summary>The size the tab area needs: one row (or column) of the visible tabs.</summary>
+		public Size TabAreaSize
+		{
+			get
+			{
+				if (this.FirstVisibleTabItem == null)
+					return Size.Empty;
+				return this.GetRequiredSize();
+			}
+		}
 
 		public void Dirty(bool invalidate, bool dirtyCollection, bool dirtyMetrics)
 		{
@@ -524,7 +529,6 @@ namespace Infragistics.Win.UltraWinTabs
 			ITabProvider p = this.manager.TabProvider;
 			IList tabs = p == null ? null : p.Tabs;
 			Rectangle area = this.RectInsideBorders;
-			this.manager.SetTabAreaSize(area.Size);
 			if (tabs == null)
 				return;
 			bool vertical = this.manager.IsVerticalTab;
