@@ -244,6 +244,11 @@ namespace Infragistics.Documents.Reports.Graphics
 		} 
 		#endregion Constructors
 
+		internal System.Drawing.Graphics NativeGraphics
+		{
+			get { return this._nativeGraphics; }
+		}
+
 		#region Properties
 		/// <summary>
 		/// Gets or sets a value indicating whether to use alternate filling.

@@ -1061,7 +1061,7 @@ namespace Infragistics.Documents.Reports.Graphics
 			// The InterpolationColors assignment on the next line replaces those colours with the
 			// full blend. At least two stops are required here, which the count checks above
 			// guarantee.
-			System.Drawing.Drawing2D.LinearGradientBrush nativeBrush = new System.Drawing.Drawing2D.LinearGradientBrush( _rectangle.ToNative(), _blend[0].Color.ToNative(), _blend[1].Color.ToNative(), 0 );
+			System.Drawing.Drawing2D.LinearGradientBrush nativeBrush = new System.Drawing.Drawing2D.LinearGradientBrush( _rectangle.ToNative(), _blend[0].Color.ToNative(), _blend[1].Color.ToNative(), 0f );
 			nativeBrush.InterpolationColors = _blend.Complete().ToNative();
 			nativeBrush.Transform = _transform.ToNative();
 			_nativeBrush = new WeakReference( nativeBrush );

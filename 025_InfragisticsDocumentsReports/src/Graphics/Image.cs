@@ -350,7 +350,7 @@ namespace Infragistics.Documents.Reports.Graphics
 
 			Bitmap bitmap = new Bitmap( image );
 
-			Rectangle rect = new Rectangle( 0, 0, bitmap.Width, bitmap.Height );
+			System.Drawing.Rectangle rect = new System.Drawing.Rectangle( 0, 0, bitmap.Width, bitmap.Height );
 			// Locking as 32bpp ARGB fixes each pixel at four bytes in B, G, R, A order, whatever
 			// the source format was.
 			BitmapData bitmapData = bitmap.LockBits( rect,
@@ -539,7 +539,7 @@ namespace Infragistics.Documents.Reports.Graphics
 			{
 				if ( !original )
 				{
-					if ( _preferences.Converter.Type == ImageConverter.Types.RGB )
+					if ( _preferences.Converter.Type == ConverterType.RGB )
 					{
 						//Here we should check for weak reference wheather or not it has already converted the image
 						System.Drawing.Image nativeImage = Infragistics.Documents.Reports.Utils.Utilities.GetWeakReferenceTarget( _nativeImage ) as System.Drawing.Image;

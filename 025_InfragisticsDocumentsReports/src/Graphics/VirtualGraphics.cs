@@ -12,7 +12,7 @@ namespace Infragistics.Documents.Reports.Graphics
 	{
 		private Matrix _matrix;
 		private Stack<State> _states;
-		private Dictionary<FontHashKey, TTF.Font> _fontHash;
+		private Dictionary<TTF.FontHashKey, TTF.Font> _fontHash;
 		private TTF.Font _ttFont;
 		private Font _font;
 		private Brush _brush;
@@ -29,7 +29,7 @@ namespace Infragistics.Documents.Reports.Graphics
 		private float _charSpacing;
 		private bool _alternateFill;
 		public VirtualGraphics()
-			: this(new Dictionary<FontHashKey, TTF.Font>(100))
+			: this(new Dictionary<TTF.FontHashKey, TTF.Font>(100))
 		{
 
 		}
@@ -38,7 +38,7 @@ namespace Infragistics.Documents.Reports.Graphics
 		/// The font cache is shared with the caller, so fonts created here stay cached in that
 		/// dictionary across instances that share it.
 		/// </summary>
-		public VirtualGraphics(Dictionary<FontHashKey, TTF.Font> activeFonts)
+		public VirtualGraphics(Dictionary<TTF.FontHashKey, TTF.Font> activeFonts)
 		{
 			_matrix = new Matrix();
 			_states = new Stack<State>();
@@ -96,7 +96,7 @@ namespace Infragistics.Documents.Reports.Graphics
 					{
 						// Fonts are cached by name and style only, so two sizes of one face share
 						// a single font object.
-						FontHashKey key = new FontHashKey(_font.Name, _font.Style);
+						TTF.FontHashKey key = new TTF.FontHashKey(_font.Name, _font.Style);
 						if (_fontHash.ContainsKey(key))
 						{
 							_ttFont = _fontHash[key];

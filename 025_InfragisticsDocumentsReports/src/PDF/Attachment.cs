@@ -13,10 +13,10 @@ namespace Infragistics.Documents.Reports.PDF
         private string _name;
         private string _mimeType;
         private string _description;
-        private Stream _content;
+        private System.IO.Stream _content;
         private FileSpecification _fs;
 
-        public Attachment(int index, string name, string mimeType, string description, Stream content)
+        public Attachment(int index, string name, string mimeType, string description, System.IO.Stream content)
         {
             if (name == null)
             {
@@ -81,7 +81,7 @@ namespace Infragistics.Documents.Reports.PDF
             Dictionary dictionary = new Dictionary();
             dictionary.WrapBound = 1;
             dictionary.Add(new Name("Type"), new Name("EmbeddedFile"));
-            if (!String.IsNullOrEmpty(_mimeType))
+            if (!string.IsNullOrEmpty(_mimeType))
             {
                 dictionary.Add(new Name("Subtype"), new Name(_mimeType));
             }

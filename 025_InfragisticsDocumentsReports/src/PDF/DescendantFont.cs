@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Infragistics.Documents.Reports.PDF.Primitives;
 using Atoms = Infragistics.Documents.Reports.PDF.Atoms;
 
 namespace Infragistics.Documents.Reports.PDF

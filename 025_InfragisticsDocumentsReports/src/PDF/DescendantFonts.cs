@@ -1,5 +1,4 @@
 using System;
-using Infragistics.Documents.Reports.PDF.Primitives;
 using Atoms = Infragistics.Documents.Reports.PDF.Atoms;
 
 namespace Infragistics.Documents.Reports.PDF

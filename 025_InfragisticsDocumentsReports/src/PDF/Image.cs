@@ -22,9 +22,9 @@ namespace Infragistics.Documents.Reports.PDF
 	{
 		Int32 _index;
 		Object _softMaskReference;
-		Boolean _isSoftMask;
+		bool _isSoftMask;
 
-		Graphics.Image _image;
+		Reports.Graphics.Image _image;
 		Color _transparentColor;
 
 		/// <summary>
@@ -32,7 +32,7 @@ namespace Infragistics.Documents.Reports.PDF
 		/// </summary>
 		/// <param name="index">is an index of the image.</param>
 		/// <param name="image">is a graphic image.</param>
-		public Image(Int32 index, Graphics.Image image)
+		public Image(Int32 index, Reports.Graphics.Image image)
 		{
 			if (image == null)
 				throw new ArgumentNullException("image");
@@ -60,7 +60,7 @@ namespace Infragistics.Documents.Reports.PDF
 		/// <summary>
 		/// Sets the flag indicates whether this image is a soft mask.
 		/// </summary>
-		public Boolean IsSoftMask
+		public bool IsSoftMask
 		{
 			set { _isSoftMask = value; }
 		}

@@ -1,5 +1,4 @@
 using System;
-using Infragistics.Documents.Reports.PDF.Primitives;
 
 namespace Infragistics.Documents.Reports.PDF
 {

@@ -11,6 +11,8 @@ using Infragistics.Documents.Reports.Utils;
 using Infragistics.Documents.Reports.Graphics;
 using Infragistics.Documents.Reports.PDF.Atoms;
 using Rectangle = Infragistics.Documents.Reports.Graphics.Rectangle;
+using FlateCompressor = Infragistics.Documents.Reports.Utils.FlateCompressor;
+
 
 namespace Infragistics.Documents.Reports.PDF
 {
@@ -355,7 +357,7 @@ namespace Infragistics.Documents.Reports.PDF
 		/// <param name="name">The name of the attachment, can be used later on to retrieve it.</param>
 		/// <param name="mimeType">The MIME type corresponding to this attachment. If it is null, the application tries to determine it from the extension of the attachment's or file's name.</param>
 		/// <param name="description">A description of the file attached.</param>
-		public void AttachFile(Stream stream, string name, string mimeType, string description)
+		public void AttachFile(System.IO.Stream stream, string name, string mimeType, string description)
 		{
 			if (stream == null)
 				throw new ArgumentNullException("stream");
@@ -373,7 +375,7 @@ namespace Infragistics.Documents.Reports.PDF
 		public MemoryStream Generate()
 		{
 			MemoryStream stream = new MemoryStream();
-			Generate( (Stream)stream );
+			Generate( (System.IO.Stream)stream );
 
 			return stream;
 		}
@@ -392,7 +394,7 @@ namespace Infragistics.Documents.Reports.PDF
 			VerifyEncryptionRights();
 
 			FileStream stream = new FileStream(fileName, FileMode.Create);
-			Generate((Stream)stream);
+			Generate((System.IO.Stream)stream);
 			stream.Close();
 		}
 
@@ -401,7 +403,7 @@ namespace Infragistics.Documents.Reports.PDF
 		/// </summary>
 		/// <param name="stream">The stream the current document is written into.</param>
 		[System.Security.SecuritySafeCritical]
-		public void Generate(Stream stream)
+		public void Generate(System.IO.Stream stream)
 		{
 			if (stream == null)
 				throw new ArgumentNullException("stream");
@@ -873,7 +875,7 @@ namespace Infragistics.Documents.Reports.PDF
 			}
 
             // IEnumerator
-            Object IEnumerator.Current
+            object IEnumerator.Current
             {
                 get
                 {

@@ -82,7 +82,7 @@ namespace Infragistics.Documents.Reports.Report
 		/// <summary>
 		/// Gets resolved borders.
 		/// </summary>
-		protected Infragistics.Documents.Reports.Report.Borders BordersResolved
+		protected internal Infragistics.Documents.Reports.Report.Borders BordersResolved
 		{
 			get
 			{

@@ -1,39 +1,25 @@
 namespace Infragistics.Documents.Reports.Report
 {
+    /// <summary>
+    /// Space kept free on the four sides of an image, a first letter or a TOC/index level.
+    /// </summary>
     public class Indents
     {
-        private float _first;
         private float _left;
         private float _right;
+        private float _top;
+        private float _bottom;
 
-        /// <summary>
-        /// All three indents are left at 0.
-        /// </summary>
         public Indents()
         {
         }
 
-        /// <summary>
-        /// One value for first, left and right alike. For example, Indents(5) gives 5, 5, 5.
-        /// </summary>
-        public Indents(float value)
+        public Indents(float left, float right, float top, float bottom)
         {
-            _first = value;
-            _left  = value;
-            _right = value;
-        }
-
-        public Indents(float first, float left, float right)
-        {
-            _first = first;
-            _left  = left;
+            _left = left;
             _right = right;
-        }
-
-        public float First
-        {
-            get { return _first; }
-            set { _first = value; }
+            _top = top;
+            _bottom = bottom;
         }
 
         public float Left
@@ -46,6 +32,18 @@ namespace Infragistics.Documents.Reports.Report
         {
             get { return _right; }
             set { _right = value; }
+        }
+
+        public float Top
+        {
+            get { return _top; }
+            set { _top = value; }
+        }
+
+        public float Bottom
+        {
+            get { return _bottom; }
+            set { _bottom = value; }
         }
     }
 }

@@ -56,7 +56,7 @@ namespace Infragistics.Documents.Reports.Report
 		/// <summary>
 		/// Returns the bounds. For internal use only.
 		/// </summary>
-		public override Bounds GetBounds( Composition composition, Graphics.IGraphics graphics )
+		public override Bounds GetBounds( Composition composition, IGraphics graphics )
 		{
 			// Returns the minimum and maximum widths, including horizontal decoration, that the
 			// layout uses to size columns.
@@ -122,12 +122,12 @@ namespace Infragistics.Documents.Reports.Report
 		/// <summary>
 		/// Measures the metafile and places it into the composition.
 		/// </summary>
-		public override MeasureResult Measure( Composition composition, Graphics.IGraphics graphics, MeasureMode mode )
+		public override MeasureResult Measure( Composition composition, IGraphics graphics, MeasureMode mode )
 		{
 			// Measure works out the final width, the scale and the height first, then runs the
 			// placement states.
 			MetafileArea area = null;
-			Graphics.Size size = _value.GetSize();
+			Size size = _value.GetSize();
 
 			//  width of the area
 			float width = size.Width;

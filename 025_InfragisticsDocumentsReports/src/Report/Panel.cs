@@ -10,6 +10,8 @@ using Infragistics.Documents.Reports.Report.Shapes;
 using Infragistics.Documents.Reports.Report.Table;
 using Infragistics.Documents.Reports.Report.Text;
 using Infragistics.Documents.Reports.Report.Tree;
+using Path = Infragistics.Documents.Reports.Report.Shapes.Path;
+using Rectangle = Infragistics.Documents.Reports.Report.Shapes.Rectangle;
 
 namespace Infragistics.Documents.Reports.Report
 {

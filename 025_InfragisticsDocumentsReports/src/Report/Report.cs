@@ -24,6 +24,12 @@ using Infragistics.Documents.Reports.XPS;
 
 using Font = Infragistics.Documents.Reports.Graphics.Font;
 using PdfDocument = Infragistics.Documents.Reports.PDF.PdfDocument;
+using AttachmentCollection = Infragistics.Documents.Reports.Report.Attachments.AttachmentCollection;
+using BookmarkCollection = Infragistics.Documents.Reports.Report.Bookmarks.BookmarkCollection;
+using FontHashKey = Infragistics.Documents.Reports.TTF.FontHashKey;
+using Hyperlink = Infragistics.Documents.Reports.Report.Text.Hyperlink;
+using Attachment = Infragistics.Documents.Reports.Report.Attachments.Attachment;
+using Bookmark = Infragistics.Documents.Reports.Report.Bookmarks.Bookmark;
 
 namespace Infragistics.Documents.Reports.Report
 {

@@ -6,10 +6,6 @@ using Infragistics.Documents.Reports.Report.Text;
 using Infragistics.Documents.Reports.Report.Projection;
 using Infragistics.Documents.Reports.Report.Projection.Image;
 using Infragistics.Documents.Reports.Report.Projection.Text;
-using Infragistics.Documents.Reports.Report.Projection.ChartProjection;
-using Infragistics.Documents.Reports.Report.Projection.ChartProjection.Area;
-using Infragistics.Documents.Reports.Report.Projection.ChartProjection.Area.Segment;
-using Infragistics.Documents.Reports.Document;
 
 namespace Infragistics.Documents.Reports.Report
 {

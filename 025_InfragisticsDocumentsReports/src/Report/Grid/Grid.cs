@@ -1,10 +1,7 @@
 using System;
 using Infragistics.Documents.Reports.Graphics;
-using Infragistics.Documents.Reports.Report.Data;
-using Infragistics.Documents.Reports.Report.Layout;
 using Infragistics.Documents.Reports.Report.List;
 using Infragistics.Documents.Reports.Report.Projection;
-using Infragistics.Documents.Reports.Report.Style;
 
 namespace Infragistics.Documents.Reports.Report.Grid
 {

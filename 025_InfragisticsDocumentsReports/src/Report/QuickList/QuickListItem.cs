@@ -1,7 +1,6 @@
 #region Using directives
 
 using Infragistics.Documents.Reports.Graphics;
-using Infragistics.Documents.Reports.Report.ElementTypes;
 using Infragistics.Documents.Reports.Report.Projection;
 using Infragistics.Documents.Reports.Report.Projection.QuickText;
 using Infragistics.Documents.Reports.Report.QuickText;

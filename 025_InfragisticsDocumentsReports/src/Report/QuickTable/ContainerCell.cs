@@ -1,7 +1,6 @@
 #region Using directives
 
 using Infragistics.Documents.Reports.Report.Band;
-using Infragistics.Documents.Reports.Report.ElementTypes;
 using Infragistics.Documents.Reports.Report.Flow;
 using Infragistics.Documents.Reports.Report.Grid;
 using Infragistics.Documents.Reports.Report.Index;

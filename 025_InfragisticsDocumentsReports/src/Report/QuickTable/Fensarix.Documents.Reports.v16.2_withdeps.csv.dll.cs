@@ -440,7 +440,7 @@ namespace Infragistics.Documents.Reports.Report.QuickTable
 			}
 		}
 
-		public Infragistics.Documents.Reports.Report.IQuickTable Parent
+		public Infragistics.Documents.Reports.Report.QuickTable.IQuickTable Parent
 		{
 			get
 			{
@@ -645,7 +645,7 @@ namespace Infragistics.Documents.Reports.Report.QuickTable
 
 namespace Infragistics.Documents.Reports.Report.QuickTable
 {
-	internal class QuickTable : Infragistics.Documents.Reports.Report.DecoratedBlock, Infragistics.Documents.Reports.Report.IQuickTable
+	internal class QuickTable : Infragistics.Documents.Reports.Report.DecoratedBlock, Infragistics.Documents.Reports.Report.QuickTable.IQuickTable
 	{
 		#region Methods and constructors
 		public QuickTable(Infragistics.Documents.Reports.Report.Report report) : base(report)

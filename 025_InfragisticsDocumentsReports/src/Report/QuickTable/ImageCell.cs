@@ -99,14 +99,14 @@ namespace Infragistics.Documents.Reports.Report.QuickTable
 			{
 				switch (this.AlignmentResolved.Vertical)
 				{
-					case Alignment.Top:
+					case Infragistics.Documents.Reports.Report.Alignment.Top:
 						break;
 
-					case Alignment.Middle:
+					case Infragistics.Documents.Reports.Report.Alignment.Middle:
 						((Projection.Image.ImageArea)area).OffsetY = (area.Scene.Height - (float)this._image.Height / (float)this._image.Width * area.Scene.Width) / 2;
 						break;
 
-					case Alignment.Bottom:
+					case Infragistics.Documents.Reports.Report.Alignment.Bottom:
 						((Projection.Image.ImageArea)area).OffsetY = area.Scene.Height - (float)this._image.Height / (float)this._image.Width * area.Scene.Width;
 						break;
 				}

@@ -1,7 +1,6 @@
 #region Using directives
 
 using System;
-using Infragistics.Documents.Reports.Report.ElementTypes;
 using Infragistics.Documents.Reports.Report.Projection;
 
 #endregion Using directives

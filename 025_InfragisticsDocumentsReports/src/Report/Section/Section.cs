@@ -694,7 +694,7 @@ namespace Infragistics.Documents.Reports.Report.Section
             }
 
             // mode
-            Projection.MeasureMode mode = Projection.MeasureMode.Normal;
+            MeasureMode mode = MeasureMode.Normal;
 
             // fresh is true while nothing has fitted on the current page yet. A BreakBefore on a
             // fresh page is retried in Flush mode instead of opening yet another page, which
@@ -737,7 +737,7 @@ namespace Infragistics.Documents.Reports.Report.Section
                     pageIndex++;
 
                     // force flush
-                    element.Measure(page, graphics, Projection.MeasureMode.MasterFlush);
+                    element.Measure(page, graphics, MeasureMode.MasterFlush);
 
                     // success
                     contentFound = true;
@@ -784,15 +784,15 @@ namespace Infragistics.Documents.Reports.Report.Section
                 }
 
                 // process the element
-                Projection.MeasureResult result = element.Measure(page, graphics, mode);
+                MeasureResult result = element.Measure(page, graphics, mode);
 
                 // On Ok the element is done. Move to the next one and go back to Normal mode.
-                if (result == Projection.MeasureResult.Ok)
+                if (result == MeasureResult.Ok)
                 {
                     j++;
 
                     // reset the mode
-                    mode = Projection.MeasureMode.Normal;
+                    mode = MeasureMode.Normal;
 
                     fresh = false;
 
@@ -808,16 +808,16 @@ namespace Infragistics.Documents.Reports.Report.Section
                 // PageBreak means the element finished but asked for a new page, so it is consumed
                 // before the new page is added. Other results leave j unchanged, so the same
                 // element resumes on the next page.
-                if (result == Projection.MeasureResult.PageBreak)
+                if (result == MeasureResult.PageBreak)
                 {
                     j++;
                 }
 
-                mode = Projection.MeasureMode.Normal;
+                mode = MeasureMode.Normal;
 
-                if (fresh && result == Projection.MeasureResult.BreakBefore)
+                if (fresh && result == MeasureResult.BreakBefore)
                 {
-                    mode = Projection.MeasureMode.Flush;
+                    mode = MeasureMode.Flush;
                     continue;
                 }
 
@@ -936,7 +936,7 @@ namespace Infragistics.Documents.Reports.Report.Section
 
                 // measure
                 stationery.Reset();
-                stationery.Measure(page, graphics, Projection.MeasureMode.MasterFlush);
+                stationery.Measure(page, graphics, MeasureMode.MasterFlush);
             }
 
             // header
@@ -955,7 +955,7 @@ namespace Infragistics.Documents.Reports.Report.Section
                 // measure
                 page.Scene.Height = header.Height;
                 header.Reset();
-                header.Measure(page, graphics, Projection.MeasureMode.MasterFlush);
+                header.Measure(page, graphics, MeasureMode.MasterFlush);
             }
 
             // footer
@@ -976,7 +976,7 @@ namespace Infragistics.Documents.Reports.Report.Section
                 page.Scene.Top += (page.Scene.Height - footer.Height);
                 page.Scene.Height = footer.Height;
                 footer.Reset();
-                footer.Measure(page, graphics, Projection.MeasureMode.MasterFlush);
+                footer.Measure(page, graphics, MeasureMode.MasterFlush);
             }
 
             // handle borders and background
@@ -1041,7 +1041,7 @@ namespace Infragistics.Documents.Reports.Report.Section
 
                         decoration.Reset();
 
-                        decoration.Measure(dc, graphics, Projection.MeasureMode.MasterFlush);
+                        decoration.Measure(dc, graphics, MeasureMode.MasterFlush);
                     }
                 }
             }

@@ -113,7 +113,7 @@ namespace Infragistics.Documents.Reports.Report.Shapes
 		/// Lays out the ellipse as a single area the size of the current scene. Geometry is read
 		/// from the element later, when the area is drawn.
 		/// </summary>
-		public override MeasureResult Measure( Composition composition, Graphics.IGraphics graphics, MeasureMode mode )
+		public override MeasureResult Measure( Composition composition, IGraphics graphics, MeasureMode mode )
 		{
 			EllipseArea area = null;
 

@@ -70,7 +70,7 @@ namespace Infragistics.Documents.Reports.Report.Shapes
 		/// Lays out the line as one area spanning the current scene. The endpoints stay on the
 		/// element and are not checked against the scene bounds.
 		/// </summary>
-		public override MeasureResult Measure( Composition composition, Graphics.IGraphics graphics, MeasureMode mode )
+		public override MeasureResult Measure( Composition composition, IGraphics graphics, MeasureMode mode )
 		{
 			LineArea area = null;
 

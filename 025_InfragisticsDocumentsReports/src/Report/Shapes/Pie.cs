@@ -132,7 +132,7 @@ namespace Infragistics.Documents.Reports.Report.Shapes
 		/// Lays out the pie as one area the size of the current scene. Start, end and rotation
 		/// angles are carried by the element itself.
 		/// </summary>
-		public override MeasureResult Measure( Composition composition, Graphics.IGraphics graphics, MeasureMode mode )
+		public override MeasureResult Measure( Composition composition, IGraphics graphics, MeasureMode mode )
 		{
 			PieArea area = null;
 

@@ -55,7 +55,7 @@ namespace Infragistics.Documents.Reports.Report.Shapes
 		/// Lays out the polyline as one area covering the current scene. The vertexes are used as
 		/// given, with no clipping.
 		/// </summary>
-		public override MeasureResult Measure( Composition composition, Graphics.IGraphics graphics, MeasureMode mode )
+		public override MeasureResult Measure( Composition composition, IGraphics graphics, MeasureMode mode )
 		{
 			PolylineArea area = null;
 

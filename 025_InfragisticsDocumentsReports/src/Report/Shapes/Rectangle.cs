@@ -130,7 +130,7 @@ namespace Infragistics.Documents.Reports.Report.Shapes
 		/// Lays out the rectangle as one area sized to the current scene. Position, size, corner
 		/// radius and angle come from the element.
 		/// </summary>
-		public override MeasureResult Measure( Composition composition, Graphics.IGraphics graphics, MeasureMode mode )
+		public override MeasureResult Measure( Composition composition, IGraphics graphics, MeasureMode mode )
 		{
 			RectangleArea area = null;
 

@@ -1,7 +1,6 @@
 using System;
 using Infragistics.Documents.Reports.Report.Projection;
 using Infragistics.Documents.Reports.Report.Projection.TOC;
-using Infragistics.Documents.Reports.Report.Projection.Static;
 using Infragistics.Documents.Reports.Graphics;
 using Infragistics.Documents.Reports.Report.Text;
 

@@ -1,6 +1,5 @@
 using System;
 using Infragistics.Documents.Reports.Report.Projection;
-using Infragistics.Documents.Reports.Report.Projection.Static;
 using Infragistics.Documents.Reports.Graphics;
 using Infragistics.Documents.Reports.Report.Text;
 

@@ -8,15 +8,15 @@ namespace Infragistics.Documents.Reports.Report.Text
     public class FirstLetter
     {
         private Style _style;
-        private Report.Indents _indents;
+        private Infragistics.Documents.Reports.Report.Indents _indents;
 
         public FirstLetter()
         {
             _style = Text.DefaultStyle;
-            _indents = new Report.Indents();
+            _indents = new Infragistics.Documents.Reports.Report.Indents();
         }
 
-        public Report.Indents Indents
+        public Infragistics.Documents.Reports.Report.Indents Indents
         {
             get { return _indents; }
             set

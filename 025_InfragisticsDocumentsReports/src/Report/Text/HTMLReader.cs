@@ -16,6 +16,9 @@ using GSize = Infragistics.Documents.Reports.Graphics.Size;
 
 namespace Infragistics.Documents.Reports.Report.Text
 {
+    using Element = Infragistics.Documents.Reports.HTML.Element;
+    using ElementType = Infragistics.Documents.Reports.HTML.ElementType;
+    using Reader = Infragistics.Documents.Reports.HTML.Reader;
     /// <summary>
     /// Turns a small HTML subset into styled text. Fonts, brushes and styles are cached per
     /// instance, so repeated formatting reuses the same objects.

@@ -9,7 +9,7 @@ namespace Infragistics.Documents.Reports.Report.Text
 	public class Tab
 	{
 		private float _offset = 0f;
-		private LeaderFormat _leader = null;
+		private LeaderFormat _leader = LeaderFormat.Spaces;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="Tab"/> class with the offset from left margin.

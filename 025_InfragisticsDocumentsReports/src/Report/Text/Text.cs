@@ -449,7 +449,7 @@ namespace Infragistics.Documents.Reports.Report.Text
 		/// </summary>
 		/// <param name="image">The image to add.</param>
 		/// <param name="indents">The indentation of the image.</param>
-		public void AddContent(Graphics.Image image, Indents indents)
+		public void AddContent(Graphics.Image image, Infragistics.Documents.Reports.Report.Indents indents)
 		{
 			AddContent(image, null, indents, ImageAlignment.Bottom, null);
 		}
@@ -470,7 +470,7 @@ namespace Infragistics.Documents.Reports.Report.Text
 		/// <param name="image">The image to add.</param>
 		/// <param name="indents">The indentation of the image.</param>
 		/// <param name="alignment">The alignment of the image.</param>
-		public void AddContent(Graphics.Image image, Indents indents, ImageAlignment alignment)
+		public void AddContent(Graphics.Image image, Infragistics.Documents.Reports.Report.Indents indents, ImageAlignment alignment)
 		{
 			AddContent(image, null, indents, alignment, null);
 		}
@@ -493,7 +493,7 @@ namespace Infragistics.Documents.Reports.Report.Text
 		/// <param name="size">The size of the image.</param>
 		/// <param name="indents">The indentation of the image.</param>
 		/// <param name="alignment">The alignment of the image.</param>
-		public void AddContent(Graphics.Image image, Size size, Indents indents, ImageAlignment alignment)
+		public void AddContent(Graphics.Image image, Size size, Infragistics.Documents.Reports.Report.Indents indents, ImageAlignment alignment)
 		{
 			AddContent(image, size, indents, alignment, null);
 		}
@@ -518,7 +518,7 @@ namespace Infragistics.Documents.Reports.Report.Text
 		/// <param name="indents">The indentation of the image.</param>
 		/// <param name="alignment">The alignment of the image.</param>
 		/// <param name="hyperlink">The hyperlink</param>
-		public void AddContent(Graphics.Image image, Size size, Indents indents, ImageAlignment alignment, Hyperlink hyperlink)
+		public void AddContent(Graphics.Image image, Size size, Infragistics.Documents.Reports.Report.Indents indents, ImageAlignment alignment, Hyperlink hyperlink)
 		{
 			if (image == null)
 			{
@@ -531,7 +531,7 @@ namespace Infragistics.Documents.Reports.Report.Text
 			}
 			if (indents == null)
 			{
-				indents = new Indents();
+				indents = new Infragistics.Documents.Reports.Report.Indents();
 			}
 
 			_atoms.Add(new Atoms.Image(image,size,indents,alignment,hyperlink));

@@ -4,18 +4,12 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
     using System.Security.Permissions;
     using Infragistics.Documents.Reports.Graphics;
     using Infragistics.Documents.Reports.Report;
-    using Infragistics.Documents.Reports.Report.Chart;
-    using Infragistics.Documents.Reports.Report.Data;
     using Infragistics.Documents.Reports.Report.Grid;
     using Infragistics.Documents.Reports.Report.List;
     using Infragistics.Documents.Reports.Report.Flow;
-    using Infragistics.Documents.Reports.Report.Site;
     using Infragistics.Documents.Reports.Report.Tree;
-    using Infragistics.Documents.Reports.Report.Page;
     using Infragistics.Documents.Reports.Report.Text;
     using Infragistics.Documents.Reports.Report.Band;
-    using Infragistics.Documents.Reports.Report.Graph;
-    using Infragistics.Documents.Reports.Report.Shape;
     using Infragistics.Documents.Reports.Report.Table;
     using Infragistics.Documents.Reports.Report.Segment;
     using Infragistics.Documents.Reports.Report.Section;

@@ -1,11 +1,8 @@
 using System.Xml;
 using Infragistics.Documents.Reports.Graphics;
-using Infragistics.Documents.Reports.Report.IO.Bgb;
 using Infragistics.Documents.Reports.Report.Section;
 using Infragistics.Documents.Reports.Report.Text;
 using Infragistics.Documents.Reports.Report.TOC;
-using Infragistics.Documents.Reports.Report.Wrappers;
-using Infragistics.Documents.Reports.Resources;
 using Infragistics.Documents.Reports.Utils;
 
 namespace Infragistics.Documents.Reports.Report.IO.XML

@@ -9,7 +9,6 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 	using Tree;
 
 	using Graphics;
-	using Graphics.Layout;
 
 	using Text;
 

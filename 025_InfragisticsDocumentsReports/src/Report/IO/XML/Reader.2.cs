@@ -4,17 +4,13 @@ using System.Xml;
 
 using Infragistics.Documents.Reports.Graphics;
 using Infragistics.Documents.Reports.Report.Band;
-using Infragistics.Documents.Reports.Report.Cross;
 using Infragistics.Documents.Reports.Report.Grid;
 using Infragistics.Documents.Reports.Report.Index;
 using Infragistics.Documents.Reports.Report.List;
-using Infragistics.Documents.Reports.Report.Rotator;
-using Infragistics.Documents.Reports.Report.Slot;
 using Infragistics.Documents.Reports.Report.Table;
 using Infragistics.Documents.Reports.Report.Text;
 using Infragistics.Documents.Reports.Report.TOC;
 using Infragistics.Documents.Reports.Report.Tree;
-using Infragistics.Documents.Reports.Report.Wrapper;
 using Infragistics.Documents.Reports.Utils;
 using Infragistics.Documents.Reports.Report.Shapes;
 

@@ -5,18 +5,13 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Xml;
 
-using Infragistics.Documents.Reports.Document;
 using Infragistics.Documents.Reports.Graphics;
-using Infragistics.Documents.Reports.Portable.IO;
-using Infragistics.Documents.Reports.Report.Chart;
 using Infragistics.Documents.Reports.Report.Index;
 using Infragistics.Documents.Reports.Report.List;
 using Infragistics.Documents.Reports.Report.Section;
-using Infragistics.Documents.Reports.Report.Style;
 using Infragistics.Documents.Reports.Report.Text;
 using Infragistics.Documents.Reports.Report.Tree;
 using Infragistics.Documents.Reports.Report.TOC;
-using Infragistics.Documents.Reports.Report.Wrapping;
 using Infragistics.Documents.Reports.Utils;
 
 #endregion // Using directives

@@ -10,7 +10,6 @@ using Infragistics.Documents.Reports.Report.Flow;
 using Infragistics.Documents.Reports.Report.Band;
 using Infragistics.Documents.Reports.Report.Grid;
 using Infragistics.Documents.Reports.Report.Table;
-using Infragistics.Documents.Reports.Report.Canvas;
 using Infragistics.Documents.Reports.Utils;
 
 namespace Infragistics.Documents.Reports.Report.IO.XML

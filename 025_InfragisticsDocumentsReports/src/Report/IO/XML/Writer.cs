@@ -211,7 +211,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			{
 				value = FormatColor(pen.Color);
 
-				if (pen.Style != PenStyle.Solid)
+				if (pen.Style != DashStyle.Solid)
 				{
 					value += ", " + pen.Width.ToString(Converter.NumberFormatInfo);
 					value += ", " + pen.Style.ToString();
@@ -255,7 +255,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 			string value;
 
-			if (alignment.Vertical == Graphics.Alignment.Top)
+			if (alignment.Vertical == Alignment.Top)
 			{
 				value = alignment.Horizontal.ToString();
 			}
@@ -304,7 +304,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 				SetAttribute( "Description", attachment.Description );
 
 				attachment.Content.Position = 0;
-				IO.MemoryStream ms = _compressor.Deflate( attachment.Content );
+				System.IO.MemoryStream ms = _compressor.Deflate( attachment.Content );
 				byte[] bytes = ms.ToArray();
 				_writer.WriteBase64( bytes, 0, bytes.Length );
 
@@ -748,9 +748,9 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 		/// permissions. With either one present, the cipher, passwords and permissions are all
 		/// written.
 		/// </summary>
-		private void SaveEncryptor(PDF.IEncryptor encryptor)
+		private void SaveEncryptor(Preferences.PDF.IEncryptor encryptor)
 		{
-			if (encryptor.Password.Owner == null && encryptor.Password.User == null && !((PDF.Permissions)encryptor.Permissions).Restricted()) return;
+			if (encryptor.Password.Owner == null && encryptor.Password.User == null && !((Preferences.PDF.Permissions)encryptor.Permissions).Restricted()) return;
 
 			_writer.WriteStartElement("Encryptor");
 
@@ -1178,7 +1178,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			_writer.WriteEndElement();
 		}
 
-		private void SaveInfo(PDF.IPdfInfo info)
+		private void SaveInfo(Preferences.PDF.IPdfInfo info)
 		{
 			_writer.WriteStartElement("Info");
 
@@ -1188,7 +1188,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			_writer.WriteEndElement();
 		}
 
-		private void SaveInfo(XPS.IXpsInfo info)
+		private void SaveInfo(Preferences.XPS.IXpsInfo info)
 		{
 			_writer.WriteStartElement("Info");
 
@@ -1420,7 +1420,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			}
 		}
 
-		private void SavePassword(PDF.IPassword password)
+		private void SavePassword(Preferences.PDF.IPassword password)
 		{
 			_writer.WriteStartElement( "Password" );
 
@@ -1440,7 +1440,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 				SetAttribute( "Id", "Text" + id );
 				SetAttribute( "Style", pattern.Style );
-				if( pattern.Heading != Heading.None ) SetAttribute( "Heading", pattern.Heading.ToString() );
+				if( pattern.Heading != TextHeading.Normal ) SetAttribute( "Heading", pattern.Heading.ToString() );
 				if (pattern.Interval != 0) SetAttribute("Interval", pattern.Interval);
 
 			SaveTextAlignmentAsAttribute( "Alignment", pattern.Alignment );
@@ -1669,9 +1669,9 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 			SetAttribute( "Color", FormatColor( pen.Color ) );
 			if( pen.Width != 1.0F ) SetAttribute( "Width", pen.Width.ToString( Converter.NumberFormatInfo ) );
-			if( pen.Style != PenStyle.Solid ) SetAttribute( "Style", pen.Style.ToString() );
-			if( pen.Cap != PenCap.Flat ) SetAttribute( "Cap", pen.Cap.ToString() );
-			if( pen.Join != PenJoin.Miter ) SetAttribute( "Join", pen.Join.ToString() );
+			if( pen.Style != DashStyle.Solid ) SetAttribute( "Style", pen.Style.ToString() );
+			if( pen.Cap != LineCap.Flat ) SetAttribute( "Cap", pen.Cap.ToString() );
+			if( pen.Join != LineJoin.Miter ) SetAttribute( "Join", pen.Join.ToString() );
 			if( pen.MiterLimit != 10F ) SetAttribute( "MiterLimit", pen.MiterLimit.ToString( Converter.NumberFormatInfo ) );
 			SetAttribute( "Sealed", pen.IsSealed );
 		}
@@ -1696,9 +1696,9 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 			int count = 1;
 			if( pen.Width != 1.0F ) count = 2;
-			if( pen.Style != PenStyle.Solid ) count = 3;
-			if( pen.Cap != PenCap.Flat ) count = 4;
-			if( pen.Join != PenJoin.Miter ) count = 5;
+			if( pen.Style != DashStyle.Solid ) count = 3;
+			if( pen.Cap != LineCap.Flat ) count = 4;
+			if( pen.Join != LineJoin.Miter ) count = 5;
 			if( pen.MiterLimit != 10F ) count = 6;
 
 			if( count > 1 ) value += ", " + pen.Width.ToString( Converter.NumberFormatInfo );
@@ -1725,7 +1725,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			_writer.WriteEndElement();
 		}
 
-		private void SavePermissions(PDF.IPermissions permissions)
+		private void SavePermissions(Preferences.PDF.IPermissions permissions)
 		{
 			_writer.WriteStartElement("Permissions");
 
@@ -1765,7 +1765,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			_writer.WriteEndElement();
 		}
 
-		private void SavePreferences(PDF.IPdfPreferences preferences)
+		private void SavePreferences(Preferences.PDF.IPdfPreferences preferences)
 		{
 			_writer.WriteStartElement("PDF");
 
@@ -1776,7 +1776,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			_writer.WriteEndElement();
 		}
 
-		private void SavePreferences(XPS.IXpsPreferences preferences)
+		private void SavePreferences(Preferences.XPS.IXpsPreferences preferences)
 		{
 			_writer.WriteStartElement("XPS");
 
@@ -1862,7 +1862,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 				SetAttribute( "Id", resource.Type.ToString() + resource.Id );
 
-				IO.MemoryStream ms = resource.Stream;
+				System.IO.MemoryStream ms = resource.Stream;
 
 				if( resource.Type != ResourceType.Image )
 				{
@@ -2420,7 +2420,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 				SetAttribute( "Style", level.Style );
 				SaveIndentsAsAttribute( "Indents", level.Indents );
-				if( level.Leader != TOCLeader.None ) SetAttribute( "Leader", level.Leader.ToString() );
+				if( level.Leader != LeaderFormat.Dots ) SetAttribute( "Leader", level.Leader.ToString() );
 
 			_writer.WriteEndElement();
 		}
@@ -2495,7 +2495,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			SetAttribute(name, value);
 		}
 
-		private void SaveViewer(PDF.IViewer viewer)
+		private void SaveViewer(Preferences.PDF.IViewer viewer)
 		{
 			_writer.WriteStartElement("Viewer");
 
@@ -3597,7 +3597,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
                 // Without a pattern, every property is compared against the built-in defaults, and
                 // each *AsAttribute helper leaves its attribute out when the value is default.
                 SetAttribute("Style", text.StyleResolved);
-                if (text.Heading != Heading.None) SetAttribute("Heading", text.Heading.ToString());
+                if (text.Heading != TextHeading.Normal) SetAttribute("Heading", text.Heading.ToString());
                 if (text.Interval != 0) SetAttribute("Interval", text.Interval);
 
                 SaveTextAlignmentAsAttribute("Alignment", text.AlignmentResolved);
@@ -5882,7 +5882,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			_writer.WriteStartElement("Decoration");
 
 				if (decoration.Rear) SetAttribute("Rear", true);
-				if (decoration.MasterRange != DecorationRange.All) SetAttribute("MasterRange", decoration.MasterRange.ToString());
+				if (decoration.MasterRange != MasterRange.All) SetAttribute("MasterRange", decoration.MasterRange.ToString());
 
 				foreach( Section.Range range in decoration.Ranges )
 					SaveRange( range );

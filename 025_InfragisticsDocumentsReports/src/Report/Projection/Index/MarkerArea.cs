@@ -5,6 +5,7 @@ namespace Infragistics.Documents.Reports.Report.Projection.Index
     using Infragistics.Documents.Reports.Report.Index;
     using Infragistics.Documents.Reports.Report.Projection;
     using Infragistics.Documents.Reports.Report.Text;
+    using Marker = Infragistics.Documents.Reports.Report.Index.Marker;
     using System;
 
     /// <summary>

@@ -3,6 +3,7 @@ namespace Infragistics.Documents.Reports.Report.Projection.Shapes
     using Infragistics.Documents.Reports.Graphics;
     using Infragistics.Documents.Reports.Report.Projection;
     using Infragistics.Documents.Reports.Report.Shapes;
+    using Path = Infragistics.Documents.Reports.Report.Shapes.Path;
     using System;
 
     /// <summary>

@@ -3,6 +3,7 @@ namespace Infragistics.Documents.Reports.Report.Projection.Shapes
     using Infragistics.Documents.Reports.Graphics;
     using Infragistics.Documents.Reports.Report.Projection;
     using Infragistics.Documents.Reports.Report.Shapes;
+    using Rectangle = Infragistics.Documents.Reports.Report.Shapes.Rectangle;
 
     /// <summary>
     /// Draws a filled and stroked rectangle, with rounded corners when Radius is non-zero,

@@ -118,13 +118,13 @@ namespace Infragistics.Documents.Reports.Report.Projection.TOC
 			char ch = ' ';
 			switch( _item.Level.Leader )
 			{
-				case Infragistics.Documents.Reports.Report.TOC.LeaderFormat.Dots:
+				case Infragistics.Documents.Reports.Report.Text.LeaderFormat.Dots:
 					ch = '.';
 					break;
-				case Infragistics.Documents.Reports.Report.TOC.LeaderFormat.Dashes:
+				case Infragistics.Documents.Reports.Report.Text.LeaderFormat.Dashes:
 					ch = '-';
 					break;
-				case Infragistics.Documents.Reports.Report.TOC.LeaderFormat.Lines:
+				case Infragistics.Documents.Reports.Report.Text.LeaderFormat.Lines:
 					ch = '_';
 					break;
 			}

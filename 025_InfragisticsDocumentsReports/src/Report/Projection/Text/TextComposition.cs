@@ -190,7 +190,7 @@ namespace Infragistics.Documents.Reports.Report.Projection.Text
 	
 					// A right-aligned image is placed against the right edge of the scene, less
 					// the right text indent, instead of after the left indent.
-					if (imageFrame.Alignment == ImageLayoutAlignment.Left)
+					if (imageFrame.Alignment == FrameAlignment.Left)
 						frameX += _text.IndentsResolved.Left;
 					else
 						frameX = frameX + _scene.Width - imageFrame.Width - _text.IndentsResolved.Right;

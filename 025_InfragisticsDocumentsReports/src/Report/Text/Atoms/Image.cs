@@ -10,13 +10,13 @@ namespace Infragistics.Documents.Reports.Report.Text.Atoms
     {
         private Infragistics.Documents.Reports.Graphics.Image _value;
         private Graphics.Size _size;
-        private Report.Indents _indents;
+        private Infragistics.Documents.Reports.Report.Indents _indents;
         private ImageAlignment _alignment;
 
         /// <summary>
         /// The style is not a parameter; an image atom always carries the text default style.
         /// </summary>
-        public Image(Infragistics.Documents.Reports.Graphics.Image value, Graphics.Size size, Report.Indents indents, ImageAlignment alignment, Hyperlink hyperlink)
+        public Image(Infragistics.Documents.Reports.Graphics.Image value, Graphics.Size size, Infragistics.Documents.Reports.Report.Indents indents, ImageAlignment alignment, Hyperlink hyperlink)
             : base(Text.DefaultStyle, hyperlink)
         {
             _value = value;
@@ -28,7 +28,7 @@ namespace Infragistics.Documents.Reports.Report.Text.Atoms
         {
             get { return _alignment; }
         }
-        public Report.Indents Indents
+        public Infragistics.Documents.Reports.Report.Indents Indents
         {
             get { return _indents; }
         }

@@ -80,7 +80,7 @@ namespace Infragistics.Documents.Reports.Report.Text.Blocks
     {
         #region Members
 
-        protected Indents _indents;
+        protected Infragistics.Documents.Reports.Report.Indents _indents;
         protected FrameAlignment _alignment;
 
         protected float _y;
@@ -88,7 +88,7 @@ namespace Infragistics.Documents.Reports.Report.Text.Blocks
         #endregion
         #region Constructors
 
-        public Frame(Style style, Hyperlink hyperlink, Indents indents, FrameAlignment alignment)
+        public Frame(Style style, Hyperlink hyperlink, Infragistics.Documents.Reports.Report.Indents indents, FrameAlignment alignment)
             : base(style, hyperlink)
         {
             _indents = indents;
@@ -114,7 +114,7 @@ namespace Infragistics.Documents.Reports.Report.Text.Blocks
             }
         }
 
-        public Indents Indents
+        public Infragistics.Documents.Reports.Report.Indents Indents
         {
             get
             {
@@ -149,7 +149,7 @@ namespace Infragistics.Documents.Reports.Report.Text.Blocks
         /// <summary>
         /// Char frames are always left-aligned.
         /// </summary>
-        public CharFrame(Style style, Hyperlink hyperlink, char value, Indents indents)
+        public CharFrame(Style style, Hyperlink hyperlink, char value, Infragistics.Documents.Reports.Report.Indents indents)
             : base(style, hyperlink, indents, FrameAlignment.Left)
         {
             _value = value;
@@ -190,7 +190,7 @@ namespace Infragistics.Documents.Reports.Report.Text.Blocks
         /// Image frames always use the default text style; only the hyperlink, indents and
         /// alignment come from the caller.
         /// </summary>
-        public ImageFrame(Hyperlink hyperlink, Infragistics.Documents.Reports.Graphics.Image value, Indents indents, FrameAlignment alignment)
+        public ImageFrame(Hyperlink hyperlink, Infragistics.Documents.Reports.Graphics.Image value, Infragistics.Documents.Reports.Report.Indents indents, FrameAlignment alignment)
             : base(Text.DefaultStyle, hyperlink, indents, alignment)
         {
             _value = value;

@@ -9,10 +9,10 @@ namespace Infragistics.Documents.Reports.Report.Text.Blocks
     internal class Image : Unit
     {
         private Infragistics.Documents.Reports.Graphics.Image _value;
-        private Report.Indents _indents;
+        private Infragistics.Documents.Reports.Report.Indents _indents;
         private ImageAlignment _alignment;
 
-        public Image(Hyperlink hyperlink, Infragistics.Documents.Reports.Graphics.Image value, Report.Indents indents, ImageAlignment alignment)
+        public Image(Hyperlink hyperlink, Infragistics.Documents.Reports.Graphics.Image value, Infragistics.Documents.Reports.Report.Indents indents, ImageAlignment alignment)
             : base(Text.DefaultStyle, hyperlink)
         {
             _value = value;
@@ -29,7 +29,7 @@ namespace Infragistics.Documents.Reports.Report.Text.Blocks
         {
             get { return _alignment; }
         }
-        public Report.Indents Indents
+        public Infragistics.Documents.Reports.Report.Indents Indents
         {
             get { return _indents; }
         }

@@ -1,0 +1,14 @@
+namespace Infragistics.Documents.Reports.Graphics
+{
+    public enum BrushType
+    {
+        RadialGradient,
+        SolidColor,
+        Hatch,
+        RadialGradientDirect,
+        Texture,
+        LinearGradientDirect,
+        TextureDirect,
+        LinearGradient
+    }
+}

@@ -1,0 +1,30 @@
+namespace Infragistics.Documents.Reports.Graphics
+{
+    public enum GlassGradientStyle
+    {
+        GlassTop20,
+        GlassTop37,
+        GlassTop50,
+        GlassBottom20,
+        GlassBottom37,
+        GlassBottom50,
+        GlassLeft20,
+        GlassLeft37,
+        GlassLeft50,
+        GlassRight20,
+        GlassRight37,
+        GlassRight50,
+        GlassTop20Bright,
+        GlassBottom20Bright,
+        GlassLeft20Bright,
+        GlassRight20Bright,
+        GlassTop37Bright,
+        GlassBottom37Bright,
+        GlassLeft37Bright,
+        GlassRight37Bright,
+        GlassTop50Bright,
+        GlassBottom50Bright,
+        GlassLeft50Bright,
+        GlassRight50Bright
+    }
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Reports.Graphics
+{
+    public enum LineJoin
+    {
+        Miter,
+        Round,
+        Bevel
+    }
+}

@@ -1,0 +1,8 @@
+namespace Infragistics.Documents.Reports.Graphics
+{
+    public enum MatrixOrder
+    {
+        Prepend,
+        Append
+    }
+}

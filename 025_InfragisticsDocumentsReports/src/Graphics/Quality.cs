@@ -1,0 +1,10 @@
+namespace Infragistics.Documents.Reports.Graphics
+{
+    public enum Quality
+    {
+        Default,
+        High,
+        Medium,
+        Low
+    }
+}

@@ -1,0 +1,8 @@
+namespace Infragistics.Documents.Reports.PDF
+{
+    public enum CipherType
+    {
+        Default,
+        AES
+    }
+}

@@ -1,0 +1,11 @@
+namespace Infragistics.Documents.Reports.PDF
+{
+    public enum DisplayMode
+    {
+        Attachments,
+        Bookmarks,
+        Default,
+        Thumbnails,
+        FullScreen
+    }
+}

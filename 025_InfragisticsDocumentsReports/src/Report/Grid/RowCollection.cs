@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace Infragistics.Documents.Reports.Report.Grid
+{
+	internal class RowCollection : List<GridRow>
+	{
+	}
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Documents.Reports.Report
+{
+    public enum HeightType
+    {
+        Fixed,
+        Relative,
+        Max,
+        Auto
+    }
+}

@@ -1,0 +1,6 @@
+namespace Infragistics.Documents.Reports.Report.IO.PlainText
+{
+    public interface IImageLoader
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Reports.Report.Index
+{
+    public enum AlphabetAlignment
+    {
+        Left,
+        Center,
+        Right
+    }
+}

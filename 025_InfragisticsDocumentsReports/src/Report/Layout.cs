@@ -1,0 +1,8 @@
+namespace Infragistics.Documents.Reports.Report
+{
+    public enum Layout
+    {
+        Vertical,
+        Horizontal
+    }
+}

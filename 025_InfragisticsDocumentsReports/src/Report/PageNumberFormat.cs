@@ -1,0 +1,12 @@
+namespace Infragistics.Documents.Reports.Report
+{
+    public enum PageNumberFormat
+    {
+        Normal,
+        Decimal,
+        SmallLetters,
+        BigLetters,
+        SmallRoman,
+        BigRoman
+    }
+}

@@ -1,0 +1,8 @@
+namespace Infragistics.Documents.Reports.Report
+{
+    public enum PageOrientation
+    {
+        Portrait,
+        Landscape
+    }
+}

@@ -1,0 +1,10 @@
+namespace Infragistics.Documents.Reports.Report.Preferences.Printing
+{
+    public enum PaperOrientation
+    {
+        Default,
+        Auto,
+        Portrait,
+        Landscape
+    }
+}

@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Reports.Report
+{
+    public enum ResourceType
+    {
+        Image,
+        Font,
+        Metafile
+    }
+}

@@ -1,0 +1,20 @@
+using Infragistics.Documents.Reports.Graphics;
+using Infragistics.Documents.Reports.Report.Projection.Shapes;
+using Infragistics.Documents.Reports.Report.Projection;
+using Infragistics.Documents.Reports.Report;
+using System;
+
+namespace Infragistics.Documents.Reports.Report.Shapes
+{
+    public interface IRectangle
+    {
+        float Angle { get; set; }
+        Brush Brush { get; set; }
+        float Height { get; set; }
+        Pen Pen { get; set; }
+        float Radius { get; set; }
+        float Width { get; set; }
+        float X { get; set; }
+        float Y { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Infragistics.Documents.Reports.Report.Text.Blocks
+{
+    public enum FrameType
+    {
+        Char,
+        Image
+    }
+}

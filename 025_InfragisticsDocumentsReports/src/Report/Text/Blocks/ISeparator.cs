@@ -1,0 +1,7 @@
+namespace Infragistics.Documents.Reports.Report.Text.Blocks
+{
+    public interface ISeparator
+    {
+        SeparatorType Type { get; }
+    }
+}

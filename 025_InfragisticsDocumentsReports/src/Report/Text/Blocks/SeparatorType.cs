@@ -1,0 +1,9 @@
+namespace Infragistics.Documents.Reports.Report.Text.Blocks
+{
+    public enum SeparatorType
+    {
+        EOL,
+        Tab,
+        Space
+    }
+}

@@ -1,0 +1,8 @@
+namespace Infragistics.Documents.Reports.XPS
+{
+    public enum ActionType
+    {
+        Goto,
+        URI
+    }
+}

@@ -1,0 +1,7 @@
+namespace Infragistics.Documents.Reports.XPS
+{
+    public interface IXpsPage
+    {
+        IXpsGraphics Graphics { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Infragistics.Documents.Reports.XPS
+{
+    public interface IXpsPageCollection
+    {
+        int Count { get; }
+        IXpsPage this[int index] { get; }
+    }
+}

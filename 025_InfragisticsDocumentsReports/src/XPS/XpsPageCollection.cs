@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace Infragistics.Documents.Reports.XPS
+{
+	internal class XpsPageCollection : List<XpsPage>
+	{
+	}
+}
