@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using System.IO;
 using Infragistics.Documents.Reports.Graphics;
 using Infragistics.Documents.Reports.PDF;
 using Xunit;
@@ -30,7 +29,7 @@ namespace ValreVex.Tests
         [Fact]
         public void TextDrawnOnAPdfPageIsReadBackFromTheFile()
         {
-            string path = Path.Combine(Path.GetTempPath(), "report-library-page.pdf");
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "report-library-page.pdf");
             PdfDocument document = new PdfDocument();
             IPdfPage page = document.AddPage(612, 792);
             page.Graphics.Font = new Font("DejaVu Sans", 12, FontFile);
