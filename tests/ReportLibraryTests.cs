@@ -1,6 +1,9 @@
 using System.Diagnostics;
 using Infragistics.Documents.Reports.Graphics;
-using Infragistics.Documents.Reports.PDF;
+using Infragistics.Documents.Reports.Report;
+using Infragistics.Documents.Reports.Report.Section;
+using Infragistics.Documents.Reports.Report.Table;
+using Infragistics.Documents.Reports.Report.Text;
 using Xunit;
 
 namespace ValreVex.Tests
@@ -14,7 +17,7 @@ namespace ValreVex.Tests
         /// </summary>
         private static string ExtractText(string pdf)
         {
-            ProcessStartInfo start = new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -");
+            ProcessStartInfo start = new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -");
             start.UseShellExecute = false;
             start.RedirectStandardOutput = true;
             using (Process process = Process.Start(start))
@@ -27,23 +30,37 @@ namespace ValreVex.Tests
         }
 
         [Fact]
-        public void TextDrawnOnAPdfPageIsReadBackFromTheFile()
+        public void ReportWithTextAndTableIsPublishedToPdf()
         {
-            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "report-library-page.pdf");
-            PdfDocument document = new PdfDocument();
-            IPdfPage page = document.AddPage(612, 792);
-            page.Graphics.Font = new Font("DejaVu Sans", 12, FontFile);
-            page.Graphics.Brush = new SolidColorBrush(Colors.Black);
-            page.Graphics.Pen = new Pen(Colors.Black, 1);
-            page.Graphics.DrawString(72, 72, "Alarm report 42");
-            page.Graphics.DrawRectangle(70, 100, 200, 40);
-            page.Graphics.DrawString(76, 110, "Site A");
-            page.Graphics.Flush();
-            document.Generate(path);
+            Style style = new Style(new Font("DejaVu Sans", 11, FontFile), new SolidColorBrush(Colors.Black));
 
-            string text = ExtractText(path);
-            Assert.Contains("Alarm report 42", text);
-            Assert.Contains("Site A", text);
+            Report report = new Report();
+            ISection section = report.AddSection();
+            IText title = section.AddText();
+            title.Style = style;
+            title.AddContent("Daily alarm summary");
+
+            ITable table = section.AddTable();
+            string[][] rows = { new[] { "Site", "Alarms" }, new[] { "North pump", "3" }, new[] { "South tank", "0" } };
+            foreach (string[] row in rows)
+            {
+                ITableRow tableRow = table.AddRow();
+                foreach (string value in row)
+                {
+                    IText text = tableRow.AddCell().AddText();
+                    text.Style = style;
+                    text.AddContent(value);
+                }
+            }
+
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "report-library-table.pdf");
+            report.Publish(path, FileFormat.PDF);
+
+            string extracted = ExtractText(path);
+            Assert.Contains("Daily alarm summary", extracted);
+            // Cells of a row stand side by side on one line of the page.
+            Assert.Matches(@"North pump\s+3", extracted);
+            Assert.Matches(@"South tank\s+0", extracted);
         }
     }
 }

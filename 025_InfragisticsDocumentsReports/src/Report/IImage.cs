@@ -15,6 +15,7 @@ namespace Infragistics.Documents.Reports.Report
         Infragistics.Documents.Reports.Report.Margins Margins { get; set; }
         Infragistics.Documents.Reports.Report.Paddings Paddings { get; set; }
         void SetTransparentColor(Color color);
+        void SetTransparentColor(string color);
         Infragistics.Documents.Reports.Report.Width Width { get; set; }
     }
 }

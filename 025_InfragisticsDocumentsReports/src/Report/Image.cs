@@ -68,6 +68,14 @@ namespace Infragistics.Documents.Reports.Report
 			_transparentColor = color;
 		}
 
+		/// <summary>
+		/// The colour given as text: #rrggbb, #aarrggbb or a colour name.
+		/// </summary>
+		public void SetTransparentColor(string color)
+		{
+			_transparentColor = Color.Parse(color);
+		}
+
 		public void InitializeParent(object parent)
 		{
 			_parent = parent;

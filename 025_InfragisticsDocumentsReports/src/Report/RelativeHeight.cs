@@ -19,6 +19,14 @@ namespace Infragistics.Documents.Reports.Report
 			_constraint = constraint;
 		}
 
+		/// <summary>
+		/// A relative height kept between min and max points.
+		/// </summary>
+		public RelativeHeight(float value, float min, float max)
+			: this(value, new Constraint(min, max))
+		{
+		}
+
 		public float Value
 		{
 			get { return _value; }

@@ -213,10 +213,6 @@ namespace Infragistics.Documents.Reports.Report.Section
         {
             get
             {
-                if (_pageNumbering == null)
-                {
-                    _pageNumbering = new PageNumbering();
-                }
                 return _pageNumbering;
             }
             set

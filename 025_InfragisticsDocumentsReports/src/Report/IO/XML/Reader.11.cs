@@ -17,6 +17,8 @@ using Infragistics.Documents.Reports.Utils;
 
 namespace Infragistics.Documents.Reports.Report.IO.XML
 {
+    using Image = Infragistics.Documents.Reports.Graphics.Image;
+    using Metafile = Infragistics.Documents.Reports.Graphics.Metafile;
 	internal partial class Reader
 	{
 		/// <summary>
@@ -61,7 +63,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 				// Inflate reads from the current position, so the stream is rewound after the
 				// writes left it at the end.
 				m.Position=0;
-				m=FlateCompressor.Inflate(m);
+				m=Utils.FlateCompressor.Inflate(m);
 			}
 			_resources.Add(id,m.ToArray());
 		}

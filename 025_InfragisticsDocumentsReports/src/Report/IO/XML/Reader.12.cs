@@ -1,5 +1,7 @@
 namespace Infragistics.Documents.Reports.Report.IO.XML
 {
+    using Image = Infragistics.Documents.Reports.Graphics.Image;
+    using Metafile = Infragistics.Documents.Reports.Graphics.Metafile;
     using System;
     using System.Security.Permissions;
     using Infragistics.Documents.Reports.Graphics;
@@ -348,7 +350,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
         /// "5 10" gives Left and Right 5 and Top and Bottom 10. Three values, or more than four,
         /// leave the collection unchanged.
         /// </summary>
-        private static void LoadMargins(string category, PropertyCollection properties, string[] values)
+        private void LoadMargins(string category, PropertyCollection properties, string[] values)
         {
             // A missing or empty attribute sets nothing, so any earlier values stay in place.
             if (values == null || values.Length == 0)

@@ -13,6 +13,8 @@ using Converter = Infragistics.Documents.Reports.Utils.Converter;
 
 namespace Infragistics.Documents.Reports.Report.IO.XML
 {
+    using Image = Infragistics.Documents.Reports.Graphics.Image;
+    using Metafile = Infragistics.Documents.Reports.Graphics.Metafile;
 	internal partial class Reader
 	{
         #region Private Instance Methods - Table - LoadTableCell(ITableCell)

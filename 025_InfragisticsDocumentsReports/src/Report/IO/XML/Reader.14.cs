@@ -7,6 +7,8 @@ using Infragistics.Documents.Reports.Utils;
 
 namespace Infragistics.Documents.Reports.Report.IO.XML
 {
+    using Image = Infragistics.Documents.Reports.Graphics.Image;
+    using Metafile = Infragistics.Documents.Reports.Graphics.Metafile;
 	#region Reader
 
 	internal partial class Reader
@@ -229,7 +231,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 			//read properties and apply
 			TextAlignment alignment = GetTextAlignment("Alignment", properties);
-			Indents indents = GetTextIndents("Indents", properties);
+			Infragistics.Documents.Reports.Report.Text.Indents indents = GetTextIndents("Indents", properties);
 			Tabs tabs = GetTextTabs("Tabs", properties);
 			Borders borders = GetBorders("Borders", properties);
 			Margins margins = GetMargins("Margins", properties);
@@ -737,7 +739,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 			//read properties and apply
 			TextAlignment alignment = GetTextAlignment("Alignment", properties);
-			Indents indents = GetTextIndents("Indents", properties);
+			Infragistics.Documents.Reports.Report.Text.Indents indents = GetTextIndents("Indents", properties);
 			Tabs tabs = GetTextTabs("Tabs", properties);
 			Borders borders = GetBorders("Borders", properties);
 			Margins margins = GetMargins("Margins", properties);
@@ -796,7 +798,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 			// Reuses the Tabs already stored for this category, so later sources change the same
 			// instance instead of replacing it.
-			Tabs tabs = (Tabs) properties.GetValue(category, null);
+			Tabs tabs = (Tabs) properties.GetValue(category, (object)null);
 			if (tabs == null)
 				tabs = new Tabs();
 			properties.SetValue(category, tabs);
@@ -815,7 +817,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			if (path.Length > 0)
 				path += ".";
 
-			Tabs tabs = (Tabs) properties.GetValue(category, null);
+			Tabs tabs = (Tabs) properties.GetValue(category, (object)null);
 			if (tabs == null)
 				tabs = new Tabs();
 

@@ -1,5 +1,7 @@
 namespace Infragistics.Documents.Reports.Report.IO.XML
 {
+    using Image = Infragistics.Documents.Reports.Graphics.Image;
+    using Metafile = Infragistics.Documents.Reports.Graphics.Metafile;
 	using System;
 
 	using System.Collections.Generic;
@@ -83,7 +85,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			}
 
 			// Level indents change only when one of the three sources supplied a value.
-			Indents indents = this.GetIndents("Indents", indentsProperties);
+			Infragistics.Documents.Reports.Report.Indents indents = this.GetIndents("Indents", indentsProperties);
 
 			if (indents != null)
 			{

@@ -16,6 +16,8 @@ using Infragistics.Documents.Reports.Report.Shapes;
 
 namespace Infragistics.Documents.Reports.Report.IO.XML
 {
+    using Image = Infragistics.Documents.Reports.Graphics.Image;
+    using Metafile = Infragistics.Documents.Reports.Graphics.Metafile;
 	internal partial class Reader
 	{
 		private Style GetStyle(Font font, Brush brush)
@@ -48,7 +50,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			return null;
 		}
 
-        private static Indents GetTextIndents(string category, PropertyCollection properties)
+        private static Infragistics.Documents.Reports.Report.Text.Indents GetTextIndents(string category, PropertyCollection properties)
 		{
 			category += ".";
 			// Any one of the three indents is enough to produce an Indents object; unspecified
@@ -58,7 +60,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 				float first = properties.GetValue(category+"First", 0f);
 				float left = properties.GetValue(category+"Left", 0f);
 				float right = properties.GetValue(category+"Right", 0f);
-				return new Indents(first, left, right);
+				return new Infragistics.Documents.Reports.Report.Text.Indents(first, left, right);
 			}
 			return null;
 		}
@@ -74,7 +76,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			return pen != null ? new Lines(pen) : null;
 		}
 
-		private static VerticalMargins GetVerticalMargins(string category, PropertyCollection properties)
+		private VerticalMargins GetVerticalMargins(string category, PropertyCollection properties)
 		{
 			category += ".";
 			// Returns null when neither margin is given, so callers can leave the existing margins
@@ -93,7 +95,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 		/// Middle or Bottom is taken as vertical and any other single word as horizontal; with two
 		/// words the second is always stored as vertical.
 		/// </summary>
-		private static void LoadAlignment(string category, PropertyCollection properties, string[] values)
+		private void LoadAlignment(string category, PropertyCollection properties, string[] values)
 		{
 			// A missing attribute splits to null or to no values, and then nothing is recorded,
 			// leaving any later element form to supply the values.
@@ -180,7 +182,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			stream.Position = 0;
 			// The attachment content is stored deflate-compressed, so the base64 payload is
 			// inflated before it is handed to the report.
-			stream = FlateCompressor.Inflate(stream);
+			stream = Utils.FlateCompressor.Inflate(stream);
 			_report.AttachFile(stream, name, mimeType, description);
 		}
 

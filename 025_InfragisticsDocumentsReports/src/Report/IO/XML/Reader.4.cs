@@ -14,6 +14,8 @@ using Infragistics.Documents.Reports.Utils;
 
 namespace Infragistics.Documents.Reports.Report.IO.XML
 {
+    using Image = Infragistics.Documents.Reports.Graphics.Image;
+    using Metafile = Infragistics.Documents.Reports.Graphics.Metafile;
     internal partial class Reader
     {
         private void LoadCanvas(ICanvas canvas)

@@ -11,6 +11,8 @@ using Infragistics.Documents.Reports.Report.Shapes;
 
 namespace Infragistics.Documents.Reports.Report.IO.XML
 {
+    using Image = Infragistics.Documents.Reports.Graphics.Image;
+    using Metafile = Infragistics.Documents.Reports.Graphics.Metafile;
 	/// <summary>
 	/// Provides a forward-only, read-only access to a stream of report data. 
 	/// Contains methods that process an XML-document that defines a report.

@@ -11,6 +11,8 @@ using ImageCompressor = Infragistics.Documents.Reports.Graphics.ImageCompressor;
 
 namespace Infragistics.Documents.Reports.Report.IO.XML
 {
+    using Image = Infragistics.Documents.Reports.Graphics.Image;
+    using Metafile = Infragistics.Documents.Reports.Graphics.Metafile;
 	#region Reader
 	internal partial class Reader
 	{

@@ -6,6 +6,8 @@ using Infragistics.Documents.Reports.Utils;
 
 namespace Infragistics.Documents.Reports.Report.IO.XML
 {
+    using Image = Infragistics.Documents.Reports.Graphics.Image;
+    using Metafile = Infragistics.Documents.Reports.Graphics.Metafile;
 	internal partial class Reader
 	{
 		private void LoadGridFooter(IGridFooter footer)
@@ -958,7 +960,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 		/// With no values the result is the shared JPEG compressor. "JPEG,80" builds a new
 		/// compressor with 80. "Flate" ignores any extra value.
 		/// </summary>
-		private static ImageCompressor LoadImageCompressor(string[] values)
+		private ImageCompressor LoadImageCompressor(string[] values)
 		{
 			if (values == null || values.Length == 0)
 				return ImageCompressors.JPEG;
@@ -985,7 +987,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 		/// With no values the result is RGB. For BW, one value gives the shared BW converter, two
 		/// add an integer and three add a boolean. Four or more values fall back to RGB.
 		/// </summary>
-		private static ImageConverter LoadImageConverter(string[] values)
+		private ImageConverter LoadImageConverter(string[] values)
 		{
 			if (values == null || values.Length == 0)
 				return ImageConverters.RGB;

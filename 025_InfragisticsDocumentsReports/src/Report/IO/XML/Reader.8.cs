@@ -16,6 +16,8 @@ using Infragistics.Documents.Reports.Utils;
 
 namespace Infragistics.Documents.Reports.Report.IO.XML
 {
+    using Image = Infragistics.Documents.Reports.Graphics.Image;
+    using Metafile = Infragistics.Documents.Reports.Graphics.Metafile;
     /// <summary>
     /// The purpose of this class is to read report definitions in XML format.
     /// </summary>
@@ -28,7 +30,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
         /// Any other count, including three, is ignored and leaves the collection unchanged. For
         /// example, "10 20" gives Left = Right = 10 and Top = Bottom = 20 in points.
         /// </summary>
-        private static void LoadIndents(string category, PropertyCollection properties, string[] values)
+        private void LoadIndents(string category, PropertyCollection properties, string[] values)
         {
             if (values == null || values.Length == 0) { return; }
 

@@ -21,6 +21,8 @@ using Infragistics.Documents.Reports.Utils;
 
 namespace Infragistics.Documents.Reports.Report.IO.XML
 {
+    using Image = Infragistics.Documents.Reports.Graphics.Image;
+    using Metafile = Infragistics.Documents.Reports.Graphics.Metafile;
 	internal partial class Reader
 	{
 		/// <summary>
@@ -28,7 +30,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 		/// horizontal then vertical, and four give left, right, top, bottom. Three values are
 		/// ignored.
 		/// </summary>
-		private static void LoadPaddings(string category, PropertyCollection properties, string[] values)
+		private void LoadPaddings(string category, PropertyCollection properties, string[] values)
 		{
 			if ((values == null) || (values.Length == 0))
 				return;

@@ -16,6 +16,8 @@ using Infragistics.Documents.Reports.Utils;
 
 namespace Infragistics.Documents.Reports.Report.IO.XML
 {
+    using Image = Infragistics.Documents.Reports.Graphics.Image;
+    using Metafile = Infragistics.Documents.Reports.Graphics.Metafile;
     /// <summary>
     /// The reader class.
     /// </summary>
@@ -133,7 +135,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
             return (value != null) ? Convert.ToDateTime(value, Converter.DateTimeFormatInfo) : defaultValue;
         }
 
-        private Graphics.Color GetAttribute(string name, Graphics.Color defaultValue)
+        private Graphics.Color GetColorAttribute(string name, Graphics.Color defaultValue)
         {
             // XmlReader.GetAttribute returns null for an absent attribute, which selects the
             // default.
@@ -384,7 +386,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
             return null;
         }
 
-        private static ContentAlignment GetContentAlignment(string category, PropertyCollection properties)
+        private ContentAlignment GetContentAlignment(string category, PropertyCollection properties)
         {
             category += ".";
             // Either key alone creates an alignment. The missing one defaults to Left or Top.
@@ -518,7 +520,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
             return result;
         }
 
-        private static HorizontalMargins GetHorizontalMargins(string category, PropertyCollection properties)
+        private HorizontalMargins GetHorizontalMargins(string category, PropertyCollection properties)
         {
             category += ".";
             // Either side creates the margins, and the other one is zero.
@@ -559,7 +561,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
             return result;
         }
 
-        private static Indents GetIndents(string category, PropertyCollection properties)
+        private Indents GetIndents(string category, PropertyCollection properties)
         {
             category += ".";
             // Any one side creates the object, and the unspecified sides are zero. For example,
@@ -632,7 +634,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
             return result;
         }
 
-        private static Paddings GetPaddings(string category, PropertyCollection properties)
+        private Paddings GetPaddings(string category, PropertyCollection properties)
         {
             category += ".";
             if (properties.ContainsKey(category + "Left") || properties.ContainsKey(category + "Right") || properties.ContainsKey(category + "Top") || properties.ContainsKey(category + "Bottom"))
@@ -659,7 +661,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
             return null;
         }
 
-        private static PageSize GetPageSize(string category, PropertyCollection properties)
+        private PageSize GetPageSize(string category, PropertyCollection properties)
         {
             category += ".";
             if (properties.ContainsKey(category + "Width") || properties.ContainsKey(category + "Height"))
@@ -742,7 +744,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
             return new Rectangle(x, y, width, height);
         }
 
-        private static Margins GetMargins(string category, PropertyCollection properties)
+        private Margins GetMargins(string category, PropertyCollection properties)
         {
             category += ".";
             if (properties.ContainsKey(category + "Left") || properties.ContainsKey(category + "Right") || properties.ContainsKey(category + "Top") || properties.ContainsKey(category + "Bottom"))
