@@ -130,7 +130,8 @@ namespace Infragistics.Documents.Reports.XPS
 			page.Append(XpsGraphics.Number(_height * XpsGraphics.Scale));
 			page.Append("\">");
 			page.Append("<Canvas RenderTransform=\"");
-			page.Append(XpsGraphics.Number(XpsGraphics.Scale)).Append(",0,0,").Append(XpsGraphics.Number(XpsGraphics.Scale)).Append(",0,0\">");
+			string scale = XpsGraphics.Scale.ToString("0.0000000", CultureInfo.InvariantCulture);
+			page.Append(scale).Append(",0,0,").Append(scale).Append(",0,0\">");
 			page.Append(_content.ToString());
 			foreach (Target target in _targets)
 			{
