@@ -703,88 +703,11 @@ namespace ValreVex.AutoPilot
             this.InitializeComponentPart2();
             this.InitializeComponentPart3();
 		}
-		internal Panel panAlarms;
-		internal Panel panNavigator;
-		private AlarmGrid almAlarms;
-		internal Panel panEvents;
-		private EventGrid evlEvents;
-		private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager utbAlarms;
-		internal Panel panFlex;
-		private Infragistics.Win.UltraWinTree.UltraTree trvNavigator;
-        private Infragistics.Win.UltraWinTree.UltraTree trvFlex;
-        internal Panel panMacroList;
-		private MacroList mlMacros;
-		internal Panel panVirtualChannels;
-		private Controls.VirtualChannelList vclVirtualChannels;
-		private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager utbMacros;
-		private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager utbJet;
-        internal Panel panJet;
-        private Infragistics.Win.Misc.UltraDesktopAlert udaDesktopAlert;
 
-        private Infragistics.Win.UltraWinDock.UnpinnedTabArea _MainFormNewUnpinnedTabAreaLeft;
-        private Infragistics.Win.UltraWinDock.UnpinnedTabArea _MainFormNewUnpinnedTabAreaRight;
 
-        private Infragistics.Win.UltraWinDock.UnpinnedTabArea _MainFormNewUnpinnedTabAreaTop;
-        private Infragistics.Win.UltraWinDock.UnpinnedTabArea _MainFormNewUnpinnedTabAreaBottom;
-        private Infragistics.Win.UltraWinDock.AutoHideControl _MainFormNewAutoHideControl;
 
-        private Infragistics.Win.UltraWinDock.DockableWindow dockableWindow6;
-        private Infragistics.Win.UltraWinDock.DockableWindow dockableWindow1;
-        private Infragistics.Win.UltraWinDock.DockableWindow dockableWindow5;
-        private Infragistics.Win.UltraWinDock.DockableWindow dockableWindow4;
-        private Infragistics.Win.UltraWinDock.DockableWindow dockableWindow7;
-        private Infragistics.Win.UltraWinDock.DockableWindow dockableWindow3;
-        private Infragistics.Win.UltraWinDock.DockableWindow dockableWindow2;
 
-        private Infragistics.Win.UltraWinDock.WindowDockingArea windowDockingArea1;
-        private Infragistics.Win.UltraWinDock.WindowDockingArea windowDockingArea2;
-        private System.Windows.Forms.PrintDialog dlgPrint;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _panAlarms_Toolbars_Dock_Area_Left;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _panAlarms_Toolbars_Dock_Area_Right;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _panAlarms_Toolbars_Dock_Area_Bottom;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _panAlarms_Toolbars_Dock_Area_Top;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _panMacroList_Toolbars_Dock_Area_Left;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _panMacroList_Toolbars_Dock_Area_Right;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _panMacroList_Toolbars_Dock_Area_Bottom;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _panMacroList_Toolbars_Dock_Area_Top;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _panJet_Toolbars_Dock_Area_Left;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _panJet_Toolbars_Dock_Area_Right;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _panJet_Toolbars_Dock_Area_Bottom;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _panJet_Toolbars_Dock_Area_Top;
-        private Panel panAlarms_Fill_Panel;
-        private Panel panJet_Fill_Panel;
-        private Controls.FlowchartList fclJet;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _panVirtualChannels_Toolbars_Dock_Area_Left;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _panVirtualChannels_Toolbars_Dock_Area_Right;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _panVirtualChannels_Toolbars_Dock_Area_Bottom;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _panVirtualChannels_Toolbars_Dock_Area_Top;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager utbVirtualChannels;
-        private Panel panVirtualChannels_Fill_Panel;
         private Panel panMacroList_Fill_Panel;
-        private PictureBox picAnswerModem;
-        private PictureBox picConfigSync;
-        private PictureBox picSyncNetworkDevice;
-        private PictureBox picTimeSync;
-        private PictureBox picLogging;
-        private PictureBox picPrintReport;
-        private PictureBox picEmailReport;
-        private PictureBox picConnectionStatus;
-        private Panel MainForm_Fill_Panel;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _MainForm_Toolbars_Dock_Area_Top;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _MainForm_Toolbars_Dock_Area_Bottom;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _MainForm_Toolbars_Dock_Area_Left;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea _MainForm_Toolbars_Dock_Area_Right;
-        private Infragistics.Win.UltraWinDock.UltraDockManager udmDock;
-        private Infragistics.Win.UltraWinDock.WindowDockingArea windowDockingArea3;
-        private Infragistics.Win.UltraWinDock.WindowDockingArea windowDockingArea5;
-        private Infragistics.Win.UltraWinDock.WindowDockingArea windowDockingArea4;
-        private TableLayoutPanel tableLayoutPanel1;
-        private Controls.JetPerformanceGauge jetPerformanceGauge1;
-        internal Infragistics.Win.UltraWinStatusBar.UltraStatusBar sbrStatus;
-        private System.Windows.Forms.Timer tmrLicense;
         private Controls.JetPerformanceGauge jetPerformanceGauge2;
-        private Infragistics.Win.UltraWinToolbars.UltraToolbarsManager utbMain;
-        private Button btnJetPerformance;
-        private Infragistics.Win.UltraWinDock.DockableWindow dockableWindow8;
     }
 }

@@ -17,9 +17,6 @@ namespace ValreVex.AutoPilot
 {
     internal partial class MainForm : Form, IDefaultViewService, IStatusbarHost, ISynchronizeInvoke, ICustomViewDisplayer, ISplashScreen
     {
-        private IContainer components;
-        internal UltraDockManager udmDock;
-
         internal void ResetWindows()
         {
             DockableControlPaneEnumerator enumerator = udmDock.ControlPanes.GetEnumerator();

@@ -12,7 +12,7 @@ namespace ValreVex.AutoPilot
 		public static AutoPilotApplication MyApplication { get; private set; }
 
 		[STAThread]
-		static void Main()
+		static void Main(string[] args)
 		{
 			// Automatic lets the application configuration decide whether UI-thread exceptions are
 			// routed to ThreadException.
@@ -34,7 +34,7 @@ namespace ValreVex.AutoPilot
 
 			try
 			{
-				MyApplication.Run(new string[] { });
+				MyApplication.Run(args);
 			}
 			catch (InvalidOperationException)
 			{

@@ -1,0 +1,28 @@
+using System.Windows.Forms;
+
+namespace ValreVex.Core.UI.IPAddress
+{
+    /// <summary>
+    /// A text box for a dotted IPv4 address; Value parses its text.
+    /// </summary>
+    public class IPAddressControl : TextBox
+    {
+        /// <summary>
+        /// The address typed, or IPAddress.None where the text is not one.
+        /// </summary>
+        public System.Net.IPAddress Value
+        {
+            get
+            {
+                System.Net.IPAddress address;
+                return System.Net.IPAddress.TryParse(Text, out address) ? address : System.Net.IPAddress.None;
+            }
+        }
+
+        public bool AutoHeight
+        {
+            get { return AutoSize; }
+            set { AutoSize = value; }
+        }
+    }
+}
