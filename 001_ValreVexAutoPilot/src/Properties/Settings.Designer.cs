@@ -168,7 +168,7 @@ namespace ValreVex.AutoPilot.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("30")]
+        [global::System.Configuration.DefaultSettingValueAttribute("10000")]
         public decimal JetDataTimeout {
             get {
                 return ((decimal)(this["JetDataTimeout"]));
@@ -179,7 +179,7 @@ namespace ValreVex.AutoPilot.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("60")]
+        [global::System.Configuration.DefaultSettingValueAttribute("30")]
         public decimal JetDisconnectDelay {
             get {
                 return ((decimal)(this["JetDisconnectDelay"]));
@@ -190,7 +190,7 @@ namespace ValreVex.AutoPilot.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("60")]
+        [global::System.Configuration.DefaultSettingValueAttribute("300")]
         public decimal JetMaximumValueAge {
             get {
                 return ((decimal)(this["JetMaximumValueAge"]));
@@ -201,7 +201,7 @@ namespace ValreVex.AutoPilot.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("1")]
+        [global::System.Configuration.DefaultSettingValueAttribute("2500")]
         public decimal JetNewValueDelay {
             get {
                 return ((decimal)(this["JetNewValueDelay"]));
@@ -212,7 +212,7 @@ namespace ValreVex.AutoPilot.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("10")]
+        [global::System.Configuration.DefaultSettingValueAttribute("60")]
         public decimal JetStartupDelay {
             get {
                 return ((decimal)(this["JetStartupDelay"]));
