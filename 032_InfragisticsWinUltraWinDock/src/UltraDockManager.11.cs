@@ -14,9 +14,9 @@ using System.Security.Permissions;
 using System.Windows.Forms;
 
 using Infragistics.Shared;
+using Infragistics.Win.UltraMessageBox;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTabs;
-using Infragistics.Win.UltraMessageBox;
 #endregion // Using directives
 namespace Infragistics.Win.UltraWinDock
 {
@@ -1167,7 +1167,7 @@ namespace Infragistics.Win.UltraWinDock
 				// The assert is made only when Utilities.CanAssert reports it possible. A
 				// SecurityException from saving is swallowed, which leaves an empty or partly
 				// written stream; LoadManagerSettings would later read that stream.
-				if ( Utilities.CanAssert )
+				if ( Infragistics.Win.Utilities.CanAssert )
 					p.Assert( );
 
 				this.SaveAsBinary( msDockManager );
