@@ -37,7 +37,7 @@ namespace ValreVex.RemoteControls.ArcPlus.PlusX {
 				}
 			}
 			catch (Exception ex) {
-				throw new InvalidPacketException(ex);
+				throw new PacketException("Invalid packet", ex);
 			}
 
 			return result;

@@ -62,8 +62,8 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
             for (int channel = 0; channel < 16 && channel < Values.Count; ++channel)
             {
                 GscBigEndianConverter.CopyToArray(Values[channel].RawMeterValue, meterBytes, ref meterIndex);
-                // A set status bit means StatusValue.Zero, and a set relay bit means RelayState.B.
-                if (Values[channel].StatusValue == StatusValue.Zero)
+                // A set status bit means StatusChannelValue.Low (the zero level), and a set relay bit means RelayState.B.
+                if (Values[channel].StatusValue == StatusChannelValue.Low)
                     statusBits += 1 << channel;
                 if (Values[channel].RelayState == RelayState.B)
                     relayBits += 1 << channel;
