@@ -371,6 +371,7 @@ namespace ValreVex.AutoPilot.CustomViews
 			public ContentSerializationManager(IServiceProvider serviceProvider, IContainer container) : base(serviceProvider)
 			{
 				m_container = container;
+				ResolveName += ResolveContainerName;
 			}
 
 			public CodeTypeDeclaration Serialize()
@@ -421,14 +422,14 @@ namespace ValreVex.AutoPilot.CustomViews
 				return instance;
 			}
 
-			protected override object GetInstance(string name)
+			// GetInstance is not virtual: the base raises ResolveName for a name it does not hold.
+			private void ResolveContainerName(object sender, ResolveNameEventArgs e)
 			{
 				// Designer-generated code refers to the container field as "components".
-				if (name.Equals("components"))
+				if (e.Name.Equals("components"))
 				{
-					return m_container;
+					e.Value = m_container;
 				}
-				return base.GetInstance(name);
 			}
 
 			protected override Type GetType(string typeName)
@@ -849,9 +850,9 @@ namespace ValreVex.AutoPilot.CustomViews
 				try
 				{
 					// The data class is found by name: a WebPage component needs
-					// ValreVex.AutoPilot.CustomViews.UI.WebPageData in the assembly of that name.
+					// ValreVex.AutoPilot.CustomViews.UI.WebPageData in the assembly that holds the views.
 					// Components without one are logged and left out.
-					dataObjectHandle = Activator.CreateInstance("ValreVex.AutoPilot.CustomViews.UI", "ValreVex.AutoPilot.CustomViews.UI." + comp.GetType().Name + "Data");
+					dataObjectHandle = Activator.CreateInstance(typeof(CustomViewComponentBaseData).Assembly.FullName, "ValreVex.AutoPilot.CustomViews.UI." + comp.GetType().Name + "Data");
 				}
 				catch (Exception) { }
 				if (dataObjectHandle == null)
@@ -952,7 +953,7 @@ namespace ValreVex.AutoPilot.CustomViews
 					{
 						hasExtentsObject = true;
 					}
-					controlObject = Activator.CreateInstance("ValreVex.AutoPilot.CustomViews.UI", "ValreVex.AutoPilot.CustomViews.UI." + controlType);
+					controlObject = Activator.CreateInstance(typeof(CustomViewComponentBaseData).Assembly.FullName, "ValreVex.AutoPilot.CustomViews.UI." + controlType);
 				}
 				catch (Exception) { }
 				// A failed lookup or creation leaves controlObject null, and the entry is dropped
@@ -1033,7 +1034,7 @@ namespace ValreVex.AutoPilot.CustomViews
 			CustomViewComponentBase customViewExtents = null;
 			try
 			{
-				CVEHandle = Activator.CreateInstance("ValreVex.AutoPilot.CustomViews.UI", "ValreVex.AutoPilot.CustomViews.UI.CustomViewExtents");
+				CVEHandle = Activator.CreateInstance(typeof(CustomViewComponentBaseData).Assembly.FullName, "ValreVex.AutoPilot.CustomViews.UI.CustomViewExtents");
 			}
 			catch (Exception) { }
 			if (CVEHandle != null)

@@ -557,7 +557,7 @@ namespace ValreVex.AutoPilot.CustomViews
                 {
                     CustomViewComponentBase cu = control as CustomViewComponentBase;
 
-                    if (cu.MapToKey == e.KeyCode)
+                    if ((Keys)cu.MapToKey == e.KeyCode)
                     {
                         cu.PerformClick();
                         return true;

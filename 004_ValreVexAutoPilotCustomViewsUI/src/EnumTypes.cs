@@ -1,7 +1,6 @@
 using System.ComponentModel;
 
 using ValreVex.AutoPilot.Logging;
-using ValreVex.AutoPilot.Logging.Attributes;
 using ValreVex.AutoPilot.CustomViews.UI;
 
 

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ValreVex.Core.Devices;
 using ValreVex.Core.UI.Design;
 using ValreVex.AutoPilot.CustomViews;
 

@@ -1,6 +1,4 @@
 using System.Drawing;
-using ValreVex.Core.Configuration;
-using ValreVex.Core.Devices;
 
 namespace ValreVex.AutoPilot.CustomViews.UI
 {

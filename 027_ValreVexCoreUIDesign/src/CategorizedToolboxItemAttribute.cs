@@ -19,6 +19,11 @@ namespace ValreVex.Core.UI.Design
       AutoPilot = 0b_0000_0001,
       AutoPilotForArcher = 0b_0000_0010,
       Deprecated = 0b_0000_0100,
+      ArcSolo = 0b_0000_1000,
+      HyperPilot = 0b_0001_0000,
+      WebDesktop = 0b_0010_0000,
+      // The desktop program is AutoPilot: view files name it Desktop.
+      Desktop = AutoPilot,
       All = 0b_1111_1111
     }
 

@@ -8,6 +8,8 @@ using ValreVex.RemoteControls.ArcPlus;
 using ValreVex.RemoteControls.Gsc;
 using ValreVex.RemoteControls.Snmp;
 using ValreVex.RemoteControls.ArcSolo;
+// ArcPlus also has an Arc16Unit (an ArcUnit, served by the branch above); this branch is the ARC-16 family's.
+using Arc16Unit = ValreVex.RemoteControls.Arc16.Arc16Unit;
 
 namespace ValreVex.AutoPilot.DefaultViews
 {

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using ValreVex.AutoPilot.CustomViews.UI;
+using Label = System.Windows.Forms.Label;
 
 namespace ValreVex.AutoPilot.DefaultViews.Gsc
 {

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using ValreVex.Core;
 using ValreVex.Core.ApplicationEvents;
-using ValreVex.Core.Design;
 using ValreVex.Core.UI;
 using ValreVex.AutoPilot.Logging;
 using Infragistics.Win.UltraWinDataSource;
