@@ -316,5 +316,34 @@ namespace ValreVex.Tests
                 File.Delete(path);
             }
         }
+            [Fact]
+        public void VirtualChannelDefinitionsEncodeToTheUnitsTokensAndBack()
+        {
+            byte[] buffer;
+            string error;
+            Assert.True(ValreVex.RemoteControls.ArcPlus.VirtualChannels.Parser.Parse("(m5+2.5)*s3", out buffer, out error), error);
+            Assert.Equal(ValreVex.RemoteControls.ArcPlus.VirtualChannels.Parser.VirtualChannelBufferLength, buffer.Length);
+
+            string text = ValreVex.RemoteControls.ArcPlus.VirtualChannels.Parser.GetString(buffer);
+            byte[] again;
+            Assert.True(ValreVex.RemoteControls.ArcPlus.VirtualChannels.Parser.Parse(text, out again, out error), error);
+            Assert.Equal(buffer, again);
+
+            Assert.False(ValreVex.RemoteControls.ArcPlus.VirtualChannels.Parser.Parse("(M5 + 2", out again, out error));
+            Assert.Null(again);
+            Assert.False(string.IsNullOrEmpty(error));
+            Assert.False(ValreVex.RemoteControls.ArcPlus.VirtualChannels.Parser.Parse("M5 + FOO", out again, out error));
+            Assert.Contains("FOO", error);
+        }
+
+        [Fact]
+        public void PlusXPacketsRunUpToTheLicence()
+        {
+            Assert.Null(ValreVex.RemoteControls.ArcPlus.PlusX.Packet.CreatePacket(new byte[] { (byte)'Z', 1, 2 }));
+            var refused = Assert.Throws<PacketException>(() => ValreVex.RemoteControls.ArcPlus.PlusX.Packet.CreatePacket(new byte[] { (byte)'S', 0, 0, 0 }));
+            Exception cause = refused.InnerException;
+            while (cause is System.Reflection.TargetInvocationException) cause = cause.InnerException;
+            Assert.IsType<LicenseException>(cause);
+        }
     }
 }
