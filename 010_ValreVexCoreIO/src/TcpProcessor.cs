@@ -40,33 +40,46 @@ namespace ValreVex.Core.IO
                     return ConnectionResult.SocketAlreadyConnected;
                 }
 
-                Socket socket = null;
+                IPAddress[] addresses;
                 try
                 {
-                    IPAddress[] addresses = Dns.GetHostAddresses(HostName);
-                    if (addresses.Length == 0)
-                    {
-                        return ConnectionResult.HostNotFound;
-                    }
-                    socket = new Socket(addresses[0].AddressFamily, SocketType.Stream, ProtocolType.Tcp);
-                    socket.NoDelay = true;
-                    socket.Connect(addresses, Port);
+                    addresses = Dns.GetHostAddresses(HostName);
                 }
                 catch (SocketException ex)
                 {
-                    if (socket != null)
-                    {
-                        socket.Close();
-                    }
                     return GetResult(ex.SocketErrorCode);
                 }
                 catch (ArgumentException)
                 {
-                    if (socket != null)
-                    {
-                        socket.Close();
-                    }
                     return ConnectionResult.InvalidHostName;
+                }
+                if (addresses.Length == 0)
+                {
+                    return ConnectionResult.HostNotFound;
+                }
+
+                // Each address of the host is tried in turn; the last failure is reported.
+                Socket socket = null;
+                ConnectionResult failure = ConnectionResult.TcpError;
+                foreach (IPAddress address in addresses)
+                {
+                    Socket attempt = new Socket(address.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
+                    try
+                    {
+                        attempt.NoDelay = true;
+                        attempt.Connect(address, Port);
+                        socket = attempt;
+                        break;
+                    }
+                    catch (SocketException ex)
+                    {
+                        attempt.Close();
+                        failure = GetResult(ex.SocketErrorCode);
+                    }
+                }
+                if (socket == null)
+                {
+                    return failure;
                 }
 
                 m_socket = socket;
