@@ -54,6 +54,26 @@ namespace ValreVex.Tests
         }
 
         [Fact]
+        public void Arc16PacketChecksumIsCheckedBeforeTheLicenceRefusesThePacket()
+        {
+            // A value packet (type 0) from site A: header 111 000 00, checksum, five data bytes.
+            var packet = new byte[] { 0xE0, 0, 0x10, 0x20, 0x30, 0x01, 0x7F };
+            int checksum = 0xE0 ^ 0xAA;
+            for (int i = 2; i < packet.Length; i++) checksum ^= packet[i];
+            packet[1] = (byte)(checksum & 0x7F);
+            Assert.Equal(packet[1], ValreVex.RemoteControls.Arc16.Protocol.Packet.GetChecksum(packet));
+
+            var corrupt = (byte[])packet.Clone();
+            corrupt[3] ^= 0x01;
+            Assert.Throws<ValreVex.RemoteControls.Arc16.Protocol.BadChecksumException>(() => ValreVex.RemoteControls.Arc16.Protocol.Packet.CreatePacket(corrupt));
+            var wrongHeader = (byte[])packet.Clone();
+            wrongHeader[0] = 0x20;
+            Assert.Throws<ValreVex.RemoteControls.Arc16.Protocol.InvalidPacketSizeException>(() => ValreVex.RemoteControls.Arc16.Protocol.Packet.CreatePacket(wrongHeader));
+
+            Assert.Throws<LicenseException>(() => ValreVex.RemoteControls.Arc16.Protocol.Packet.CreatePacket(packet));
+        }
+
+        [Fact]
         public void GscStreamIsCutIntoStandardAndRealTimePackets()
         {
             var assembler = new ValreVex.RemoteControls.Gsc.IO.PacketAssembler();
