@@ -33,14 +33,14 @@ namespace ValreVex.RemoteControls.ArcPlus
 			{
 				switch (Category)
 				{
-					case EventCategory.Fault:
-						// A fault is shown as a warning and an error as critical. Any other
-						// category counts as information.
+					case EventCategory.Warning:
+						// A warning is shown as a warning and an error as critical. Any other
+						// category counts as normal.
 						return EventSeverity.Warning;
 					case EventCategory.Error:
 						return EventSeverity.Critical;
 					default:
-						return EventSeverity.Information;
+						return EventSeverity.Normal;
 				}
 			}
 		}

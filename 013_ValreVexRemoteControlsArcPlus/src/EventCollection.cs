@@ -278,7 +278,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 
         private void MyArcPlusSite_UnitDataUpdate(object sender, DataUpdateEventArgs e)
         {
-            if (e.PidValue.Pid.BlockId == PidBlockID.Events)
+            if (e.PidValue.Pid.BlockId == PidBlockID.Event)
             {
                 switch (e.PidValue.Pid.Parameter)
                 {

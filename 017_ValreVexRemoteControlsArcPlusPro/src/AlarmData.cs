@@ -110,7 +110,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol
             get
             {
                 if (AlarmType == ArcPlusAlarmType.LowLimit ||
-                    AlarmType == ArcPlusAlarmType.Unknown)
+                    AlarmType == ArcPlusAlarmType.HighLimit)
                 {
                     StringBuilder messageBuilder = new StringBuilder("");
                     string units = null;

@@ -134,11 +134,11 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol
 				return EventCategory.Unknown;
 
 			if( intCode < 0x5555 ) {
-				return EventCategory.Informational;
+				return EventCategory.General;
 			} else if( intCode < 0xAAAA ) {
 				return EventCategory.Warning;
 			} else {
-				return EventCategory.Critical;
+				return EventCategory.Error;
 			}
 		}
 	}

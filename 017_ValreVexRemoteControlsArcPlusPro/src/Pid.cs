@@ -186,7 +186,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol
 			bool parsed = false;
 
 			if( buffer != null ) {
-				if( length == PidLength.Short ) {
+				if( length == PidLength.RealTime ) {
 					if( index <= buffer.Length - ShortPidSize ) {
 						value = new Pid( BitConverter.ToUInt16( buffer, index ) );
 						parsed = true;
@@ -231,7 +231,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol
 		/// <returns>A byte array that represents the data contained within the object instance.</returns>
 		public byte[] GetBytes( PidLength length )
 		{
-			if( length == PidLength.Short ) {
+			if( length == PidLength.RealTime ) {
 				return BitConverter.GetBytes( this.ShortValue );
 			}
 

@@ -38,7 +38,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol
 
 			Pid pid;
 			// The check above guarantees enough bytes, so this parse always succeeds.
-			Pid.TryParse( buffer, index, PidLength.Short, out pid );
+			Pid.TryParse( buffer, index, PidLength.RealTime, out pid );
 			this.Pid = pid;
 			int dataLength = buffer[ index + Pid.ShortPidSize ];
 
@@ -172,7 +172,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol
 
 			// all real-time PIDs are shorter sized
 			// validity of short PID assumed on creation
-			this.Pid.GetBytes( PidLength.Short ).CopyTo( arrReadValue, 0 );
+			this.Pid.GetBytes( PidLength.RealTime ).CopyTo( arrReadValue, 0 );
 
 			// One length byte, so the payload must stay within 255 bytes, as in the base class.
 			arrReadValue[ Pid.ShortPidSize ] = ( byte )this.Data.Length;

@@ -20,6 +20,30 @@ namespace ValreVex.RemoteControls.ObjectModel
         /// <summary>
         /// User defined notification.
         /// </summary>
-        User = 3
+        User = 3,
+        /// <summary>
+        /// No category (an empty event record).
+        /// </summary>
+        Unknown = 4,
+        /// <summary>
+        /// A command was issued.
+        /// </summary>
+        Command = 5,
+        /// <summary>
+        /// Communications with a site.
+        /// </summary>
+        Communications = 6,
+        /// <summary>
+        /// The system itself.
+        /// </summary>
+        System = 7,
+        /// <summary>
+        /// A link to a site failed.
+        /// </summary>
+        LinkError = 8,
+        /// <summary>
+        /// An alarm.
+        /// </summary>
+        Alarm = 9
     }
 }

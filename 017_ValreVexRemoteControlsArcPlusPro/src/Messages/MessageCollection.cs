@@ -29,7 +29,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol.Messages {
         // read.
         IArcMessage newMessage = !s_messageConstructors.ContainsKey(messageType)
                                     ? new ArcMessage(buffer, index)
-                                    : (IArcMessage)s_messageConstructors.CreateInstance(messageType, buffer, index);
+                                    : (IArcMessage)s_messageConstructors.CreateInstance(messageType, new object[] { buffer, index });
         this.Add(newMessage);
         // Advances by the length each message declares, so each one's length byte governs where
         // the next starts.

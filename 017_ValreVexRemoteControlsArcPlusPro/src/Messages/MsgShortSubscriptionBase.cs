@@ -22,7 +22,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol.Messages {
       for (; index + 2 <= maxIndex; index += 2) {
         Pid tempPid;
         // The result of TryParse is not checked, so whatever it outputs is added.
-        Pid.TryParse(buffer, index, PidLength.Short, out tempPid);
+        Pid.TryParse(buffer, index, PidLength.RealTime, out tempPid);
         Data.Add(tempPid);
       }
     }
@@ -58,7 +58,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol.Messages {
       int index = 0;
       byte[] payload = new byte[Data.Count * 2];
       foreach (IPayloadValue value in Data) {
-        ((Pid)value).GetBytes(PidLength.Short).CopyTo(payload, index);
+        ((Pid)value).GetBytes(PidLength.RealTime).CopyTo(payload, index);
         index += 2;
       }
       return payload;
