@@ -32,7 +32,7 @@ namespace Infragistics.Win
 		ActiveAndHotTracked = 32,
 	}
 
-	public enum AlphaBlendMode { Optimized = 0, Standard, Disabled }
+	public enum AlphaBlendMode { Optimized = 0, Standard, Disabled, OpaqueAlphaOnly }
 
 	/// <summary>Widths of the four borders of an element.</summary>
 	public struct UIElementBorderWidths
@@ -67,22 +67,29 @@ namespace Infragistics.Win
 		private Graphics graphics;
 		private Rectangle invalidRect;
 		private UIElement element;
-		internal AppearanceData appearance;
+		public AppearanceData AppearanceData;
 		private bool usesThemes;
+
+		public UIElementDrawParams(UIElement element, DrawCache drawCache, Rectangle invalidRect, ref AppearanceData appearance,
+			bool drawBorders, bool usesThemes, bool isPrinting)
+			: this(drawCache.Graphics, invalidRect, element)
+		{
+			this.AppearanceData = appearance;
+			this.usesThemes = usesThemes;
+		}
 
 		internal UIElementDrawParams(Graphics graphics, Rectangle invalidRect, UIElement element)
 		{
 			this.graphics = graphics;
 			this.invalidRect = invalidRect;
 			this.element = element;
-			this.appearance = new AppearanceData();
+			this.AppearanceData = new AppearanceData();
 			this.usesThemes = false;
 		}
 
 		public Graphics Graphics { get { return this.graphics; } }
 		public Rectangle InvalidRect { get { return this.invalidRect; } }
 		public UIElement Element { get { return this.element; } }
-		public AppearanceData AppearanceData { get { return this.appearance; } }
 		public bool UsesThemes { get { return this.usesThemes; } }
 
 		public Brush CreateSolidBrush(Color color)
@@ -107,49 +114,54 @@ namespace Infragistics.Win
 
 		public void DrawBorders(UIElementBorderStyle borderStyle, Border3DSide sides, Rectangle rect)
 		{
-			Color c = this.appearance.BorderColor.IsEmpty ? SystemColors.ControlDark : this.appearance.BorderColor;
+			Color c = this.AppearanceData.BorderColor.IsEmpty ? SystemColors.ControlDark : this.AppearanceData.BorderColor;
 			DrawUtility.DrawBorders(this.graphics, rect, borderStyle, sides, c);
 		}
 
 		public void DrawBackColor(Rectangle rect)
 		{
-			DrawUtility.DrawBackColor(this.graphics, rect, ref this.appearance);
+			DrawUtility.DrawBackColor(this.graphics, rect, ref this.AppearanceData);
 		}
 	}
 
-	/// <summary>The child elements of an element.</summary>
-	public class UIElementsCollection : IEnumerable
+	/// <summary>Graphics to draw an element on (drawn straight on the given graphics here).</summary>
+	public class DrawCache : IDisposable
 	{
-		private readonly ArrayList list;
+		private readonly Graphics graphics;
 
-		public UIElementsCollection() : this(4) { }
-
-		public UIElementsCollection(int capacity)
+		public DrawCache(Graphics graphics, UIElement element, AlphaBlendMode alphaBlendMode, bool doubleBuffer)
 		{
-			this.list = new ArrayList(Math.Max(0, capacity));
+			this.graphics = graphics;
 		}
 
-		public int Count { get { return this.list.Count; } }
+		public Graphics Graphics { get { return this.graphics; } }
 
-		public UIElement this[int index] { get { return (UIElement)this.list[index]; } }
+		/// <summary>How far a button's image moves while the button is pressed.</summary>
+		public static Size GetButtonImageOffset(UIElementButtonState state, UIElementButtonStyle style, UIElementButtonType type, bool isVertical)
+		{
+			if ((state & (UIElementButtonState.Pressed | UIElementButtonState.MouseDownAndOver)) != 0
+				&& style != UIElementButtonStyle.Flat && style != UIElementButtonStyle.FlatBorderless && style != UIElementButtonStyle.Office2007)
+				return new Size(1, 1);
+			return Size.Empty;
+		}
 
-		public int Add(UIElement element) { return this.list.Add(element); }
+		public void Dispose() { }
+	}
 
-		public void Insert(int index, UIElement element) { this.list.Insert(index, element); }
+	/// <summary>The child elements of an element.</summary>
+	public class UIElementsCollection : ArrayList
+	{
+		public UIElementsCollection() : base(4) { }
 
-		public void Remove(UIElement element) { this.list.Remove(element); }
+		public UIElementsCollection(int capacity) : base(Math.Max(0, capacity)) { }
 
-		public void RemoveAt(int index) { this.list.RemoveAt(index); }
+		public new UIElement this[int index]
+		{
+			get { return (UIElement)base[index]; }
+			set { base[index] = value; }
+		}
 
-		public int IndexOf(UIElement element) { return this.list.IndexOf(element); }
-
-		public bool Contains(UIElement element) { return this.list.Contains(element); }
-
-		public void Clear() { this.list.Clear(); }
-
-		public UIElement[] All { get { return (UIElement[])this.list.ToArray(typeof(UIElement)); } }
-
-		public IEnumerator GetEnumerator() { return this.All.GetEnumerator(); }
+		public UIElement[] All { get { return (UIElement[])this.ToArray(typeof(UIElement)); } }
 	}
 
 	/// <summary>A rectangle of a control that draws itself and its child elements.</summary>
@@ -238,6 +250,30 @@ namespace Infragistics.Win
 
 		public object GetContext(Type type) { return this.GetContext(type, false); }
 
+		/// <summary>Whether the context is this element's (or, if asked, an ancestor's) primary context.</summary>
+		public bool HasContext(object context, bool checkParentElementContexts)
+		{
+			for (UIElement e = this; e != null; e = e.parent)
+			{
+				if (e.primaryContext != null && e.primaryContext.Equals(context))
+					return true;
+				if (!checkParentElementContexts)
+					break;
+			}
+			return false;
+		}
+
+		protected void SetParent(UIElement newParent)
+		{
+			this.parent = newParent;
+		}
+
+		/// <summary>The working area of the screen that holds most of the rectangle.</summary>
+		public static Rectangle GetDeskTopWorkArea(Rectangle rect)
+		{
+			return Screen.FromRectangle(rect).WorkingArea;
+		}
+
 		public object GetContext() { return this.primaryContext; }
 
 		public UIElement GetAncestor(Type type)
@@ -268,14 +304,31 @@ namespace Infragistics.Win
 			return null;
 		}
 
-		/// <summary>Takes the first element of the type out of a list of old child elements for reuse.</summary>
-		public static UIElement ExtractExistingElement(UIElementsCollection elements, Type type, bool remove)
+		public static UIElement ExtractExistingElement(ArrayList elements, Type type, bool remove, object context)
 		{
 			if (elements == null)
 				return null;
 			for (int i = 0; i < elements.Count; i++)
 			{
-				UIElement e = elements[i];
+				UIElement e = elements[i] as UIElement;
+				if (e != null && e.GetType() == type && object.Equals(e.primaryContext, context))
+				{
+					if (remove)
+						elements.RemoveAt(i);
+					return e;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>Takes the first element of the type out of a list of old child elements for reuse.</summary>
+		public static UIElement ExtractExistingElement(ArrayList elements, Type type, bool remove)
+		{
+			if (elements == null)
+				return null;
+			for (int i = 0; i < elements.Count; i++)
+			{
+				UIElement e = elements[i] as UIElement;
 				if (e != null && e.GetType() == type)
 				{
 					if (remove)
@@ -487,8 +540,44 @@ namespace Infragistics.Win
 			this.Invalidate();
 		}
 
+		private bool isDrawing;
+
+		/// <summary>True while the element is being drawn.</summary>
+		public bool IsDrawing { get { return this.isDrawing; } }
+
+		/// <summary>True while this element holds the mouse capture of its control.</summary>
+		public bool HasCapture
+		{
+			get
+			{
+				ControlUIElementBase c = this.ControlElement;
+				return c != null && c.CaptureElement == this;
+			}
+		}
+
+		/// <summary>Lays out and draws the element and its children on the graphics.</summary>
+		public void Draw(Graphics graphics, Rectangle invalidRect, bool doubleBuffer, AlphaBlendMode alphaBlendMode)
+		{
+			this.VerifyChildElements(true);
+			this.DrawElement(graphics, invalidRect);
+		}
+
 		/// <summary>Draws the element and its children on the graphics.</summary>
 		public void DrawElement(Graphics graphics, Rectangle invalidRect)
+		{
+			bool wasDrawing = this.isDrawing;
+			this.isDrawing = true;
+			try
+			{
+				this.DrawElementCore(graphics, invalidRect);
+			}
+			finally
+			{
+				this.isDrawing = wasDrawing;
+			}
+		}
+
+		private void DrawElementCore(Graphics graphics, Rectangle invalidRect)
 		{
 			if (!this.IsElementDrawn || this.rect.Width <= 0 || this.rect.Height <= 0)
 				return;
@@ -496,7 +585,7 @@ namespace Infragistics.Win
 				return;
 			UIElementDrawParams drawParams = new UIElementDrawParams(graphics, invalidRect, this);
 			AppearancePropFlags requested = AppearancePropFlags.AllRender;
-			this.InitAppearance(ref drawParams.appearance, ref requested);
+			this.InitAppearance(ref drawParams.AppearanceData, ref requested);
 			Region oldClip = null;
 			if (this.ClipSelf)
 			{
@@ -531,7 +620,7 @@ namespace Infragistics.Win
 
 		protected virtual void DrawImageBackground(ref UIElementDrawParams drawParams)
 		{
-			Image img = drawParams.appearance.ImageBackground;
+			Image img = drawParams.AppearanceData.ImageBackground;
 			if (img != null)
 				drawParams.Graphics.DrawImage(img, this.rect);
 		}
