@@ -14,18 +14,19 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
     public static class Compression
     {
         /// <summary>
-        /// The native export uses stdcall. It returns a pointer to the output and its length
+        /// The native GSCExp.DLL can't be had, so its two exports come from the managed stand-in
+        /// assembly GSCExp (same signatures). It returns a pointer to the output and its length
         /// through out parameters.
         /// </summary>
-        [System.Runtime.InteropServices.DllImport("GSCExp.DLL",
-            EntryPoint = "GZCompressString",
-            CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
-        private static extern bool GZCompressString(byte[] inputValue, out IntPtr outputValue, uint inputLength, out uint outputLength);
+        private static bool GZCompressString(byte[] inputValue, out IntPtr outputValue, uint inputLength, out uint outputLength)
+        {
+            return GSCExp.Exports.GZCompressString(inputValue, out outputValue, inputLength, out outputLength);
+        }
 
-        [System.Runtime.InteropServices.DllImport("GSCExp.DLL",
-            EntryPoint = "GZDecompressString",
-            CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
-        private static extern bool GZDecompressString(byte[] inputValue, out IntPtr outputValue, uint inputLength, out uint outputLength);
+        private static bool GZDecompressString(byte[] inputValue, out IntPtr outputValue, uint inputLength, out uint outputLength)
+        {
+            return GSCExp.Exports.GZDecompressString(inputValue, out outputValue, inputLength, out outputLength);
+        }
 
         /// <summary>
         /// Method accessing GZCompressString function from the GSCExp.DLL.
