@@ -14,7 +14,7 @@ namespace ValreVex.Core;
 /// </summary>
 public static class XmlProcessor
 {
-	public static void AddAttribute(XmlWriter xml, string name, string value)
+	public static void AddAttribute(this XmlWriter xml, string name, string value)
 	{
 		if (xml == null)
 		{
@@ -34,46 +34,46 @@ public static class XmlProcessor
 
 		xml.WriteAttributeString(name, value);
 	}
-	public static void AddSetting(XmlWriter xml, string name, Guid value)
+	public static void AddSetting(this XmlWriter xml, string name, Guid value)
 	{
 		XmlProcessor.AddSetting(xml, name, value.ToString());
 	}
-	public static void AddSetting(XmlWriter xml, string name, int value)
+	public static void AddSetting(this XmlWriter xml, string name, int value)
 	{
 		XmlProcessor.AddSetting(xml, name, value.ToString());
 	}
-	public static void AddSetting(XmlWriter xml, string name, Color value)
+	public static void AddSetting(this XmlWriter xml, string name, Color value)
 	{
 		// Colors are stored as their 32-bit ARGB integer. For example, opaque red 0xFFFF0000 is
 		// stored as -65536.
 		XmlProcessor.AddSetting(xml, name, value.ToArgb());
 	}
-	public static void AddSetting(XmlWriter xml, string name, float value)
+	public static void AddSetting(this XmlWriter xml, string name, float value)
 	{
 		// The value is written with the current culture and read with TryParse in the current
 		// culture. Reading it back relies on the same decimal separator.
 		XmlProcessor.AddSetting(xml, name, value.ToString());
 	}
-	public static void AddSetting(XmlWriter xml, string name, double value)
+	public static void AddSetting(this XmlWriter xml, string name, double value)
 	{
 		XmlProcessor.AddSetting(xml, name, value.ToString());
 	}
-	public static void AddSetting(XmlWriter xml, string name, DateTime value)
+	public static void AddSetting(this XmlWriter xml, string name, DateTime value)
 	{
 		// The value is stored as UTC in round-trip "o" format. DateTime.TryParse turns a value
 		// ending in Z back into local time.
 		XmlProcessor.AddSetting(xml, name, value.ToUniversalTime().ToString("o"));
 	}
-	public static void AddSetting(XmlWriter xml, string name, TimeSpan value)
+	public static void AddSetting(this XmlWriter xml, string name, TimeSpan value)
 	{
 		XmlProcessor.AddSetting(xml, name, value.ToString());
 	}
-	public static void AddSetting(XmlWriter xml, string name, bool value)
+	public static void AddSetting(this XmlWriter xml, string name, bool value)
 	{
 		XmlProcessor.AddSetting(xml, name, value.ToString());
 	}
 
-	public static void AddSetting(XmlWriter xml, string name, string value)
+	public static void AddSetting(this XmlWriter xml, string name, string value)
 	{
 		if (xml == null)
 		{
@@ -87,7 +87,7 @@ public static class XmlProcessor
 
 		xml.WriteElementString(name, value);
 	}
-	public static void AddSetting(XmlWriter xml, string name, IPAddress value)
+	public static void AddSetting(this XmlWriter xml, string name, IPAddress value)
 	{
 		if (value == null)
 		{
@@ -97,7 +97,7 @@ public static class XmlProcessor
 		XmlProcessor.AddSetting(xml, name, value.ToString());
 	}
 
-	public static string ReadValue(IXPathNavigable xml, string name, string defaultValue)
+	public static string ReadValue(this IXPathNavigable xml, string name, string defaultValue)
 	{
 		if (xml == null)
 		{
@@ -121,7 +121,7 @@ public static class XmlProcessor
 
 		return node.Value;
 	}
-	public static Guid ReadValue(IXPathNavigable xml, string name, Guid defaultValue)
+	public static Guid ReadValue(this IXPathNavigable xml, string name, Guid defaultValue)
 	{
 		// With no node, the default's string form comes back and parses to the same value.
 		var value = ReadValue(xml, name, defaultValue.ToString());
@@ -139,7 +139,7 @@ public static class XmlProcessor
 
 		return result;
 	}
-	public static int ReadValue(IXPathNavigable xml, string name, int defaultValue)
+	public static int ReadValue(this IXPathNavigable xml, string name, int defaultValue)
 	{
 		var value = ReadValue(xml, name, defaultValue.ToString());
 
@@ -152,14 +152,14 @@ public static class XmlProcessor
 
 		return result;
 	}
-	public static Color ReadValue(IXPathNavigable xml, string name, Color defaultValue)
+	public static Color ReadValue(this IXPathNavigable xml, string name, Color defaultValue)
 	{
 		// Reads through the int overload, so a non-numeric value gives the default's ARGB.
 		var value = ReadValue(xml, name, defaultValue.ToArgb());
 
 		return Color.FromArgb(value);
 	}
-	public static float ReadValue(IXPathNavigable xml, string name, float defaultValue)
+	public static float ReadValue(this IXPathNavigable xml, string name, float defaultValue)
 	{
 		var value = ReadValue(xml, name, defaultValue.ToString());
 
@@ -172,7 +172,7 @@ public static class XmlProcessor
 
 		return result;
 	}
-	public static double ReadValue(IXPathNavigable xml, string name, double defaultValue)
+	public static double ReadValue(this IXPathNavigable xml, string name, double defaultValue)
 	{
 		var value = ReadValue(xml, name, defaultValue.ToString());
 
@@ -186,7 +186,7 @@ public static class XmlProcessor
 		return result;
 	}
 
-	public static DateTime ReadValue(IXPathNavigable xml, string name, DateTime defaultValue)
+	public static DateTime ReadValue(this IXPathNavigable xml, string name, DateTime defaultValue)
 	{
 		var value = ReadValue(xml, name, defaultValue.ToString());
 
@@ -200,7 +200,7 @@ public static class XmlProcessor
 		return result;
 	}
 
-	public static TimeSpan ReadValue(IXPathNavigable xml, string name, TimeSpan defaultValue)
+	public static TimeSpan ReadValue(this IXPathNavigable xml, string name, TimeSpan defaultValue)
 	{
 		var value = ReadValue(xml, name, defaultValue.ToString());
 
@@ -214,7 +214,7 @@ public static class XmlProcessor
 		return result;
 	}
 
-	public static bool ReadValue(IXPathNavigable xml, string name, bool defaultValue)
+	public static bool ReadValue(this IXPathNavigable xml, string name, bool defaultValue)
 	{
 		var value = ReadValue(xml, name, defaultValue.ToString());
 
@@ -228,7 +228,7 @@ public static class XmlProcessor
 		return result;
 	}
 
-	public static IPAddress ReadValue(IXPathNavigable xml, string name, IPAddress defaultValue)
+	public static IPAddress ReadValue(this IXPathNavigable xml, string name, IPAddress defaultValue)
 	{
 		if (defaultValue == null)
 		{
@@ -247,7 +247,27 @@ public static class XmlProcessor
 		return result;
 	}
 
-	public static string ReadAttribute(IXPathNavigable xml, string name)
+	/// <summary>
+	/// The typed ReadValue for a type given by name, e.g. ReadValue&lt;DateTime&gt;.
+	/// </summary>
+	public static T ReadValue<T>(this IXPathNavigable xml, string name, T defaultValue)
+	{
+		object value;
+		object fallback = defaultValue;
+		if (typeof(T) == typeof(int)) value = ReadValue(xml, name, (int)fallback);
+		else if (typeof(T) == typeof(DateTime)) value = ReadValue(xml, name, (DateTime)fallback);
+		else if (typeof(T) == typeof(bool)) value = ReadValue(xml, name, (bool)fallback);
+		else if (typeof(T) == typeof(float)) value = ReadValue(xml, name, (float)fallback);
+		else if (typeof(T) == typeof(double)) value = ReadValue(xml, name, (double)fallback);
+		else if (typeof(T) == typeof(TimeSpan)) value = ReadValue(xml, name, (TimeSpan)fallback);
+		else if (typeof(T) == typeof(Guid)) value = ReadValue(xml, name, (Guid)fallback);
+		else if (typeof(T) == typeof(string)) value = ReadValue(xml, name, (string)fallback);
+		else throw new NotSupportedException(typeof(T).Name);
+		return (T)value;
+	}
+
+
+	public static string ReadAttribute(this IXPathNavigable xml, string name)
 	{
 		if (xml == null)
 		{

@@ -42,22 +42,22 @@ namespace ValreVex.RemoteControls.Gsc
 
             switch (alarm.Limit)
             {
-                case MeterLimit.LowWarning:
+                case Protocol.MeterLimit.FirstLowerLimit:
                     AlarmType = AlarmType.LowLimit;
                     Severity = GetSeverity(channel, alarm.Limit);
                     break;
 
-                case MeterLimit.LowCritical:
+                case Protocol.MeterLimit.SecondLowerLimit:
                     AlarmType = AlarmType.LowLimit;
                     Severity = GetSeverity(channel, alarm.Limit);
                     break;
 
-                case MeterLimit.HighWarning:
+                case Protocol.MeterLimit.FirstUpperLimit:
                     AlarmType = AlarmType.HighLimit;
                     Severity = GetSeverity(channel, alarm.Limit);
                     break;
 
-                case MeterLimit.HighCritical:
+                case Protocol.MeterLimit.SecondUpperLimit:
                     AlarmType = AlarmType.HighLimit;
                     Severity = GetSeverity(channel, alarm.Limit);
                     break;
@@ -79,7 +79,7 @@ namespace ValreVex.RemoteControls.Gsc
         /// Severity comes from the meter setup file when the channel is configured. Otherwise
         /// critical limits default to Major and warnings to Minor.
         /// </summary>
-        private static AlarmSeverity GetSeverity(GscMeterChannel channel, MeterLimit limit)
+        private static AlarmSeverity GetSeverity(GscMeterChannel channel, Protocol.MeterLimit limit)
         {
             var res = AlarmSeverity.Minor;
 
@@ -90,19 +90,19 @@ namespace ValreVex.RemoteControls.Gsc
                 var settings = (channel.MyGscUnit.SetFiles[SetFileName.MeterSetup] as Meters).Channels[channel.ChannelNumber];
                 switch (limit)
                 {
-                    case MeterLimit.LowCritical:
+                    case Protocol.MeterLimit.SecondLowerLimit:
                         res = GetSeverity(settings.SecondLowerLimit.AlarmConfiguration.Severity);
                         break;
 
-                    case MeterLimit.HighCritical:
+                    case Protocol.MeterLimit.SecondUpperLimit:
                         res = GetSeverity(settings.SecondUpperLimit.AlarmConfiguration.Severity);
                         break;
 
-                    case MeterLimit.LowWarning:
+                    case Protocol.MeterLimit.FirstLowerLimit:
                         res = GetSeverity(settings.FirstLowerLimit.AlarmConfiguration.Severity);
                         break;
 
-                    case MeterLimit.HighWarning:
+                    case Protocol.MeterLimit.FirstUpperLimit:
                         res = GetSeverity(settings.FirstUpperLimit.AlarmConfiguration.Severity);
                         break;
                 }
@@ -111,13 +111,13 @@ namespace ValreVex.RemoteControls.Gsc
             {
                 switch (limit)
                 {
-                    case MeterLimit.HighCritical:
-                    case MeterLimit.LowCritical:
+                    case Protocol.MeterLimit.SecondUpperLimit:
+                    case Protocol.MeterLimit.SecondLowerLimit:
                         res = AlarmSeverity.Major;
                         break;
 
-                    case MeterLimit.HighWarning:
-                    case MeterLimit.LowWarning:
+                    case Protocol.MeterLimit.FirstUpperLimit:
+                    case Protocol.MeterLimit.FirstLowerLimit:
                         res = AlarmSeverity.Minor;
                         break;
                 }
@@ -132,7 +132,7 @@ namespace ValreVex.RemoteControls.Gsc
         /// </summary>
         private static AlarmSeverity GetSeverity(ValreVex.RemoteControls.Gsc.Configuration.AlarmSeverity severity)
         {
-            if (severity == Configuration.AlarmSeverity.Major)
+            if (severity == Configuration.AlarmSeverity.Critical)
             {
                 return AlarmSeverity.Major;
             }
@@ -161,11 +161,11 @@ namespace ValreVex.RemoteControls.Gsc
             {
                 switch (channel.AlarmSeverityHigh)
                 {
-                    case ValreVex.RemoteControls.Gsc.Configuration.AlarmSeverity.Major:
+                    case ValreVex.RemoteControls.Gsc.Configuration.AlarmSeverity.Critical:
                         Severity = AlarmSeverity.Major;
                         break;
 
-                    case ValreVex.RemoteControls.Gsc.Configuration.AlarmSeverity.Minor:
+                    case ValreVex.RemoteControls.Gsc.Configuration.AlarmSeverity.Warning:
                         Severity = AlarmSeverity.Minor;
                         break;
                 }
@@ -176,11 +176,11 @@ namespace ValreVex.RemoteControls.Gsc
             {
                 switch (channel.AlarmSeverityLow)
                 {
-                    case ValreVex.RemoteControls.Gsc.Configuration.AlarmSeverity.Major:
+                    case ValreVex.RemoteControls.Gsc.Configuration.AlarmSeverity.Critical:
                         Severity = AlarmSeverity.Major;
                         break;
 
-                    case ValreVex.RemoteControls.Gsc.Configuration.AlarmSeverity.Minor:
+                    case ValreVex.RemoteControls.Gsc.Configuration.AlarmSeverity.Warning:
                         Severity = AlarmSeverity.Minor;
                         break;
                 }

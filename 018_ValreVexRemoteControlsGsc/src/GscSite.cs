@@ -804,6 +804,11 @@ public GscSite(IXPathNavigable xml)
         /// With no subscriber to AuthorizationRequired, the result is whatever Authorized holds by
         /// default in the event args.
         /// </summary>
+        public void WriteAuthCode(string authCode)
+        {
+            throw new NotSupportedException("Not Supported");
+        }
+
         internal bool AuthorizeSite(string serialNumber)
         {
             AuthorizationRequiredEventArgs e =

@@ -71,7 +71,7 @@ namespace ValreVex.RemoteControls.Gsc
         /// Side A is the low or off state, and side B is the high or on state, throughout this
         /// class.
         /// </summary>
-        public AlarmSeverity AlarmSeverityLow
+        public Configuration.AlarmSeverity AlarmSeverityLow
         {
             get
             {
@@ -79,7 +79,7 @@ namespace ValreVex.RemoteControls.Gsc
             }
         }
 
-        public AlarmSeverity AlarmSeverityHigh
+        public Configuration.AlarmSeverity AlarmSeverityHigh
         {
             get
             {

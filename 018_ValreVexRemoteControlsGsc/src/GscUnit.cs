@@ -266,13 +266,13 @@ namespace ValreVex.RemoteControls.Gsc
                                 {
                                     snapshot.StatusAlarmState = AlarmState.None;
                                 }
-                                else if ((status.AlarmSeverityHigh == AlarmSeverity.Critical && snapshot.StatusValue)
-                                         || (status.AlarmSeverityLow == AlarmSeverity.Critical && !snapshot.StatusValue))
+                                else if ((status.AlarmSeverityHigh == Configuration.AlarmSeverity.Critical && snapshot.StatusValue)
+                                         || (status.AlarmSeverityLow == Configuration.AlarmSeverity.Critical && !snapshot.StatusValue))
                                 {
                                     snapshot.StatusAlarmState = AlarmState.L2;
                                 }
-                                else if ((status.AlarmSeverityHigh == AlarmSeverity.NonCritical && snapshot.StatusValue)
-                                         || (status.AlarmSeverityLow == AlarmSeverity.NonCritical && !snapshot.StatusValue))
+                                else if ((status.AlarmSeverityHigh == Configuration.AlarmSeverity.Warning && snapshot.StatusValue)
+                                         || (status.AlarmSeverityLow == Configuration.AlarmSeverity.Warning && !snapshot.StatusValue))
                                 {
                                     snapshot.StatusAlarmState = AlarmState.L1;
                                 }

@@ -1,16 +1,11 @@
 using System;
 using System.Text;
 using ValreVex.RemoteControls.ObjectModel;
-using ValreVex.RemoteControls.ObjectModel.Exceptions;
-using ValreVex.RemoteControls.Common;
 using ValreVex.Core.IO;
-using ValreVex.Core.IO.Poll;
 using System.Threading;
 using System.Net.Sockets;
 using ValreVex.RemoteControls.ArcSolo.IO;
-using ValreVex.Core.Lneaapi;
 using System.Windows.Forms;
-using ValreVex.Core.Utility;
 
 namespace ValreVex.RemoteControls.ArcSolo
 {

@@ -3,9 +3,7 @@ using ValreVex.RemoteControls.ObjectModel;
 using System.Xml;
 using System.Xml.XPath;
 using System.Drawing;
-using ValreVex.RemoteControls.Common;
 using ValreVex.RemoteControls.ArcSolo;
-using ValreVex.Core.Lneaapi.AllenBradley;
 using ValreVex.Core;
 
 namespace ValreVex.RemoteControls.ArcSolo

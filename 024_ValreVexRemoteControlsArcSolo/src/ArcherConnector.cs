@@ -2,7 +2,6 @@ using ValreVex.Core;
 using ValreVex.Core.IO;
 using ValreVex.RemoteControls.ArcSolo.IO;
 using ValreVex.RemoteControls.ObjectModel;
-using ValreVex.RemoteControls.Radios.ObjectModel;
 
 namespace ValreVex.RemoteControls.ArcSolo
 {

@@ -1,7 +1,5 @@
 using System;
 using ValreVex.RemoteControls.ObjectModel;
-using ValreVex.RemoteControls.Shared;
-using ValreVex.Radios;
 using System.Windows.Forms;
 using ValreVex.RemoteControls.ArcSolo.IO;
 

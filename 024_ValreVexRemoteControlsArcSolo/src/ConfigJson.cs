@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using ValreVex.RemoteControls.ArcSolo.IO;
 
 namespace ValreVex.RemoteControls.ArcSolo
 {

@@ -1,7 +1,6 @@
 using System;
 using ValreVex.Core.Encryption;
 using ValreVex.Core.IO;
-using ValreVex.Radios;
 
 namespace ValreVex.RemoteControls.ArcSolo
 {

@@ -46,10 +46,13 @@ namespace ValreVex.RemoteControls.ObjectModel
 		}
 
 		/// <summary>
-		/// Loads network settings from the specified XML.
+		/// Loads network settings from the specified XML. Networks that build their sites from XML
+		/// in their constructor (Arc16, Gsc, SNMP) keep them as they are.
 		/// </summary>
 		/// <param name="xml">The XML.</param>
-		public abstract void LoadXml(IXPathNavigable xml);
+		public virtual void LoadXml(IXPathNavigable xml)
+		{
+		}
 
 		#region INetwork Members
 
