@@ -221,15 +221,15 @@ namespace ValreVex.RemoteControls.Arc16
             DisconnectionMessage = "";
             switch (result)
             {
-                case SiteConnectionResult.Canceled:
+                case ObjectModel.SiteConnectionResult.Canceled:
                     DisconnectionCause = DisconnectCause.UserRequest;
                     SiteConnectionState = SiteConnectionState.Disconnected;
                     break;
-                case SiteConnectionResult.ConnectionFailure:
+                case ObjectModel.SiteConnectionResult.ConnectionFailure:
                     DisconnectionCause = DisconnectCause.ConnectionFailure;
                     SiteConnectionState = SiteConnectionState.Disconnected;
                     break;
-                case SiteConnectionResult.Success:
+                case ObjectModel.SiteConnectionResult.Success:
                     ConnectionTime = DateTime.Now;
                     // Handlers are attached only on success; Connection_Disconnected detaches
                     // them, so each successful connect must be matched by one disconnect or

@@ -285,7 +285,7 @@ namespace ValreVex.RemoteControls.Arc16
 
         internal void HandleLabelPacket(LabelPacket packet)
         {
-            if (packet.LabelType == LabelType.UnitLabel)
+            if (packet.LabelType == LabelType.Site)
             {
                 LabelReceived = true;
                 UnitName = packet.Label;

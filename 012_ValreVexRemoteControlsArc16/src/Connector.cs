@@ -253,7 +253,7 @@ namespace ValreVex.RemoteControls.Arc16
 
         private void Connection_PacketReceived(object sender, PacketEventArgs<Packet> e)
         {
-            if ((e.Packet.PacketType == PacketType.ValueRequest) && (m_chassisID == null))
+            if ((e.Packet.PacketType == PacketType.ChassisId) && (m_chassisID == null))
             {
                 m_chassisID = (ChassisIdPacket)e.Packet;
             }
@@ -263,7 +263,7 @@ namespace ValreVex.RemoteControls.Arc16
             }
             switch (e.Packet.PacketType)
             {
-                case PacketType.ValueRequest:
+                case PacketType.ChassisId:
                     if (m_chassisID == null)
                     {
                         m_chassisID = (ChassisIdPacket)e.Packet;
