@@ -3,37 +3,34 @@ using System;
 namespace ValreVex.RemoteControls.Gsc.Protocol
 {
     /// <summary>
-    /// Opens a conversation (log-on) with a unit; the payload is the password encrypted with the
-    /// unit's encryption key, nine bytes as in <see cref="SetPassword"/> (all zero to only identify the unit).
+    /// Opens a conversation with a unit; its payload is the data the unit checks (the encrypted
+    /// password, or the MAC and key when loading firmware).
     /// </summary>
     public class InitiateConversation : Packet
     {
-        public byte[] EncryptedPassword { get; set; }
+        public byte[] Data { get; set; }
 
-        public InitiateConversation(byte[] buffer) : base(buffer)
+        public InitiateConversation(byte[] buffer)
+            : base(buffer)
         {
-            EncryptedPassword = new byte[SetPassword.PasswordSize];
-            Buffer.BlockCopy(Payload, 0, EncryptedPassword, 0, Math.Min(Payload.Length, SetPassword.PasswordSize));
+            Data = new byte[DataSize];
+            Buffer.BlockCopy(Payload, 0, Data, 0, DataSize);
         }
 
-        public InitiateConversation(PacketAddress address, byte[] encryptedPassword)
+        public InitiateConversation(PacketAddress address, byte[] data)
             : base(PacketType.InitiateConversation, address)
         {
-            if (encryptedPassword == null)
+            if (data == null)
             {
-                throw new ArgumentNullException("encryptedPassword");
+                throw new ArgumentNullException("data");
             }
-            if (encryptedPassword.Length != SetPassword.PasswordSize)
-            {
-                throw new ArgumentOutOfRangeException("encryptedPassword");
-            }
-            EncryptedPassword = encryptedPassword;
+            Data = data;
         }
 
         public override byte[] GetBytes()
         {
-            SetDataSize(SetPassword.PasswordSize);
-            Buffer.BlockCopy(EncryptedPassword, 0, Payload, 0, SetPassword.PasswordSize);
+            SetDataSize(Data.Length);
+            Buffer.BlockCopy(Data, 0, Payload, 0, Data.Length);
             return base.GetBytes();
         }
     }

@@ -3,20 +3,23 @@ using System;
 namespace ValreVex.RemoteControls.Gsc.Protocol
 {
     /// <summary>
-    /// Ends a block transfer: the number of bytes sent and the block's name, laid out as in
-    /// <see cref="QuerySendBlock"/> (four-byte size, 20-byte name).
+    /// Ends a block transfer. Payload: the 4-byte size of the block, then its name in a 20-byte
+    /// field, as in QuerySendBlock.
     /// </summary>
     public class TransferFinish : Packet
     {
+        public const int BlockNameSize = 20;
+
         public uint BlockSize { get; set; }
 
         public string BlockName { get; set; }
 
-        public TransferFinish(byte[] buffer) : base(buffer)
+        public TransferFinish(byte[] buffer)
+            : base(buffer)
         {
-            int startIndex = 0;
-            BlockSize = GscBigEndianConverter.ToUInt32(Payload, ref startIndex);
-            BlockName = GscString.GetString(Payload, ref startIndex, 20);
+            int index = 0;
+            BlockSize = GscBigEndianConverter.ToUInt32(Payload, ref index);
+            BlockName = GscString.GetString(Payload, ref index, BlockNameSize);
         }
 
         public TransferFinish(PacketAddress address, uint blockSize, string blockName)
@@ -28,16 +31,14 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
 
         public override byte[] GetBytes()
         {
-            SetDataSize(24);
-            int offset = 0;
-            GscBigEndianConverter.CopyToArray(BlockSize, Payload, ref offset);
-            GscString.CopyToArray(BlockName, 20, Payload, ref offset);
+            SetDataSize(4 + BlockNameSize);
+            int index = 0;
+            GscBigEndianConverter.CopyToArray(BlockSize, Payload, ref index);
+            GscString.CopyToArray(BlockName, BlockNameSize, Payload, ref index);
             return base.GetBytes();
         }
 
-        public override string ToString()
-        {
-            return string.Format("{0} [{1} {2} bytes]", base.ToString(), BlockName, BlockSize);
-        }
+        public override string ToString() =>
+            String.Format("{0} [{1} Size: {2}]", base.ToString(), BlockName, BlockSize);
     }
 }
