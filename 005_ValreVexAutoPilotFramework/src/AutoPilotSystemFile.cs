@@ -14,6 +14,16 @@ namespace ValreVex.AutoPilot.Framework
         Eula,
         ArcPlusMib,
         GarrezoMib,
-        DefaultViewTemplate
+        DefaultViewTemplate,
+        SnmpV1Mib1Traps,
+        SnmpV2cMib1Traps,
+        RTSeriesAssembly,
+        JetHelp,
+        CustomViewsHelpFile,
+
+        // Other names the code uses for the files above.
+        ApHelp = HelpFile,
+        SnmpV2cMibMain = SnmpV2Mib,
+        CustomViewLibrary = CustomViewComponents
     }
 }

@@ -4,6 +4,7 @@ namespace ValreVex.AutoPilot.Framework
     {
         Mibs,
         Templates,
-        CustomViewTemplates
+        CustomViewTemplates,
+        CommonApplicationDataFolder
     }
 }

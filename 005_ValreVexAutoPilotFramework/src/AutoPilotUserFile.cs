@@ -24,6 +24,30 @@ namespace ValreVex.AutoPilot.Framework
         UserConfigBackup,
         DockingManager,
         ApiServerConnections,
-        TowerLightMonitors
+        TowerLightMonitors,
+        FlexDockingBackup,
+
+        // Other names the code uses for the files above.
+        Log = ApplicationEventLog,
+        ApplicationLog = ApplicationEventLog,
+        LogFile = LogDatabase,
+        LogDb = DefaultLogDatabase,
+        IncomingMessageConfiguration = IncomingCallSettings,
+        SiteList = Networks,
+        Network = NetworkDevices,
+        SNMPDevices = NetworkDevices,
+        ProductKeysArchive = AuthCodeArchive,
+        ConfigurePasswordFile = ConfigPassword,
+        SubordinateAlarms = SubordinateAlarmsDefinitions,
+        SubordinatedAlarms = SubordinateAlarmsDefinitions,
+        SubordinateAlarmsXml = SubordinateAlarmsDefinitions,
+        AlarmSuppressions = SubordinateAlarmsDefinitions,
+        ChartData = ChartCache,
+        VirtualChannelData = VirtualChartCache,
+        LicenseInformation = Licenses,
+        UserViewInfo = CustomViewWindowSettings,
+        AlarmNotificationList = LegacyEmailAlarms,
+        FlexDockConfiguration = FlexDocking,
+        FlexDockConfigurationBackup = FlexDockingBackup
     }
 }

@@ -17,6 +17,26 @@ namespace ValreVex.AutoPilot.Framework
         JetBackup,
         Jet,
         Calendars,
-        VirtualChannels
+        VirtualChannels,
+        Temp,
+        AutoPilotData,
+
+        // Other names the code uses for the folders above.
+        Views = CustomViews,
+        Charts = Jet,
+        Flowcharts = Jet,
+        JetFlowcharts = Jet,
+        JetFlowchartFiles = Jet,
+        JetLibraryFlowcharts = Jet,
+        UserCustomFlowchartsFolder = Jet,
+        UserCustomCalendarsFolder = Calendars,
+        LogDatabase = TextLogs,
+        Archive = TextLogArchive,
+        ArcPlusSiteCache = ArcCache,
+        ArcPlusHistory = ArcCache,
+        GscSiteCache = GscCache,
+        GscDeviceHistory = GscCache,
+        Arc16SiteCache = Arc16Cache,
+        Arc16History = Arc16Cache
     }
 }

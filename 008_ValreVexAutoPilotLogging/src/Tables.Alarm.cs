@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ValreVex.RemoteControls.ObjectModel;
-using ValreVex.RemoteControls.Plc;
 
 namespace ValreVex.AutoPilot.Logging
 {

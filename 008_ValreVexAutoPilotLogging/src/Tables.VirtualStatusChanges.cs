@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ValreVex.RemoteControls.ObjectModel;
-using ValreVex.RemoteControls.Plc;
 using ValreVex.AutoPilot.VirtualChannels;
 using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Jet.ObjectModel;

@@ -5,6 +5,9 @@ using ValreVex.RemoteControls.ObjectModel;
 
 namespace ValreVex.AutoPilot.Logging
 {
+    // ValreVex.AutoPilot.AlarmState (the alarm grid\'s) would hide the channel alarm state here.
+    using AlarmState = ValreVex.RemoteControls.ObjectModel.AlarmState;
+
     public class TelemetryLog : LogItemBase
     {
         public int ChannelNumber

@@ -14,6 +14,9 @@ using Ionic.Zip;
 
 namespace ValreVex.AutoPilot.Logging
 {
+    // ValreVex.AutoPilot.AlarmState (the alarm grid\'s) would hide the channel alarm state here.
+    using AlarmState = ValreVex.RemoteControls.ObjectModel.AlarmState;
+
 	internal sealed class TelemetryLogger
 	{
 		public event EventHandler<LoggingEventArgs> LoggingStarted;

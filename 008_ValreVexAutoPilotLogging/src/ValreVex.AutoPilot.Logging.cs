@@ -1,24 +1,15 @@
 using System;
 using ValreVex.RemoteControls.ObjectModel;
 using System.Data.SqlClient;
-using ValreVex.RemoteControls.Plc;
 using System.Data.SQLite;
 using System.Data.OleDb;
-using ValreVex.RemoteControls.Engine;
-using ValreVex.RemoteControls.Engine.Communication;
-using ValreVex.RemoteControls.Matrix;
-using ValreVex.RemoteControls.Arc;
-using ValreVex.RemoteControls.Microhop;
 using Ionic.Zip;
 using System.Collections.Concurrent;
 using System.Windows.Forms;
 using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Charts;
-using ValreVex.RemoteControls.Ptt;
 using System.Data.Common;
 using ValreVex.AutoPilot.Jet;
-using ValreVex.AutoPilot.Jet.Sqlite3;
-using ValreVex.RemoteControls.Engine.Network;
 using ValreVex.AutoPilot.VirtualChannels;
 using ValreVex.RemoteControls.ArcSolo;
 

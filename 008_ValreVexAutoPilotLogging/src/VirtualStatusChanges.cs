@@ -1,6 +1,5 @@
 using System;
 using ValreVex.RemoteControls.ObjectModel;
-using ValreVex.RemoteControls.Plc;
 using ValreVex.AutoPilot.VirtualChannels;
 using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Jet.ObjectModel;

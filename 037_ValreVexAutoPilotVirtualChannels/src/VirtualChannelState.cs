@@ -9,6 +9,12 @@ namespace ValreVex.AutoPilot.VirtualChannels
 
         OK,
 
-        Error
+        Error,
+
+        // Other names the code uses for OK.
+        Good = OK,
+        Running = OK,
+        Known = OK,
+        Connected = OK
     }
 }

@@ -6,6 +6,7 @@ using ValreVex.Core.IO;
 using ValreVex.RemoteControls.ArcSolo;
 using ValreVex.RemoteControls.ObjectModel;
 using ValreVex.Core.ApplicationEvents;
+using ValreVex.AutoPilot.Framework.Polling;
 
 namespace ValreVex.AutoPilot.Framework.Archer
 {

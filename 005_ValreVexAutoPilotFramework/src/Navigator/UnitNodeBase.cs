@@ -2,7 +2,6 @@ using System.Drawing.Printing;
 using ValreVex.Core;
 using ValreVex.Core.ApplicationEvents;
 using ValreVex.Core.IO;
-using ValreVex.AutoPilot.Framework.Resources;
 using ValreVex.RemoteControls.ObjectModel;
 
 namespace ValreVex.AutoPilot.Framework.Navigator
