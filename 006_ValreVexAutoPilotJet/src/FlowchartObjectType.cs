@@ -12,6 +12,13 @@ namespace ValreVex.AutoPilot.Jet
 		Conditional,
 		Goto,
 		Junction,
-		Comment
+		Comment,
+
+		// Other names the Jet engine uses for the objects above.
+		GotoNext = Start,
+		JumpToStep = Goto,
+		JumpToGroup = Junction,
+		EndProgram = End,
+		Condition = Conditional
 	}
 }

@@ -9,6 +9,12 @@ namespace ValreVex.AutoPilot.Jet
 		AtStartup,
 		Interval,
 		Time,
-		Calendar
+		Calendar,
+
+		// Other names the Jet engine uses for the schedules above.
+		Manual = OnDemand,
+		Startup = AtStartup,
+		Daily = Time,
+		Hourly = Calendar
 	}
 }

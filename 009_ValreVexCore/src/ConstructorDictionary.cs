@@ -46,7 +46,7 @@ namespace ValreVex.Core
         /// <remarks>
         /// This method reads the assembly of TClass to automatically build the appropriate constructors based on the input Type values.
         /// </remarks>
-        public ConstructorDictionary(Type[] constructorParameters)
+        public ConstructorDictionary(params Type[] constructorParameters)
             : this(constructorParameters, Assembly.GetAssembly(typeof(TClass)))
         {
         }
@@ -133,7 +133,7 @@ namespace ValreVex.Core
         /// <param name="typeKey"></param>
         /// <param name="parameters"></param>
         /// <returns></returns>
-        public TClass CreateInstance(TKey typeKey, object[] parameters)
+        public TClass CreateInstance(TKey typeKey, params object[] parameters)
         {
             TClass result = null;
             if (this.ContainsKey(typeKey))

@@ -97,7 +97,7 @@ public static class XmlProcessor
 		XmlProcessor.AddSetting(xml, name, value.ToString());
 	}
 
-	public static string ReadValue(IXPathNavigable xml, string name, string defaultValue)
+	public static string ReadValue(this IXPathNavigable xml, string name, string defaultValue)
 	{
 		if (xml == null)
 		{
@@ -121,7 +121,7 @@ public static class XmlProcessor
 
 		return node.Value;
 	}
-	public static Guid ReadValue(IXPathNavigable xml, string name, Guid defaultValue)
+	public static Guid ReadValue(this IXPathNavigable xml, string name, Guid defaultValue)
 	{
 		// With no node, the default's string form comes back and parses to the same value.
 		var value = ReadValue(xml, name, defaultValue.ToString());
@@ -139,7 +139,7 @@ public static class XmlProcessor
 
 		return result;
 	}
-	public static int ReadValue(IXPathNavigable xml, string name, int defaultValue)
+	public static int ReadValue(this IXPathNavigable xml, string name, int defaultValue)
 	{
 		var value = ReadValue(xml, name, defaultValue.ToString());
 
@@ -152,14 +152,14 @@ public static class XmlProcessor
 
 		return result;
 	}
-	public static Color ReadValue(IXPathNavigable xml, string name, Color defaultValue)
+	public static Color ReadValue(this IXPathNavigable xml, string name, Color defaultValue)
 	{
 		// Reads through the int overload, so a non-numeric value gives the default's ARGB.
 		var value = ReadValue(xml, name, defaultValue.ToArgb());
 
 		return Color.FromArgb(value);
 	}
-	public static float ReadValue(IXPathNavigable xml, string name, float defaultValue)
+	public static float ReadValue(this IXPathNavigable xml, string name, float defaultValue)
 	{
 		var value = ReadValue(xml, name, defaultValue.ToString());
 
@@ -172,7 +172,7 @@ public static class XmlProcessor
 
 		return result;
 	}
-	public static double ReadValue(IXPathNavigable xml, string name, double defaultValue)
+	public static double ReadValue(this IXPathNavigable xml, string name, double defaultValue)
 	{
 		var value = ReadValue(xml, name, defaultValue.ToString());
 
@@ -186,7 +186,7 @@ public static class XmlProcessor
 		return result;
 	}
 
-	public static DateTime ReadValue(IXPathNavigable xml, string name, DateTime defaultValue)
+	public static DateTime ReadValue(this IXPathNavigable xml, string name, DateTime defaultValue)
 	{
 		var value = ReadValue(xml, name, defaultValue.ToString());
 
@@ -200,7 +200,7 @@ public static class XmlProcessor
 		return result;
 	}
 
-	public static TimeSpan ReadValue(IXPathNavigable xml, string name, TimeSpan defaultValue)
+	public static TimeSpan ReadValue(this IXPathNavigable xml, string name, TimeSpan defaultValue)
 	{
 		var value = ReadValue(xml, name, defaultValue.ToString());
 
@@ -214,7 +214,7 @@ public static class XmlProcessor
 		return result;
 	}
 
-	public static bool ReadValue(IXPathNavigable xml, string name, bool defaultValue)
+	public static bool ReadValue(this IXPathNavigable xml, string name, bool defaultValue)
 	{
 		var value = ReadValue(xml, name, defaultValue.ToString());
 
@@ -228,7 +228,7 @@ public static class XmlProcessor
 		return result;
 	}
 
-	public static IPAddress ReadValue(IXPathNavigable xml, string name, IPAddress defaultValue)
+	public static IPAddress ReadValue(this IXPathNavigable xml, string name, IPAddress defaultValue)
 	{
 		if (defaultValue == null)
 		{
@@ -247,7 +247,7 @@ public static class XmlProcessor
 		return result;
 	}
 
-	public static string ReadAttribute(IXPathNavigable xml, string name)
+	public static string ReadAttribute(this IXPathNavigable xml, string name)
 	{
 		if (xml == null)
 		{

@@ -6,6 +6,10 @@ namespace ValreVex.AutoPilot.VirtualChannels
     public enum VirtualChannelValueType
     {
         Meter,
-        Status
+        Status,
+
+        // Other names the code uses for the types above.
+        Double = Meter,
+        StatusApp = Status
     }
 }

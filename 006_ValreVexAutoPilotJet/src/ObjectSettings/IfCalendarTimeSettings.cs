@@ -36,7 +36,7 @@ namespace ValreVex.AutoPilot.Jet.ObjectSettings
             if (base.Validate(out message) == true)
             {
                 // On other targets the Calendar property is hidden, so it is left unchecked there.
-                if ((MyFlowchart.TargetSystem == TargetSystems.JetNative) && (String.IsNullOrEmpty(Calendar) == true))
+                if ((MyFlowchart.TargetSystem == FlowchartTargetSystem.JetNative) && (String.IsNullOrEmpty(Calendar) == true))
                 {
                     message = "Please select a calendar.";
                 }

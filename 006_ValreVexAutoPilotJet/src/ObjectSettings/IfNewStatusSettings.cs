@@ -22,7 +22,7 @@ namespace ValreVex.AutoPilot.Jet.ObjectSettings
             // The slash is dropped when either label is empty, to avoid a lone "/".
             string slash = ((string.IsNullOrEmpty(onLabel) == true) || (string.IsNullOrEmpty(offLabel) == true)) ? "" : "/";
             // Any operator other than Equals is shown as "<>".
-            string op = (Operator == FlowchartOperator.Equals) ? "=" : "<>";
+            string op = (Operator == FlowchartEqualityOperator.Equals) ? "=" : "<>";
             string stateLabel = (Value == OffOn.On) ? onLabel : offLabel;
 
             return string.Format("If (new) {0} {1}{2}{3} {4} {5}", GetSiteName(), offLabel, slash, onLabel, op, stateLabel);

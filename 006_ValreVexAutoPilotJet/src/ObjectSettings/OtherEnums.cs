@@ -130,7 +130,12 @@ namespace ValreVex.AutoPilot.Jet.ObjectSettings
 
 		IfMonth,
 		IfDayOfMonth,
-		SetSiteLimits
+		SetSiteLimits,
+
+		// Other names the Jet engine uses for the objects above.
+		OpenCustomViewWindow = OpenCustomView,
+		CloseCustomViewWindow = CloseCustomView,
+		NativeEmail = SendNativeEmail
 	}
 
 	public enum FlowchartOperator
@@ -138,13 +143,17 @@ namespace ValreVex.AutoPilot.Jet.ObjectSettings
 		Equals,
 		NotEquals,
 		LessThan,
-		GreaterThan
+		GreaterThan,
+
+		EqualTo = Equals
 	}
 
 	public enum FlowchartEqualityOperator
 	{
 		Equals,
-		NotEquals
+		NotEquals,
+
+		Equal = Equals
 	}
 
 	/// <summary>
@@ -186,7 +195,9 @@ namespace ValreVex.AutoPilot.Jet.ObjectSettings
 	public enum MuteState
 	{
 		Muted,
-		Unmuted
+		Unmuted,
+
+		Mute = Muted
 	}
 
 	public enum AlarmSeverity

@@ -19,7 +19,7 @@ namespace ValreVex.AutoPilot.Jet.Engine.ExecutionHelpers
         {
             // Both sides go through JetTime so they are compared at the same minute resolution.
             return Evaluate(JetTime.GetMinuteTime(DateTime.Now),
-                JetTime.GetCurrentCalendarTime(MySettings.Calendar, MySettings.Value));
+                JetTime.GetCurrentCalendarTime(MySettings.Calendar, (FlowchartCalendarTime)MySettings.Value));
         }
     }
 }

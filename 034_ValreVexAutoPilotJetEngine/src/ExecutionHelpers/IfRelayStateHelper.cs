@@ -60,11 +60,11 @@ namespace ValreVex.AutoPilot.Jet.Engine.ExecutionHelpers
                 case CommandRelayState.Off:
                     result = MySettings.Value == RelayState.Off;
                     break;
-                case CommandRelayState.On:
-                    result = MySettings.Value == RelayState.On;
+                case CommandRelayState.Raised:
+                    result = MySettings.Value == RelayState.Raised;
                     break;
-                case CommandRelayState.OneShot:
-                    result = MySettings.Value == RelayState.OneShot;
+                case CommandRelayState.Lowered:
+                    result = MySettings.Value == RelayState.Lowered;
                     break;
             }
 
