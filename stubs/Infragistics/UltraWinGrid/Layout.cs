@@ -321,6 +321,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public bool Exists(string key) { return m_list.Exists(b => b.Key == key); }
 		public int IndexOf(UltraGridBand band) { return m_list.IndexOf(band); }
 		internal UltraGridBand Find(string key) { return m_list.Find(b => b.Key == key); }
+		internal UltraGridBand At(int index) { return m_list[index]; }
 		internal void Add(UltraGridBand band) { band.Layout = m_layout; m_list.Add(band); }
 		public IEnumerator<UltraGridBand> GetEnumerator() { return m_list.GetEnumerator(); }
 		IEnumerator IEnumerable.GetEnumerator() { return m_list.GetEnumerator(); }

@@ -324,7 +324,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private void Source_CellDataUpdated(object sender, CellDataUpdatedEventArgs e) { }
 
 		/// <summary>The root rows (band 0).</summary>
-		public RowsCollection Rows { get { EnsureRows(); return new RowsCollection(m_rootRows, m_layout.Bands.Count > 0 ? m_layout.Bands[0] : null); } }
+		public RowsCollection Rows { get { EnsureRows(); return new RowsCollection(m_rootRows, m_layout.Bands.Count > 0 ? m_layout.Bands.At(0) : null); } }
 
 		public UltraGridRow ActiveRow
 		{
@@ -353,7 +353,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private void AddBand(UltraDataBand dataBand, UltraGridBand parent)
 		{
-			UltraGridBand band = parent == null ? (m_layout.Bands.Count > 0 ? m_layout.Bands[0] : null) : m_layout.Bands.Find(dataBand.Key);
+			UltraGridBand band = parent == null ? (m_layout.Bands.Count > 0 ? m_layout.Bands.At(0) : null) : m_layout.Bands.Find(dataBand.Key);
 			if (band == null)
 			{
 				band = new UltraGridBand(dataBand.Key, -1);
@@ -386,7 +386,7 @@ namespace Infragistics.Win.UltraWinGrid
 			m_rowFor.Clear();
 			m_childRows.Clear();
 			var uds = m_dataSource as UltraDataSource;
-			m_rootRows = uds == null || m_layout.Bands.Count == 0 ? new List<UltraGridRow>() : MakeRows(uds.Rows, m_layout.Bands[0], null, old);
+			m_rootRows = uds == null || m_layout.Bands.Count == 0 ? new List<UltraGridRow>() : MakeRows(uds.Rows, m_layout.Bands.At(0), null, old);
 		}
 
 		private List<UltraGridRow> MakeRows(UltraDataRowsCollection dataRows, UltraGridBand band, UltraGridRow parent, Dictionary<UltraDataRow, UltraGridRow> old)
@@ -478,7 +478,7 @@ namespace Infragistics.Win.UltraWinGrid
 			m_syncing = true;
 			try
 			{
-				UltraGridBand band = m_layout.Bands.Count > 0 ? m_layout.Bands[0] : null;
+				UltraGridBand band = m_layout.Bands.Count > 0 ? m_layout.Bands.At(0) : null;
 				List<UltraGridColumn> cols = band == null ? new List<UltraGridColumn>() : band.GetVisibleColumns();
 				if (!SameColumns(cols))
 				{
@@ -602,7 +602,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private void View_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
 		{
 			if (e.Button != MouseButtons.Left || e.ColumnIndex < 0 || m_layout.Bands.Count == 0) return;
-			UltraGridBand band = m_layout.Bands[0];
+			UltraGridBand band = m_layout.Bands.At(0);
 			HeaderClickAction action = band.Override.HeaderClickAction != HeaderClickAction.Default ? band.Override.HeaderClickAction : m_layout.Override.HeaderClickAction;
 			if (action != HeaderClickAction.SortSingle && action != HeaderClickAction.SortMulti) return;
 			UltraGridColumn col = m_viewColumns[e.ColumnIndex];

@@ -26,8 +26,8 @@ namespace Infragistics.Win
 
 	public class ValueListItemsCollection : List<ValueListItem>
 	{
-		public ValueListItem Add(object dataValue) { var i = new ValueListItem(dataValue); Add(i); return i; }
-		public ValueListItem Add(object dataValue, string displayText) { var i = new ValueListItem(dataValue, displayText); Add(i); return i; }
+		public ValueListItem Add(object dataValue) { var i = new ValueListItem(dataValue); base.Add(i); return i; }
+		public ValueListItem Add(object dataValue, string displayText) { var i = new ValueListItem(dataValue, displayText); base.Add(i); return i; }
 		public ValueListItem ValueListItemFor(object dataValue) { return Find(i => Equals(i.DataValue, dataValue)); }
 	}
 
