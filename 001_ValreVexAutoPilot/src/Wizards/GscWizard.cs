@@ -15,6 +15,7 @@ using ValreVex.AutoPilot.VirtualChannels;
 using ValreVex.RemoteControls.Gsc;
 using ValreVex.RemoteControls.Gsc.IO;
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = System.Windows.Forms.ColumnStyle;
 
 namespace ValreVex.AutoPilot.Wizards
 {

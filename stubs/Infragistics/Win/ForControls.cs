@@ -39,7 +39,7 @@ namespace Infragistics.Win
 		public string Key { get; set; }
 		public ValueListItemsCollection ValueListItems { get; } = new ValueListItemsCollection();
 		public ValueListDisplayStyle DisplayStyle { get; set; }
-		public bool ScaleItemImage { get; set; }
+		public ScaleImage ScaleItemImage { get; set; }
 		/// <summary>The index of the chosen item (-1 for none), for editors that show the list.</summary>
 		public int SelectedIndex { get; set; } = -1;
 		public ValueListItem SelectedItem { get { return SelectedIndex >= 0 && SelectedIndex < ValueListItems.Count ? ValueListItems[SelectedIndex] : null; } }
