@@ -32,7 +32,7 @@ namespace Infragistics.Win
 		ActiveAndHotTracked = 32,
 	}
 
-	public enum AlphaBlendMode { Optimized = 0, Standard, Disabled }
+	public enum AlphaBlendMode { Optimized = 0, Standard, Disabled, OpaqueAlphaOnly }
 
 	/// <summary>Widths of the four borders of an element.</summary>
 	public struct UIElementBorderWidths
@@ -67,22 +67,29 @@ namespace Infragistics.Win
 		private Graphics graphics;
 		private Rectangle invalidRect;
 		private UIElement element;
-		internal AppearanceData appearance;
+		public AppearanceData AppearanceData;
 		private bool usesThemes;
+
+		public UIElementDrawParams(UIElement element, DrawCache drawCache, Rectangle invalidRect, ref AppearanceData appearance,
+			bool drawBorders, bool usesThemes, bool isPrinting)
+			: this(drawCache.Graphics, invalidRect, element)
+		{
+			this.AppearanceData = appearance;
+			this.usesThemes = usesThemes;
+		}
 
 		internal UIElementDrawParams(Graphics graphics, Rectangle invalidRect, UIElement element)
 		{
 			this.graphics = graphics;
 			this.invalidRect = invalidRect;
 			this.element = element;
-			this.appearance = new AppearanceData();
+			this.AppearanceData = new AppearanceData();
 			this.usesThemes = false;
 		}
 
 		public Graphics Graphics { get { return this.graphics; } }
 		public Rectangle InvalidRect { get { return this.invalidRect; } }
 		public UIElement Element { get { return this.element; } }
-		public AppearanceData AppearanceData { get { return this.appearance; } }
 		public bool UsesThemes { get { return this.usesThemes; } }
 
 		public Brush CreateSolidBrush(Color color)
@@ -107,56 +114,61 @@ namespace Infragistics.Win
 
 		public void DrawBorders(UIElementBorderStyle borderStyle, Border3DSide sides, Rectangle rect)
 		{
-			Color c = this.appearance.BorderColor.IsEmpty ? SystemColors.ControlDark : this.appearance.BorderColor;
+			Color c = this.AppearanceData.BorderColor.IsEmpty ? SystemColors.ControlDark : this.AppearanceData.BorderColor;
 			DrawUtility.DrawBorders(this.graphics, rect, borderStyle, sides, c);
 		}
 
 		public void DrawBackColor(Rectangle rect)
 		{
-			DrawUtility.DrawBackColor(this.graphics, rect, ref this.appearance);
+			DrawUtility.DrawBackColor(this.graphics, rect, ref this.AppearanceData);
 		}
 	}
 
-	/// <summary>The child elements of an element.</summary>
-	public class UIElementsCollection : IEnumerable
+	/// <summary>Graphics to draw an element on (drawn straight on the given graphics here).</summary>
+	public class DrawCache : IDisposable
 	{
-		private readonly ArrayList list;
+		private readonly Graphics graphics;
 
-		public UIElementsCollection() : this(4) { }
-
-		public UIElementsCollection(int capacity)
+		public DrawCache(Graphics graphics, UIElement element, AlphaBlendMode alphaBlendMode, bool doubleBuffer)
 		{
-			this.list = new ArrayList(Math.Max(0, capacity));
+			this.graphics = graphics;
 		}
 
-		public int Count { get { return this.list.Count; } }
+		public Graphics Graphics { get { return this.graphics; } }
 
-		public UIElement this[int index] { get { return (UIElement)this.list[index]; } }
+		/// <summary>How far a button's image moves while the button is pressed.</summary>
+		public static Size GetButtonImageOffset(UIElementButtonState state, UIElementButtonStyle style, UIElementButtonType type, bool isVertical)
+		{
+			if ((state & (UIElementButtonState.Pressed | UIElementButtonState.MouseDownAndOver)) != 0
+				&& style != UIElementButtonStyle.Flat && style != UIElementButtonStyle.FlatBorderless && style != UIElementButtonStyle.Office2007)
+				return new Size(1, 1);
+			return Size.Empty;
+		}
 
-		public int Add(UIElement element) { return this.list.Add(element); }
+		public void Dispose() { }
+	}
 
-		public void Insert(int index, UIElement element) { this.list.Insert(index, element); }
+	/// <summary>The child elements of an element.</summary>
+	public class UIElementsCollection : ArrayList
+	{
+		public UIElementsCollection() : base(4) { }
 
-		public void Remove(UIElement element) { this.list.Remove(element); }
+		public UIElementsCollection(int capacity) : base(Math.Max(0, capacity)) { }
 
-		public void RemoveAt(int index) { this.list.RemoveAt(index); }
+		public new UIElement this[int index]
+		{
+			get { return (UIElement)base[index]; }
+			set { base[index] = value; }
+		}
 
-		public int IndexOf(UIElement element) { return this.list.IndexOf(element); }
-
-		public bool Contains(UIElement element) { return this.list.Contains(element); }
-
-		public void Clear() { this.list.Clear(); }
-
-		public UIElement[] All { get { return (UIElement[])this.list.ToArray(typeof(UIElement)); } }
-
-		public IEnumerator GetEnumerator() { return this.All.GetEnumerator(); }
+		public UIElement[] All { get { return (UIElement[])this.ToArray(typeof(UIElement)); } }
 	}
 
 	/// <summary>A rectangle of a control that draws itself and its child elements.</summary>
 	public abstract class UIElement : IDisposable
 	{
 		private UIElement parent;
-		private Rectangle rect;
+		protected Rectangle rectValue;
 		private object primaryContext;
 		private bool childElementsDirty = true;
 		private bool disposed;
@@ -238,6 +250,30 @@ namespace Infragistics.Win
 
 		public object GetContext(Type type) { return this.GetContext(type, false); }
 
+		/// <summary>Whether the context is this element's (or, if asked, an ancestor's) primary context.</summary>
+		public bool HasContext(object context, bool checkParentElementContexts)
+		{
+			for (UIElement e = this; e != null; e = e.parent)
+			{
+				if (e.primaryContext != null && e.primaryContext.Equals(context))
+					return true;
+				if (!checkParentElementContexts)
+					break;
+			}
+			return false;
+		}
+
+		protected void SetParent(UIElement newParent)
+		{
+			this.parent = newParent;
+		}
+
+		/// <summary>The working area of the screen that holds most of the rectangle.</summary>
+		public static Rectangle GetDeskTopWorkArea(Rectangle rect)
+		{
+			return Screen.FromRectangle(rect).WorkingArea;
+		}
+
 		public object GetContext() { return this.primaryContext; }
 
 		public UIElement GetAncestor(Type type)
@@ -268,14 +304,31 @@ namespace Infragistics.Win
 			return null;
 		}
 
-		/// <summary>Takes the first element of the type out of a list of old child elements for reuse.</summary>
-		public static UIElement ExtractExistingElement(UIElementsCollection elements, Type type, bool remove)
+		public static UIElement ExtractExistingElement(ArrayList elements, Type type, bool remove, object context)
 		{
 			if (elements == null)
 				return null;
 			for (int i = 0; i < elements.Count; i++)
 			{
-				UIElement e = elements[i];
+				UIElement e = elements[i] as UIElement;
+				if (e != null && e.GetType() == type && object.Equals(e.primaryContext, context))
+				{
+					if (remove)
+						elements.RemoveAt(i);
+					return e;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>Takes the first element of the type out of a list of old child elements for reuse.</summary>
+		public static UIElement ExtractExistingElement(ArrayList elements, Type type, bool remove)
+		{
+			if (elements == null)
+				return null;
+			for (int i = 0; i < elements.Count; i++)
+			{
+				UIElement e = elements[i] as UIElement;
 				if (e != null && e.GetType() == type)
 				{
 					if (remove)
@@ -294,7 +347,7 @@ namespace Infragistics.Win
 
 		public UIElement ElementFromPoint(Point point, bool ignoreClipping)
 		{
-			if (!this.rect.Contains(point))
+			if (!this.rectValue.Contains(point))
 				return null;
 			if (this.childElementsCollection != null)
 			{
@@ -312,22 +365,22 @@ namespace Infragistics.Win
 
 		#region Layout
 
-		public Rectangle Rect
+		public virtual Rectangle Rect
 		{
-			get { return this.rect; }
+			get { return this.rectValue; }
 			set
 			{
-				if (value == this.rect)
+				if (value == this.rectValue)
 					return;
-				if (value.Size != this.rect.Size)
+				if (value.Size != this.rectValue.Size)
 					this.childElementsDirty = true;
 				else if (this.childElementsCollection != null)
 				{
-					int dx = value.X - this.rect.X, dy = value.Y - this.rect.Y;
+					int dx = value.X - this.rectValue.X, dy = value.Y - this.rectValue.Y;
 					foreach (UIElement child in this.childElementsCollection)
 						child.Offset(dx, dy);
 				}
-				this.rect = value;
+				this.rectValue = value;
 			}
 		}
 
@@ -336,7 +389,7 @@ namespace Infragistics.Win
 			get
 			{
 				UIElementBorderWidths w = this.GetBorderWidths(this.BorderStyle, this.BorderSides);
-				Rectangle r = this.rect;
+				Rectangle r = this.rectValue;
 				r.X += w.Left;
 				r.Y += w.Top;
 				r.Width = Math.Max(0, r.Width - w.Left - w.Right);
@@ -349,7 +402,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				Rectangle r = this.rect;
+				Rectangle r = this.rectValue;
 				if (this.parent != null)
 					r.Intersect(this.parent.ClipRect);
 				return r;
@@ -367,7 +420,7 @@ namespace Infragistics.Win
 
 		public void Offset(int deltaX, int deltaY, bool recursive)
 		{
-			this.rect.Offset(deltaX, deltaY);
+			this.rectValue.Offset(deltaX, deltaY);
 			if (recursive && this.childElementsCollection != null)
 				foreach (UIElement child in this.childElementsCollection)
 					child.Offset(deltaX, deltaY, true);
@@ -436,12 +489,31 @@ namespace Infragistics.Win
 
 		public virtual AppStyling.UIRole UIRole { get { return null; } }
 
+		/// <summary>The application-styling role of the element's control.</summary>
+		public AppStyling.ComponentRole GetComponentRole()
+		{
+			AppStyling.ISupportAppStyling styled = this.Control as AppStyling.ISupportAppStyling;
+			return styled == null ? null : styled.ComponentRole;
+		}
+
 		public virtual bool Enabled
 		{
 			get { return this.parent == null || this.parent.Enabled; }
 		}
 
 		public virtual bool IsElementDrawn { get { return true; } }
+
+		public virtual RightToLeft RightToLeft
+		{
+			get
+			{
+				Control c = this.Control;
+				return c == null ? RightToLeft.No : c.RightToLeft;
+			}
+		}
+
+		/// <summary>Carries out a keyboard action of the element; true when it was done.</summary>
+		protected virtual bool PerformKeyAction(Enum actionCode, bool shift, bool control) { return false; }
 
 		public virtual Cursor Cursor { get { return null; } }
 
@@ -479,7 +551,7 @@ namespace Infragistics.Win
 		{
 			Control c = this.Control;
 			if (c != null && !c.IsDisposed)
-				c.Invalidate(this.rect);
+				c.Invalidate(this.rectValue);
 		}
 
 		public void Invalidate(bool invalidateChildren)
@@ -487,21 +559,57 @@ namespace Infragistics.Win
 			this.Invalidate();
 		}
 
+		private bool isDrawing;
+
+		/// <summary>True while the element is being drawn.</summary>
+		public bool IsDrawing { get { return this.isDrawing; } }
+
+		/// <summary>True while this element holds the mouse capture of its control.</summary>
+		public bool HasCapture
+		{
+			get
+			{
+				ControlUIElementBase c = this.ControlElement;
+				return c != null && c.CaptureElement == this;
+			}
+		}
+
+		/// <summary>Lays out and draws the element and its children on the graphics.</summary>
+		public void Draw(Graphics graphics, Rectangle invalidRect, bool doubleBuffer, AlphaBlendMode alphaBlendMode)
+		{
+			this.VerifyChildElements(true);
+			this.DrawElement(graphics, invalidRect);
+		}
+
 		/// <summary>Draws the element and its children on the graphics.</summary>
 		public void DrawElement(Graphics graphics, Rectangle invalidRect)
 		{
-			if (!this.IsElementDrawn || this.rect.Width <= 0 || this.rect.Height <= 0)
+			bool wasDrawing = this.isDrawing;
+			this.isDrawing = true;
+			try
+			{
+				this.DrawElementCore(graphics, invalidRect);
+			}
+			finally
+			{
+				this.isDrawing = wasDrawing;
+			}
+		}
+
+		private void DrawElementCore(Graphics graphics, Rectangle invalidRect)
+		{
+			if (!this.IsElementDrawn || this.rectValue.Width <= 0 || this.rectValue.Height <= 0)
 				return;
-			if (!invalidRect.IsEmpty && !invalidRect.IntersectsWith(this.rect))
+			if (!invalidRect.IsEmpty && !invalidRect.IntersectsWith(this.rectValue))
 				return;
 			UIElementDrawParams drawParams = new UIElementDrawParams(graphics, invalidRect, this);
 			AppearancePropFlags requested = AppearancePropFlags.AllRender;
-			this.InitAppearance(ref drawParams.appearance, ref requested);
+			this.InitAppearance(ref drawParams.AppearanceData, ref requested);
 			Region oldClip = null;
 			if (this.ClipSelf)
 			{
 				oldClip = graphics.Clip;
-				graphics.SetClip(this.rect, CombineMode.Intersect);
+				graphics.SetClip(this.rectValue, CombineMode.Intersect);
 			}
 			try
 			{
@@ -526,21 +634,21 @@ namespace Infragistics.Win
 
 		protected virtual void DrawBackColor(ref UIElementDrawParams drawParams)
 		{
-			drawParams.DrawBackColor(this.rect);
+			drawParams.DrawBackColor(this.rectValue);
 		}
 
 		protected virtual void DrawImageBackground(ref UIElementDrawParams drawParams)
 		{
-			Image img = drawParams.appearance.ImageBackground;
+			Image img = drawParams.AppearanceData.ImageBackground;
 			if (img != null)
-				drawParams.Graphics.DrawImage(img, this.rect);
+				drawParams.Graphics.DrawImage(img, this.rectValue);
 		}
 
 		protected virtual void DrawBorders(ref UIElementDrawParams drawParams)
 		{
 			UIElementBorderStyle style = this.BorderStyle;
 			if (style != UIElementBorderStyle.None && style != UIElementBorderStyle.Default)
-				drawParams.DrawBorders(style, this.BorderSides, this.rect);
+				drawParams.DrawBorders(style, this.BorderSides, this.rectValue);
 		}
 
 		protected virtual void DrawImage(ref UIElementDrawParams drawParams) { }
@@ -580,7 +688,7 @@ namespace Infragistics.Win
 
 		public virtual bool Adjustable { get { return false; } }
 
-		public virtual bool PointInAdjustableArea(Point point) { return this.Adjustable && this.rect.Contains(point); }
+		public virtual bool PointInAdjustableArea(Point point) { return this.Adjustable && this.rectValue.Contains(point); }
 
 		public virtual Cursor GetAdjustableCursor(Point point) { return null; }
 
