@@ -100,7 +100,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			int index = m_list.Count;
 			if (s != null && s.ItemSort != ItemSortType.None)
 			{
-				IComparer cmp = s.ItemSortComparer ?? Comparer<string>.Create((a, b) => string.Compare(a, b, StringComparison.CurrentCultureIgnoreCase)) as IComparer;
 				index = 0;
 				while (index < m_list.Count)
 				{

@@ -272,7 +272,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			object tag = box.Tag;
 			box.Tag = null;
 			box.Items.Clear();
-			foreach (ValueListItem i in m_valueList.ValueListItems) box.Items.Add(i.DisplayText);
+			foreach (ValueListItem i in ValueList.ValueListItems) box.Items.Add(i.DisplayText);
 			box.SelectedIndex = SelectedIndex;
 			box.Tag = tag;
 		}
