@@ -21,9 +21,15 @@ namespace ValreVex.Tests
             form.Controls.Add(top);
             manager.BeginInit();
             manager.DockWithinContainer = form;
-            var toolbar = new UltraToolbar("Main");
+            var menuBar = new UltraToolbar("MainMenu") { IsMainMenuBar = true };
+            menuBar.NonInheritedTools.AddRange(new ToolBase[] { new PopupMenuTool("Tools") });
+            var toolbar = new UltraToolbar("Main") { DockedRow = 1 };
             toolbar.NonInheritedTools.AddRange(new ToolBase[] { new ButtonTool("Run"), new StateButtonTool("ShowCleared", "") });
-            manager.Toolbars.AddRange(new[] { toolbar });
+            manager.Toolbars.AddRange(new[] { menuBar, toolbar });
+            var tools = new PopupMenuTool("Tools");
+            tools.SharedPropsInternal.Caption = "&Tools";
+            tools.Tools.AddRange(new ToolBase[] { new ButtonTool("Run") });
+            manager.Tools.Add(tools);
             var run = new ButtonTool("Run");
             run.SharedPropsInternal.Caption = "&Run";
             var show = new StateButtonTool("ShowCleared", "");
@@ -35,7 +41,7 @@ namespace ValreVex.Tests
 
         private static ToolStripItem ItemFor(UltraToolbarsDockArea area, string caption)
         {
-            return area.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.Text == caption);
+            return area.Controls.OfType<ToolStrip>().Where(s => !(s is MenuStrip)).SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.Text == caption);
         }
 
         [Fact]
@@ -50,6 +56,12 @@ namespace ValreVex.Tests
 
                 ItemFor(top, "&Run").PerformClick();
                 Assert.Equal(new[] { "Run" }, keys);
+
+                // The same tool in a menu of the main menu bar reaches the handler with the same key.
+                var menu = (ToolStripMenuItem)top.Controls.OfType<MenuStrip>().Single().Items[0];
+                Assert.Equal("&Tools", menu.Text);
+                menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "&Run").PerformClick();
+                Assert.Equal(new[] { "Run", "Run" }, keys);
 
                 // A handler's Toggle disables the tool through the manager; the button on the toolbar follows.
                 manager.Tools["Run"].SharedProps.Enabled = false;

@@ -123,6 +123,18 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (m != null) m.RaiseToolClick(this);
 		}
 
+		/// <summary>Removes menu entries (and those below them) from the tools that keep them up to date.</summary>
+		internal static void Release(ToolStripItemCollection items)
+		{
+			foreach (ToolStripItem item in items)
+			{
+				var tool = item.Tag as ToolBase;
+				if (tool != null) tool.Root.m_items.Remove(item);
+				if (item is ToolStripDropDownItem dd) Release(dd.DropDownItems);
+			}
+			items.Clear();
+		}
+
 		internal void RefreshItems()
 		{
 			foreach (ToolStripItem item in m_items.ToArray()) UpdateItem(item);
@@ -294,12 +306,17 @@ namespace Infragistics.Win.UltraWinToolbars
 		protected override ToolStripItem CreateItemCore(bool inMenu)
 		{
 			ToolStripDropDownItem item = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
-			item.DropDownItems.Add(new ToolStripSeparator());
+			// the entries are made at once, so that their shortcut keys work before the menu is first opened
+			var root = (PopupMenuTool)Root;
+			root.FillMenu(item.DropDownItems);
+			int filledWith = root.Tools.Count;
 			item.DropDownOpening += delegate
 			{
 				ToolbarsManager?.RaiseBeforeToolDropdown(this);
-				item.DropDownItems.Clear();
-				((PopupMenuTool)Root).FillMenu(item.DropDownItems);
+				if (root.Tools.Count == filledWith) return;
+				ToolBase.Release(item.DropDownItems);
+				root.FillMenu(item.DropDownItems);
+				filledWith = root.Tools.Count;
 			};
 			return item;
 		}

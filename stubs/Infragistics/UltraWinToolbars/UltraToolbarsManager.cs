@@ -211,7 +211,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			RaiseBeforeToolDropdown(popup);
 			var menu = new ContextMenuStrip();
 			popup.FillMenu(menu.Items);
-			menu.Closed += delegate { menu.BeginInvoke((MethodInvoker)menu.Dispose); };
+			menu.Closed += delegate { menu.BeginInvoke((MethodInvoker)delegate { ToolBase.Release(menu.Items); menu.Dispose(); }); };
 			return menu;
 		}
 
@@ -266,7 +266,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal void ClearStrips()
 		{
-			foreach (ToolStrip s in m_strips) { Controls.Remove(s); s.Dispose(); }
+			foreach (ToolStrip s in m_strips) { ToolBase.Release(s.Items); Controls.Remove(s); s.Dispose(); }
 			m_strips.Clear();
 		}
 
