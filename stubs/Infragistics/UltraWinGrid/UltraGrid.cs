@@ -125,6 +125,8 @@ namespace Infragistics.Win.UltraWinGrid
 			Grid = grid; Band = band; ListObject = data; ParentRow = parent;
 			Cells = new CellsCollection(this);
 			ChildBands = new ChildBandsCollection(this);
+			// colours set on a row (alarm states) show at once
+			Appearance.SubObjectPropChanged += delegate { Grid.InvalidateView(); };
 		}
 		internal UltraGrid Grid { get; }
 		public UltraGridBand Band { get; }
@@ -280,6 +282,8 @@ namespace Infragistics.Win.UltraWinGrid
 			m_view.CellContentClick += View_CellContentClick;
 			m_view.CellMouseUp += (s, e) => OnMouseUp(new MouseEventArgs(e.Button, e.Clicks, e.X + CellOrigin(e).X, e.Y + CellOrigin(e).Y, e.Delta));
 			m_view.DataError += (s, e) => e.ThrowException = false;
+			m_view.ColumnWidthChanged += View_ColumnWidthChanged;
+			m_view.ColumnDisplayIndexChanged += View_ColumnDisplayIndexChanged;
 			Controls.Add(m_view);
 		}
 
@@ -496,9 +500,12 @@ namespace Infragistics.Win.UltraWinGrid
 					}
 					m_viewColumns = cols;
 				}
+				AllowColMoving moving = band == null || band.Override.AllowColMoving == AllowColMoving.Default ? m_layout.Override.AllowColMoving : band.Override.AllowColMoving;
+				m_view.AllowUserToOrderColumns = moving != AllowColMoving.NotAllowed;
 				for (int i = 0; i < cols.Count; i++)
 				{
 					m_view.Columns[i].HeaderText = cols[i].Header.Caption;
+					if (m_layout.AutoFitStyle != AutoFitStyle.ResizeAllColumns && m_view.Columns[i].Width != Math.Max(cols[i].Width, 5)) m_view.Columns[i].Width = Math.Max(cols[i].Width, 5);
 					m_view.Columns[i].HeaderCell.SortGlyphDirection = !band.SortedColumns.Contains(cols[i]) ? SortOrder.None : cols[i].SortIndicator == SortIndicator.Descending ? SortOrder.Descending : SortOrder.Ascending;
 				}
 				m_view.AutoSizeColumnsMode = m_layout.AutoFitStyle == AutoFitStyle.ResizeAllColumns ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
@@ -559,6 +566,28 @@ namespace Infragistics.Win.UltraWinGrid
 				bool sel = r != null && Selected.Rows.Contains(r);
 				if (vr.Selected != sel) vr.Selected = sel;
 			}
+		}
+
+		private void View_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
+		{
+			if (m_syncing || e.Column.Index >= m_viewColumns.Count) return;
+			m_syncing = true;
+			try { m_viewColumns[e.Column.Index].Width = e.Column.Width; } finally { m_syncing = false; }
+			AfterColPosChanged?.Invoke(this, new AfterColPosChangedEventArgs(PosChanged.Sized, new[] { m_viewColumns[e.Column.Index].Header }));
+		}
+
+		/// <summary>A column dragged to another place of the view takes that place among the band's headers.</summary>
+		private void View_ColumnDisplayIndexChanged(object sender, DataGridViewColumnEventArgs e)
+		{
+			if (m_syncing || e.Column.Index >= m_viewColumns.Count) return;
+			m_syncing = true;
+			try
+			{
+				foreach (DataGridViewColumn vc in m_view.Columns)
+					if (vc.Index < m_viewColumns.Count) m_viewColumns[vc.Index].Header.VisiblePosition = vc.DisplayIndex;
+			}
+			finally { m_syncing = false; }
+			AfterColPosChanged?.Invoke(this, new AfterColPosChangedEventArgs(PosChanged.Moved, new[] { m_viewColumns[e.Column.Index].Header }));
 		}
 
 		private void View_SelectionChanged(object sender, EventArgs e)

@@ -74,8 +74,10 @@ namespace Infragistics.Win.UltraWinTree
 			Key = key;
 			m_text = text ?? "";
 			Nodes = new TreeNodesCollection(this);
-			LeftImages.Changed += delegate { UpdateView(); };
+			m_leftImages.Changed += delegate { UpdateView(); };
 		}
+
+		private ImagesCollection m_leftImages = new ImagesCollection(), m_rightImages = new ImagesCollection();
 
 		public string Key { get; set; }
 		public object Tag { get; set; }
@@ -86,8 +88,8 @@ namespace Infragistics.Win.UltraWinTree
 		internal TreeNodesCollection ParentCollection { get; set; }
 		public UltraTree Control { get { return ParentCollection?.Tree; } }
 		public Override Override { get; } = new Override();
-		public ImagesCollection LeftImages { get; } = new ImagesCollection();
-		public ImagesCollection RightImages { get; } = new ImagesCollection();
+		public ImagesCollection LeftImages { get { return m_leftImages; } }
+		public ImagesCollection RightImages { get { return m_rightImages; } }
 		public Appearance Appearance { get; set; }
 		public int Index { get { return ParentCollection == null ? -1 : ParentCollection.IndexOf(this); } }
 		public int Level { get { return Parent == null ? 0 : Parent.Level + 1; } }
@@ -171,6 +173,11 @@ namespace Infragistics.Win.UltraWinTree
 			copy.View = null;
 			copy.ParentCollection = null;
 			copy.m_selected = false;
+			copy.m_leftImages = new ImagesCollection();
+			copy.m_rightImages = new ImagesCollection();
+			foreach (object image in m_leftImages) copy.m_leftImages.Add(image);
+			foreach (object image in m_rightImages) copy.m_rightImages.Add(image);
+			copy.m_leftImages.Changed += delegate { copy.UpdateView(); };
 			copy.Nodes = new TreeNodesCollection(copy);
 			copy.Nodes.Override.Sort = Nodes.Override.Sort;
 			copy.Nodes.Override.SortComparer = Nodes.Override.SortComparer;
@@ -257,7 +264,7 @@ namespace Infragistics.Win.UltraWinTree
 		{
 			UltraTreeNode node = m_nodes[index];
 			UltraTree tree = Tree;
-			if (tree != null) tree.Detach(node);
+			if (tree != null) tree.Detach(node, true);
 			m_nodes.RemoveAt(index);
 			node.ParentCollection = null;
 		}
@@ -296,7 +303,7 @@ namespace Infragistics.Win.UltraWinTree
 			if (same) return;
 			UltraTree tree = Tree;
 			var all = new List<UltraTreeNode>(m_nodes);
-			foreach (var n in all) { if (tree != null) tree.Detach(n); }
+			foreach (var n in all) { if (tree != null) tree.Detach(n, false); }
 			m_nodes.Clear();
 			foreach (var kv in keyed)
 			{
@@ -408,10 +415,11 @@ namespace Infragistics.Win.UltraWinTree
 			if (node.Selected) { m_selected.Add(node); SelectView(node); }
 		}
 
-		internal void Detach(UltraTreeNode node)
+		/// <summary>Takes the TreeNodes of a node and its descendants out of the view; a node that leaves the tree is unselected.</summary>
+		internal void Detach(UltraTreeNode node, bool leaving)
 		{
-			foreach (UltraTreeNode child in node.Nodes) Detach(child);
-			if (m_selected.Remove(node)) node.SetSelectedFlag(false);
+			foreach (UltraTreeNode child in node.Nodes) Detach(child, leaving);
+			if (m_selected.Remove(node) && leaving) node.SetSelectedFlag(false);
 			if (node.View != null) { node.View.Remove(); node.View = null; }
 		}
 
