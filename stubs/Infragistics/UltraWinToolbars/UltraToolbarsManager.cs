@@ -136,6 +136,14 @@ namespace Infragistics.Win.UltraWinToolbars
 		public SaveSettingsFormat SaveSettingsFormat { get; set; }
 		public bool Enabled { get; set; } = true;
 
+		private bool m_visible = true;
+		/// <summary>Shows or hides every toolbar of the manager (with the areas that hold them).</summary>
+		public bool Visible
+		{
+			get { return m_visible; }
+			set { m_visible = value; foreach (UltraToolbarsDockArea area in m_dockAreas) area.Visible = value; }
+		}
+
 		public event ToolClickEventHandler ToolClick;
 		public event ToolEventHandler ToolValueChanged;
 		public event BeforeToolDropdownEventHandler BeforeToolDropdown;
@@ -186,7 +194,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			UltraToolbarsDockArea area = m_dockAreas.Find(a => a.DockedPosition == position);
 			if (area == null)
 			{
-				area = new UltraToolbarsDockArea { DockedPosition = position };
+				area = new UltraToolbarsDockArea { DockedPosition = position, Visible = m_visible };
 				m_dockAreas.Add(area);
 				area.ToolbarsManager = this;
 				m_container.Controls.Add(area);
