@@ -144,6 +144,7 @@ namespace ValreVex.Tests
                 grid.DisplayLayout.Bands[0].SortedColumns.Add("Priority", true);
 
                 Assert.Equal(new object[] { "high", "low" }, grid.Rows.Select(r => r.Cells["Name"].Value));
+                grid.CreateControl();
                 DataGridView view = grid.Controls.OfType<DataGridView>().Single();
                 Assert.Equal(2, view.Rows.Count);
                 Assert.Equal("high", view.Rows[0].Cells["Name"].Value);
@@ -157,6 +158,7 @@ namespace ValreVex.Tests
                 data.Rows.Remove(high);
                 Assert.Single(grid.Rows);
                 Assert.Equal(0, grid.Selected.Rows.Count);
+                Application.DoEvents();
                 Assert.Single(view.Rows.Cast<DataGridViewRow>());
             }
         }

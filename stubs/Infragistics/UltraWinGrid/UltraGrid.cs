@@ -254,7 +254,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private readonly UltraGridLayout m_layout;
 		private object m_dataSource;
 		private bool m_rowsDirty = true, m_viewPending, m_syncing, m_initialized;
-		private int m_updateLevel;
+		private int m_updateLevel, m_initLevel;
 		private List<UltraGridRow> m_rootRows = new List<UltraGridRow>();
 		private readonly Dictionary<UltraDataRow, UltraGridRow> m_rowFor = new Dictionary<UltraDataRow, UltraGridRow>();
 		private readonly Dictionary<UltraGridRow, Dictionary<UltraGridBand, List<UltraGridRow>>> m_childRows = new Dictionary<UltraGridRow, Dictionary<UltraGridBand, List<UltraGridRow>>>();
@@ -322,7 +322,8 @@ namespace Infragistics.Win.UltraWinGrid
 		public void UpdateData() { if (m_view.IsCurrentCellInEditMode) m_view.EndEdit(); }
 		public void BeginUpdate() { m_updateLevel++; }
 		public void EndUpdate() { if (m_updateLevel > 0) m_updateLevel--; if (m_updateLevel == 0) InvalidateView(); }
-		public override void EndInit() { base.EndInit(); InvalidateRows(); }
+		public override void BeginInit() { base.BeginInit(); m_initLevel++; }
+		public override void EndInit() { base.EndInit(); if (m_initLevel > 0) m_initLevel--; InvalidateRows(); }
 
 		private void Source_DataChanged(object sender, EventArgs e) { InvalidateRows(); }
 		private void Source_CellDataUpdated(object sender, CellDataUpdatedEventArgs e) { }
@@ -458,16 +459,21 @@ namespace Infragistics.Win.UltraWinGrid
 
 		// ---- the view ----
 
+		/// <summary>
+		/// Shows the rows again once the grid is shown (and not while it is being initialised or updated), so
+		/// the form's InitializeLayout handler is attached before the layout is first made.
+		/// </summary>
 		internal void InvalidateView()
 		{
-			if (m_updateLevel > 0) return;
-			if (IsHandleCreated && !IsDisposed)
-			{
-				if (m_viewPending) return;
-				m_viewPending = true;
-				BeginInvoke((MethodInvoker)delegate { m_viewPending = false; RefreshView(); });
-			}
-			else RefreshView();
+			if (m_updateLevel > 0 || m_initLevel > 0 || !IsHandleCreated || IsDisposed || m_viewPending) return;
+			m_viewPending = true;
+			BeginInvoke((MethodInvoker)delegate { m_viewPending = false; RefreshView(); });
+		}
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			RefreshView();
 		}
 
 		public override void Refresh() { RefreshView(); base.Refresh(); }
