@@ -349,7 +349,7 @@ namespace Infragistics.Win.UltraWinGrid
 			var uds = m_dataSource as UltraDataSource;
 			if (uds == null) return;
 			AddBand(uds.Band, null);
-			if (!m_initialized)
+			if (!m_initialized && m_initLevel == 0)
 			{
 				m_initialized = true;
 				InitializeLayout?.Invoke(this, new InitializeLayoutEventArgs(m_layout));
