@@ -3,20 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using Infragistics.Documents.Reports.Graphics;
-using Infragistics.Documents.Reports.IO;
-using Infragistics.Documents.Reports.Layout.Grid;
-using Infragistics.Documents.Reports.Layout.Table;
-using Infragistics.Documents.Reports.Localization;
 using Infragistics.Documents.Reports.Report;
-using Infragistics.Documents.Reports.Report.Buffer;
-using Infragistics.Documents.Reports.Report.Document;
 using Infragistics.Documents.Reports.Report.Flow;
 using Infragistics.Documents.Reports.Report.Grid;
 using Infragistics.Documents.Reports.Report.IO.XML;
-using Infragistics.Documents.Reports.Report.IO.XML.Loader;
 using Infragistics.Documents.Reports.Report.List;
-using Infragistics.Documents.Reports.Report.QueryPattern;
-using Infragistics.Documents.Reports.Report.QueryProcessor;
 using Infragistics.Documents.Reports.Report.Section;
 using Infragistics.Documents.Reports.Report.Table;
 using Infragistics.Documents.Reports.Report.Text;
@@ -25,6 +16,8 @@ using Infragistics.Documents.Reports.Utils;
 
 namespace Infragistics.Documents.Reports.Report.IO.XML
 {
+    using Image = Infragistics.Documents.Reports.Graphics.Image;
+    using Metafile = Infragistics.Documents.Reports.Graphics.Metafile;
     /// <summary>
     /// The reader class.
     /// </summary>
@@ -142,7 +135,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
             return (value != null) ? Convert.ToDateTime(value, Converter.DateTimeFormatInfo) : defaultValue;
         }
 
-        private Graphics.Color GetAttribute(string name, Graphics.Color defaultValue)
+        private Graphics.Color GetColorAttribute(string name, Graphics.Color defaultValue)
         {
             // XmlReader.GetAttribute returns null for an absent attribute, which selects the
             // default.
@@ -393,7 +386,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
             return null;
         }
 
-        private static ContentAlignment GetContentAlignment(string category, PropertyCollection properties)
+        private ContentAlignment GetContentAlignment(string category, PropertyCollection properties)
         {
             category += ".";
             // Either key alone creates an alignment. The missing one defaults to Left or Top.
@@ -527,7 +520,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
             return result;
         }
 
-        private static HorizontalMargins GetHorizontalMargins(string category, PropertyCollection properties)
+        private HorizontalMargins GetHorizontalMargins(string category, PropertyCollection properties)
         {
             category += ".";
             // Either side creates the margins, and the other one is zero.
@@ -568,7 +561,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
             return result;
         }
 
-        private static Indents GetIndents(string category, PropertyCollection properties)
+        private Indents GetIndents(string category, PropertyCollection properties)
         {
             category += ".";
             // Any one side creates the object, and the unspecified sides are zero. For example,
@@ -641,7 +634,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
             return result;
         }
 
-        private static Paddings GetPaddings(string category, PropertyCollection properties)
+        private Paddings GetPaddings(string category, PropertyCollection properties)
         {
             category += ".";
             if (properties.ContainsKey(category + "Left") || properties.ContainsKey(category + "Right") || properties.ContainsKey(category + "Top") || properties.ContainsKey(category + "Bottom"))
@@ -668,7 +661,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
             return null;
         }
 
-        private static PageSize GetPageSize(string category, PropertyCollection properties)
+        private PageSize GetPageSize(string category, PropertyCollection properties)
         {
             category += ".";
             if (properties.ContainsKey(category + "Width") || properties.ContainsKey(category + "Height"))
@@ -751,7 +744,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
             return new Rectangle(x, y, width, height);
         }
 
-        private static Margins GetMargins(string category, PropertyCollection properties)
+        private Margins GetMargins(string category, PropertyCollection properties)
         {
             category += ".";
             if (properties.ContainsKey(category + "Left") || properties.ContainsKey(category + "Right") || properties.ContainsKey(category + "Top") || properties.ContainsKey(category + "Bottom"))
