@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;
+using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.ThemedWindow;
 
 namespace Infragistics.Win.UltraWinDock
