@@ -184,7 +184,7 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
         /// <exception cref="NotConnectedException">Thrown if the <see cref="ConnectionBase{TProcessor,TPacket,BaseType}.State"/> is not <see cref="ConnectionState.Connected"/> when the message is attempted to be queued.</exception>
         public AckResponse SendSynchronously(IArcMessage message, TimeSpan maxWait)
         {
-            return SendSynchronously(message, ArcUnitNumber.None, maxWait);
+            return SendSynchronously(message, ArcUnitNumber.Plus, maxWait);
         }
 
         /// <summary>
@@ -199,7 +199,7 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
         /// <exception cref="NotConnectedException">Thrown if the <see cref="ConnectionBase{TProcessor,TPacket,BaseType}.State"/> is not <see cref="ConnectionState.Connected"/> when the message is attempted to be queued.</exception>
         public AckResponse SendSynchronously(IArcMessage message, ArcUnitNumber arcUnitNumber, TimeSpan maxWait)
         {
-            var timeout = new Timeout(maxWait);
+            var timeout = new ValreVex.Core.Timeout(maxWait);
             MessageData data;
 
             // LeaveInQueue keeps the entry in the queue after its ack arrives. MarkMessageAsAcked
@@ -257,9 +257,9 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
                 throw new ArgumentNullException("message");
 
             MessageQueueBehavior behavior;
-            // Only AckRequired messages wait for an ack before being dropped. All others are
+            // Only SetParameter messages wait for an ack before being dropped. All others are
             // removed after their first send.
-            if (message.MessageType == ArcMessageType.AckRequired)
+            if (message.MessageType == ArcMessageType.SetParameter)
                 behavior = MessageQueueBehavior.PurgeOnAck;
             else
                 behavior = MessageQueueBehavior.PurgeOnSend;
@@ -361,7 +361,7 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
                 // already count as traffic.
                 if (DateTime.Now - LastSend > KeepAliveRate && MessageQueue.Count == 0 && KeepAlive)
                 {
-                    QueueMessage(new ArcMessage(ArcMessageType.Null), ArcUnitNumber.None);
+                    QueueMessage(new ArcMessage(ArcMessageType.NoOP), ArcUnitNumber.Plus);
                 }
             }
             catch (NotConnectedException)
@@ -422,7 +422,7 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
 
                 foreach (IArcMessage message in packet.Messages)
                 {
-                    if (message.MessageType == ArcMessageType.AckNak)
+                    if (message.MessageType == ArcMessageType.Ack)
                     {
                         foreach (AckValue value in ((MsgAck)message).Data)
                         {
@@ -434,7 +434,7 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
                                 // Refusals are reported for every behavior. A refused LeaveInQueue
                                 // message is still marked Acked, so SendSynchronously returns the
                                 // refusal response instead of throwing.
-                                if (value.AckResponse.Code != AckCode.Success)
+                                if (value.AckResponse.Code != AckCode.NoError)
                                     OnMessageRefused(new MessageRefusedEventArgs(value.AckResponse.Code, data.Message.MessageType, data.ArcUnitNumber));
 
                                 if (data.Behavior == MessageQueueBehavior.LeaveInQueue)

@@ -257,10 +257,10 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
                 {
                     if (message.ArcUnitNumber == siteLetter && message.IsReadyToSend(maxResponseTime))
                     {
-                        // Without a security key or nonce, only the setup and RR initiation
-                        // messages are sent. Other ready messages wait in the queue, and their
+                        // Without a security key or nonce, only the secure-connection, user-key and
+                        // ARC ping messages are sent. Other ready messages wait in the queue, and their
                         // SendCount is not increased.
-                        if ((token.KeyValue != 0) || (token.Nonce != null) || (message.Message.MessageType == ArcMessageType.SetupMessageDataA) || (message.Message.MessageType == ArcMessageType.SetupMessageDataB) || (message.Message.MessageType == ArcMessageType.RRInitiation) || (message.Message.MessageType == ArcMessageType.RRInitiationAck))
+                        if ((token.KeyValue != 0) || (token.Nonce != null) || (message.Message.MessageType == ArcMessageType.RequestSecureTcp) || (message.Message.MessageType == ArcMessageType.RequestUserKey) || (message.Message.MessageType == ArcMessageType.RequestArcPing) || (message.Message.MessageType == ArcMessageType.ArcPing))
                         {
                             // With the default of 2 attempts, a message goes out at most twice. On
                             // the next due flush it is marked failed and reported.
@@ -403,10 +403,10 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
             if (newMessage == null)
                 throw new ArgumentNullException("newMessage");
 
-            // Only an Outputs and Inputs subscribe pair counts as a conflict, in either order. Two
+            // Only a real-time subscribe and unsubscribe pair counts as a conflict, in either order. Two
             // subscriptions of the same type never do.
-            return (newMessage.MessageType == ArcMessageType.OutputsSubscribe && ContainsMessageType(ArcMessageType.InputsSubscribe))
-                || (newMessage.MessageType == ArcMessageType.InputsSubscribe && ContainsMessageType(ArcMessageType.OutputsSubscribe));
+            return (newMessage.MessageType == ArcMessageType.UnsubscribeRealTime && ContainsMessageType(ArcMessageType.SubscribeRealTime))
+                || (newMessage.MessageType == ArcMessageType.SubscribeRealTime && ContainsMessageType(ArcMessageType.UnsubscribeRealTime));
         }
     }
 

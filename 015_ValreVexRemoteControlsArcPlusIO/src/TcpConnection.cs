@@ -36,7 +36,7 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
         public override void EnableEncryption(string password, byte[] nonce, byte[] salt)
         {
             // generate key
-            Key = PasswordHash.ArgonHashBinary(Encoding.ASCII.GetBytes(password), salt, 3, 8192, 32, PasswordHash.ArgonAlgorithm.Argon2id13);
+            Key = PasswordHash.ArgonHashBinary(Encoding.ASCII.GetBytes(password), salt, 3, 8192, 32, PasswordHash.ArgonAlgorithm.Argon_2ID13);
 
 
             // enable decryption
@@ -128,13 +128,13 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
 
         public virtual void RequestFileDownload(String Filename)
         {
-            QueueMessage(new MsgRequestFileDownload(Filename));
+            QueueMessage(new MsgRequestFileDownload(Filename), ArcUnitNumber.Plus);
             FlushQueue();
             m_assembler.ReceiveFile(this);
         }
         public void RequestFileUpload(String Filename, int Length)
         {
-            QueueMessage(new MsgRequestFileUpload(Filename, Length));
+            QueueMessage(new MsgRequestFileUpload(Filename, Length), ArcUnitNumber.Plus);
             FlushQueue();
         }
         public void SendFirmware(byte[] buffer)
@@ -319,7 +319,7 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
             }
         }
 
-        protected override void DataProcessor_DataReceived(object sender, DataReceivedEventArgs e)
+        protected override void DataProcessor_DataReceived(object sender, ValreVex.Core.IO.DataReceivedEventArgs e)
         {
             if (e == null) { throw new ArgumentNullException("e"); }
             m_assembler.ReadData(e.GetData());

@@ -72,7 +72,7 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
             }
         }
 
-        protected override void DataProcessor_DataReceived(object sender, DataReceivedEventArgs e)
+        protected override void DataProcessor_DataReceived(object sender, ValreVex.Core.IO.DataReceivedEventArgs e)
         {
             if (e == null) { throw new ArgumentNullException("e"); }
             m_assembler.ReadData(e.GetData());

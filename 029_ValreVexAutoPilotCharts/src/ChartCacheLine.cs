@@ -184,8 +184,8 @@ namespace ValreVex.AutoPilot.Charts
             {
                 case ChartSourceType.Meter:
                 case ChartSourceType.Status:
-                    if (this.Channel.MyUnit.MySite.SiteConnectionState == SiteConnectionState.Online ||
-                        this.Channel.MyUnit.MySite.SiteConnectionState == SiteConnectionState.ReceivingInitialData)
+                    if (this.Channel.MyUnit.MySite.SiteConnectionState == SiteConnectionState.Connected ||
+                        this.Channel.MyUnit.MySite.SiteConnectionState == SiteConnectionState.PollConnected)
                     {
                         if (Channel.Online)
                         {

@@ -524,8 +524,8 @@ namespace ValreVex.RemoteControls.ObjectModel
                 for (int i = 0; i < this.Count; i++)
                 {
 
-                    // Meter and event alarms match a meter lookup, and status alarms match a
-                    // status lookup. Other types never match.
+                    // Meter (high and low limit) alarms match a meter lookup, and status alarms
+                    // match a status lookup. Other types never match.
                     DateTime inactivetime = this[i].InactiveTime;
                     int ptr = this[i].Channel;
                     bool isMeterAlarm = false;
@@ -533,8 +533,8 @@ namespace ValreVex.RemoteControls.ObjectModel
                     AlarmType alarmtype = this[i].AlarmType;
                     switch (alarmtype)
                     {
-                        case AlarmType.MeterAlarm:
-                        case AlarmType.EventAlarm:
+                        case AlarmType.HighLimit:
+                        case AlarmType.LowLimit:
                             isMeterAlarm = true;
                             break;
                         case AlarmType.Status:

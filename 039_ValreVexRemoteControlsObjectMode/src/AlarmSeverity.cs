@@ -12,6 +12,10 @@ namespace ValreVex.RemoteControls.ObjectModel
         /// <summary>
         /// Alarm is critical.
         /// </summary>
-        Critical
+        Critical,
+        /// <summary>
+        /// Alarm raised by a reset; counted with the critical ones.
+        /// </summary>
+        Reset
     }
 }

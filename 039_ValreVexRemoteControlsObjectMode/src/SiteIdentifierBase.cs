@@ -49,11 +49,11 @@ namespace ValreVex.RemoteControls.ObjectModel
 							result = SiteIdentificationResult.UnknownUnitId;
 							return site;
 						}
-						// Only a Disconnected site counts as UnitFound. In any other state
+						// Only a NotConnected site counts as UnitFound. In any other state
 						// AlreadyConnected is reported, but the site is still returned.
 						switch (site.SiteConnectionState)
 						{
-							case SiteConnectionState.Disconnected:
+							case SiteConnectionState.NotConnected:
 								result = SiteIdentificationResult.UnitFound;
 							  break;
 							default:
