@@ -1,0 +1,84 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Xml;
+using ValreVex.AutoPilot.Jet;
+using ValreVex.AutoPilot.Jet.ObjectSettings;
+using Xunit;
+
+namespace ValreVex.Tests
+{
+    public class JetTests
+    {
+        /// <summary>The parts of a flowchart that saving reads; a real ActiveFlowchart needs the component licence.</summary>
+        private sealed class SavedFlowchart : IActiveFlowchart
+        {
+            public FlowchartObjectCollection Items { get; } = new FlowchartObjectCollection();
+            public FlowchartSchedule Schedule { get; } = new FlowchartSchedule(null) { Schedule = ScheduleType.Interval, Interval = 60000 };
+            public DateTime LastErrorTime { get; set; }
+            public string LastError { get; set; } = "";
+            public int ErrorRestartDelay { get; set; } = -1;
+            public string ErrorNotificationList { get; set; } = "";
+        }
+
+        private static string SaveWaitFlowchart(out FlowchartStart start, out FlowchartAction wait)
+        {
+            var flowchart = new SavedFlowchart();
+            start = new FlowchartStart();
+            wait = new FlowchartAction { Settings = new WaitSettings(null) { Duration = 1500 } };
+            var end = new FlowchartEnd();
+            start.PrimaryGoto = wait.UniqueId;
+            wait.PrimaryGoto = end.UniqueId;
+            flowchart.Items.Add(start);
+            flowchart.Items.Add(wait);
+            flowchart.Items.Add(end);
+
+            string fileName = Path.Combine(Path.GetTempPath(), "jet-" + Guid.NewGuid().ToString("N") + ".jet");
+            NativeCompiler.Save(flowchart, new byte[] { 1, 2, 3 }, fileName);
+            return fileName;
+        }
+
+        [Fact]
+        public void SavedFlowchartKeepsItemsGotosAndSettings()
+        {
+            string fileName = SaveWaitFlowchart(out var start, out var wait);
+            try
+            {
+                var doc = new XmlDocument();
+                doc.Load(fileName);
+                XmlNodeList items = doc.SelectNodes("/ActiveFlowchart/Items/Item");
+                Assert.Equal(3, items.Count);
+                Assert.Equal(((int)FlowchartObjectType.Start).ToString(), items[0].Attributes["Type"].Value);
+                Assert.Equal(wait.UniqueId.ToString(), items[0].SelectSingleNode("PrimaryGoto").InnerText);
+                Assert.Equal(((int)ScheduleType.Interval).ToString(), doc.SelectSingleNode("/ActiveFlowchart/Schedule/Type").InnerText);
+
+                XmlNode settings = items[1].SelectSingleNode("Settings");
+                Assert.Equal(((int)FlowchartSettingsObjectType.Wait).ToString(), settings.Attributes["Type"].Value);
+                using (var reader = new BinaryReader(new MemoryStream(Convert.FromBase64String(settings.InnerText))))
+                {
+                    var read = FlowchartObjectSettingsBase.CreateSettings(FlowchartSettingsObjectType.Wait, reader, null);
+                    Assert.Equal(1500, Assert.IsType<WaitSettings>(read).Duration);
+                }
+            }
+            finally
+            {
+                File.Delete(fileName);
+            }
+        }
+
+        [Fact]
+        public void LoadingAFlowchartIsRefusedWithoutTheComponentLicence()
+        {
+            string fileName = SaveWaitFlowchart(out _, out _);
+            try
+            {
+                var e = Assert.Throws<IOException>(() => NativeCompiler.Load(fileName));
+                Assert.IsType<LicenseException>(e.InnerException.InnerException);
+            }
+            finally
+            {
+                File.Delete(fileName);
+            }
+        }
+    }
+}
