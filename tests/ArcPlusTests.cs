@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using ValreVex.Core;
+using ValreVex.Core.IO;
+using ValreVex.RemoteControls.ArcPlus.IO;
 using ValreVex.RemoteControls.ArcPlus.Protocol;
 using ValreVex.RemoteControls.ArcPlus.Protocol.Packets;
 using ValreVex.RemoteControls.ObjectModel;
@@ -121,6 +125,58 @@ namespace ValreVex.Tests
             data.CopyTo(withCrc, 0);
             BitConverter.GetBytes(~crc).CopyTo(withCrc, data.Length);
             Assert.Equal(uint.MaxValue, Crc32.CalculateCrc(withCrc));
+        }
+
+        private static byte[] SerialFrame(byte[] messages)
+        {
+            ushort length = (ushort)(13 + messages.Length);
+            byte[] frame = new byte[length];
+            frame[0] = PacketSerial.SerialHeaderId;
+            BitConverter.GetBytes(length).CopyTo(frame, 1);
+            BitConverter.GetBytes((ushort)~length).CopyTo(frame, 3);
+            BitConverter.GetBytes(Crc32.CalculateCrc(messages)).CopyTo(frame, 9);
+            messages.CopyTo(frame, 13);
+            return frame;
+        }
+
+        [Fact]
+        public void SerialAssemblerFindsFramesInNoiseAndDropsABadCrc()
+        {
+            SerialPacketAssembler assembler = new SerialPacketAssembler();
+            List<byte[]> assembled = new List<byte[]>();
+            assembler.PacketAssembled += (s, e) => assembled.Add(e.GetBuffer());
+            byte[] frame = SerialFrame(new byte[] { 0x00, 0x04, 0x01, 0x02, 0x10, 0x20, 0x30, 0x40 });
+
+            assembler.ReadData(new byte[] { 0x13, 0x37 });
+            assembler.ReadData(frame.Take(7).ToArray());
+            assembler.ReadData(frame.Skip(7).ToArray());
+
+            Assert.Single(assembled);
+            Assert.Equal(frame, assembled[0]);
+            Assert.Equal(2, assembler.GarbageBytes);
+
+            byte[] corrupt = (byte[])frame.Clone();
+            corrupt[corrupt.Length - 1] ^= 0xFF;
+            assembler.ReadData(corrupt);
+            Assert.Single(assembled);
+        }
+
+        [Fact]
+        public void TcpAssemblerSkipsABadHeaderAndAssemblesTheNextPacket()
+        {
+            TcpPacketAssembler assembler = new TcpPacketAssembler();
+            List<byte[]> assembled = new List<byte[]>();
+            int bad = 0;
+            assembler.PacketAssembled += (s, e) => assembled.Add(e.GetBuffer());
+            assembler.BadPacketReceived += (s, e) => bad++;
+            byte[] packet = new byte[] { 10, 0, 1, 0, 0, 0, 0xA, 0xB, 0xC, 0xD };
+
+            assembler.ReadData(new byte[] { 0xFF, 0x0F, 0, 0, 0, 0 });
+            assembler.ReadData(packet);
+
+            Assert.Equal(1, bad);
+            Assert.Single(assembled);
+            Assert.Equal(packet, assembled[0]);
         }
     }
 }

@@ -47,6 +47,7 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
                                 GarbageBytes += 6;
                                 OnBadPacketReceived(new PacketAssembledEventArgs(m_packetBuffer));
                                 Reset();
+                                break;
                             }
                             m_packetLength = BitConverter.ToUInt16(m_packetBuffer, 0) & 0xFFF;
                             m_state = ReadState.Packet;
