@@ -1017,7 +1017,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 			bool value = false;
 			if (int.TryParse(this.SerialNumber, out serialAsInt))
 			{
-				value = global::ValreVex.Core.KeyGenerator.LicenseKey.CheckKey( global::ValreVex.Core.KeyGenerator.LicenseKey.ProductCode.ArcPlus, this.LicenseKey, serialAsInt );
+				value = global::ValreVex.Core.KeyGenerator.LicenseKey.CheckKey( global::ValreVex.Core.KeyGenerator.LicenseKey.ProductCode.ArcPlusVersion3, this.LicenseKey, serialAsInt );
 			}
 			return value;
 		}
