@@ -531,7 +531,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         public void Connect(string modemName, string initString, string phoneNumber, int dialingPause, string userName, string password)
         {
             ConnectionCause = ConnectionCause.UserRequested;
-            Connect(new ConnectionSettings(userName, initString, password, modemName, phoneNumber, dialingPause));
+            Connect(new ConnectionSettings(userName, password, modemName, initString, phoneNumber, dialingPause));
         }
 
         /// <summary>Connects to the ARC Plus using the specified Host Name, Port number, user name, and password.</summary>
