@@ -1,6 +1,7 @@
 using System;
+using ValreVex.RemoteControls.ObjectModel;
 
-namespace ValreVex.RemoteControls.ObjectModel
+namespace ValreVex.RemoteControls.ArcPlus
 {
     /// <summary>
     /// Marks a property that reads and writes a PID of a unit: the PID parameter, its data length,
