@@ -155,7 +155,7 @@ namespace ValreVex.AutoPilot.Jet.Design
                     // was copied, has its connector dropped rather than left dangling.
                     if (map.ContainsKey(connector.PendingDestinationId))
                     {
-                        connector.DestinationConnection = new ValreVex.AutoPilot.Jet.Design.Controls.LineConnection(map[connector.PendingDestinationId], connector.PendingDestinationSide);
+                        connector.DestinationConnection = new ValreVex.AutoPilot.Jet.Design.LineConnection(map[connector.PendingDestinationId], connector.PendingDestinationSide);
                         map[connector.PendingDestinationId].InputConnectors.Add(connector);
                         // Connectors are appended after all blocks, so callers add blocks to the
                         // surface before the lines that join them.
@@ -1061,7 +1061,7 @@ namespace ValreVex.AutoPilot.Jet.Design
                                 m_connector.DestinationConnection.Control.InputConnectors.Remove(m_connector);
                             }
                         }
-                        m_connector.DestinationConnection = new ValreVex.AutoPilot.Jet.Design.Controls.LineConnection(ConnectorEndControl, m_connectorEndSelector.EndingArrowDirection);
+                        m_connector.DestinationConnection = new ValreVex.AutoPilot.Jet.Design.LineConnection(ConnectorEndControl, m_connectorEndSelector.EndingArrowDirection);
                         ConnectorEndControl.InputConnectors.Add(m_connector);
                         // A line leaving and entering the same side of the same block is rejected.
                         if (m_connector.SourceConnection.Control == m_connector.DestinationConnection.Control && m_connector.SourceConnection.Side == m_connector.DestinationConnection.Side)
@@ -1121,7 +1121,7 @@ namespace ValreVex.AutoPilot.Jet.Design
                         m_connector = ConnectorControl.CreateConnectorControl(JetDesignerForm.LineStyle);
                         pnlDesigner.Controls.Add(m_connector);
                         m_connector.BringToFront();
-                        m_connector.SourceConnection = new ValreVex.AutoPilot.Jet.Design.Controls.LineConnection(ConnectorStartControl, m_startingPointArrowDirection);
+                        m_connector.SourceConnection = new ValreVex.AutoPilot.Jet.Design.LineConnection(ConnectorStartControl, m_startingPointArrowDirection);
                         if (m_connector.SourceConnection.Control.OutputConnectors.Count > 0)
                         {
                             m_connector.SourceConnection.IsPrimary = !m_connector.SourceConnection.Control.OutputConnectors[0].SourceConnection.IsPrimary;

@@ -69,7 +69,10 @@ namespace ValreVex.AutoPilot.Jet.ObjectSettings
 		ShowCustomView,
 		TimerChannel,
 		Month,
-		DayOfMonth
+		DayOfMonth,
+
+		// Another name the designer uses.
+		EmailReportTemplate = EmailTemplate
 	}
 
 	/// <summary>
