@@ -1,5 +1,4 @@
 using ValreVex.RemoteControls.ObjectModel;
-using SimpleConv = ValreVex.RemoteControls.ArcPlus.Protocol.Data.SimpleConversions;
 using ValreVex.RemoteControls.ArcPlus.Protocol;
 using ValreVex.RemoteControls.ArcPlus.Protocol.Messages;
 using System.Xml.Serialization;

@@ -1,7 +1,6 @@
 using ValreVex.RemoteControls.ObjectModel;
 using ValreVex.RemoteControls.ArcPlus.Protocol;
 using ValreVex.RemoteControls.ArcPlus.Protocol.Messages;
-using SimpleConv = ValreVex.RemoteControls.ArcPlus.Protocol.Data.SimpleConversions;
 
 namespace ValreVex.RemoteControls.ArcPlus
 {

@@ -1,6 +1,5 @@
 using System.Text;
 using ValreVex.RemoteControls.ObjectModel;
-using SimpleConv = ValreVex.RemoteControls.ArcPlus.Protocol.Data.SimpleConversions;
 using ValreVex.RemoteControls.ArcPlus.Protocol;
 using ValreVex.RemoteControls.ArcPlus.Protocol.Messages;
 using ValreVex.RemoteControls.ArcPlus.Esi;

@@ -6,7 +6,6 @@ using System.Xml.XPath;
 
 using ValreVex.Core;
 using ValreVex.RemoteControls.ObjectModel;
-using ValreVex.RemoteControls.ObjectModel.Resources;
 using ValreVex.RemoteControls.ArcPlus.IO;
 using ValreVex.RemoteControls.ArcPlus.Protocol.Packets;
 

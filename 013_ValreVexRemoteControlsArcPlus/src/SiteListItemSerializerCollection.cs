@@ -8,7 +8,6 @@ using System.Xml.XPath;
 using ValreVex.Core;
 using ValreVex.Core.IO;
 using ValreVex.RemoteControls.ObjectModel;
-using ValreVex.RemoteControls.ObjectModel.Resources;
 using ValreVex.RemoteControls.ArcPlus.IO;
 
 #endregion

@@ -1,6 +1,5 @@
 #region Using Declarations
 using ValreVex.RemoteControls.ObjectModel;
-using ValreVex.RemoteControls.ObjectModel.PidData;
 using System;
 using ValreVex.RemoteControls.ArcPlus.Protocol.Packets;
 #endregion

@@ -1,7 +1,6 @@
 #region Using Declarations
 using ValreVex.RemoteControls.ObjectModel;
 using System;
-using ValreVex.RemoteControls.ObjectModel.PidData;
 using ValreVex.RemoteControls.ArcPlus.Protocol.Packets;
 #endregion
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using ValreVex.RemoteControls.ObjectModel;
-using ValreVex.RemoteControls.ObjectModel.Commands;
 using ValreVex.RemoteControls.ObjectModel.Macros;
 using ValreVex.RemoteControls.ArcPlus;
 using ValueComparison = ValreVex.RemoteControls.ObjectModel.Macros.ValueComparison;
