@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Xml;
 using ValreVex.RemoteControls.ObjectModel;
 using Xunit;
 
@@ -140,6 +142,29 @@ namespace ValreVex.Tests
             Assert.Same(events, announced.MyEventList);
             Assert.Equal(DateTimeKind.Utc, announced.EventTimeUtc.Kind);
             Assert.Single(events.Copy());
+        }
+
+        [NetworkTypeName("TestNet")]
+        private sealed class TestNetwork : NetworkBase
+        {
+            public TestNetwork(string name) : base(name) { }
+        }
+
+        [Fact]
+        public void NetworkFileNamesTheNetworkAndItsType()
+        {
+            StringWriter text = new StringWriter();
+            using (XmlWriter xml = XmlWriter.Create(text))
+            {
+                new TestNetwork("North").Save(xml);
+            }
+            XmlDocument document = new XmlDocument();
+            document.LoadXml(text.ToString());
+
+            Assert.Equal("Network", document.DocumentElement.Name);
+            Assert.Equal("North", document.DocumentElement.GetAttribute("NetworkName"));
+            Assert.Equal("TestNet", document.DocumentElement.GetAttribute("DeviceType"));
+            Assert.NotNull(document.DocumentElement["Sites"]);
         }
     }
 }
