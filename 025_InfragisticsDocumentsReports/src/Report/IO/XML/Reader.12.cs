@@ -1,21 +1,17 @@
 namespace Infragistics.Documents.Reports.Report.IO.XML
 {
+    using Image = Infragistics.Documents.Reports.Graphics.Image;
+    using Metafile = Infragistics.Documents.Reports.Graphics.Metafile;
     using System;
     using System.Security.Permissions;
     using Infragistics.Documents.Reports.Graphics;
     using Infragistics.Documents.Reports.Report;
-    using Infragistics.Documents.Reports.Report.Chart;
-    using Infragistics.Documents.Reports.Report.Data;
     using Infragistics.Documents.Reports.Report.Grid;
     using Infragistics.Documents.Reports.Report.List;
     using Infragistics.Documents.Reports.Report.Flow;
-    using Infragistics.Documents.Reports.Report.Site;
     using Infragistics.Documents.Reports.Report.Tree;
-    using Infragistics.Documents.Reports.Report.Page;
     using Infragistics.Documents.Reports.Report.Text;
     using Infragistics.Documents.Reports.Report.Band;
-    using Infragistics.Documents.Reports.Report.Graph;
-    using Infragistics.Documents.Reports.Report.Shape;
     using Infragistics.Documents.Reports.Report.Table;
     using Infragistics.Documents.Reports.Report.Segment;
     using Infragistics.Documents.Reports.Report.Section;
@@ -354,7 +350,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
         /// "5 10" gives Left and Right 5 and Top and Bottom 10. Three values, or more than four,
         /// leave the collection unchanged.
         /// </summary>
-        private static void LoadMargins(string category, PropertyCollection properties, string[] values)
+        private void LoadMargins(string category, PropertyCollection properties, string[] values)
         {
             // A missing or empty attribute sets nothing, so any earlier values stay in place.
             if (values == null || values.Length == 0)

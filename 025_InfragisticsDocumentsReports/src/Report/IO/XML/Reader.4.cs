@@ -10,11 +10,12 @@ using Infragistics.Documents.Reports.Report.Flow;
 using Infragistics.Documents.Reports.Report.Band;
 using Infragistics.Documents.Reports.Report.Grid;
 using Infragistics.Documents.Reports.Report.Table;
-using Infragistics.Documents.Reports.Report.Canvas;
 using Infragistics.Documents.Reports.Utils;
 
 namespace Infragistics.Documents.Reports.Report.IO.XML
 {
+    using Image = Infragistics.Documents.Reports.Graphics.Image;
+    using Metafile = Infragistics.Documents.Reports.Graphics.Metafile;
     internal partial class Reader
     {
         private void LoadCanvas(ICanvas canvas)
