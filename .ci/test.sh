@@ -3,12 +3,16 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 export DEBIAN_FRONTEND=noninteractive DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 MONO_IOMAP=all
-need="mono-complete libgdiplus xvfb xauth"
+need="mono-complete libgdiplus xvfb xauth snmpd"
 missing=$(for p in $need; do dpkg -s "$p" >/dev/null 2>&1 || echo "$p"; done)
 if [ -n "$missing" ]; then
   apt-get update -qq && apt-get install -y -qq $missing >/dev/null
 fi
 dotnet build ValreVex.sln -nologo -v:q -clp:ErrorsOnly
+# SNMP agent for the SNMP tests: Debian snmpd on 127.0.0.1:16161 with tests/snmpd.conf (stopped on exit).
+snmpdir=$(mktemp -d)
+SNMP_PERSISTENT_DIR=$snmpdir /usr/sbin/snmpd -C -c tests/snmpd.conf -p $snmpdir/snmpd.pid -Lf /dev/null || echo "snmpd did not start (is 127.0.0.1:16161 taken?)"
+trap 'kill $(cat '$snmpdir'/snmpd.pid) 2>/dev/null || true' EXIT
 log=$(mktemp)
 set +e
 xvfb-run -a dotnet test tests/ValreVex.Tests.csproj --no-build -nologo 2>&1 | tee "$log"

@@ -46,7 +46,7 @@ namespace ValreVex.RemoteControls.Arc16
             {
                 string msg = high ? "Meter high alarm on " : "Meter low alarm on ";
                 msg += label;
-                Add(channel, label, high ? AlarmType.High : AlarmType.Low, msg);
+                Add(channel, label, high ? AlarmType.HighLimit : AlarmType.LowLimit, msg);
             }
             else
             {
@@ -58,7 +58,7 @@ namespace ValreVex.RemoteControls.Arc16
                         {
                             // When both flags are false, any active High or Low alarm on the
                             // channel is made inactive.
-                            if ((a.AlarmType == AlarmType.High && !high) || (a.AlarmType == AlarmType.Low && !low))
+                            if ((a.AlarmType == AlarmType.HighLimit && !high) || (a.AlarmType == AlarmType.LowLimit && !low))
                                 MarkAsInactive(a);
                         }
                     }
@@ -113,7 +113,7 @@ namespace ValreVex.RemoteControls.Arc16
             // Alarms raised while the site is not connected are not counted as new, so they do not
             // update LastAlarmReceivedTime or fire OnNewAlarm.
             alarm.IsNew = MyUnit.MySite.SiteConnectionState == SiteConnectionState.Connected;
-            alarm.Severity = AlarmSeverity.Minor;
+            alarm.Severity = AlarmSeverity.Warning;
             alarm.Message = message;
             // Packs type and channel into one index, e.g. type value 2 on channel 5 gives (2 << 8)
             // + 5 = 517. This stays unique while channel is below 256.

@@ -73,13 +73,13 @@ namespace ValreVex.RemoteControls.Arc16
         public void Raise(float duration)
         {
             SendCommand(CommandType.Raise, duration);
-            MyUnit.EventList.AddNewEvent(RaiseLabel + " command issued.", EventSeverity.Status, EventCategory.General);
+            MyUnit.EventList.AddNewEvent(RaiseLabel + " command issued.", EventSeverity.Normal, EventCategory.General);
         }
 
         public void Lower(float duration)
         {
             SendCommand(CommandType.Lower, duration);
-            MyUnit.EventList.AddNewEvent(LowerLabel + " command issued.", EventSeverity.Status, EventCategory.General);
+            MyUnit.EventList.AddNewEvent(LowerLabel + " command issued.", EventSeverity.Normal, EventCategory.General);
         }
 
         // *****Protected methods*****

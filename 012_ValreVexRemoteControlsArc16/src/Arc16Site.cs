@@ -223,11 +223,11 @@ namespace ValreVex.RemoteControls.Arc16
             {
                 case ObjectModel.SiteConnectionResult.Canceled:
                     DisconnectionCause = DisconnectCause.UserRequest;
-                    SiteConnectionState = SiteConnectionState.Disconnected;
+                    SiteConnectionState = SiteConnectionState.NotConnected;
                     break;
-                case ObjectModel.SiteConnectionResult.ConnectionFailure:
+                case ObjectModel.SiteConnectionResult.Failed:
                     DisconnectionCause = DisconnectCause.ConnectionFailure;
-                    SiteConnectionState = SiteConnectionState.Disconnected;
+                    SiteConnectionState = SiteConnectionState.NotConnected;
                     break;
                 case ObjectModel.SiteConnectionResult.Success:
                     ConnectionTime = DateTime.Now;
@@ -446,7 +446,7 @@ namespace ValreVex.RemoteControls.Arc16
             DisconnectionCause = e.Cause;
             DisconnectionMessage = e.Message;
 
-            SiteConnectionState = SiteConnectionState.Disconnected;
+            SiteConnectionState = SiteConnectionState.NotConnected;
         }
 
         #endregion

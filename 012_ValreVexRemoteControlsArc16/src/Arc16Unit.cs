@@ -351,7 +351,7 @@ namespace ValreVex.RemoteControls.Arc16
         {
             string message = this.MaintenanceMode ? "Site is in maintenance mode." : "Site is no longer in maintenance mode.";
 
-            EventList.AddNewEvent(message, EventSeverity.Info, EventCategory.Information);
+            EventList.AddNewEvent(message, EventSeverity.Normal, EventCategory.General);
 
             base.OnMaintenanceModeChanged();
         }

@@ -93,7 +93,7 @@ namespace ValreVex.RemoteControls.Arc16
                 {
                     if (m_cancel)
                     {
-                        m_site.HandleConnectionResult(SiteConnectionResult.Cancelled, "Cancelled");
+                        m_site.HandleConnectionResult(SiteConnectionResult.Canceled, "Cancelled");
                     }
                     m_site.Connection.Dispose();
                 }
@@ -116,7 +116,7 @@ namespace ValreVex.RemoteControls.Arc16
             m_unitExpiration = DateTime.Now.AddSeconds(UnitLostTimeout);
             if (result != ConnectionResult.Success)
             {
-                m_site.HandleConnectionResult(SiteConnectionResult.Error, ConnectionResultMessage.GetStatusMessage(result));
+                m_site.HandleConnectionResult(SiteConnectionResult.Failed, ConnectionResultMessage.GetStatusMessage(result));
                 rt = false;
             }
 
@@ -151,7 +151,7 @@ namespace ValreVex.RemoteControls.Arc16
             {
                 if (!m_cancel)
                 {
-                    m_site.HandleConnectionResult(SiteConnectionResult.Error, "No response from site");
+                    m_site.HandleConnectionResult(SiteConnectionResult.Failed, "No response from site");
                 }
                 rt = false;
             }
@@ -173,7 +173,7 @@ namespace ValreVex.RemoteControls.Arc16
 
             if (!rt)
             {
-                m_site.HandleConnectionResult(SiteConnectionResult.Error, "Incorrect password");
+                m_site.HandleConnectionResult(SiteConnectionResult.Failed, "Incorrect password");
             }
 
             return rt;
@@ -280,7 +280,7 @@ namespace ValreVex.RemoteControls.Arc16
 
         private void Connection_Disconnected(object sender, DisconnectedEventArgs e)
         {
-            m_site.HandleConnectionResult(SiteConnectionResult.Error, e.Message);
+            m_site.HandleConnectionResult(SiteConnectionResult.Failed, e.Message);
             m_cancel = true;
         }
     }

@@ -131,7 +131,7 @@ namespace ValreVex.RemoteControls.Gsc
         /// </summary>
         public override void Cancel()
         {
-            Fail(SiteConnectionResult.Cancelled, "Cancelled");
+            Fail(SiteConnectionResult.Canceled, "Cancelled");
             if (m_fileTransferUnit != null)
             {
                 m_fileTransferUnit.CancelFileTransfer();
@@ -140,7 +140,7 @@ namespace ValreVex.RemoteControls.Gsc
 
         protected override void Timeout()
         {
-            Fail(SiteConnectionResult.Failure, "Timeout");
+            Fail(SiteConnectionResult.Failed, "Timeout");
         }
 
         protected override void SetState(Int32 state)
@@ -210,7 +210,7 @@ namespace ValreVex.RemoteControls.Gsc
             }
             if (result != ConnectionResult.Success)
             {
-                Fail(SiteConnectionResult.Failure, result);
+                Fail(SiteConnectionResult.Failed, result);
             }
             else
             {
@@ -276,7 +276,7 @@ namespace ValreVex.RemoteControls.Gsc
             }
             else
             {
-                Fail(SiteConnectionResult.Failure, "Incorrect username or password");
+                Fail(SiteConnectionResult.Failed, "Incorrect username or password");
             }
         }
 
@@ -308,7 +308,7 @@ namespace ValreVex.RemoteControls.Gsc
             }
             else
             {
-                Fail(SiteConnectionResult.Failure, "Invalid authorization code");
+                Fail(SiteConnectionResult.Failed, "Invalid authorization code");
             }
         }
 
@@ -469,11 +469,11 @@ namespace ValreVex.RemoteControls.Gsc
                                     {
                                         if(Done)
                                         {
-                                            Fail(SiteConnectionResult.Cancelled, "Cancelled");
+                                            Fail(SiteConnectionResult.Canceled, "Cancelled");
                                         }
                                         else
                                         {
-                                            Fail(SiteConnectionResult.Failure, "Unable to download configuration");
+                                            Fail(SiteConnectionResult.Failed, "Unable to download configuration");
                                         }
                                         loadingFailed = true;
                                         break;
@@ -746,7 +746,7 @@ namespace ValreVex.RemoteControls.Gsc
                 throw new ArgumentNullException(nameof(e));
             }
 
-            Fail(SiteConnectionResult.Failure, e.Message);
+            Fail(SiteConnectionResult.Failed, e.Message);
         }
 
         delegate void RunConnectionHandler();

@@ -23,13 +23,13 @@ namespace ValreVex.RemoteControls.Gsc
         {
             get
             {
-                return AlarmType == AlarmType.UserAlarm;
+                return AlarmType == AlarmType.User;
             }
         }
 
         private void ReadAlarmData()
         {
-            AlarmType = AlarmType.UserAlarm;
+            AlarmType = AlarmType.User;
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace ValreVex.RemoteControls.Gsc
                     break;
 
                 default:
-                    AlarmType = AlarmType.Unknown; // This case should never happen though
+                    AlarmType = AlarmType.Invalid; // This case should never happen though
                     break;                            
             }
 
@@ -81,13 +81,13 @@ namespace ValreVex.RemoteControls.Gsc
         /// </summary>
         private static AlarmSeverity GetSeverity(GscMeterChannel channel, Protocol.MeterLimit limit)
         {
-            var res = AlarmSeverity.Minor;
+            var res = AlarmSeverity.Warning;
 
             if (channel.ConfigurationAvailable)
             {
                 // The cast with "as" yields null if the meter setup entry is not a Meters object,
                 // so this line relies on ConfigurationAvailable having checked the set file.
-                var settings = (channel.MyGscUnit.SetFiles[SetFileName.MeterSetup] as Meters).Channels[channel.ChannelNumber];
+                var settings = (channel.MyGscUnit.SetFiles[SetFileName.Meters] as Meters).Channels[channel.ChannelNumber];
                 switch (limit)
                 {
                     case Protocol.MeterLimit.SecondLowerLimit:
@@ -113,12 +113,12 @@ namespace ValreVex.RemoteControls.Gsc
                 {
                     case Protocol.MeterLimit.SecondUpperLimit:
                     case Protocol.MeterLimit.SecondLowerLimit:
-                        res = AlarmSeverity.Major;
+                        res = AlarmSeverity.Critical;
                         break;
 
                     case Protocol.MeterLimit.FirstUpperLimit:
                     case Protocol.MeterLimit.FirstLowerLimit:
-                        res = AlarmSeverity.Minor;
+                        res = AlarmSeverity.Warning;
                         break;
                 }
             }
@@ -134,11 +134,11 @@ namespace ValreVex.RemoteControls.Gsc
         {
             if (severity == Configuration.AlarmSeverity.Critical)
             {
-                return AlarmSeverity.Major;
+                return AlarmSeverity.Critical;
             }
             else // None (disabled) included
             {
-                return AlarmSeverity.Minor;
+                return AlarmSeverity.Warning;
             }
         }
 
@@ -162,11 +162,11 @@ namespace ValreVex.RemoteControls.Gsc
                 switch (channel.AlarmSeverityHigh)
                 {
                     case ValreVex.RemoteControls.Gsc.Configuration.AlarmSeverity.Critical:
-                        Severity = AlarmSeverity.Major;
+                        Severity = AlarmSeverity.Critical;
                         break;
 
                     case ValreVex.RemoteControls.Gsc.Configuration.AlarmSeverity.Warning:
-                        Severity = AlarmSeverity.Minor;
+                        Severity = AlarmSeverity.Warning;
                         break;
                 }
 
@@ -177,11 +177,11 @@ namespace ValreVex.RemoteControls.Gsc
                 switch (channel.AlarmSeverityLow)
                 {
                     case ValreVex.RemoteControls.Gsc.Configuration.AlarmSeverity.Critical:
-                        Severity = AlarmSeverity.Major;
+                        Severity = AlarmSeverity.Critical;
                         break;
 
                     case ValreVex.RemoteControls.Gsc.Configuration.AlarmSeverity.Warning:
-                        Severity = AlarmSeverity.Minor;
+                        Severity = AlarmSeverity.Warning;
                         break;
                 }
 

@@ -128,7 +128,7 @@ namespace ValreVex.RemoteControls.Gsc
             get
             {
                 // Any configured mode other than Pulse is treated as Toggle.
-                return (MyCommandConfiguration.Mode != Configuration.CommandMode.Pulse) ? CommandMode.Toggle : CommandMode.Pulse;
+                return (MyCommandConfiguration.Mode != Configuration.CommandMode.Momentary) ? CommandMode.Toggle : CommandMode.Momentary;
             }
         }
 
@@ -177,7 +177,7 @@ namespace ValreVex.RemoteControls.Gsc
         public void RunCommandA()
         {
             var packet = new CommandRequest(MyGscUnit.CreatePacketAddress(), 
-                                            new GscCommand(GscCommandType.CommandA, ChannelNumber));
+                                            new GscCommand(GscCommandType.RelayA, ChannelNumber));
 
             MyGscUnit.MySite.Connection.SendPacket(packet);
 
@@ -187,7 +187,7 @@ namespace ValreVex.RemoteControls.Gsc
         public void RunCommandB()
         {
             var packet = new CommandRequest(MyGscUnit.CreatePacketAddress(), 
-                                            new GscCommand(GscCommandType.CommandB, ChannelNumber));
+                                            new GscCommand(GscCommandType.RelayB, ChannelNumber));
 
             MyGscUnit.MySite.Connection.SendPacket(packet);
 

@@ -28,11 +28,11 @@ namespace ValreVex.RemoteControls.Gsc
         {
             get
             {
-                return ((Macros)MyUnit.SetFiles[SetFileName.MacroSetup]).MacroItems[MacroNumber].MacroName;
+                return ((Configuration.Macros)MyUnit.SetFiles[SetFileName.Macros]).MacroItems[MacroNumber].MacroName;
             }
             set
             {
-                ((Macros)MyUnit.SetFiles[SetFileName.MacroSetup]).MacroItems[MacroNumber].MacroName = value;
+                ((Configuration.Macros)MyUnit.SetFiles[SetFileName.Macros]).MacroItems[MacroNumber].MacroName = value;
             }
         }
 
@@ -42,7 +42,7 @@ namespace ValreVex.RemoteControls.Gsc
         public override void Run()
         {
             var packet = new CommandRequest(MyUnit.CreatePacketAddress(), 
-                                            new GscCommand(GscCommandType.RunMacro, MacroNumber));
+                                            new GscCommand(GscCommandType.StartMacro, MacroNumber));
 
             MyUnit.MySite.Connection.SendPacket(packet);
         }

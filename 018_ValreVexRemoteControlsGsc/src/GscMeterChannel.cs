@@ -25,7 +25,7 @@ namespace ValreVex.RemoteControls.Gsc
             {
                 // Both the meter setup file and an entry for this channel must exist before any
                 // limit or label read can succeed.
-                return (MyGscUnit.SetFiles.Contains(SetFileName.MeterSetup) && (MeterConfiguration.Channels.Length > ChannelNumber));
+                return (MyGscUnit.SetFiles.Contains(SetFileName.Meters) && (MeterConfiguration.Channels.Length > ChannelNumber));
             }
         }
 
@@ -59,7 +59,7 @@ namespace ValreVex.RemoteControls.Gsc
         {
             get
             {
-                return (Meters)MyGscUnit.SetFiles[SetFileName.MeterSetup];
+                return (Meters)MyGscUnit.SetFiles[SetFileName.Meters];
             }
         }
 
@@ -79,7 +79,7 @@ namespace ValreVex.RemoteControls.Gsc
         {
             get
             {
-                return (DisplaySettings)MyGscUnit.SetFiles[SetFileName.DisplaySetup];
+                return (DisplaySettings)MyGscUnit.SetFiles[SetFileName.DisplaySettings];
             }
         }
 
@@ -155,7 +155,7 @@ namespace ValreVex.RemoteControls.Gsc
         {
             get
             {
-                if(MyGscUnit.SetFiles.Contains(SetFileName.DisplaySetup))
+                if(MyGscUnit.SetFiles.Contains(SetFileName.DisplaySettings))
                 {
                     return MyDisplayConfiguration.DecimalPlaces;
                 }
@@ -166,7 +166,7 @@ namespace ValreVex.RemoteControls.Gsc
             }
             set
             {
-                if(MyGscUnit.SetFiles.Contains(SetFileName.DisplaySetup))
+                if(MyGscUnit.SetFiles.Contains(SetFileName.DisplaySettings))
                 {
                     MyDisplayConfiguration.DecimalPlaces = (Byte)value;
                 }
@@ -337,7 +337,7 @@ namespace ValreVex.RemoteControls.Gsc
             // RawValue already holds the bipolar offset-corrected reading.
             int rawValue = RawValue;
 
-            if (MyMeterConfiguration.MeterType == Protocol.MeterType.Bipolar)
+            if (MyMeterConfiguration.MeterType == Protocol.MeterType.MinusFiveToPlusFive)
             {
                 CalibrationConstant = calibrationValue / rawValue;
             }
@@ -355,7 +355,7 @@ namespace ValreVex.RemoteControls.Gsc
         {
             int tempValue = rawValue;
 
-            if (MyMeterConfiguration.MeterType == Protocol.MeterType.Bipolar)
+            if (MyMeterConfiguration.MeterType == Protocol.MeterType.MinusFiveToPlusFive)
             {
                 tempValue -= 2047;
             }
@@ -381,7 +381,7 @@ namespace ValreVex.RemoteControls.Gsc
 
             int tempValue = value;
 
-            if (MeterType == Protocol.MeterType.Bipolar)
+            if (MeterType == Protocol.MeterType.MinusFiveToPlusFive)
             {
                 tempValue -= 2047;
             }

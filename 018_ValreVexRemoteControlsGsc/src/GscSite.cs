@@ -442,15 +442,15 @@ public GscSite(IXPathNavigable xml)
 
             switch (result)
             {
-                case SiteConnectionResult.AuthorizationFailed:
+                case ObjectModel.SiteConnectionResult.AccessDenied:
                     DisconnectionCause = DisconnectCause.AuthorizationFailed;
                     SiteConnectionState = SiteConnectionState.NotConnected;
                     break;
-                case SiteConnectionResult.Cancelled:
+                case ObjectModel.SiteConnectionResult.Canceled:
                     DisconnectionCause = DisconnectCause.SiteDisconnected;
                     SiteConnectionState = SiteConnectionState.NotConnected;
                     break;
-                case SiteConnectionResult.Success:
+                case ObjectModel.SiteConnectionResult.Success:
                     // Handlers are attached only on success and detached in
                     // Connection_Disconnected. Attaching them anywhere else would double-subscribe
                     // on the next connect.

@@ -28,7 +28,7 @@ namespace ValreVex.RemoteControls.Gsc
             {
                 // Guards the indexers below, which throw if STATDEF is absent or the channel
                 // number is past the configured channels.
-                return MyGscUnit.SetFiles.Contains(SetFileName.STATDEF)
+                return MyGscUnit.SetFiles.Contains(SetFileName.Status)
                     && StatusConfiguration.Channels.Length > ChannelNumber;
             }
         }
@@ -37,7 +37,7 @@ namespace ValreVex.RemoteControls.Gsc
         {
             get
             {
-                return (Status)MyGscUnit.SetFiles[SetFileName.STATDEF];
+                return (Status)MyGscUnit.SetFiles[SetFileName.Status];
             }
         }
 
@@ -165,11 +165,11 @@ namespace ValreVex.RemoteControls.Gsc
         {
             get
             {
-                return this.StatusValue == StatusChannelValue.UPPER;
+                return this.StatusValue == StatusChannelValue.High;
             }
             set
             {
-                this.StatusValue = value ? StatusChannelValue.UPPER : StatusChannelValue.LOWER;
+                this.StatusValue = value ? StatusChannelValue.High : StatusChannelValue.Low;
             }
         }
 
@@ -179,9 +179,9 @@ namespace ValreVex.RemoteControls.Gsc
             {
                 // && binds tighter than ||. This is critical when the current side, low or high,
                 // has CRITICAL severity.
-                return StatusValue == StatusChannelValue.LOWER 
-                    && (int)this.MyStatusConfiguration.A.AlarmConfiguration.Severity == (int)AlarmSeverity.CRITICAL
-                    || StatusValue == StatusChannelValue.UPPER && (int)this.MyStatusConfiguration.B.AlarmConfiguration.Severity == (int)AlarmSeverity.CRITICAL;
+                return StatusValue == StatusChannelValue.Low 
+                    && (int)this.MyStatusConfiguration.A.AlarmConfiguration.Severity == (int)Configuration.AlarmSeverity.Critical
+                    || StatusValue == StatusChannelValue.High && (int)this.MyStatusConfiguration.B.AlarmConfiguration.Severity == (int)Configuration.AlarmSeverity.Critical;
             }
         }
 
@@ -189,8 +189,8 @@ namespace ValreVex.RemoteControls.Gsc
         {
             get
             {
-                return this.StatusValue == StatusChannelValue.LOWER && this.MyStatusConfiguration.A.AlarmConfiguration.Severity == AlarmSeverity.WARNING
-                    || StatusValue == StatusChannelValue.UPPER && this.MyStatusConfiguration.B.AlarmConfiguration.Severity == AlarmSeverity.WARNING;
+                return this.StatusValue == StatusChannelValue.Low && this.MyStatusConfiguration.A.AlarmConfiguration.Severity == Configuration.AlarmSeverity.Warning
+                    || StatusValue == StatusChannelValue.High && this.MyStatusConfiguration.B.AlarmConfiguration.Severity == Configuration.AlarmSeverity.Warning;
             }
         }
 

@@ -236,19 +236,19 @@ namespace ValreVex.RemoteControls.Gsc
 
                                 if (capture.Values[index].MeterMuted)
                                 {
-                                    snapshot.MeterAlarmState = AlarmState.None;
+                                    snapshot.MeterAlarmState = AlarmState.Normal;
                                 }
                                 else if (snapshot.MeterValue > meter.Value2U || snapshot.MeterValue < meter.Value2L)
                                 {
-                                    snapshot.MeterAlarmState = AlarmState.L2;
+                                    snapshot.MeterAlarmState = AlarmState.Critical;
                                 }
                                 else if (snapshot.MeterValue > meter.Value1U || snapshot.MeterValue < meter.Value1L)
                                 {
-                                    snapshot.MeterAlarmState = AlarmState.L1;
+                                    snapshot.MeterAlarmState = AlarmState.Warning;
                                 }
                                 else
                                 {
-                                    snapshot.MeterAlarmState = AlarmState.None;
+                                    snapshot.MeterAlarmState = AlarmState.Normal;
                                 }
                             }
 
@@ -259,26 +259,26 @@ namespace ValreVex.RemoteControls.Gsc
                                 // A raw Off status maps to StatusValue true, so LabelOn is shown
                                 // for Off; the alarm tests below read StatusValue with this same
                                 // inversion.
-                                snapshot.StatusValue = capture.Values[index].StatusValue == StatusChannelValue.Off;
+                                snapshot.StatusValue = capture.Values[index].StatusValue == StatusChannelValue.Low;
                                 snapshot.StatusMessage = snapshot.StatusValue ? status.LabelOn : status.LabelOff;
 
                                 if (capture.Values[index].StatusMuted)
                                 {
-                                    snapshot.StatusAlarmState = AlarmState.None;
+                                    snapshot.StatusAlarmState = AlarmState.Normal;
                                 }
                                 else if ((status.AlarmSeverityHigh == Configuration.AlarmSeverity.Critical && snapshot.StatusValue)
                                          || (status.AlarmSeverityLow == Configuration.AlarmSeverity.Critical && !snapshot.StatusValue))
                                 {
-                                    snapshot.StatusAlarmState = AlarmState.L2;
+                                    snapshot.StatusAlarmState = AlarmState.Critical;
                                 }
                                 else if ((status.AlarmSeverityHigh == Configuration.AlarmSeverity.Warning && snapshot.StatusValue)
                                          || (status.AlarmSeverityLow == Configuration.AlarmSeverity.Warning && !snapshot.StatusValue))
                                 {
-                                    snapshot.StatusAlarmState = AlarmState.L1;
+                                    snapshot.StatusAlarmState = AlarmState.Warning;
                                 }
                                 else
                                 {
-                                    snapshot.StatusAlarmState = AlarmState.None;
+                                    snapshot.StatusAlarmState = AlarmState.Normal;
                                 }
                             }
 
@@ -757,8 +757,8 @@ namespace ValreVex.RemoteControls.Gsc
         {
             get
             {
-                string name = SetFiles.Contains(SetFileName.SiteUnitName)
-                                  ? ((SiteUnitName)SetFiles[SetFileName.SiteUnitName]).UnitName
+                string name = SetFiles.Contains(SetFileName.UnitName)
+                                  ? ((SiteUnitName)SetFiles[SetFileName.UnitName]).UnitName
                                   : base.UnitName;
 
                 if (!string.IsNullOrEmpty(name))
@@ -774,9 +774,9 @@ namespace ValreVex.RemoteControls.Gsc
             {
                 // While set file 0 is held, the name is written into that file and the cached name
                 // is left unchanged.
-                if (SetFiles.Contains(SetFileName.SiteUnitName))
+                if (SetFiles.Contains(SetFileName.UnitName))
                 {
-                    ((SiteUnitName)SetFiles[SetFileName.SiteUnitName]).UnitName = value;
+                    ((SiteUnitName)SetFiles[SetFileName.UnitName]).UnitName = value;
                 }
                 else
                 {
@@ -984,7 +984,7 @@ namespace ValreVex.RemoteControls.Gsc
             if (((RemoteControlSiteBase)MySite).SiteConnectionState == SiteConnectionState.Connected)
             {
                 MySite.Connection.SendPacket(
-                    new CommandRequest(CreatePacketAddress(), new GscCommand(GscCommandType.CaptureNow)));
+                    new CommandRequest(CreatePacketAddress(), new GscCommand(GscCommandType.TakeCapture)));
                 // Set only when connected; when not connected no capture is requested and the
                 // pending flag is left as it was.
                 CapturesPending = true;

@@ -359,7 +359,7 @@ namespace ValreVex.RemoteControls.ArcSolo
                 m_PollEnabled = value;
                 if (!m_PollEnabled) {
                     if (MySite.SiteConnectionState == SiteConnectionState.Monitoring) {
-                        MySite.SiteConnectionState = SiteConnectionState.Disconnected;
+                        MySite.SiteConnectionState = SiteConnectionState.NotConnected;
                     }
                 }
             }

@@ -83,7 +83,7 @@ namespace ValreVex.RemoteControls.ArcSolo
         /// </summary>
         private void MySite_ConnectionStateChanged(object sender, ConnectionStateChangedEventArgs e)
         {
-            if (this.MyUnit.MySite.SiteConnectionState == SiteConnectionState.Disconnected)
+            if (this.MyUnit.MySite.SiteConnectionState == SiteConnectionState.NotConnected)
             {
                 this.Online = false;
             }

@@ -195,7 +195,7 @@ namespace ValreVex.RemoteControls.ArcSolo
         [SuppressMessage("Design", "CA1063:Implement IDisposable Correctly", Justification = "<Pending>")]
         public virtual void Disconnect()
         {
-            this.m_Site.SiteConnectionState = SiteConnectionState.Disconnected;
+            this.m_Site.SiteConnectionState = SiteConnectionState.NotConnected;
         }
 
         public void Dispose()

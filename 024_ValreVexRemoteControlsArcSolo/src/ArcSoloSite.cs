@@ -217,7 +217,7 @@ namespace ValreVex.RemoteControls.ArcSolo
 
                 DisconnectionCause = e.Cause;
                 DisconnectionMessage = e.Message;
-                SiteConnectionState = SiteConnectionState.Disconnected;
+                SiteConnectionState = SiteConnectionState.NotConnected;
 
                 Connection.Dispose();
             }
@@ -243,7 +243,7 @@ namespace ValreVex.RemoteControls.ArcSolo
             }
             else
             {
-                SiteConnectionState = SiteConnectionState.Disconnected;
+                SiteConnectionState = SiteConnectionState.NotConnected;
                 ((IConnection)Connection).Disconnected -= new EventHandler<DisconnectedEventArgs>(Connection_Disconnected);
 
                 // A TCP-only connect ends with the site marked Disconnected and the cause set to

@@ -46,7 +46,7 @@ namespace ValreVex.RemoteControls.ArcSolo
         /// </summary>
         private void MySite_ConnectionStateChanged(object sender, ConnectionStateChangedEventArgs e)
         {
-            if (MyUnit.MySite.SiteConnectionState == SiteConnectionState.Disconnected)
+            if (MyUnit.MySite.SiteConnectionState == SiteConnectionState.NotConnected)
             {
                 Online = false;
             }

@@ -178,7 +178,7 @@ namespace ValreVex.RemoteControls.ArcSolo
                     // otherwise call the connection issue event
                     if (m_cancel && !m_connectionDropped)
                     {
-                        m_site.HandleConnectionResult(SiteConnectionResult.Cancelled, "Cancelled");
+                        m_site.HandleConnectionResult(SiteConnectionResult.Canceled, "Cancelled");
                     }
                     else if (!m_authorized)
                     {

@@ -59,11 +59,11 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
             // The first two bytes are flags. Any nonzero byte reads as true.
             this.LineIsDirect = Convert.ToBoolean(buffer[buffIndex++]);
             this.ToneDialing = Convert.ToBoolean(buffer[buffIndex++]);
-            this.PhoneNumbers = new PhoneNumberSettings[PhoneNumberSettings.MaxPhoneNumbers];
+            this.PhoneNumbers = new PhoneNumberSettings[PhoneNumberSettings.PhoneNumberCount];
 
             // Always reads MaxPhoneNumbers entries, one after another, before the initialization
             // string.
-            for (int phoneNum = 0; phoneNum < PhoneNumberSettings.MaxPhoneNumbers; phoneNum++)
+            for (int phoneNum = 0; phoneNum < PhoneNumberSettings.PhoneNumberCount; phoneNum++)
             {
                 this.PhoneNumbers[phoneNum] = new PhoneNumberSettings(buffer, ref buffIndex);
             }
@@ -79,7 +79,7 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
         {
             // Size = 2 flag bytes + 40 string bytes + each phone entry. This follows
             // PhoneNumbers.Length, so an array with a different count changes the file length.
-            byte[] buffer = new byte[(InitializationStringLength + 2) + (PhoneNumbers.Length * PhoneNumberSettings.Size)];
+            byte[] buffer = new byte[(InitializationStringLength + 2) + (PhoneNumbers.Length * PhoneNumberSettings.PhoneNumberSettingsLength)];
             int index = 0;
 
             // Convert.ToByte writes true as 1 and false as 0.

@@ -93,7 +93,7 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
                 // GetSize sums the exact token-record sizes, so the array fits all 32 records.
                 tokenByteCount += MacroItems[i].GetSize();
                 if (MacroItems[i].Tokens.Length != 0) found = true;
-                longStringBytesCount += MacroItems[i].Source.Length;
+                longStringBytesCount += System.Text.Encoding.UTF8.GetByteCount(MacroItems[i].Source);
             }
 
             byte[] ret = new byte[tokenByteCount];
@@ -113,12 +113,13 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
 
                 for (int i = 0; i < Macro.MacroCount; i++)
                 {
-                    UInt16 len = (UInt16)MacroItems[i].Source.Length;
+                    // The length is that of the UTF-8 bytes, which the constructor reads back.
+                    byte[] strBytes = System.Text.Encoding.UTF8.GetBytes(MacroItems[i].Source);
+                    UInt16 len = (UInt16)strBytes.Length;
                     GscBigEndianConverter.CopyToArray(len, longStr, ref longStrIndex);
 
                     if (len > 0)
                     {
-                        byte[] strBytes = System.Text.Encoding.UTF8.GetBytes(MacroItems[i].Source);
                         Buffer.BlockCopy(strBytes, 0, longStr, longStrIndex, len);
                         longStrIndex += len;
                     }

@@ -90,7 +90,7 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
             // The raw value is the real value divided by the calibration constant, rounded. A
             // constant of zero gives an infinite or NaN result before the cast.
             Int32 rawVal = (Int32)Math.Round(realValue / calibrationConstant);
-            if (channelType == MeterType.DCMilliVoltCalibration)
+            if (channelType == MeterType.MinusFiveToPlusFive)
             {
                 // Millivolt channels are offset by 2047. For example, 10.0 with a constant of 0.5
                 // gives 20 + 2047 = 2067.

@@ -67,11 +67,11 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
             {
                 if ((this.Value % 2) == 0)
                 {
-                    return StatusChannelValue.PullUpState;
+                    return StatusChannelValue.High;
                 }
                 else
                 {
-                    return StatusChannelValue.PullDownState;
+                    return StatusChannelValue.Low;
                 }
             }
         }
@@ -85,7 +85,7 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
         /// <see cref="System.Object.ToString"/>
         public override string ToString()
         {
-            return string.Format("Status {0} {1}", this.ChannelNumber + 1, this.StatusValue == StatusChannelValue.PullDownState ? "Low" : "High");
+            return string.Format("Status {0} {1}", this.ChannelNumber + 1, this.StatusValue == StatusChannelValue.Low ? "Low" : "High");
         }
     }
 

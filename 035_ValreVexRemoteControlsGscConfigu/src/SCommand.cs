@@ -49,7 +49,7 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
         }
         public SCommand()
         {
-            this.Command = new GscCommand(GscCommandType.Off);
+            this.Command = new GscCommand(GscCommandType.None);
         }
 
         public override byte[] GetBytes()
@@ -72,10 +72,10 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
             string channelText = (this.Command.ChannelNumber + 1).ToString();
             switch (this.Command.CommandType)
             {
-                case GscCommandType.CommandA:
+                case GscCommandType.RelayA:
                     returnValue = "Command " + channelText + "A";
                     break;
-                case GscCommandType.CommandB:
+                case GscCommandType.RelayB:
                     returnValue = "Command " + channelText + "B";
                     break;
                 case GscCommandType.StartMacro:
@@ -102,7 +102,7 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
 
         public void Clear()
         {
-            this.SetValue(GscCommandType.Off);
+            this.SetValue(GscCommandType.None);
         }
 
         /// <summary>

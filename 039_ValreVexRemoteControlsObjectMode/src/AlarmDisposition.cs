@@ -7,6 +7,7 @@ namespace ValreVex.RemoteControls.ObjectModel
     {
         Incidental,
         Active,
-        Inactive
+        Inactive,
+        Initial
     }
 }

@@ -12,6 +12,8 @@ namespace ValreVex.RemoteControls.ObjectModel
         /// <summary>
         /// Alarm is critical.
         /// </summary>
-        Critical
+        Critical,
+        Information,
+        Reset
     }
 }

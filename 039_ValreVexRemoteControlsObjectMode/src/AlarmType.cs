@@ -23,6 +23,9 @@ namespace ValreVex.RemoteControls.ObjectModel
         /// set.
         /// </summary>
         User,
-        Invalid
+        Invalid,
+        Information,
+        MeterAlarm,
+        EventAlarm
     }
 }

@@ -488,7 +488,7 @@ namespace ValreVex.RemoteControls.ArcSolo.IO
             {
                 if (item.DateTime > m_lastEventTime)
                 {
-                    eventList.AddNewEvent(item.Message, EventSeverity.Information, EventCategory.General);
+                    eventList.AddNewEvent(item.Message, EventSeverity.Normal, EventCategory.General);
                     m_lastEventTime = item.DateTime;
                 }
             }
