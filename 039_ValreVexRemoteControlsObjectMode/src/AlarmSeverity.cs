@@ -13,7 +13,10 @@ namespace ValreVex.RemoteControls.ObjectModel
         /// Alarm is critical.
         /// </summary>
         Critical,
-        Information,
-        Reset
+        /// <summary>
+        /// Alarm raised by a reset; counted with the critical ones.
+        /// </summary>
+        Reset,
+        Information
     }
 }

@@ -24,8 +24,6 @@ namespace ValreVex.RemoteControls.ObjectModel
         /// </summary>
         User,
         Invalid,
-        Information,
-        MeterAlarm,
-        EventAlarm
+        Information
     }
 }
