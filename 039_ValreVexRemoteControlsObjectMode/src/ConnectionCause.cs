@@ -49,6 +49,8 @@ namespace ValreVex.RemoteControls.ObjectModel
         /// <summary>
         /// Refreshing configuration and channel data bolstered by TCP connection option.
         /// </summary>
-        TcpOnly
+        TcpOnly,
+        // A connection made while searching for sites (the ARC-16 connector then skips opening its port).
+        UserSearch
 	}
 }
