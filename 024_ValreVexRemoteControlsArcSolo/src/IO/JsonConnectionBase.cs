@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Runtime.Serialization.Json;
 using System.Text;
 using ValreVex.Core;
+using ValreVex.Core.ApplicationEvents;
 using ValreVex.Core.IO;
 using ValreVex.RemoteControls.ObjectModel;
 
@@ -161,7 +162,7 @@ namespace ValreVex.RemoteControls.ArcSolo.IO
             if (State != ConnectionState.NotConnected)
             {
                 State = ConnectionState.NotConnected;
-                Disconnected?.Invoke(this, new DisconnectedEventArgs(DisconnectCause.Local));
+                Disconnected?.Invoke(this, new DisconnectedEventArgs(DisconnectCause.Local, ""));
             }
         }
 
@@ -244,7 +245,8 @@ namespace ValreVex.RemoteControls.ArcSolo.IO
             catch (System.Runtime.Serialization.SerializationException ex)
             {
                 BadPacketsReceived++;
-                BadPacketReceived?.Invoke(this, new BadPacketEventArgs(new byte[0], ex.Message));
+                BadPacketReceived?.Invoke(this, new BadPacketEventArgs(new byte[0], DateTime.Now));
+                ApplicationLog.WriteFormattedEntry(System.Diagnostics.EventLogEntryType.Warning, "{0}: {1} {2}", m_Site, fileName, ex.Message);
                 return null;
             }
             finally
@@ -321,7 +323,7 @@ namespace ValreVex.RemoteControls.ArcSolo.IO
             {
                 return false;
             }
-            UnitBase unit = m_Site.Units[0];
+            IUnit unit = m_Site.Units[0];
             for (int i = 0; values.Meters != null && i < values.Meters.Count && i < unit.MeterChannels.Count; i++)
             {
                 (unit.MeterChannels[i] as ArcSoloMeterChannel)?.UpdateValue(values.Meters[i]);
@@ -479,7 +481,7 @@ namespace ValreVex.RemoteControls.ArcSolo.IO
         protected void PollEvents()
         {
             Event events = GetJson<Event>("Events.json");
-            IEventList eventList = m_Site.Units[0].EventList;
+            IEventList eventList = (m_Site.Units[0] as ISupportsEvents)?.EventList;
             if (events == null || events.EventList == null || eventList == null)
             {
                 return;
