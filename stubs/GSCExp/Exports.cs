@@ -51,8 +51,9 @@ namespace GSCExp
             {
                 return false;
             }
-            catch (EndOfStreamException)
+            catch (IOException)
             {
+                // Mono reports damaged or short gzip data as an IOException.
                 return false;
             }
             return Hand(output.ToArray(), out outputValue, out outputLength);
