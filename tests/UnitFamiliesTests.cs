@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Text;
 using nsoftware.IPWorksSNMP;
@@ -214,6 +216,80 @@ namespace ValreVex.Tests
             {
                 NetworkManager.Instance.MyNetwork.Sites.Remove(site);
             }
+        }
+    }
+
+    /// <summary>
+    /// Framing of the bytes GSC and ARC-16 units send (job 9, connections; job 15, traffic
+    /// monitor): the assemblers cut packets out of the stream before any packet object (and its
+    /// licence) is made.
+    /// </summary>
+    public class PacketFramingTests
+    {
+        private static List<byte[]> Collect(ValreVex.Core.IO.PacketAssemblerBase assembler, bool bad)
+        {
+            var seen = new List<byte[]>();
+            if (bad)
+            {
+                assembler.BadPacketReceived += (s, e) => seen.Add(e.GetBuffer());
+            }
+            else
+            {
+                assembler.PacketAssembled += (s, e) => seen.Add(e.GetBuffer());
+            }
+            return seen;
+        }
+
+        [Fact]
+        public void GscPacketIsCutAtTheLengthItsSizeByteGivesAcrossReads()
+        {
+            // Header 0x7E, address, type, sequence, size 2 at index 8; 2 payload and 2 checksum bytes.
+            byte[] packet = { 0x7E, 0, 0x1F, 198, 85, 0x0C, 0, 1, 2, 0xAA, 0xBB, 0x03, 0x1C };
+            var assembler = new ValreVex.RemoteControls.Gsc.IO.PacketAssembler();
+            var packets = Collect(assembler, false);
+
+            assembler.ReadData(new byte[] { 0x00 });
+            assembler.ReadData(packet.Take(5).ToArray());
+            assembler.ReadData(packet.Skip(5).Concat(new byte[] { 0x7E }).ToArray());
+
+            Assert.Single(packets);
+            Assert.Equal(packet, packets[0]);
+            Assert.Equal(1, assembler.GarbageBytes);
+        }
+
+        [Fact]
+        public void GscRealTimePacketTakesItsLengthFromTheChannelCount()
+        {
+            var assembler = new ValreVex.RemoteControls.Gsc.IO.PacketAssembler();
+            var realTime = new List<byte[]>();
+            assembler.RealTimePacketAssembled += (s, e) => realTime.Add(e.GetBuffer());
+            var bad = Collect(assembler, true);
+
+            // Low nibble 3: 3 * 2 + 6 = 12 bytes. Low nibble 6 would give 18, above the limit of 16.
+            assembler.ReadData(new byte[] { 142, 0x03, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 });
+            assembler.ReadData(new byte[] { 142, 0x06 });
+
+            Assert.Single(realTime);
+            Assert.Equal(12, realTime[0].Length);
+            Assert.Single(bad);
+            Assert.Equal(new byte[] { 142, 0x06 }, bad[0]);
+        }
+
+        [Fact]
+        public void Arc16PacketTakesTheSizeOfItsTypeAndJunkIsReported()
+        {
+            var assembler = new ValreVex.RemoteControls.Arc16.IO.PacketAssembler();
+            var packets = Collect(assembler, false);
+            var bad = Collect(assembler, true);
+
+            // Format bits 111 and type bits 000 (value packet, 7 bytes); 0x12 is not a packet start.
+            assembler.ReadData(new byte[] { 0x12, 0xE1, 1, 2, 3, 4, 5 });
+            assembler.ReadData(new byte[] { 6 });
+
+            Assert.Single(packets);
+            Assert.Equal(new byte[] { 0xE1, 1, 2, 3, 4, 5, 6 }, packets[0]);
+            Assert.Single(bad);
+            Assert.Equal(new byte[] { 0x12 }, bad[0]);
         }
     }
 }

@@ -83,6 +83,8 @@ namespace ValreVex.RemoteControls.Arc16.IO
                 }
                 else
                 {
+                    // Kept so the bad-packet event carries the byte that was refused.
+                    m_packetBuffer[m_packetIndex] = b;
                     HandleBadPacket();
                 }
             }
