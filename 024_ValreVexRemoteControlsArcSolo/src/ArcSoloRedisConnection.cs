@@ -870,7 +870,7 @@ namespace ValreVex.RemoteControls.ArcSolo
                         case PidParameter.Mode:
                             // Only byte 0 means SiCommand. Every other byte value means
                             // SiMomentary.
-                            cChannel.Mode = aResult.Value[0] == 0 ? CommandMode.SiCommand : CommandMode.SiMomentary;
+                            cChannel.Mode = aResult.Value[0] == 0 ? CommandMode.Latching : CommandMode.Momentary;
                             break;
                         case PidParameter.Name:
                             macro.Name = Encoding.ASCII.GetString(aResult.Value);

@@ -129,7 +129,7 @@ namespace ValreVex.RemoteControls.ArcSolo
         public void ConnectForTcpOnly()
         {
             base.Connect(PrimaryConnection);
-            RunConnect(ConnectionCause.ConnectTCPOnly);
+            RunConnect(ConnectionCause.TcpOnly);
         }
 
         private void RunConnect(ConnectionCause downloadAlarms)
@@ -231,7 +231,7 @@ namespace ValreVex.RemoteControls.ArcSolo
 
         internal void HandleConnectionResult(SiteConnectionResult result, string message)
         {
-            if (result == SiteConnectionResult.Connected)
+            if (result == ObjectModel.SiteConnectionResult.Success)
             {
                 Connection.StartPolling();
                 ConnectionTime = DateTime.Now;
@@ -248,7 +248,7 @@ namespace ValreVex.RemoteControls.ArcSolo
 
                 // A TCP-only connect ends with the site marked Disconnected and the cause set to
                 // ConfigurationChanged rather than Abort, and it keeps no message.
-                if (result == SiteConnectionResult.TcpOnlyConnect)
+                if (result == ObjectModel.SiteConnectionResult.TcpOnlyConnect)
                 {
                     DisconnectionCause = DisconnectCause.ConfigurationChanged;
                 }
@@ -272,7 +272,7 @@ namespace ValreVex.RemoteControls.ArcSolo
 
         public void Raise(int Channel)
         {
-            if (SiteConnectionState == SiteConnectionState.UdpOnly)
+            if (SiteConnectionState == SiteConnectionState.PollConnected)
             {
                 // The channel is cast to a byte before it is widened to ushort, so only its low 8
                 // bits are sent and byte 7 is always zero. For example, channel 300 is sent as 44.
@@ -286,7 +286,7 @@ namespace ValreVex.RemoteControls.ArcSolo
 
         public void Lower(int Channel)
         {
-            if (SiteConnectionState == SiteConnectionState.UdpOnly)
+            if (SiteConnectionState == SiteConnectionState.PollConnected)
             {
                 SendUdpCommand(CMD_LOWER, (byte)Channel);
             }

@@ -51,7 +51,7 @@ namespace ValreVex.RemoteControls.ArcSolo
                 Online = false;
             }
             else if (MyUnit.MySite.SiteConnectionState == SiteConnectionState.Connected
-                || MyUnit.MySite.SiteConnectionState == SiteConnectionState.UdpOnly)
+                || MyUnit.MySite.SiteConnectionState == SiteConnectionState.PollConnected)
             {
                 Online = true;
             }

@@ -182,11 +182,11 @@ namespace ValreVex.RemoteControls.ArcSolo
                     }
                     else if (!m_authorized)
                     {
-                        m_site.HandleConnectionResult(SiteConnectionResult.ConnectionError, "Bad username or password");
+                        m_site.HandleConnectionResult(SiteConnectionResult.Failed, "Bad username or password");
                     }
                     else
                     {
-                        m_site.HandleConnectionResult(SiteConnectionResult.ConnectionError, "Failed to connect");
+                        m_site.HandleConnectionResult(SiteConnectionResult.Failed, "Failed to connect");
                     }
 
                     // The connection is disposed only on failure. After success it stays open for
@@ -198,7 +198,7 @@ namespace ValreVex.RemoteControls.ArcSolo
             {
                 // A TimeoutException from any step is reported as "Timeout". The other exceptions
                 // caught below end the run without reporting a result.
-                m_site.HandleConnectionResult(SiteConnectionResult.ConnectionError, "Timeout");
+                m_site.HandleConnectionResult(SiteConnectionResult.Failed, "Timeout");
             }
             catch (OperationCanceledException)
             {
@@ -234,7 +234,7 @@ namespace ValreVex.RemoteControls.ArcSolo
             {
                 if (result != ConnectionResult.Success)
                 {
-                    m_site.HandleConnectionResult(SiteConnectionResult.ConnectionError, ConnectionResultMessage.GetStatusMessage(result));
+                    m_site.HandleConnectionResult(SiteConnectionResult.Failed, ConnectionResultMessage.GetStatusMessage(result));
                 }
                 else
                 {

@@ -207,7 +207,7 @@ namespace ValreVex.RemoteControls.ArcSolo.IO
                 UpdateRedis("Output", i, "LcdLowerLabel", info.CommandsCfg[i].OffLabel, false);
                 site.Units[0].CommandChannels[i].RaiseLabel = info.CommandsCfg[i].OnLabel;
                 UpdateRedis("Output", i, "LcdRaiseLabel", info.CommandsCfg[i].OnLabel, false);
-                site.Units[0].CommandChannels[i].Mode = info.CommandsCfg[i].Latched ? CommandMode.Latched : CommandMode.Pulsed;
+                site.Units[0].CommandChannels[i].Mode = info.CommandsCfg[i].Latched ? CommandMode.Latching : CommandMode.Momentary;
                 UpdateRedisBool("Output", i, "Latched", info.CommandsCfg[i].Latched, false);
                 UpdateRedisBool("Output", i, "State", true, false);
                 if (unit != null)
