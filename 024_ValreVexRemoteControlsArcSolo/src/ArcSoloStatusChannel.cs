@@ -46,12 +46,12 @@ namespace ValreVex.RemoteControls.ArcSolo
         /// </summary>
         private void MySite_ConnectionStateChanged(object sender, ConnectionStateChangedEventArgs e)
         {
-            if (MyUnit.MySite.SiteConnectionState == SiteConnectionState.Disconnected)
+            if (MyUnit.MySite.SiteConnectionState == SiteConnectionState.NotConnected)
             {
                 Online = false;
             }
             else if (MyUnit.MySite.SiteConnectionState == SiteConnectionState.Connected
-                || MyUnit.MySite.SiteConnectionState == SiteConnectionState.UdpOnly)
+                || MyUnit.MySite.SiteConnectionState == SiteConnectionState.PollConnected)
             {
                 Online = true;
             }

@@ -23,6 +23,7 @@ namespace ValreVex.RemoteControls.ObjectModel
         /// set.
         /// </summary>
         User,
-        Invalid
+        Invalid,
+        Information
     }
 }
