@@ -126,7 +126,7 @@ namespace ValreVex.AutoPilot.Logging
         // don't allow setting of the initial status of offline units.
         // If all of these conditions are met, log the status.
         if (!e.IsInitialStatus && e.StatusChanged
-          && statusChannel.MyUnit.MySite.SiteConnectionState == SiteConnectionState.Online)
+          && statusChannel.MyUnit.MySite.SiteConnectionState == SiteConnectionState.Connected)
         {
           // we asynchronously log the status because this could be called from the GUI thread and we
           // don't want to block waiting for a potentially slow DB operation to complete
@@ -162,7 +162,7 @@ namespace ValreVex.AutoPilot.Logging
       {
         IRemoteControlSite site = (IRemoteControlSite)sender;
 
-        if (site.SiteConnectionState == SiteConnectionState.Online)
+        if (site.SiteConnectionState == SiteConnectionState.Connected)
         {
           // Catch-up runs per database, since each one may hold different most recent entries.
           foreach (ILoggingDatabase db in Logger.Instance.Databases)

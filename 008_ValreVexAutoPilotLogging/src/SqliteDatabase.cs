@@ -757,7 +757,7 @@ namespace ValreVex.AutoPilot.Logging
                         {
                             RemoteControlEvent newRowEvent = new RemoteControlEvent(eventList,
                                                                                     (string)row["EventMessage"],
-                                                                                    EventSeverity.Unknown,
+                                                                                    EventSeverity.Normal,
                                                                                     (EventCategory)(int)row["EventCategoryID"],
                                                                                     (DateTime)row["UTCDateTime"]);
                             eventList.Add(newRowEvent);

@@ -81,7 +81,7 @@ namespace ValreVex.AutoPilot.Logging
             }
             else
             {
-                StatusAlarmState = AlarmState.None;
+                StatusAlarmState = AlarmState.Normal;
             }
 
         }

@@ -259,7 +259,7 @@ namespace ValreVex.AutoPilot.Logging
             // The list is copied first, so alarms raised during the scan do not break enumeration.
             foreach( IAlarm alarm in unit.AlarmList.Copy() )
             {
-                if( alarm.AlarmType != RemoteControls.ObjectModel.AlarmType.None )
+                if( alarm.AlarmType != RemoteControls.ObjectModel.AlarmType.Invalid )
                 {
                     // The comparison is strict: an alarm timestamped exactly at minimumDate is
                     // skipped.
@@ -276,8 +276,8 @@ namespace ValreVex.AutoPilot.Logging
         }
 
         /// <summary>
-        /// Builds updates that turn stored Active rows into Historic rows for every alarm that has
-        /// since gone historic.
+        /// Builds updates that turn stored Active rows into Inactive rows for every alarm that has
+        /// since gone inactive.
         /// </summary>
         public static ICollection<IRecordUpdateDefinition> GetInactiveAlarms( IRemoteControlSite site )
         {
@@ -294,7 +294,7 @@ namespace ValreVex.AutoPilot.Logging
                 {
                     foreach( IAlarm alarm in unit.AlarmList.Copy() )
                     {
-                        if( alarm.Disposition == AlarmDisposition.Historic )
+                        if( alarm.Disposition == AlarmDisposition.Inactive )
                         {
                             result.Add( CreateUpdateDefinition( alarm ) );
                         }
@@ -340,7 +340,7 @@ namespace ValreVex.AutoPilot.Logging
 			};
 
             Object[] updateValues = new Object[]{
-				(Int32) AlarmDisposition.Historic,
+				(Int32) AlarmDisposition.Inactive,
 				alarm.InactiveTime
 			};
 

@@ -57,9 +57,9 @@ namespace ValreVex.AutoPilot.Logging
             TableName = "Telemetry";
             MeterName = "";
             MeterUnits = "";
-            MeterAlarmState = AlarmState.None;
+            MeterAlarmState = AlarmState.Normal;
             StatusMessage = "";
-            StatusAlarmState = AlarmState.None;
+            StatusAlarmState = AlarmState.Normal;
 
             // Each name here pairs by position with a value in GetValues; adding a column means
             // adding both in the same place.

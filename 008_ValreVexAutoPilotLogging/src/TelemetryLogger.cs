@@ -183,8 +183,8 @@ namespace ValreVex.AutoPilot.Logging
 			var userConnectable = site as IUserConnectable;
 			if (userConnectable != null)
 			{
-				if (site.SiteConnectionState == SiteConnectionState.Disconnected ||
-					site.SiteConnectionState == SiteConnectionState.FailedToConnect)
+				if (site.SiteConnectionState == SiteConnectionState.NotConnected ||
+					site.SiteConnectionState == SiteConnectionState.NotConnected)
 				{
 					// When the connection manager reports it handled the connection,
 					// madeConnection stays false and this code does not disconnect it later.
@@ -425,11 +425,11 @@ namespace ValreVex.AutoPilot.Logging
 			{
 				TelemetrySnapshot snapshot = new TelemetrySnapshot();
 				snapshot.ChannelNumber = 0;
-				snapshot.MeterAlarmState = AlarmState.Disabled;
+				snapshot.MeterAlarmState = AlarmState.Normal;
 				snapshot.MeterName = "Test";
 				snapshot.MeterUnits = "----";
 				snapshot.MeterValue = val;
-				snapshot.StatusAlarmState = AlarmState.Disabled;
+				snapshot.StatusAlarmState = AlarmState.Normal;
 				snapshot.StatusMessage = "Normal";
 				snapshot.StatusValue = false;
 				snapshot.Timestamp = dt;

@@ -332,7 +332,7 @@ namespace ValreVex.AutoPilot.Jet.Engine {
                         // rather than being treated as a second failure.
                         m_currentConnectingSite = null;
                         break;
-                    case SiteConnectionState.Disconnected:
+                    case SiteConnectionState.NotConnected:
                         result = Connect(unit.MySite);
                         break;
                     default:
@@ -393,7 +393,7 @@ namespace ValreVex.AutoPilot.Jet.Engine {
                     // chart unsubscribes. Only a connection opened directly here is closed on
                     // unsubscribe.
                     if (JetEngine.Instance.ConnectionManager == null || !JetEngine.Instance.ConnectionManager.ConnectAutomaticallyIfNeeded(userConnectable)) {
-                        userConnectable.Connect(ConnectionCause.Jet);
+                        userConnectable.Connect(ConnectionCause.AutomaticFunction);
                         disconnectOnUnsubscribe = true;
                     }
                     JetEngine.Instance.OnActiveFlowchartDiagnostics(m_myFlowchart, "Connecting to " + site + ".");

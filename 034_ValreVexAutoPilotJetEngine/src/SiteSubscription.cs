@@ -29,7 +29,7 @@ namespace ValreVex.AutoPilot.Jet.Engine {
         }
         
         public bool IsObsolete() {
-            return Site.SiteConnectionState == SiteConnectionState.Disconnected;
+            return Site.SiteConnectionState == SiteConnectionState.NotConnected;
         }
 
         /// <summary>

@@ -425,7 +425,7 @@ namespace ValreVex.AutoPilot.VirtualChannels
 			    //Nope. Freak out.
 			    throw new TargetNotFoundException("Site not found: ID " + unit + " on " + network + ".");
 			}
-			else if (site.MySite.SiteConnectionState != SiteConnectionState.Connected && site.MySite.SiteConnectionState != SiteConnectionState.Device)
+			else if (site.MySite.SiteConnectionState != SiteConnectionState.Connected && site.MySite.SiteConnectionState != SiteConnectionState.PollConnected)
 			{
 				//It exists but it isn't connected. Sadface.
 				throw new TargetNotConnectedException("Site is not connected: " + site.ToString() + ".");

@@ -202,7 +202,7 @@ namespace ValreVex.AutoPilot.Framework.Archer
                     {
                         if (network.Sites != null && network.Sites.Count > 0 && network is ArcherNetwork)
                         {
-                            if (network.Sites[0].SiteConnectionState == SiteConnectionState.PingOrDataConnected)
+                            if (network.Sites[0].SiteConnectionState == SiteConnectionState.PollConnected)
                             {
                                 ArcherSite archerSite = network.Sites[0] as ArcherSite;
 

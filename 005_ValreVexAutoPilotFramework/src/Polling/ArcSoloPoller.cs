@@ -33,7 +33,7 @@ namespace ValreVex.AutoPilot.Framework.Polling
 			// starting this unit again.
 			m_ArcSolo.LastPollTime = DateTime.Now;
 
-			if (m_ArcSolo.MySite.SiteConnectionState == SiteConnectionState.Locked)
+			if (m_ArcSolo.MySite.SiteConnectionState == SiteConnectionState.Connected)
 			{
 				throw new InvalidOperationException("Site is already connected.");
 			}
@@ -84,10 +84,10 @@ namespace ValreVex.AutoPilot.Framework.Polling
 
 				// Locked and Connecting mean a full connection is under way, so the poll must not
 				// overwrite that state.
-				if (m_ArcSolo.MySite.SiteConnectionState != SiteConnectionState.Locked &&
+				if (m_ArcSolo.MySite.SiteConnectionState != SiteConnectionState.Connected &&
 				    m_ArcSolo.MySite.SiteConnectionState != SiteConnectionState.Connecting)
 				{
-					m_ArcSolo.MySite.SiteConnectionState = SiteConnectionState.Online;
+					m_ArcSolo.MySite.SiteConnectionState = SiteConnectionState.PollConnected;
 				}
 
 				UpdateValues(packet);
@@ -102,7 +102,7 @@ namespace ValreVex.AutoPilot.Framework.Polling
 		{
 			// The flag is cleared before connecting, so one count change triggers one download.
 			if (m_downloadAlarmsRequired && !m_downloadingAlarms &&
-			    m_ArcSolo.MySite.SiteConnectionState == SiteConnectionState.Online)
+			    m_ArcSolo.MySite.SiteConnectionState == SiteConnectionState.PollConnected)
 			{
 				m_downloadAlarmsRequired = false;
 				m_downloadingAlarms = true;
@@ -121,7 +121,7 @@ namespace ValreVex.AutoPilot.Framework.Polling
 				{
 					case SiteConnectionState.Connecting:
 						break;
-					case SiteConnectionState.Locked:
+					case SiteConnectionState.Connected:
 						// Locked means the full connection is up. The disconnect runs on a worker
 						// after 1 s, outside this event handler.
 						try
@@ -145,8 +145,8 @@ namespace ValreVex.AutoPilot.Framework.Polling
 							ApplicationLog.WriteEntry(f);
 						}
 						break;
-					case SiteConnectionState.Offline:
-					case SiteConnectionState.Online:
+					case SiteConnectionState.NotConnected:
+					case SiteConnectionState.PollConnected:
 						// Unsubscribing here stops handlers piling up across repeated downloads.
 						m_ArcSolo.MySite.ConnectionStateChanged -= MySite_ConnectionStateChanged;
 						m_downloadingAlarms = false;
@@ -302,7 +302,7 @@ namespace ValreVex.AutoPilot.Framework.Polling
 					if (m_ArcSolo.ConfigDateTime != 0 && m_ArcSolo.ConfigDateTime != value)
 					{
 						m_downloadingAlarms = true;
-						m_ArcSolo.MySite.Connect(ConnectionCause.FetchNewAlarms);
+						m_ArcSolo.MySite.Connect(ConnectionCause.DownloadAlarms);
 						m_ArcSolo.MySite.ConnectionStateChanged += MySite_ConnectionStateChanged;
 					}
 
@@ -358,7 +358,7 @@ namespace ValreVex.AutoPilot.Framework.Polling
 		private void MySite_ConnectionStateChanged1(object sender, ConnectionStateChangedEventArgs e)
 		{
 			var state = e.NewState;
-			if (state == SiteConnectionState.Locked)
+			if (state == SiteConnectionState.Connected)
 			{
 				m_ArcSolo.MySite.Disconnect();
 			}
@@ -412,9 +412,9 @@ namespace ValreVex.AutoPilot.Framework.Polling
 		{
 			base.Terminate(str);
 			m_ArcSolo.LastPollSucceeded = false;
-			if (m_ArcSolo.MySite.SiteConnectionState == SiteConnectionState.Online)
+			if (m_ArcSolo.MySite.SiteConnectionState == SiteConnectionState.PollConnected)
 			{
-				m_ArcSolo.MySite.SiteConnectionState = SiteConnectionState.Offline;
+				m_ArcSolo.MySite.SiteConnectionState = SiteConnectionState.NotConnected;
 			}
 		}
 

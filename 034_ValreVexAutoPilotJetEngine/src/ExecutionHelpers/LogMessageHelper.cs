@@ -27,13 +27,13 @@ namespace ValreVex.AutoPilot.Jet.Engine.ExecutionHelpers
 			// unit's events.
 			if (GetUnit(MySettings) is ISupportsEvents loggableUnit && loggableUnit.EventList != null)
 			{
-				loggableUnit.EventList.AddNewEvent(MySettings.Message, EventSeverity.Info, EventCategory.guest);
+				loggableUnit.EventList.AddNewEvent(MySettings.Message, EventSeverity.Normal, EventCategory.User);
 			}
 			else
 			{
 				// Any other unit has its message wrapped in a temporary event list and written
 				// straight to the database log.
-				RemoteControlEvent rcEvent = new RemoteControlEvent(new EventList(GetUnit(MySettings)), MySettings.Message, EventSeverity.Info, EventCategory.guest);
+				RemoteControlEvent rcEvent = new RemoteControlEvent(new EventList(GetUnit(MySettings)), MySettings.Message, EventSeverity.Normal, EventCategory.User);
 				Logger.Instance.Databases.Log(new ArcEventLog(rcEvent));
 			}
 			return ActionExecutionResult.GotoPrimary;
