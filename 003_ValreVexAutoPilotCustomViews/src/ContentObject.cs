@@ -1084,9 +1084,9 @@ namespace ValreVex.AutoPilot.CustomViews
 			{
 				if (Code != null)
 				{
-					// Only Code beginning with "{" is decoded; null or any other Code yields the
-					// empty array.
-					if (Code.StartsWith("{"))
+					// Only the JSON list that EncodeComponents writes (it begins with "[") is
+					// decoded; null or any other Code yields the empty array.
+					if (Code.StartsWith("["))
 					{
 						components = DecodeComponentsFromDataObjects(addControls);
 					}
