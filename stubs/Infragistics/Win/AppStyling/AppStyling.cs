@@ -114,11 +114,43 @@ namespace Infragistics.Win.AppStyling
 
 		public object GetProperty(string propertyName) { return this.properties[propertyName]; }
 
-		public object GetCachedProperty(int index) { return this.cache[index]; }
+		public bool GetCachedProperty(int index, out object value)
+		{
+			value = this.cache[index];
+			return this.cache.ContainsKey(index);
+		}
 
-		public void CachePropertyValue(int index, object value) { this.cache[index] = value; }
+		/// <summary>Resolves the style and control values in the resolution order, and caches the result.</summary>
+		public object CachePropertyValue(object styleValue, object controlValue, object defaultValue, object resolveValue, int index)
+		{
+			object value = StyleUtilities.CalculateResolvedValue(this.ResolutionOrder, styleValue, controlValue, defaultValue, resolveValue);
+			this.cache[index] = value;
+			return value;
+		}
+
+		/// <summary>The role at the position in the component's role definitions.</summary>
+		public UIRole GetRole(int roleIndex)
+		{
+			return this.GetRole("#" + roleIndex.ToString(System.Globalization.CultureInfo.InvariantCulture));
+		}
 
 		public void ClearCachedPropertyValues() { this.cache.Clear(); }
+
+		/// <summary>How many property values are cached.</summary>
+		public int PropertiesCacheCount { get { return this.cache.Count; } }
+	}
+
+	public enum SpinButtonTypes { None = 0, RightOrBottomAligned, LeftOrTopAligned }
+
+	/// <summary>Names of the roles shared by several components.</summary>
+	public static class UIRoleNames
+	{
+		public static string[] GetSpinButtonRoles(SpinButtonTypes types)
+		{
+			if (types == SpinButtonTypes.None)
+				return new string[0];
+			return new string[] { "SpinButtonItemUp", "SpinButtonItemDown" };
+		}
 	}
 
 	/// <summary>An object whose look may come from an application style.</summary>
@@ -153,6 +185,8 @@ namespace Infragistics.Win.AppStyling
 
 namespace Infragistics.Win.AppStyling.Definitions
 {
+	using Infragistics.Win.AppStyling;
+
 	/// <summary>Converts a style property's text form.</summary>
 	public class AppStylePropertyConverter : TypeConverter
 	{
@@ -174,6 +208,22 @@ namespace Infragistics.Win.AppStyling.Definitions
 
 		public string Name { get { return this.name; } }
 		public Type PropertyType { get { return this.type; } }
+		public object DefaultValue { get; set; }
+		public ValueConstraint Constraint { get; set; }
+		public string Description { get; set; }
+	}
+
+	[Flags]
+	public enum SupportedRoleProperties { None = 0, Settings = 1, ButtonStyle = 2, BorderStyle = 4 }
+
+	[Flags]
+	public enum SupportedComponentProperties { None = 0, BorderStyle = 1, ResizeHandleSize = 2, Sizable = 4 }
+
+	/// <summary>Limits a style property's value may take.</summary>
+	public class ValueConstraint
+	{
+		public object MinInclusive { get; set; }
+		public object MaxInclusive { get; set; }
 	}
 
 	/// <summary>Describes a role a component offers to style libraries.</summary>
@@ -181,20 +231,21 @@ namespace Infragistics.Win.AppStyling.Definitions
 	{
 		private readonly string name;
 		private readonly string baseRoleName;
+		private readonly RoleState supportedStates;
+		private readonly SupportedRoleProperties supportedProperties;
 
-		public UIRoleDefinition(string name, string baseRoleName, AppearancePropFlags supportedProps, RoleState supportedStates)
+		public UIRoleDefinition(string name, string baseRoleName, RoleState supportedStates, SupportedRoleProperties supportedProperties)
 		{
 			this.name = name;
 			this.baseRoleName = baseRoleName;
-		}
-
-		public UIRoleDefinition(string name, string baseRoleName, AppearancePropFlags supportedProps, RoleState supportedStates, AppStyleProperty[] customProperties)
-			: this(name, baseRoleName, supportedProps, supportedStates)
-		{
+			this.supportedStates = supportedStates;
+			this.supportedProperties = supportedProperties;
 		}
 
 		public string Name { get { return this.name; } }
 		public string BaseRoleName { get { return this.baseRoleName; } }
+		public RoleState SupportedStates { get { return this.supportedStates; } }
+		public SupportedRoleProperties SupportedProperties { get { return this.supportedProperties; } }
 	}
 
 	/// <summary>Describes a component to style libraries.</summary>
@@ -211,6 +262,10 @@ namespace Infragistics.Win.AppStyling.Definitions
 
 		public string Name { get { return this.name; } }
 		public Type ComponentType { get { return this.componentType; } }
+		public string[] RelatedRoles { get; set; }
+		public AppStyleProperty[] CustomProperties { get; set; }
+		public bool UsesToolTips { get; set; }
+		public SupportedComponentProperties SupportedProperties { get; set; }
 	}
 
 	/// <summary>The style information an assembly offers.</summary>
@@ -226,5 +281,39 @@ namespace Infragistics.Win.AppStyling.Runtime
 	/// <summary>Placeholder namespace of the runtime style loader (no loader in this stand-in).</summary>
 	internal static class RuntimeNamespace
 	{
+	}
+}
+
+namespace Infragistics.Win.AppStyling
+{
+	/// <summary>A fixed number of cached resolved property values, each either set or not.</summary>
+	public class StylePropertyCache
+	{
+		private readonly object[] values;
+		private readonly bool[] isSet;
+
+		public StylePropertyCache(int count)
+		{
+			this.values = new object[count];
+			this.isSet = new bool[count];
+		}
+
+		public bool GetCachedProperty(int index, out object value)
+		{
+			value = this.values[index];
+			return this.isSet[index];
+		}
+
+		public void CachePropertyValue(int index, object value)
+		{
+			this.values[index] = value;
+			this.isSet[index] = true;
+		}
+
+		public void ClearCachedPropertyValues()
+		{
+			Array.Clear(this.values, 0, this.values.Length);
+			Array.Clear(this.isSet, 0, this.isSet.Length);
+		}
 	}
 }
