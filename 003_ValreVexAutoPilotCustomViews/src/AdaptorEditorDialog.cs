@@ -41,6 +41,26 @@ namespace ValreVex.AutoPilot.CustomViews
 			get { return null; }
 		}
 
+		/// <summary>
+		/// Lets the user pick a file in the given folder with the given filter; true and the chosen
+		/// name when the user confirms.
+		/// </summary>
+		protected static bool ShowOpenFileDialog(IWin32Window owner, ref string fileName, string initialDirectory, string filter)
+		{
+			using (OpenFileDialog dialog = new OpenFileDialog())
+			{
+				dialog.InitialDirectory = initialDirectory;
+				dialog.Filter = filter;
+				dialog.FileName = fileName;
+				if (dialog.ShowDialog(owner) == DialogResult.OK)
+				{
+					fileName = dialog.FileName;
+					return true;
+				}
+				return false;
+			}
+		}
+
 		private void InitializeComponent()
 		{
 			this.btnOK = new Button();

@@ -881,7 +881,7 @@ namespace ValreVex.AutoPilot.CustomViews
 						// clear unit alarms
 						case CommandAction.ClearAlarms:
 							unit = m_target as IUnit;
-							fCommandAllowed = unit != null && unit.MySite.IsOperationAllowed(SecureOperation.Alarms) && !unit.MaintenanceMode;
+							fCommandAllowed = unit != null && unit.MySite.IsOperationAllowed(SecureOperation.ClearAlarms) && !unit.MaintenanceMode;
 							break;
 
 						// unit command channel
@@ -889,7 +889,7 @@ namespace ValreVex.AutoPilot.CustomViews
 						case CommandAction.Lower:
 							ICommandChannel unitchannel = m_target as ICommandChannel;
 							unit = unitchannel.MyUnit;
-							fCommandAllowed = unit.MySite.IsOperationAllowed(SecureOperation.UnitControl, unitchannel.ChannelNumber) && !unit.MaintenanceMode && unitchannel.Online;
+							fCommandAllowed = unit.MySite.IsOperationAllowed(SecureOperation.IssueCommand, unitchannel.ChannelNumber) && !unit.MaintenanceMode && unitchannel.Online;
 							break;
 
 						// macros
@@ -897,7 +897,7 @@ namespace ValreVex.AutoPilot.CustomViews
 						case CommandAction.StopMacro:
 							IMacro macro = m_target as IMacro;
 							unit = macro.MyUnit;
-							fCommandAllowed = unit.MySite.IsOperationAllowed(SecureOperation.Macros, macro.MacroNumber) && !unit.MaintenanceMode;
+							fCommandAllowed = unit.MySite.IsOperationAllowed(SecureOperation.RunMacro, macro.MacroNumber) && !unit.MaintenanceMode;
 							break;
 
 						// Other actions have no permission check and stay allowed while a target

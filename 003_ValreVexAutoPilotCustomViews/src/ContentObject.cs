@@ -371,7 +371,7 @@ namespace ValreVex.AutoPilot.CustomViews
 			public ContentSerializationManager(IServiceProvider serviceProvider, IContainer container) : base(serviceProvider)
 			{
 				m_container = container;
-				ResolveName += ResolveContainerName;
+				((IDesignerSerializationManager)this).ResolveName += ResolveContainerName;
 			}
 
 			public CodeTypeDeclaration Serialize()
@@ -384,15 +384,15 @@ namespace ValreVex.AutoPilot.CustomViews
 					{
 						continue;
 					}
-					SetName(comp, comp.Site.Name);
+					((IDesignerSerializationManager)this).SetName(comp, comp.Site.Name);
 				}
 				// The root serializer's result is cast below, so it must be a CodeTypeDeclaration.
-				CodeDomSerializer rootSerializer = GetRootSerializer(typeof(Component));
+				CodeDomSerializer rootSerializer = (CodeDomSerializer)((IDesignerSerializationManager)this).GetSerializer(typeof(Component), typeof(CodeDomSerializer));
 				Stopwatch stopWatch = new Stopwatch();
 				stopWatch.Start();
 				object serialized = rootSerializer.Serialize(this, m_container);
 				stopWatch.Stop();
-				OnSerializationComplete();
+				OnSessionDisposed(EventArgs.Empty);
 				return (CodeTypeDeclaration)serialized;
 			}
 
@@ -422,7 +422,7 @@ namespace ValreVex.AutoPilot.CustomViews
 				return instance;
 			}
 
-			// GetInstance is not virtual: the base raises ResolveName for a name it does not hold.
+			// GetInstance is not virtual here: the base raises ResolveName for a name it does not hold.
 			private void ResolveContainerName(object sender, ResolveNameEventArgs e)
 			{
 				// Designer-generated code refers to the container field as "components".

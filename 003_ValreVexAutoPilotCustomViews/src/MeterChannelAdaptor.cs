@@ -77,7 +77,7 @@ namespace ValreVex.AutoPilot.CustomViews
 
                         }
                     break;
-                case MeterSourceType.Channel:
+                case MeterSourceType.RealChannel:
 
                     break;
             }
@@ -285,7 +285,7 @@ namespace ValreVex.AutoPilot.CustomViews
             {
                 // Stored first, so Component is kept even when no unit or channel is found.
                 Component = component;
-                if (this.MeterSourceType == MeterSourceType.Channel)
+                if (this.MeterSourceType == MeterSourceType.RealChannel)
                 {
                     IUnit unit = GetUnit();
                     if (unit != null)
@@ -351,7 +351,7 @@ namespace ValreVex.AutoPilot.CustomViews
 
         public override string ToString()
         {
-            if (this.MeterSourceType == MeterSourceType.Channel)
+            if (this.MeterSourceType == MeterSourceType.RealChannel)
             {
                 // ChannelNumber is zero-based and shown one-based; with no unit, channel 0 on unit
                 // 3 reads "Ch 1 on site #3".

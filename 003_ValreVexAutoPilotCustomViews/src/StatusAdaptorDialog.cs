@@ -177,7 +177,7 @@ namespace ValreVex.AutoPilot.CustomViews
 						ctrlEditor = new FlowchartSelector();
 						break;
                     case StatusCondition.VirtualChannel:
-						ctrlEditor = new VirtualChannelSelector(VirtualChannels.VirtualChannelValueType.Bool);
+						ctrlEditor = new VirtualChannelSelector(VirtualChannels.VirtualChannelValueType.Status);
 						break;
 				}
 				if (ctrlEditor != null)

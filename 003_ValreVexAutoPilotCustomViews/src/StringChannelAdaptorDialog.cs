@@ -83,7 +83,7 @@ namespace ValreVex.AutoPilot.CustomViews
             // 
             this.ctrlEditor.AutoSetProperties = false;
             this.ctrlEditor.Channel = 0;
-            this.ctrlEditor.ChannelType = ValreVex.AutoPilot.Jet.Engine.ChannelAdaptorType.String;
+            this.ctrlEditor.ChannelType = ChannelAdaptorType.String;
             this.ctrlEditor.Location = new System.Drawing.Point(16, 24);
             this.ctrlEditor.Name = "ctrlEditor";
             this.ctrlEditor.Network = null;

@@ -1865,7 +1865,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             {
                 foreach (ChartLine line in Lines)
                 {
-                    IList<IList<IChartValue>> channelSegments = line.GetLineData();
+                    IEnumerable<IList<IChartValue>> channelSegments = line.GetLineData();
 
                     foreach (IList<IChartValue> channelValues in channelSegments)
                     {
@@ -1935,7 +1935,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                     List<PointF> points = channel.Item2;
                     ChartLine line = channel.Item1;
 
-                    if (points.Count >= 2 && line.AreaStyle != AreaStyle.ShowNone)
+                    if (points.Count >= 2 && line.AreaStyle != AreaStyle.None)
                     {
                         List<PointF> areaPoints = new List<PointF>();
                         areaPoints.AddRange(points);

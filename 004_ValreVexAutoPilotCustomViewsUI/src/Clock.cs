@@ -109,7 +109,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 				}
 				// Only the first zone whose display string starts with the search name is taken;
 				// when none matches, TimeZoneName keeps its previous value.
-				StandardValuesCollection jZones = TimeZoneConverter.GetTimeZones();
+				TypeConverter.StandardValuesCollection jZones = TimeZoneConverter.GetTimeZones();
 				int iZoneIndex;
 				for (iZoneIndex = 0; iZoneIndex < jZones.Count; iZoneIndex++)
 				{

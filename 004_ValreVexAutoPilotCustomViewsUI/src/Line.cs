@@ -234,10 +234,10 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 				case LineStyle.Solid:
 					dashStyle = DashStyle.Solid;
 					break;
-				case LineStyle.Dashed:
+				case LineStyle.Dash:
 					dashStyle = DashStyle.Dash;
 					break;
-				case LineStyle.Dotted:
+				case LineStyle.Dot:
 					dashStyle = DashStyle.Dot;
 					break;
 				case LineStyle.DashDot:

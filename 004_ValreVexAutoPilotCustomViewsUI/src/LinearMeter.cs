@@ -254,7 +254,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 
 					// With labels before the meter, the pointer points the other way, so the shaft
 					// offset flips sign.
-					if ((int)LabelPosition == (int)LabelPosition.BeforeMeter)
+					if ((int)LabelPosition == (int)LabelPosition.TopLeft)
 						pointerLength	= -pointerLength;
 
 					if ((int)Orientation == (int)ValreVex.AutoPilot.CustomViews.UI.Orientation.Horizontal)

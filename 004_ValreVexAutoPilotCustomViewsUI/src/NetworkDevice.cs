@@ -66,7 +66,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                         BackColor = OfflineColor;
                         break;
 
-                    case PingDeviceState.MissingPingResponse:
+                    case PingDeviceState.MissingResponse:
                         BackColor = MissingResponseColor;
                         break;
 
@@ -735,7 +735,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                         ForeColor = OfflineForeColor;
                         break;
 
-                    case PingDeviceState.MissingPingResponse:
+                    case PingDeviceState.MissingResponse:
                         BackColor = MissingResponseBackColor;
                         ForeColor = MissingResponseForeColor;
                         break;

@@ -56,7 +56,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI {
 
         /// <exclude />
         protected override void DrawBorder(Graphics g) {
-			if(ShapeBorderStyle == CVBorderStyle.None) {
+			if(ShapeBorderStyle == ShapeBorderStyle.None) {
 				return;
 			}
 

@@ -237,7 +237,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 		public TextFile()
 		{
 			this.m_textBox.ReadOnly=true;
-			this.m_textBox.BorderStyle=BorderStyle.None;
+			this.m_textBox.BorderStyle=System.Windows.Forms.BorderStyle.None;
 			this.Controls.Add(this.m_textBox);
 
 			// LastAccess is watched as well as LastWrite, so reading the file may also trigger a

@@ -26,5 +26,10 @@ namespace ValreVex.AutoPilot.Jet.Engine
 			/// <param name="fileName"></param>
 			/// <returns></returns>
 			Form FindCustomViewWindow(string fileName);
+
+			/// <summary>
+			/// Switches the window showing the view between full screen and normal.
+			/// </summary>
+			void ToggleFullScreen();
 	}
 }

@@ -139,7 +139,7 @@ namespace ValreVex.AutoPilot.DefaultViews
             // The adaptor is bound to this unit and the source channel's own number, not the meter
             // index. Its source type is set before Resolve.
             this.m_meters[channel].ChannelAdaptor = new MeterChannelAdaptor(MyUnit.NetworkName, MyUnit.UnitId, meter.ChannelNumber, false);
-            this.m_meters[channel].ChannelAdaptor.MeterSourceType = MeterSourceType.Base;
+            this.m_meters[channel].ChannelAdaptor.MeterSourceType = MeterSourceType.RealChannel;
             this.m_meters[channel].ChannelAdaptor.Resolve(this);
         }
 
@@ -198,7 +198,7 @@ namespace ValreVex.AutoPilot.DefaultViews
             // Bound by the status channel's own number, not the LED index. The condition is set
             // before Resolve.
             this.m_leds[channel].ChannelAdaptor = new StatusChannelAdaptor(MyUnit.NetworkName, MyUnit.UnitId, status.ChannelNumber, false);
-            this.m_leds[channel].ChannelAdaptor.StatusCondtion = StatusCondition.PtzMoving;
+            this.m_leds[channel].ChannelAdaptor.StatusCondtion = StatusCondition.StatusChannel;
             this.m_leds[channel].ChannelAdaptor.Resolve(this);
         }
 

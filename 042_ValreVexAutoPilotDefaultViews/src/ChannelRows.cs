@@ -79,7 +79,7 @@ namespace ValreVex.AutoPilot.DefaultViews
 			r.Led.ForceDim = IsMuted(status);
 			r.Status.Text = status.CurrentLabel;
 			r.Led.ChannelAdaptor = new StatusChannelAdaptor(unit.NetworkName, unit.UnitId, status.ChannelNumber, false);
-			r.Led.ChannelAdaptor.StatusCondtion = StatusCondition.IsOn;
+			r.Led.ChannelAdaptor.StatusCondtion = StatusCondition.StatusChannel;
 			r.Led.ChannelAdaptor.Resolve(resolver);
 			r.Led.Visible = r.Status.Visible = true;
 		}

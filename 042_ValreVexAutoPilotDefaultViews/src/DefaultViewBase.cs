@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using ValreVex.RemoteControls.ObjectModel;
 using ValreVex.AutoPilot.CustomViews;
 using ValreVex.AutoPilot.CustomViews.UI;
+using Label = System.Windows.Forms.Label;
 
 namespace ValreVex.AutoPilot.DefaultViews
 {

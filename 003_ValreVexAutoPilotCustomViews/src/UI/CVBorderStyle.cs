@@ -30,6 +30,21 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         /// <summary>
         /// Specifies that the component displays with a sunken border
         /// </summary>
-        Sunken
+        Sunken,
+
+        // Styles that single controls draw themselves (their own DrawBorder); the base draws none
+        // for them. They follow the styles above so saved views keep their numbers.
+        Dark,
+        FixedSingle,
+        Fixed3D,
+        Fixed3DBeveled,
+        Fixed3DReverse,
+        Inset,
+        Outset,
+        Recessed,
+        Solid,
+        BlackThick,
+        Single,
+        ThreeD
     }
 }

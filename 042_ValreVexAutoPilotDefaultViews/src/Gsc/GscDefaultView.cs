@@ -491,7 +491,7 @@ namespace ValreVex.AutoPilot.DefaultViews.Gsc
                 // remote control
                 box.Led.ChannelAdaptor = new StatusChannelAdaptor(MyUnit.NetworkName, MyUnit.UnitId, channel, false);
                 // The adaptor treats the channel as active when its status is on.
-                box.Led.ChannelAdaptor.StatusCondtion = StatusCondition.IsOn;
+                box.Led.ChannelAdaptor.StatusCondtion = StatusCondition.StatusChannel;
                 box.Led.ChannelAdaptor.Resolve(this);
             }
 
