@@ -16,6 +16,7 @@ namespace ValreVex.RemoteControls.ObjectModel
         /// <summary>
         /// Alarm raised by a reset; counted with the critical ones.
         /// </summary>
-        Reset
+        Reset,
+        Information
     }
 }
