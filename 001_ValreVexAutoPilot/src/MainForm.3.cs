@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Windows.Forms;
 using ValreVex.RemoteControls.Snmp;
 using Infragistics.Win.UltraWinToolbars;
 using ValreVex.AutoPilot.Framework;
-using ValreVex.Core.Design;
 using System.IO;
 using ValreVex.AutoPilot.DefaultViews;
 using ValreVex.Core.UI;
@@ -12,10 +12,8 @@ using Infragistics.Win;
 using ValreVex.AutoPilot.CustomViews;
 using ValreVex.AutoPilot.CustomViews.UI.Design;
 using ValreVex.AutoPilot.Reports;
-using ValreVex.AutoPilot.CustomViews.Scripting;
 using System.Drawing.Design;
 using ValreVex.AutoPilot.Logging;
-using ValreVex.AutoPilot.AlarmTracking;
 using System.Threading;
 using System.Reflection;
 using System.Configuration;
@@ -30,16 +28,13 @@ using ValreVex.AutoPilot.Properties;
 using ValreVex.AutoPilot.Dialogs;
 using System.Drawing;
 using ValreVex.RemoteControls.ObjectModel;
-using ValreVex.AutoPilot.PackageManagement;
 using ValreVex.AutoPilot.Jet.Engine;
 using ValreVex.AutoPilot.Jet;
-using ValreVex.Core.Licensing;
 using ValreVex.Core.Scripting;
 using Infragistics.Win.Misc;
 using ValreVex.AutoPilot.VirtualChannels;
 using ValreVex.AutoPilot.Charts;
 using System.Linq;
-using ValreVex.Core.Collections.Generic;
 
 namespace ValreVex.AutoPilot
 {

@@ -12,42 +12,27 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 using ValreVex.AutoPilot.Charts;
-using ValreVex.AutoPilot.Communications.ICMP;
 using ValreVex.AutoPilot.Controls;
 using ValreVex.AutoPilot.CustomViews;
 using ValreVex.AutoPilot.DefaultViews;
 using ValreVex.AutoPilot.Dialogs;
 using ValreVex.AutoPilot.Framework;
-using ValreVex.AutoPilot.Framework.Configuration;
-using ValreVex.AutoPilot.Framework.Security;
 using ValreVex.AutoPilot.Jet.Calendars;
 using ValreVex.AutoPilot.Jet.Engine;
-using ValreVex.AutoPilot.Jet.Controllers;
-using ValreVex.AutoPilot.Jet.Forms;
 using ValreVex.AutoPilot.Jet.Design;
-using ValreVex.AutoPilot.Jet.Design.Shared;
-using ValreVex.AutoPilot.Jet.Sharing;
 using ValreVex.AutoPilot.Logging;
-using ValreVex.AutoPilot.Logging.Events;
 using ValreVex.AutoPilot.Navigator;
-using ValreVex.AutoPilot.Navigator.PersistableNodes;
-using ValreVex.AutoPilot.Navigator.Commands;
 using ValreVex.AutoPilot.Properties;
-using ValreVex.AutoPilot.Reports.Builtin;
-using ValreVex.AutoPilot.Reports.Templates;
 using ValreVex.AutoPilot.VirtualChannels;
 
 using ValreVex.RemoteControls.ArcPlus;
 using ValreVex.RemoteControls.Arc16;
 using ValreVex.RemoteControls.Arc16.Protocol;
 using ValreVex.RemoteControls.Gsc;
-using ValreVex.RemoteControls.Gsc.Database;
 using ValreVex.RemoteControls.Gsc.Protocol;
 using ValreVex.RemoteControls.ArcPlus.Protocol;
 using ValreVex.RemoteControls.ArcSolo;
-using ValreVex.RemoteControls.ArcSolo.Protocol;
 using ValreVex.RemoteControls.Snmp;
-using ValreVex.RemoteControls.Snmp.Database;
 using ValreVex.RemoteControls.ObjectModel;
 
 using ArcSite = ValreVex.RemoteControls.ArcPlus.ArcSite;
@@ -66,9 +51,6 @@ using ValreVex.Core.UI.Toolbars;
 using Infragistics.Win.UltraWinGrid;
 using System.Threading;
 
-using ValreVex.AutoPilot.Framework.Licensing;
-using ValreVex.AutoPilot.Framework.AIMS;
-using ValreVex.AutoPilot.Framework.AIMS.Alarms;
 
 namespace ValreVex.AutoPilot
 {

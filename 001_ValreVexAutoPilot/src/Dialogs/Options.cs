@@ -282,20 +282,20 @@ namespace ValreVex.AutoPilot.Dialogs
 
             // Text File Logging
             // Sets the radio button for the delimitation character.
-            optCsv.Checked = (Settings.Default.TextLogSeparator == ValueSeparator.CommaSeparatedValues);
-            optTsv.Checked = (Settings.Default.TextLogSeparator == ValueSeparator.TabSeparatedValues);
+            optCsv.Checked = (Settings.Default.TextLogSeparator == ValueSeparator.Comma);
+            optTsv.Checked = (Settings.Default.TextLogSeparator == ValueSeparator.Tab);
             // Sets the properties for the archive settings.
             switch (Settings.Default.TextLogArchiveType)
             {
-                case FileMaintenanceMode.ClearPeriodically:
+                case FileMaintenanceMode.Archive:
                     optArhiveTextLog.Checked = true;
                     break;
 
-                case FileMaintenanceMode.KeepNoHistory:
+                case FileMaintenanceMode.Delete:
                     optDeleteTextLog.Checked = true;
                     break;
 
-                case FileMaintenanceMode.NeverPerformMaintenance:
+                case FileMaintenanceMode.None:
                     optNeverArhiveTextLog.Checked = true;
                     break;
             }
@@ -389,20 +389,20 @@ namespace ValreVex.AutoPilot.Dialogs
             APPaths.InitializeCustomViewFolder(Settings.Default.UseDefaultCustomViewFolder, Settings.Default.CustomViewFolder);
 
             // Text Logger
-            Settings.Default.TextLogSeparator = (optTsv.Checked ? ValueSeparator.TabSeparatedValues : ValueSeparator.CommaSeparatedValues);
+            Settings.Default.TextLogSeparator = (optTsv.Checked ? ValueSeparator.Tab : ValueSeparator.Comma);
             
             // The following check must preceed the next two checks if block since it governs them.
             if (optNeverArhiveTextLog.Checked)
             {
-                Settings.Default.TextLogArchiveType = FileMaintenanceMode.NeverPerformMaintenance;
+                Settings.Default.TextLogArchiveType = FileMaintenanceMode.None;
             }
             else if (optDeleteTextLog.Checked)
             {
-                Settings.Default.TextLogArchiveType = FileMaintenanceMode.KeepNoHistory;
+                Settings.Default.TextLogArchiveType = FileMaintenanceMode.Delete;
             }
             else if (optArhiveTextLog.Checked)
             {
-                Settings.Default.TextLogArchiveType = FileMaintenanceMode.ClearPeriodically;
+                Settings.Default.TextLogArchiveType = FileMaintenanceMode.Archive;
             }
             Settings.Default.TextLogArchiveUnits = (FileMaintenanceUnits)cboTextLogArchiveUnits.SelectedIndex;
             

@@ -7,7 +7,6 @@ using ValreVex.AutoPilot.VirtualChannels;
 using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Framework.Navigator;
 using ValreVex.RemoteControls.ArcSolo;
-using ValreVex.RemoteControls.ObjectModel.Units;
 using ValreVex.RemoteControls.ObjectModel;
 
 

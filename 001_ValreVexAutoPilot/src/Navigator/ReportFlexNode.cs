@@ -6,6 +6,7 @@ using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Framework.Navigator;
 using ValreVex.AutoPilot.Properties;
 using ValreVex.Core;
+using ValreVex.RemoteControls.ObjectModel;
 using ValreVex.RemoteControls.ObjectModel.FlexDock;
 using Infragistics.Win;
 
