@@ -3,38 +3,22 @@ using System.IO;
 using System.Xml;
 using Infragistics.Documents.Reports.Graphics;
 using Infragistics.Documents.Reports.Report.Band;
-using Infragistics.Documents.Reports.Report.Canvas;
-using Infragistics.Documents.Reports.Report.Chain;
-using Infragistics.Documents.Reports.Report.Container;
-using Infragistics.Documents.Reports.Report.Container.Conditional;
 using Infragistics.Documents.Reports.Report.Flow;
 using Infragistics.Documents.Reports.Report.Grid;
-using Infragistics.Documents.Reports.Report.Group;
-using Infragistics.Documents.Reports.Report.Image;
 using Infragistics.Documents.Reports.Report.Index;
 using Infragistics.Documents.Reports.Report.IO;
 using Infragistics.Documents.Reports.Report.List;
-using Infragistics.Documents.Reports.Report.Rotator;
-using Infragistics.Documents.Reports.Report.Rule;
 using Infragistics.Documents.Reports.Report.Section;
 using Infragistics.Documents.Reports.Report.Segment;
-using Infragistics.Documents.Reports.Report.Site;
-using Infragistics.Documents.Reports.Report.Stretcher;
 using Infragistics.Documents.Reports.Report.Table;
-using Infragistics.Documents.Reports.Report.Text.H;
-using Infragistics.Documents.Reports.Report.Text.QuickList;
-using Infragistics.Documents.Reports.Report.Text.QuickTable;
 using Infragistics.Documents.Reports.Report.TOC;
 using Infragistics.Documents.Reports.Report.Tree;
-using Infragistics.Documents.Reports.Report.Zone;
-using Infragistics.Documents.Reports.Resources;
-using Infragistics.Documents.Reports.Resources.Charting;
-using Infragistics.Documents.Reports.Resources.Text;
-using Infragistics.Documents.Reports.Serialization;
 using Infragistics.Documents.Reports.Utils;
 
 namespace Infragistics.Documents.Reports.Report.IO.XML
 {
+    using Image = Infragistics.Documents.Reports.Graphics.Image;
+    using Metafile = Infragistics.Documents.Reports.Graphics.Metafile;
 	internal partial class Reader
 	{
 		/// <summary>
@@ -79,7 +63,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 				// Inflate reads from the current position, so the stream is rewound after the
 				// writes left it at the end.
 				m.Position=0;
-				m=FlateCompressor.Inflate(m);
+				m=Utils.FlateCompressor.Inflate(m);
 			}
 			_resources.Add(id,m.ToArray());
 		}
