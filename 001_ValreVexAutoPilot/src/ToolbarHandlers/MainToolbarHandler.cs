@@ -701,25 +701,6 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
             Help.ShowHelp(MyForm, APPaths.SystemFiles[AutoPilotSystemFile.HelpFile], HelpNavigator.Find, "");
         }
 
-        [ToolBarHandler("HelpAbout")]
-        public void HelpAbout(object sender, ToolClickEventArgs e)
-        {
-            using (var about = new AboutDialog())
-            {
-                about.ShowDialog(MyForm);
-            }
-        }
-
-        [ToolBarHandler("HelpLicensing")]
-        public void HelpLicensing(object sender, ToolClickEventArgs e)
-        {
-            using (var licensing = new LicensingDialog())
-            {
-                licensing.ShowDialog(MyForm);
-            }
-            MyForm.UpdateLicenseStatement();
-        }
-
         #endregion
     }
 }
