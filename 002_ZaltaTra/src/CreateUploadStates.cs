@@ -5,7 +5,7 @@ using System.Text;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using DamienG.Security.Cryptography;
+using Crc32 = Force.Crc32.Crc32Algorithm;
 using Tftp.Net;
 using Ionic.Zip;
 using System.Windows.Forms;
