@@ -101,6 +101,8 @@ namespace ZaltaTra
         {
             using (ZipFile zip = Ionic.Zip.ZipFile.Read(Filename))
             {
+                // Entries land straight in TempPath, without their folder, where the returned name points.
+                zip.FlattenFoldersOnExtract = true;
                 foreach (ZipEntry zipEntry in zip)
                 {
                     // Only the first entry with the extension is used. Matching is
@@ -109,8 +111,7 @@ namespace ZaltaTra
                     {
                         zipEntry.Extract(TempPath, ExtractExistingFileAction.OverwriteSilently);
                         // GetTempPath ends with a separator, so plain concatenation gives a valid
-                        // path. An entry's folder part inside the zip is dropped from the returned
-                        // name.
+                        // path.
                         return TempPath + Path.GetFileName(zipEntry.FileName);
                     }
                 }
