@@ -990,6 +990,29 @@ namespace Infragistics.Documents.Reports.TTF
 
 				return GetDataSafe(font);
 			}
+			catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+			{
+				return GetDataFromFontFile(font);
+			}
+		}
+
+		/// <summary>
+		/// Where the Windows font calls are missing (Mono on Linux), fontconfig names the TrueType file of the
+		/// font's family and style, or of the family it substitutes when that one is not installed.
+		/// </summary>
+		private static MemoryStream GetDataFromFontFile(System.Drawing.Font font)
+		{
+			string pattern = System.Text.RegularExpressions.Regex.Replace(font.FontFamily.Name, @"[-:,]", @"\$0")
+				+ (font.Bold ? ":bold" : "") + (font.Italic ? ":italic" : "") + ":fontformat=TrueType";
+			System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("fc-match", "-f \"%{file}\" \"" + pattern + "\"");
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(start))
+			{
+				string file = process.StandardOutput.ReadToEnd();
+				process.WaitForExit();
+				return new MemoryStream(File.ReadAllBytes(file));
+			}
 		}
 
 		private static MemoryStream GetDataSafe(System.Drawing.Font font)
