@@ -17,7 +17,6 @@ namespace Infragistics.Win.Misc
 		public Image Image { get; set; }
 		public object Data { get; set; }
 		public string Key { get; set; }
-		public bool PinButtonVisible { get; set; }
 	}
 
 	/// <summary>An alert that is open (or was).</summary>
@@ -72,9 +71,6 @@ namespace Infragistics.Win.Misc
 
 		public void BeginInit() { }
 		public void EndInit() { }
-
-		/// <summary>The alerts still open.</summary>
-		public IList<UltraDesktopAlertWindowInfo> GetOpenWindows() { m_open.RemoveAll(w => !w.IsOpen); return m_open.ToArray(); }
 
 		public UltraDesktopAlertWindowInfo Show(UltraDesktopAlertShowWindowInfo info)
 		{

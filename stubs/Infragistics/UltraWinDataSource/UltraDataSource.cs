@@ -168,7 +168,6 @@ namespace Infragistics.Win.UltraWinDataSource
 		public void Remove(UltraDataRow row) { int i = m_rows.IndexOf(row); if (i >= 0) RemoveAt(i); }
 		public void RemoveAt(int index) { m_rows[index].ParentCollection = null; m_rows.RemoveAt(index); Band.DataSource?.OnChanged(); }
 		public void Clear() { foreach (var r in m_rows) r.ParentCollection = null; m_rows.Clear(); Band.DataSource?.OnChanged(); }
-		public void SetCount(int count) { while (m_rows.Count > count) RemoveAt(m_rows.Count - 1); while (m_rows.Count < count) Add(); }
 		public IEnumerator<UltraDataRow> GetEnumerator() { return m_rows.GetEnumerator(); }
 		IEnumerator IEnumerable.GetEnumerator() { return m_rows.GetEnumerator(); }
 	}

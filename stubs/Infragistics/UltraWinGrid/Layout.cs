@@ -183,10 +183,6 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 		internal void SetSortIndicator(SortIndicator value) { m_sort = value; }
 
-		/// <summary>Fits the width to the header and the longest shown cell text.</summary>
-		public void PerformAutoResize() { PerformAutoResize(ColumnAutoSizeMode.AllRowsInBand); }
-		public void PerformAutoResize(ColumnAutoSizeMode mode) { Band?.Layout?.Grid?.AutoResize(this); }
-		public void PerformAutoResize(int rows) { PerformAutoResize(); }
 
 		public override string ToString() { return Key; }
 	}
@@ -214,7 +210,6 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 		public void AddRange(object[] columns) { foreach (object o in columns) Add((UltraGridColumn)o); }
 		public void Remove(UltraGridColumn c) { m_list.Remove(c); m_band.Layout?.Grid?.InvalidateView(); }
-		public void ClearUnbound() { m_list.RemoveAll(c => !c.IsBound); }
 		public IEnumerator<UltraGridColumn> GetEnumerator() { return m_list.GetEnumerator(); }
 		IEnumerator IEnumerable.GetEnumerator() { return m_list.GetEnumerator(); }
 	}
@@ -293,11 +288,8 @@ namespace Infragistics.Win.UltraWinGrid
 		public int Indentation { get; set; }
 		public bool ColHeadersVisible { get; set; } = true;
 		public bool GroupHeadersVisible { get; set; } = true;
-		public bool AutoPreviewEnabled { get; set; }
 		public int ColHeaderLines { get; set; } = 1;
-		public bool HeaderVisible { get; set; }
 		public string Caption { get; set; }
-		public UltraGridColumn GetFirstVisibleCol() { return GetVisibleColumns().Count > 0 ? GetVisibleColumns()[0] : null; }
 
 		/// <summary>The shown columns, in header order.</summary>
 		internal List<UltraGridColumn> GetVisibleColumns()

@@ -138,9 +138,6 @@ namespace Infragistics.Win.UltraWinGrid
 		public object Tag { get; set; }
 		public int Height { get; set; }
 		public bool Expanded { get; set; }
-		public bool HasParent() { return ParentRow != null; }
-		public bool IsDataRow { get { return true; } }
-		public bool IsActiveRow { get { return Grid.ActiveRow == this; } }
 
 		private bool m_hidden;
 		public bool Hidden { get { return m_hidden; } set { m_hidden = value; Grid.InvalidateView(); } }
@@ -175,9 +172,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		public void Activate() { Grid.ActiveRow = this; }
 		public void ExpandAll() { Expanded = true; foreach (UltraGridChildBand b in ChildBands) foreach (UltraGridRow r in b.Rows) r.ExpandAll(); }
-		public void CollapseAll() { Expanded = false; }
 		public void Refresh() { Grid.InvalidateView(); }
-		public void Refresh(RefreshRow action) { Grid.InvalidateView(); }
 		/// <summary>Removes the row's data from the data source.</summary>
 		public bool Delete() { return Delete(true); }
 		public bool Delete(bool displayPrompt)
@@ -188,7 +183,6 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 		public RowsCollection ParentCollection { get { return Grid.SiblingRows(this); } }
 	}
-	public enum RefreshRow { RefreshDisplay, FireInitializeRow, ReloadData }
 
 	/// <summary>Rows of one band under one parent (or the root rows), in the order the grid shows them.</summary>
 	public class RowsCollection : IEnumerable<UltraGridRow>, IEnumerable
@@ -291,7 +285,6 @@ namespace Infragistics.Win.UltraWinGrid
 		public Selected Selected { get; }
 		public string HelpString { get; set; }
 		public bool UpdateMode { get; set; }
-		public DataGridView View { get { return m_view; } }
 
 		public event InitializeLayoutEventHandler InitializeLayout;
 		public event AfterSelectChangeEventHandler AfterSelectChange;
@@ -317,7 +310,6 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 		public string DataMember { get; set; }
 
-		public void SetDataBinding(object dataSource, string dataMember) { DataMember = dataMember; DataSource = dataSource; }
 		public void DataBind() { m_initialized = false; InvalidateRows(); }
 		public void UpdateData() { if (m_view.IsCurrentCellInEditMode) m_view.EndEdit(); }
 		public void BeginUpdate() { m_updateLevel++; }
@@ -666,12 +658,6 @@ namespace Infragistics.Win.UltraWinGrid
 			if (hit.RowIndex < 0 || hit.ColumnIndex < 0) return null;
 			var r = m_view.Rows[hit.RowIndex].Tag as UltraGridRow;
 			return r?.Cells[m_viewColumns[hit.ColumnIndex]];
-		}
-
-		internal void AutoResize(UltraGridColumn column)
-		{
-			int i = m_viewColumns.IndexOf(column);
-			if (i >= 0 && m_view.AutoSizeColumnsMode == DataGridViewAutoSizeColumnsMode.None) { m_view.AutoResizeColumn(i); column.Width = m_view.Columns[i].Width; }
 		}
 	}
 }

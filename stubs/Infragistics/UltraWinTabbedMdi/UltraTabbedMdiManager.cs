@@ -45,7 +45,6 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 		public bool Enabled { get; set; } = true;
 		public event MdiTabEventHandler TabSelected;
 		public event MdiTabEventHandler TabClosed;
-		public event MdiTabEventHandler InitializeTab;
 
 		public void BeginInit() { }
 		public void EndInit() { }
@@ -64,8 +63,6 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			}
 		}
 
-		public IList<MdiTab> Tabs { get { return m_tabs.AsReadOnly(); } }
-
 		/// <summary>The tab of the active MDI child.</summary>
 		public MdiTab ActiveTab
 		{
@@ -76,7 +73,7 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 			}
 		}
 
-		public MdiTab TabFromForm(Form form) { return m_tabs.Find(t => t.Form == form); }
+		private MdiTab TabFromForm(Form form) { return m_tabs.Find(t => t.Form == form); }
 
 		private void Parent_MdiChildActivate(object sender, EventArgs e)
 		{
@@ -93,7 +90,6 @@ namespace Infragistics.Win.UltraWinTabbedMdi
 				m_syncing = true;
 				try { m_strip.TabPages.Add(page); } finally { m_syncing = false; }
 				m_strip.Visible = true;
-				InitializeTab?.Invoke(this, new MdiTabEventArgs(tab));
 			}
 			m_syncing = true;
 			try { m_strip.SelectedTab = tab.Page; } finally { m_syncing = false; }

@@ -301,7 +301,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	{
 		public PopupMenuTool(string key) : base(key) { Tools = new ToolsCollection(this); }
 		public ToolsCollection Tools { get; }
-		public bool IsSideStripVisible { get; set; }
 
 		protected override ToolStripItem CreateItemCore(bool inMenu)
 		{
@@ -377,7 +376,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	public class MdiWindowListTool : ToolBase
 	{
 		public MdiWindowListTool(string key) : base(key) { }
-		public bool DisplayArrangeIconsCommand { get; set; }
 
 		protected override ToolStripItem CreateItemCore(bool inMenu)
 		{

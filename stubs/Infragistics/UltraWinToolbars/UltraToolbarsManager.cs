@@ -127,10 +127,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		public int DesignerFlags { get; set; }
 		public int ShowFullMenusDelay { get; set; }
 		public bool LockToolbars { get; set; }
-		public bool ShowQuickCustomizeButton { get; set; }
 		public RuntimeCustomizationOptions RuntimeCustomizationOptions { get; set; }
-		public ImageList ImageListSmall { get; set; }
-		public ImageList ImageListLarge { get; set; }
 		public bool SaveSettings { get; set; }
 		public string SettingsKey { get; set; }
 		public SaveSettingsFormat SaveSettingsFormat { get; set; }
@@ -230,12 +227,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			bool had = m_contextMenus.ContainsKey(control);
 			m_contextMenus[control] = key;
 			if (!had) control.MouseUp += Control_MouseUp;
-		}
-
-		public string GetContextMenuUltra(Control control)
-		{
-			string key;
-			return control != null && m_contextMenus.TryGetValue(control, out key) ? key : null;
 		}
 
 		private void Control_MouseUp(object sender, MouseEventArgs e)

@@ -44,7 +44,6 @@ namespace Infragistics.Win.UltraWinTree
 		public IComparer SortComparer { get { return m_comparer; } set { m_comparer = value; SortChanged?.Invoke(this, EventArgs.Empty); } }
 		public SelectType SelectionType { get; set; }
 		public DefaultableBoolean ShowExpansionIndicator { get; set; }
-		public Appearance NodeAppearance { get; set; }
 	}
 
 	/// <summary>Images shown beside a node (Image objects or image-list indexes).</summary>
@@ -81,10 +80,8 @@ namespace Infragistics.Win.UltraWinTree
 
 		public string Key { get; set; }
 		public object Tag { get; set; }
-		public object DataKey { get; set; }
 		public TreeNodesCollection Nodes { get; private set; }
 		public UltraTreeNode Parent { get { return ParentCollection?.ParentNode; } }
-		public TreeNodesCollection ParentNodesCollection { get { return ParentCollection; } }
 		internal TreeNodesCollection ParentCollection { get; set; }
 		public UltraTree Control { get { return ParentCollection?.Tree; } }
 		public Override Override { get; } = new Override();
@@ -93,7 +90,6 @@ namespace Infragistics.Win.UltraWinTree
 		public Appearance Appearance { get; set; }
 		public int Index { get { return ParentCollection == null ? -1 : ParentCollection.IndexOf(this); } }
 		public int Level { get { return Parent == null ? 0 : Parent.Level + 1; } }
-		public bool HasNodes { get { return Nodes.Count > 0; } }
 
 		public string Text { get { return m_text; } set { m_text = value ?? ""; UpdateView(); ParentCollection?.Resort(); } }
 
@@ -135,11 +131,7 @@ namespace Infragistics.Win.UltraWinTree
 		}
 		internal void SetSelectedFlag(bool value) { m_selected = value; }
 
-		public bool IsInView { get { return View != null; } }
-
-		public void BringIntoView() { View?.EnsureVisible(); }
 		public void ExpandAll() { Expanded = true; foreach (UltraTreeNode n in Nodes) n.ExpandAll(); }
-		public void CollapseAll() { foreach (UltraTreeNode n in Nodes) n.CollapseAll(); Expanded = false; }
 		public void Remove() { ParentCollection?.Remove(this); }
 
 		/// <summary>Moves the node to the end of another collection.</summary>
@@ -357,10 +349,8 @@ namespace Infragistics.Win.UltraWinTree
 		public Override Override { get; } = new Override();
 		public UltraTreeDisplayStyle DisplayStyle { get; set; }
 		public Size RightImagesSize { get; set; }
-		public Size LeftImagesSize { get; set; }
 		public object DrawFilter { get; set; }
 		public Appearance Appearance { get; set; }
-		public Appearance NodeAppearance { get; set; }
 		public UIElementBorderStyle BorderStyle { get; set; }
 
 		/// <summary>The active (focused) node: the selected one.</summary>
