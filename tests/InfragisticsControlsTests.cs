@@ -44,33 +44,48 @@ namespace ValreVex.Tests
             return area.Controls.OfType<ToolStrip>().Where(s => !(s is MenuStrip)).SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.Text == caption);
         }
 
+        // A form's toolbar handler as the program writes them: methods marked with the key of their tool.
+        private class MacroHandler : ValreVex.Core.UI.Toolbars.ToolBarHandlerBase<Form>
+        {
+            public readonly List<string> Log = new List<string>();
+            public MacroHandler(Form form, UltraToolbarsManager manager) : base(form, manager) { }
+            public override void Toggle()
+            {
+                Log.Add("Toggle");
+                // the Run tool stays enabled until it has been used once
+                MyToolBar.Tools["Run"].SharedProps.Enabled = !Log.Contains("Run");
+            }
+            [ValreVex.Core.UI.Toolbars.ToolBarHandler("Run")]
+            public void Run(object sender, ToolClickEventArgs e) { Log.Add(e.Tool.Key); }
+            [ValreVex.Core.UI.Toolbars.ToolBarHandler("ShowCleared")]
+            public void ShowCleared(object sender, ToolClickEventArgs e) { Log.Add(e.Tool.Key + "=" + ((StateButtonTool)e.Tool).Checked); }
+        }
+
         [Fact]
-        public void ToolbarClickReachesHandlerWithItsKeyAndFollowsSharedState()
+        public void ToolbarClickReachesItsHandlerByKey()
         {
             using (var form = new Form())
             {
                 UltraToolbarsDockArea top;
                 UltraToolbarsManager manager = MakeToolbar(form, out top);
-                var keys = new List<string>();
-                manager.ToolClick += (s, e) => keys.Add(e.Tool.Key);
+                var handler = new MacroHandler(form, manager);
 
                 ItemFor(top, "&Run").PerformClick();
-                Assert.Equal(new[] { "Run" }, keys);
-
-                // The same tool in a menu of the main menu bar reaches the handler with the same key.
-                var menu = (ToolStripMenuItem)top.Controls.OfType<MenuStrip>().Single().Items[0];
-                Assert.Equal("&Tools", menu.Text);
-                menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "&Run").PerformClick();
-                Assert.Equal(new[] { "Run", "Run" }, keys);
-
-                // A handler's Toggle disables the tool through the manager; the button on the toolbar follows.
-                manager.Tools["Run"].SharedProps.Enabled = false;
+                Assert.Equal(new[] { "Run", "Toggle" }, handler.Log);
+                // Toggle disabled the tool through the manager; the button on the toolbar follows.
                 Assert.False(ItemFor(top, "&Run").Enabled);
 
-                // A state button flips before the click is handled, and the manager's tool reads the new state.
+                // The same tool in a menu of the main menu bar reaches the same handler.
+                var menu = (ToolStripMenuItem)top.Controls.OfType<MenuStrip>().Single().Items[0];
+                Assert.Equal("&Tools", menu.Text);
+                manager.Tools["Run"].SharedProps.Enabled = true;
+                menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "&Run").PerformClick();
+                Assert.Equal("Run", handler.Log[2]);
+
+                // A state button flips before its handler runs, and the manager's tool reads the new state.
                 ItemFor(top, "Show Cleared").PerformClick();
+                Assert.Equal("ShowCleared=True", handler.Log[4]);
                 Assert.True(((StateButtonTool)manager.Tools["ShowCleared"]).Checked);
-                Assert.Equal("ShowCleared", keys.Last());
             }
         }
 
