@@ -12,12 +12,25 @@ namespace ValreVex.Tests
         [Fact]
         public void DockManagerLaysOutDockedPaneWithItsControl()
         {
-            // Like the program's Main, on a single-threaded apartment thread (the dock manager
-            // checks it before it allows drag and drop).
+            RunOnStaThread(LayOutDockedPane);
+        }
+
+        // In a tab group only the selected pane's control shows; selecting another tab shows that
+        // pane's control in the same place and hides the first.
+        [Fact]
+        public void SelectingTabShowsThatPanesControl()
+        {
+            RunOnStaThread(SelectTab);
+        }
+
+        // Like the program's Main, on a single-threaded apartment thread (the dock manager
+        // checks it before it allows drag and drop).
+        private static void RunOnStaThread(System.Action body)
+        {
             System.Exception failure = null;
             System.Threading.Thread thread = new System.Threading.Thread(() =>
             {
-                try { LayOutDockedPane(); }
+                try { body(); }
                 catch (System.Exception e) { failure = e; }
             });
             thread.SetApartmentState(System.Threading.ApartmentState.STA);
@@ -25,6 +38,44 @@ namespace ValreVex.Tests
             thread.Join();
             if (failure != null)
                 throw new System.Exception(failure.Message, failure);
+        }
+
+        private static void Pump(Form form)
+        {
+            for (int i = 0; i < 20; i++)
+                Application.DoEvents();
+            form.Refresh();
+            Application.DoEvents();
+        }
+
+        private static void SelectTab()
+        {
+            using (Form form = new Form())
+            using (UltraDockManager manager = new UltraDockManager())
+            {
+                form.ClientSize = new Size(600, 400);
+                Panel body = new Panel { Dock = DockStyle.Fill };
+                TextBox alarms = new TextBox { Multiline = true, Name = "Alarms" };
+                TextBox events = new TextBox { Multiline = true, Name = "Events" };
+                form.Controls.Add(body);
+                form.Controls.Add(alarms);
+                form.Controls.Add(events);
+
+                manager.HostControl = form;
+                DockAreaPane area = manager.DockControls(new Control[] { alarms, events }, DockedLocation.DockedBottom, ChildPaneStyle.TabGroup);
+                form.Show();
+                Pump(form);
+
+                Assert.True(alarms.Visible && !events.Visible, "alarms " + alarms.Visible + ", events " + events.Visible);
+                Rectangle shown = alarms.Parent.Bounds;
+
+                area.SelectedTabIndex = 1;
+                Pump(form);
+
+                Assert.True(events.Visible, "events hidden");
+                Assert.False(alarms.Visible, "alarms still shown");
+                Assert.Equal(shown, events.Parent.Bounds);
+            }
         }
 
         private static void LayOutDockedPane()
