@@ -14,9 +14,9 @@ using System.Security.Permissions;
 using System.Windows.Forms;
 
 using Infragistics.Shared;
-using Infragistics.Win.UltraMessageBox;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinTabs;
+using Infragistics.Win.UltraMessageBox;
 #endregion // Using directives
 namespace Infragistics.Win.UltraWinDock
 {
