@@ -195,7 +195,7 @@ namespace ValreVex.RemoteControls.ArcSolo
         [SuppressMessage("Design", "CA1063:Implement IDisposable Correctly", Justification = "<Pending>")]
         public virtual void Disconnect()
         {
-            this.m_Site.SiteConnectionState = SiteConnectionState.Disconnected;
+            this.m_Site.SiteConnectionState = SiteConnectionState.NotConnected;
         }
 
         public void Dispose()
@@ -870,7 +870,7 @@ namespace ValreVex.RemoteControls.ArcSolo
                         case PidParameter.Mode:
                             // Only byte 0 means SiCommand. Every other byte value means
                             // SiMomentary.
-                            cChannel.Mode = aResult.Value[0] == 0 ? CommandMode.SiCommand : CommandMode.SiMomentary;
+                            cChannel.Mode = aResult.Value[0] == 0 ? CommandMode.Latching : CommandMode.Momentary;
                             break;
                         case PidParameter.Name:
                             macro.Name = Encoding.ASCII.GetString(aResult.Value);
