@@ -24,7 +24,7 @@ namespace ValreVex.AutoPilot.Reports
         private DateTime m_startDate = DateTime.MaxValue;
         private DateTime m_endDate = DateTime.MinValue;
         private DateTime m_lastDate = DateTime.MinValue.Date;
-        private Report m_pdfReport;
+        private Infragistics.Documents.Reports.Report.Report m_pdfReport;
         private Infragistics.Documents.Reports.Report.Section.ISection m_pdfSection;
         private ReportPrinterFonts m_fonts;
 
@@ -382,7 +382,7 @@ namespace ValreVex.AutoPilot.Reports
             m_isPrinting = true;
             if (!string.IsNullOrEmpty(PdfPath))
             {
-                m_pdfReport = new Report();
+                m_pdfReport = new Infragistics.Documents.Reports.Report.Report();
                 m_pdfSection = m_pdfReport.AddSection();
             }
         }

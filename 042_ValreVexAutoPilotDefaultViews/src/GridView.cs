@@ -44,7 +44,7 @@ namespace ValreVex.AutoPilot.DefaultViews
         {
             string label = e.CurrentLabel;
             // When offline, the offline text replaces the channel's current label.
-            if (!e.Online) label = this.Offline;
+            if (!e.Online) label = Offline;
             this.UpdateValue(sender as IChannel, new object[] { label, (int)e.AlarmState, e.IsMuted, e.Online });
         }
         protected override void DefaultViewBase_NewValue(object sender, NewValueEventArgs e)
@@ -58,7 +58,7 @@ namespace ValreVex.AutoPilot.DefaultViews
                 {
                     // An offline meter shows the offline text and drops its units so the two don't
                     // read as a value.
-                    s = this.Offline;
+                    s = Offline;
                     units = "";
                 }
                 this.UpdateValue(mc, new object[] { mc.Label, s, units, (int)e.AlarmState, e.IsMuted, e.Online });
