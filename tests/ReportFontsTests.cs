@@ -1,8 +1,7 @@
 using System.Diagnostics;
-using Infragistics.Documents.Reports.Graphics;
+using System.Drawing;
 using Infragistics.Documents.Reports.Report;
-using Infragistics.Documents.Reports.Report.Section;
-using Infragistics.Documents.Reports.Report.Text;
+using ValreVex.AutoPilot.Reports;
 using Xunit;
 
 namespace ValreVex.Tests
@@ -10,20 +9,24 @@ namespace ValreVex.Tests
     public class ReportFontsTests
     {
         [Fact]
-        public void TextInASystemDrawingFontIsPublishedToPdf()
+        public void ReportTextInTheReportFontsIsPublishedToPdf()
         {
-            Report report = new Report();
-            ISection section = report.AddSection();
-            // Neither family is installed here: the TrueType data comes from the fonts the system substitutes.
-            IText title = section.AddText();
-            title.Style = new Style(new Font(new System.Drawing.Font("Microsoft Sans Serif", 8.25f, System.Drawing.FontStyle.Bold)), new SolidColorBrush(Colors.Black));
-            title.AddContent("Daily alarm summary");
-            IText line = section.AddText();
-            line.Style = new Style(new Font(new System.Drawing.Font("Arial", 10)), new SolidColorBrush(Colors.Black));
-            line.AddContent("North pump: 3 alarms");
-
-            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "report-system-font.pdf");
-            report.Publish(path, FileFormat.PDF);
+            // What ReportPrinter does for a PDF copy: a page per printed page, each string drawn through
+            // ReportGraphics in the report's System.Drawing fonts (Arial, not installed here: the system
+            // substitutes a family for it), then the report published on EndPrint.
+            Infragistics.Documents.Reports.Report.Report pdfReport = new Infragistics.Documents.Reports.Report.Report();
+            using (Bitmap bitmap = new Bitmap(850, 1100))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            using (Font title = new FontSettings("Arial", 24F, FontStyle.Bold).CreateFont())
+            using (Font row = new FontSettings("Arial", 10F).CreateFont())
+            {
+                ReportGraphics g = new ReportGraphics(graphics);
+                g.PdfPage = pdfReport.AddSection().AddPage(850 * ReportGraphics.DpiFactor, 1100 * ReportGraphics.DpiFactor);
+                g.DrawString("Daily alarm summary", title, Brushes.Black, 100, 100);
+                g.DrawString("North pump: 3 alarms", row, Brushes.Black, 100, 100 + title.Height);
+            }
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "report-fonts.pdf");
+            pdfReport.Publish(path, FileFormat.PDF);
 
             ProcessStartInfo start = new ProcessStartInfo("pdftotext", "\"" + path + "\" -");
             start.UseShellExecute = false;
