@@ -5,34 +5,24 @@ using System.Xml;
 using Infragistics.Documents.Reports.Graphics;
 using Infragistics.Documents.Reports.Report;
 using Infragistics.Documents.Reports.Report.Band;
-using Infragistics.Documents.Reports.Report.Ellipse;
 using Infragistics.Documents.Reports.Report.Flow;
-using Infragistics.Documents.Reports.Report.Footnotes;
 using Infragistics.Documents.Reports.Report.Grid;
-using Infragistics.Documents.Reports.Report.GroupHeader;
-using Infragistics.Documents.Reports.Report.Header;
-using Infragistics.Documents.Reports.Report.Image;
-using Infragistics.Documents.Reports.Report.Label;
-using Infragistics.Documents.Reports.Report.Line;
 using Infragistics.Documents.Reports.Report.List;
-using Infragistics.Documents.Reports.Report.Location;
-using Infragistics.Documents.Reports.Report.Metafile;
 using Infragistics.Documents.Reports.Report.Preferences;
 using Infragistics.Documents.Reports.Report.Preferences.PDF;
 using Infragistics.Documents.Reports.Report.Preferences.Printing;
 using Infragistics.Documents.Reports.Report.Preferences.XPS;
 using Infragistics.Documents.Reports.Report.Section;
 using Infragistics.Documents.Reports.Report.Shapes;
-using Infragistics.Documents.Reports.Report.Site;
 using Infragistics.Documents.Reports.Report.Table;
 using Infragistics.Documents.Reports.Report.Text;
 using Infragistics.Documents.Reports.Report.Tree;
-using Infragistics.Documents.Reports.Report.Watermark;
-using Infragistics.Documents.Reports.Text;
 using Infragistics.Documents.Reports.Utils;
 
 namespace Infragistics.Documents.Reports.Report.IO.XML
 {
+    using Image = Infragistics.Documents.Reports.Graphics.Image;
+    using Metafile = Infragistics.Documents.Reports.Graphics.Metafile;
 	internal partial class Reader
 	{
 		/// <summary>
@@ -40,7 +30,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 		/// horizontal then vertical, and four give left, right, top, bottom. Three values are
 		/// ignored.
 		/// </summary>
-		private static void LoadPaddings(string category, PropertyCollection properties, string[] values)
+		private void LoadPaddings(string category, PropertyCollection properties, string[] values)
 		{
 			if ((values == null) || (values.Length == 0))
 				return;
