@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using ValreVex.Core.UI.Design;
-using ValreVex.AutoPilot.Jet.Framework.Serialization;
 
 namespace ValreVex.AutoPilot.Jet.Design
 {

@@ -1,5 +1,4 @@
 using ValreVex.Core.UI.Design;
-using ValreVex.RemoteControls.ObjectModel.Automation;
 using System.Windows.Forms;
 using System.Drawing;
 

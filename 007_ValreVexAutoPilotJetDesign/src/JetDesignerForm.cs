@@ -12,12 +12,10 @@ using System.Collections;
 using Infragistics.Win.UltraWinToolbars;
 using ValreVex.RemoteControls.ArcPlus.Protocol;
 using Infragistics.Win.UltraWinDock;
-using ValreVex.AutoPilot.Jet.Engine.Diagnostics;
 using Infragistics.Win;
 using ValreVex.RemoteControls.ArcPlus.Esi;
 using Infragistics.Win.UltraWinSchedule;
 using ValreVex.Core.UI;
-using ValreVex.AutoPilot.Framework.Persistence;
 
 
 namespace ValreVex.AutoPilot.Jet.Design {

@@ -12,7 +12,6 @@ using System.Xml;
 
 using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Jet.Design.Controls;
-using ValreVex.AutoPilot.Jet.Design.Macros;
 using ValreVex.Core;
 using ValreVex.Core.ApplicationEvents;
 using ValreVex.Core.UI.Design;
