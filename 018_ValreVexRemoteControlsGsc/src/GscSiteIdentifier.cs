@@ -65,7 +65,7 @@ namespace ValreVex.RemoteControls.Gsc
             }
             catch (PacketException ex)
             {
-                ApplicationEvents.ApplicationLog.WriteEntry(ex);
+                ValreVex.Core.ApplicationEvents.ApplicationLog.WriteEntry(ex);
             }
         }
 

@@ -878,7 +878,7 @@ namespace ValreVex.RemoteControls.Gsc
                 && !this.SetFiles.Contains(SetFileName.Macros))
             {
                 // A blank 64-byte macro file stands in until the real one is downloaded.
-                var macros = new Macros(new byte[64]);
+                var macros = new Configuration.Macros(new byte[64]);
                 this.SetFiles.AddOrReplace(macros);
             }
 

@@ -235,7 +235,7 @@ namespace ValreVex.RemoteControls.Gsc
 
                     string me
                         = $"{unit} is in {(notification.LocalMode ? "local" : "remote")} mode.";
-                    unit.EventList.AddNewEvent(me, EventSeverity.Normal);
+                    unit.EventList.AddNewEvent(me, EventSeverity.Normal, EventCategory.Command);
                 }
             }
         }
