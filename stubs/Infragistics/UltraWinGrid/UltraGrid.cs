@@ -125,6 +125,8 @@ namespace Infragistics.Win.UltraWinGrid
 			Grid = grid; Band = band; ListObject = data; ParentRow = parent;
 			Cells = new CellsCollection(this);
 			ChildBands = new ChildBandsCollection(this);
+			// colours set on a row (alarm states) show at once
+			Appearance.SubObjectPropChanged += delegate { Grid.InvalidateView(); };
 		}
 		internal UltraGrid Grid { get; }
 		public UltraGridBand Band { get; }
@@ -252,7 +254,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private readonly UltraGridLayout m_layout;
 		private object m_dataSource;
 		private bool m_rowsDirty = true, m_viewPending, m_syncing, m_initialized;
-		private int m_updateLevel;
+		private int m_updateLevel, m_initLevel;
 		private List<UltraGridRow> m_rootRows = new List<UltraGridRow>();
 		private readonly Dictionary<UltraDataRow, UltraGridRow> m_rowFor = new Dictionary<UltraDataRow, UltraGridRow>();
 		private readonly Dictionary<UltraGridRow, Dictionary<UltraGridBand, List<UltraGridRow>>> m_childRows = new Dictionary<UltraGridRow, Dictionary<UltraGridBand, List<UltraGridRow>>>();
@@ -280,6 +282,8 @@ namespace Infragistics.Win.UltraWinGrid
 			m_view.CellContentClick += View_CellContentClick;
 			m_view.CellMouseUp += (s, e) => OnMouseUp(new MouseEventArgs(e.Button, e.Clicks, e.X + CellOrigin(e).X, e.Y + CellOrigin(e).Y, e.Delta));
 			m_view.DataError += (s, e) => e.ThrowException = false;
+			m_view.ColumnWidthChanged += View_ColumnWidthChanged;
+			m_view.ColumnDisplayIndexChanged += View_ColumnDisplayIndexChanged;
 			Controls.Add(m_view);
 		}
 
@@ -318,13 +322,14 @@ namespace Infragistics.Win.UltraWinGrid
 		public void UpdateData() { if (m_view.IsCurrentCellInEditMode) m_view.EndEdit(); }
 		public void BeginUpdate() { m_updateLevel++; }
 		public void EndUpdate() { if (m_updateLevel > 0) m_updateLevel--; if (m_updateLevel == 0) InvalidateView(); }
-		public override void EndInit() { base.EndInit(); InvalidateRows(); }
+		public override void BeginInit() { base.BeginInit(); m_initLevel++; }
+		public override void EndInit() { base.EndInit(); if (m_initLevel > 0) m_initLevel--; InvalidateRows(); }
 
 		private void Source_DataChanged(object sender, EventArgs e) { InvalidateRows(); }
 		private void Source_CellDataUpdated(object sender, CellDataUpdatedEventArgs e) { }
 
 		/// <summary>The root rows (band 0).</summary>
-		public RowsCollection Rows { get { EnsureRows(); return new RowsCollection(m_rootRows, m_layout.Bands.Count > 0 ? m_layout.Bands[0] : null); } }
+		public RowsCollection Rows { get { EnsureRows(); return new RowsCollection(m_rootRows, m_layout.Bands.Count > 0 ? m_layout.Bands.At(0) : null); } }
 
 		public UltraGridRow ActiveRow
 		{
@@ -344,7 +349,7 @@ namespace Infragistics.Win.UltraWinGrid
 			var uds = m_dataSource as UltraDataSource;
 			if (uds == null) return;
 			AddBand(uds.Band, null);
-			if (!m_initialized)
+			if (!m_initialized && m_initLevel == 0)
 			{
 				m_initialized = true;
 				InitializeLayout?.Invoke(this, new InitializeLayoutEventArgs(m_layout));
@@ -353,7 +358,7 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private void AddBand(UltraDataBand dataBand, UltraGridBand parent)
 		{
-			UltraGridBand band = parent == null ? (m_layout.Bands.Count > 0 ? m_layout.Bands[0] : null) : m_layout.Bands.Find(dataBand.Key);
+			UltraGridBand band = parent == null ? (m_layout.Bands.Count > 0 ? m_layout.Bands.At(0) : null) : m_layout.Bands.Find(dataBand.Key);
 			if (band == null)
 			{
 				band = new UltraGridBand(dataBand.Key, -1);
@@ -386,7 +391,7 @@ namespace Infragistics.Win.UltraWinGrid
 			m_rowFor.Clear();
 			m_childRows.Clear();
 			var uds = m_dataSource as UltraDataSource;
-			m_rootRows = uds == null || m_layout.Bands.Count == 0 ? new List<UltraGridRow>() : MakeRows(uds.Rows, m_layout.Bands[0], null, old);
+			m_rootRows = uds == null || m_layout.Bands.Count == 0 ? new List<UltraGridRow>() : MakeRows(uds.Rows, m_layout.Bands.At(0), null, old);
 		}
 
 		private List<UltraGridRow> MakeRows(UltraDataRowsCollection dataRows, UltraGridBand band, UltraGridRow parent, Dictionary<UltraDataRow, UltraGridRow> old)
@@ -454,16 +459,21 @@ namespace Infragistics.Win.UltraWinGrid
 
 		// ---- the view ----
 
+		/// <summary>
+		/// Shows the rows again once the grid is shown (and not while it is being initialised or updated), so
+		/// the form's InitializeLayout handler is attached before the layout is first made.
+		/// </summary>
 		internal void InvalidateView()
 		{
-			if (m_updateLevel > 0) return;
-			if (IsHandleCreated && !IsDisposed)
-			{
-				if (m_viewPending) return;
-				m_viewPending = true;
-				BeginInvoke((MethodInvoker)delegate { m_viewPending = false; RefreshView(); });
-			}
-			else RefreshView();
+			if (m_updateLevel > 0 || m_initLevel > 0 || !IsHandleCreated || IsDisposed || m_viewPending) return;
+			m_viewPending = true;
+			BeginInvoke((MethodInvoker)delegate { m_viewPending = false; RefreshView(); });
+		}
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			RefreshView();
 		}
 
 		public override void Refresh() { RefreshView(); base.Refresh(); }
@@ -478,7 +488,7 @@ namespace Infragistics.Win.UltraWinGrid
 			m_syncing = true;
 			try
 			{
-				UltraGridBand band = m_layout.Bands.Count > 0 ? m_layout.Bands[0] : null;
+				UltraGridBand band = m_layout.Bands.Count > 0 ? m_layout.Bands.At(0) : null;
 				List<UltraGridColumn> cols = band == null ? new List<UltraGridColumn>() : band.GetVisibleColumns();
 				if (!SameColumns(cols))
 				{
@@ -496,9 +506,12 @@ namespace Infragistics.Win.UltraWinGrid
 					}
 					m_viewColumns = cols;
 				}
+				AllowColMoving moving = band == null || band.Override.AllowColMoving == AllowColMoving.Default ? m_layout.Override.AllowColMoving : band.Override.AllowColMoving;
+				m_view.AllowUserToOrderColumns = moving != AllowColMoving.NotAllowed;
 				for (int i = 0; i < cols.Count; i++)
 				{
 					m_view.Columns[i].HeaderText = cols[i].Header.Caption;
+					if (m_layout.AutoFitStyle != AutoFitStyle.ResizeAllColumns && m_view.Columns[i].Width != Math.Max(cols[i].Width, 5)) m_view.Columns[i].Width = Math.Max(cols[i].Width, 5);
 					m_view.Columns[i].HeaderCell.SortGlyphDirection = !band.SortedColumns.Contains(cols[i]) ? SortOrder.None : cols[i].SortIndicator == SortIndicator.Descending ? SortOrder.Descending : SortOrder.Ascending;
 				}
 				m_view.AutoSizeColumnsMode = m_layout.AutoFitStyle == AutoFitStyle.ResizeAllColumns ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
@@ -561,6 +574,28 @@ namespace Infragistics.Win.UltraWinGrid
 			}
 		}
 
+		private void View_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
+		{
+			if (m_syncing || e.Column.Index >= m_viewColumns.Count) return;
+			m_syncing = true;
+			try { m_viewColumns[e.Column.Index].Width = e.Column.Width; } finally { m_syncing = false; }
+			AfterColPosChanged?.Invoke(this, new AfterColPosChangedEventArgs(PosChanged.Sized, new[] { m_viewColumns[e.Column.Index].Header }));
+		}
+
+		/// <summary>A column dragged to another place of the view takes that place among the band's headers.</summary>
+		private void View_ColumnDisplayIndexChanged(object sender, DataGridViewColumnEventArgs e)
+		{
+			if (m_syncing || e.Column.Index >= m_viewColumns.Count) return;
+			m_syncing = true;
+			try
+			{
+				foreach (DataGridViewColumn vc in m_view.Columns)
+					if (vc.Index < m_viewColumns.Count) m_viewColumns[vc.Index].Header.VisiblePosition = vc.DisplayIndex;
+			}
+			finally { m_syncing = false; }
+			AfterColPosChanged?.Invoke(this, new AfterColPosChangedEventArgs(PosChanged.Moved, new[] { m_viewColumns[e.Column.Index].Header }));
+		}
+
 		private void View_SelectionChanged(object sender, EventArgs e)
 		{
 			if (m_syncing) return;
@@ -602,7 +637,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private void View_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
 		{
 			if (e.Button != MouseButtons.Left || e.ColumnIndex < 0 || m_layout.Bands.Count == 0) return;
-			UltraGridBand band = m_layout.Bands[0];
+			UltraGridBand band = m_layout.Bands.At(0);
 			HeaderClickAction action = band.Override.HeaderClickAction != HeaderClickAction.Default ? band.Override.HeaderClickAction : m_layout.Override.HeaderClickAction;
 			if (action != HeaderClickAction.SortSingle && action != HeaderClickAction.SortMulti) return;
 			UltraGridColumn col = m_viewColumns[e.ColumnIndex];
