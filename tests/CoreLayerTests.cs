@@ -20,6 +20,8 @@ namespace ValreVex.Tests
     /// The core layer's rules that connections, packets and logging rest on (parts 009, 010, 014,
     /// 040), reached without a licensed object.
     /// </summary>
+    // Shares the static ApplicationLog.LogPath with MainProgramTests: the two must not run at once.
+    [Collection("ApplicationLog")]
     public class CoreLayerTests
     {
         static readonly TimeSpan Wait = TimeSpan.FromSeconds(5);

@@ -10,6 +10,7 @@ using Xunit;
 
 namespace ValreVex.Tests
 {
+    [Collection("ApplicationLog")]
     public class MainProgramTests
     {
         private static readonly Assembly Program = typeof(ApplicationLog).Assembly;
