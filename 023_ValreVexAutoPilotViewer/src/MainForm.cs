@@ -4,12 +4,10 @@ using ValreVex.RemoteControls.Gsc;
 using ValreVex.Core.ApplicationEvents;
 using ValreVex.AutoPilot.Charts;
 using ValreVex.AutoPilot.CustomViews;
-using ValreVex.AutoPilot.CustomViews.Data;
 using ValreVex.AutoPilot.DefaultViews;
 using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Logging;
 using ValreVex.AutoPilot.Reports;
-using ValreVex.AutoPilot.Reports.Data;
 using ValreVex.RemoteControls.ObjectModel;
 using ValreVex.RemoteControls.Snmp;
 using System;
@@ -21,6 +19,8 @@ using System.Windows.Forms;
 
 namespace ValreVex.AutoPilot.Viewer
 {
+    using Viewer = ValreVex.AutoPilot.CustomViews.Viewer;
+
     internal static class Program
     {
         [STAThread]
@@ -407,6 +407,27 @@ namespace ValreVex.AutoPilot.Viewer
             defaultView.SetUnit(unit);
             // The window is owned by this form, so it stays above it and closes with it.
             defaultView.Show(this);
+        }
+
+        public void DisplayViewNewWindow(string fileName)
+        {
+            if (InvokeRequired)
+            {
+                this.BeginInvoke(new Action<string>(DisplayViewNewWindow), fileName);
+                return;
+            }
+
+            CustomViewWindow window = new CustomViewWindow(false, this);
+            try
+            {
+                window.LoadView(fileName, new CustomViewReportPrinter(), this);
+                window.Show(this);
+            }
+            catch
+            {
+                window.Close();
+                MessageBox.Show(this, "Unable to load this view. The file may be corrupt.", this.Text);
+            }
         }
 
         #endregion

@@ -27,6 +27,11 @@ namespace UpdateCustomViewFormat
             // Do nothing
         }
 
+        public void DisplayViewNewWindow(string fileName)
+        {
+            // Do nothing
+        }
+
         #endregion
     }
 }
