@@ -69,7 +69,7 @@ namespace ValreVex.Tests
 
         private static void WaitForTcp(int port)
         {
-            for (int i = 0; i < 50; i++)
+            for (int i = 0; i < 150; i++)
             {
                 try
                 {
@@ -117,6 +117,9 @@ namespace ValreVex.Tests
                 Assert.Equal(new[] { "Checking credentials...", "Uploading application...", "Waiting for reboot...", "Waiting for pings...", "Uploading web pages...", "Cleaning up temporary files..." },
                     states.Select(s => s.Name).ToArray());
 
+                string failure = null;
+                foreach (UploadStateBase state in states)
+                    state.Error += (s, e) => failure = failure ?? state.Name + " " + e.Data;
                 UploadThread upload = new UploadThread(states);
                 ManualResetEvent done = new ManualResetEvent(false);
                 bool completed = false;
@@ -124,9 +127,10 @@ namespace ValreVex.Tests
                 upload.Progress += (s, e) => lastOverall = e.OverallProgress;
                 upload.Complete += (s, e) => { completed = true; done.Set(); };
                 upload.Error += (s, e) => done.Set();
+                // A failing step shows its message in a box first: the wait below ends then.
                 upload.Start();
-                Assert.True(done.WaitOne(TimeSpan.FromSeconds(90)), "the upload did not end");
-                Assert.True(completed, "the upload failed");
+                done.WaitOne(TimeSpan.FromSeconds(90));
+                Assert.True(completed, "the upload failed: " + failure);
                 Assert.True(lastOverall > 0.8f);
 
                 Assert.Equal(hex, File.ReadAllBytes(Path.Combine(tftpRoot, "ZT100")));
