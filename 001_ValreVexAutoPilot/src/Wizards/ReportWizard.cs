@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using ValreVex.RemoteControls.ObjectModel;
 using ValreVex.AutoPilot.Reports;
@@ -13,6 +14,154 @@ using ValreVex.AutoPilot.VirtualChannels;
 
 namespace ValreVex.AutoPilot.Wizards {
     internal partial class ReportWizard : Form {
+
+        private readonly string m_fileName;
+        private RadioButton[] m_orientationButtons;
+        private ReportOrientation[] m_orientationValues;
+        private RadioButton[] m_sortButtons;
+        private ReportSortOrder[] m_sortValues;
+        private RadioButton[] m_databaseButtons;
+        private ReportDatabaseSelect[] m_databaseValues;
+        private RadioButton[] m_dateButtons;
+        private ReportDateFilter[] m_dateValues;
+        private CheckBox[] m_eventChecks;
+        private int[] m_eventTypes;
+        private CheckBox[] m_alarmChecks;
+        private int[] m_alarmTypes;
+        private CheckBox[] m_alarmSeverityChecks;
+        private int[] m_alarmSeverities;
+
+        /// <summary>
+        /// Creates or edits the report of this file; Finish saves it there.
+        /// </summary>
+        public ReportWizard(string fileName) {
+            m_fileName = fileName;
+            InitializeComponent();
+
+            m_orientationButtons = new[] { optPortrait, optLandscape };
+            m_orientationValues = new[] { ReportOrientation.Portrait, ReportOrientation.Landscape };
+            m_sortButtons = new[] { optSortAscending, optSortDescending };
+            m_sortValues = new[] { ReportSortOrder.Ascending, ReportSortOrder.Descending };
+            m_databaseButtons = new[] { rbCurrentDatabase, rbArchiveDatabase };
+            m_databaseValues = new[] { ReportDatabaseSelect.Live, ReportDatabaseSelect.Archive };
+            m_dateButtons = new[] { optAllDates, optFixedDates, optRecentData, optPriorPeriod, optToDate };
+            m_dateValues = new[] { ReportDateFilter.All, ReportDateFilter.FixedDates, ReportDateFilter.RecentData, ReportDateFilter.PriorPeriod, ReportDateFilter.ToDate };
+            m_eventTypes = Enum.GetValues(typeof(EventCategory)).Cast<int>().ToArray();
+            m_eventChecks = AddTypeChecks(pnlEventTypes, typeof(EventCategory));
+            m_alarmTypes = Enum.GetValues(typeof(AlarmType)).Cast<int>().ToArray();
+            m_alarmChecks = AddTypeChecks(pnlAlarmTypes, typeof(AlarmType));
+            m_alarmSeverities = Enum.GetValues(typeof(AlarmSeverity)).Cast<int>().ToArray();
+            m_alarmSeverityChecks = AddTypeChecks(pnlAlarmSeverities, typeof(AlarmSeverity));
+
+            TimeUnitItem.InitializeDropDown(cboRecentDataUnits, ReportTimeUnits.Day);
+            TimeUnitItem.InitializeDropDown(cboPriorPeriodUnits, ReportTimeUnits.Day);
+            TimeUnitItem.InitializeDropDown(cboToDateUnits, ReportTimeUnits.Day, false);
+            foreach (ComboBox location in new[] { cboPageNumberLocation, cboDateRangeLocation, cboTodaysDateLocation }) {
+                HeaderLocationItem.InitializeDropDown(location, default(ReportHeaderItemLocation));
+            }
+            foreach (ComboBox alignment in new[] { cboPageNumberAlign, cboDateRangeAlign, cboTodaysDateAlign }) {
+                HeaderAlignmentItem.InitializeDropDown(alignment, default(ReportHeaderItemAlignment));
+            }
+
+            using (SiteManager.Networks.CreateReaderLock()) {
+                foreach (INetwork network in SiteManager.Networks) {
+                    using (network.Sites.CreateReaderLock()) {
+                        foreach (IRemoteControlSite site in network.Sites) {
+                            using (site.Units.CreateReaderLock()) {
+                                foreach (IUnit unit in site.Units) {
+                                    lvwSites.Items.Add(new SiteListViewItem(unit));
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            foreach (IVirtualChannel channel in VirtualChannelEngine.Instance.GetComponents()) {
+                lvwVirtualChannels.Items.Add(new VirtualChannelListViewItem(channel));
+            }
+
+            LoadReport(File.Exists(fileName) ? ReportFactory.CreateReport(fileName) : ReportFactory.CreateReport());
+            Text = "Report Wizard - " + Path.GetFileNameWithoutExtension(fileName);
+        }
+
+        private static CheckBox[] AddTypeChecks(FlowLayoutPanel panel, Type type) {
+            var checks = new List<CheckBox>();
+            foreach (string name in Enum.GetNames(type)) {
+                var check = new CheckBox { Text = name, AutoSize = true };
+                panel.Controls.Add(check);
+                checks.Add(check);
+            }
+            return checks.ToArray();
+        }
+
+        private static T GetOptionValue<T>(RadioButton[] buttons, T[] values) {
+            for (int i = 0; i < buttons.Length; i++) {
+                if (buttons[i].Checked) {
+                    return values[i];
+                }
+            }
+            return values[0];
+        }
+
+        private static void SetOptionButton<T>(RadioButton[] buttons, T[] values, T value) {
+            for (int i = 0; i < buttons.Length; i++) {
+                buttons[i].Checked = Equals(values[i], value);
+            }
+        }
+
+        private void SaveMargins(IReport report) {
+            report.Margins = new System.Drawing.Printing.Margins(
+                (int)(this.nudMarginLeft.Value * 100), (int)(this.nudMarginRight.Value * 100),
+                (int)(this.nudMarginTop.Value * 100), (int)(this.nudMarginBottom.Value * 100));
+        }
+
+        private void chkAll_CheckedChanged(object sender, EventArgs e) {
+            ToggleCheckboxChildren((CheckBox)sender);
+        }
+
+        private void wpgChannels_ShowFromNext(object sender, EventArgs e) {
+            PopulateSiteListDropDown(cboChannelSite);
+        }
+
+        private void cboChannelSite_SelectedIndexChanged(object sender, EventArgs e) {
+            lvwAvailableChannels.Items.Clear();
+            IUnit unit = cboChannelSite.SelectedItem as IUnit;
+            if (unit == null) {
+                return;
+            }
+            foreach (IMeterChannel channel in unit.MeterChannels) {
+                lvwAvailableChannels.Items.Add(new ChannelListViewItem<IMeterChannel>(channel));
+            }
+            foreach (IStatusChannel channel in unit.StatusChannels) {
+                lvwAvailableChannels.Items.Add(new ChannelListViewItem<IStatusChannel>(channel));
+            }
+        }
+
+        private void btnAddChannel_Click(object sender, EventArgs e) {
+            foreach (ListViewItem item in lvwAvailableChannels.SelectedItems) {
+                if (item is ChannelListViewItem<IMeterChannel>) {
+                    lvwSelectedMeterChannels.Items.Add(new ChannelListViewItem<IMeterChannel>(((ChannelListViewItem<IMeterChannel>)item).Channel));
+                }
+                else {
+                    lvwSelectedStatusChannels.Items.Add(new ChannelListViewItem<IStatusChannel>(((ChannelListViewItem<IStatusChannel>)item).Channel));
+                }
+            }
+        }
+
+        private void btnRemoveChannel_Click(object sender, EventArgs e) {
+            foreach (ListView list in new[] { lvwSelectedMeterChannels, lvwSelectedStatusChannels }) {
+                foreach (ListViewItem item in list.SelectedItems) {
+                    list.Items.Remove(item);
+                }
+            }
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e) {
+            base.OnFormClosing(e);
+            if (this.DialogResult == DialogResult.OK && !e.Cancel) {
+                this.SaveReport().Save(m_fileName);
+            }
+        }
 
         private void LoadMargins(IReport report) {
             // Margins are stored in hundredths and shown in whole units, so 75 loads as 0.75 and

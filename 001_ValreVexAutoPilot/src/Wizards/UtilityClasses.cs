@@ -224,6 +224,12 @@ namespace ValreVex.AutoPilot.Wizards
         where T : IChannel
     {
         public T Channel { get; private set; }
+
+        public ChannelListViewItem(T channel)
+            : base(channel.ToString())
+        {
+            Channel = channel;
+        }
     }
 
     internal class VirtualChannelListViewItem : ListViewItem
