@@ -331,8 +331,8 @@ namespace ValreVex.AutoPilot
             Infragistics.Win.ValueList severityList = new Infragistics.Win.ValueList();
             // Severity and alarm type are stored as ints and shown through these lists. A value
             // with no entry shows as its raw number.
-            severityList.ValueListItems.Add((int)Severities.Warning, "Warning");
-            severityList.ValueListItems.Add((int)Severities.Critical, "Critical");
+            severityList.ValueListItems.Add((int)AlarmSeverity.Warning, "Warning");
+            severityList.ValueListItems.Add((int)AlarmSeverity.Critical, "Critical");
             grdAlarms.DisplayLayout.Bands[0].Columns["Severity"].ValueList = severityList;
 
             Infragistics.Win.ValueList alarmTypeList = new Infragistics.Win.ValueList();

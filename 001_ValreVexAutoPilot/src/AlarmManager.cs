@@ -190,7 +190,7 @@ namespace ValreVex.AutoPilot
         {
             if (m_myHost.InvokeRequired)
             {
-                m_myHost.BeginInvoke(new MethodInvoker(HandleNewAlarms));
+                m_myHost.BeginInvoke(new MethodInvoker(HandleNewAlarms), null);
                 return;
             }
 
@@ -312,7 +312,7 @@ namespace ValreVex.AutoPilot
         {
             if (m_myHost.InvokeRequired)
             {
-                m_myHost.BeginInvoke(new MethodInvoker(ShowNewAlarmDialog));
+                m_myHost.BeginInvoke(new MethodInvoker(ShowNewAlarmDialog), null);
                 return;
             }
 

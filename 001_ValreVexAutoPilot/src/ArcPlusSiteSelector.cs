@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using ValreVex.RemoteControls.ArcPlus;
 using ValreVex.RemoteControls.ArcPlus.Protocol.Packets;
 
-namespace ValreVex.AutoPilot
+namespace ValreVex.AutoPilot.Wizards
 {
 	/// <summary>
 	/// Implements a generic site selector control.  This control is a wrapper on a TreeView control; the tree structure is determined by

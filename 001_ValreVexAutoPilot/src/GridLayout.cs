@@ -6,6 +6,13 @@ namespace ValreVex.AutoPilot
 {
 	internal static class GridLayout
 	{
+		/// <summary>The layout versions the alarm and event grids are saved with.</summary>
+		public static class Types
+		{
+			public const int Events = 0;
+			public const int Alarms = 1;
+		}
+
 		public static string Save(UltraGrid grid, int version)
 		{
 			using (MemoryStream stream = new MemoryStream())

@@ -33,8 +33,8 @@ namespace ValreVex.AutoPilot
             // run before Shutdown.
             m_timer = new SimpleTimer(
                 new SimpleTimerCallback(RunTimeSync),
-                timeout: TimeSpan.Zero,
-                interval: TimeSpan.FromMinutes(1));
+                dueTime: TimeSpan.Zero,
+                period: TimeSpan.FromMinutes(1));
         }
 
         void RunTimeSync()

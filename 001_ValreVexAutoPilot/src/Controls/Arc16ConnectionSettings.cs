@@ -103,18 +103,18 @@ namespace ValreVex.AutoPilot.Controls
 			// keep their previous contents.
 			switch(settings.ConnectionType)
 			{
-				case ConnectionMethod.LAN:
+				case ConnectionMethod.WebInterface:
 					this.cboConnectionMethod .SelectedIndex = 0;
 					this.txtHostname.Text = settings.HostName;
 					// NumericUpDown throws if the saved port is outside its 1 to 65535 range.
 					this.nudPort.Value = settings.Port;
 					break;
-				case ConnectionMethod.Internet:
+				case ConnectionMethod.RawTcp:
 					this.cboConnectionMethod .SelectedIndex = 1;
 					this.txtHostname.Text = settings.HostName;
 					this.nudPort.Value = settings.Port;
 					break;
-				case ConnectionMethod.Comport:
+				case ConnectionMethod.Serial:
 					this.cboConnectionMethod .SelectedIndex = 2;
 					Arc16ConnectionSettings.SetComboBox(this.cboComPort, settings.Comport);
 					break;
@@ -142,12 +142,12 @@ namespace ValreVex.AutoPilot.Controls
 				// Connect via LAN (directly)
 				case 0:
 					// Only indices 0 to 3 are handled. With no method selected, null is returned.
-					settings = new ConnectionSettings(password, ConnectionMethod.LAN,
+					settings = new ConnectionSettings(password, ConnectionMethod.WebInterface,
 						this.txtHostname.Text, (int)this.nudPort.Value);
 					break;
 				// Connect via Internet
 				case 1:
-					settings = new ConnectionSettings(password, ConnectionMethod.Internet, 
+					settings = new ConnectionSettings(password, ConnectionMethod.RawTcp, 
 						this.txtHostname.Text, (int)this.nudPort.Value);
 					break;
 				// Connect via Comport
@@ -218,7 +218,7 @@ namespace ValreVex.AutoPilot.Controls
 		private void cboPrimaryMethod_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// The cast assumes ConnectionMethod values match the combo order that LoadSettings
-			// uses: LAN 0, Internet 1, Comport 2, Modem 3. Reordering the combo items or the enum
+			// uses: WebInterface 0, RawTcp 1, Serial 2, Modem 3. Reordering the combo items or the enum
 			// breaks field visibility.
 			ConnectionMethod method = (ConnectionMethod)this.cboConnectionMethod.SelectedIndex;
 
@@ -226,10 +226,10 @@ namespace ValreVex.AutoPilot.Controls
 			this.tlpMain.SuspendLayout();
 
 			// Basic connections
-			this.lblComPort.Visible = (method == ConnectionMethod.Comport);
+			this.lblComPort.Visible = (method == ConnectionMethod.Serial);
 			// The table auto-sizes, so a row whose controls are all hidden collapses and the
 			// control shrinks to the fields the method needs.
-			this.cboComPort.Visible = (method == ConnectionMethod.Comport);
+			this.cboComPort.Visible = (method == ConnectionMethod.Serial);
 
 			this.lblModem.Visible = (method == ConnectionMethod.Modem);
 			this.cboModem.Visible = (method == ConnectionMethod.Modem);
@@ -241,14 +241,14 @@ namespace ValreVex.AutoPilot.Controls
 			this.txtInitString.Visible = (method == ConnectionMethod.Modem);
 
 			// LAN or Internet
-			this.lblHostname.Visible = (method == ConnectionMethod.LAN ||
-				method == ConnectionMethod.Internet);
-			this.txtHostname.Visible = (method == ConnectionMethod.LAN ||
-				method == ConnectionMethod.Internet);
-			this.lblPort.Visible = (method == ConnectionMethod.LAN ||
-				method == ConnectionMethod.Internet);
-			this.nudPort.Visible = (method == ConnectionMethod.LAN ||
-				method == ConnectionMethod.Internet);
+			this.lblHostname.Visible = (method == ConnectionMethod.WebInterface ||
+				method == ConnectionMethod.RawTcp);
+			this.txtHostname.Visible = (method == ConnectionMethod.WebInterface ||
+				method == ConnectionMethod.RawTcp);
+			this.lblPort.Visible = (method == ConnectionMethod.WebInterface ||
+				method == ConnectionMethod.RawTcp);
+			this.nudPort.Visible = (method == ConnectionMethod.WebInterface ||
+				method == ConnectionMethod.RawTcp);
 
 			// Resume layout
 			this.tlpMain.ResumeLayout();

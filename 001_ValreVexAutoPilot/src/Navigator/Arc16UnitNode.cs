@@ -43,7 +43,7 @@ namespace ValreVex.AutoPilot.Navigator
             RightImages.Clear();
 
             // Add an icon indicating the connection state of this unit's site
-            AddLeftImage(GetConnectionIcon(NodeData.MySite));
+            AddLeftImage(NetworkNodeBase.GetConnectionIcon(NodeData.MySite));
             // Both a connection-state icon and the fixed not-connected image are added, so two
             // left images are always shown.
             AddLeftImage(Resources.Arc16NotConnected);

@@ -119,16 +119,16 @@ namespace ValreVex.AutoPilot.Navigator
             RightImages.Clear();
 
             // Add an icon indicating the connection state of this unit's site
-            AddLeftImage(GetConnectionIcon(NodeData.MySite));
+            AddLeftImage(NetworkNodeBase.GetConnectionIcon(NodeData.MySite));
             // Both a connection-state icon and the fixed not-connected image are added, so two
             // left images are always shown.
             AddLeftImage(Resources.ArcPlusNotConnected);
 
             // Adds an empty alarm icon or an alarm icon if there are any alarms
-            AddRightImage(GetAlarmIcon(NodeData));
+            AddRightImage(NetworkNodeBase.GetAlarmIcon(NodeData));
 
             // Adds an empty maintenance icon or an maintenance icon if there are any alarms
-            AddRightImage(GetMaintenanceIcon(NodeData));
+            AddRightImage(NetworkNodeBase.GetMaintenanceIcon(NodeData));
 
             // Call the base function, which will make sure the control gets updated
             base.SetIcon();

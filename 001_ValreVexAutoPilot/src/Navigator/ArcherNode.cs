@@ -41,10 +41,10 @@ namespace ValreVex.AutoPilot.Navigator
         {
             LeftImages.Clear();
             RightImages.Clear();
-            AddLeftImage(GetConnectionIcon(this.NodeData.MySite));
+            AddLeftImage(NetworkNodeBase.GetConnectionIcon(this.NodeData.MySite));
             AddLeftImage(Resources.ArcSoloNetwork);
-            AddRightImage(GetAlarmIcon(NodeData));
-            AddRightImage(GetMaintenanceIcon(NodeData));
+            AddRightImage(NetworkNodeBase.GetAlarmIcon(NodeData));
+            AddRightImage(NetworkNodeBase.GetMaintenanceIcon(NodeData));
             base.SetIcon();
         }
 

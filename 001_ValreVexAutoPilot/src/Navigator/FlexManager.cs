@@ -459,7 +459,7 @@ namespace ValreVex.AutoPilot.Navigator
                             IFlexNode node = s_networkConstructors.CreateInstance(typeName, new object[] { nodeNode });
                             if (node != null)
                             {
-                                SiteManager.FlexTree.Nodes.Add(node);
+                                SiteManager.FlexTree.Nodes.Add((UltraTreeNode)node);
                                 AttachEventHandlers(node);
                             }
                         }
@@ -1213,7 +1213,7 @@ namespace ValreVex.AutoPilot.Navigator
                 IFlexNode node = s_networkConstructors.CreateInstance(typeName, new object[] { nodeNode });
                 if (node != null)
 
-                    flexFolderNode.Nodes.Add(node);
+                    flexFolderNode.Nodes.Add((UltraTreeNode)node);
             }
         }
 

@@ -37,7 +37,7 @@ namespace ValreVex.AutoPilot.Navigator
 
             // Connection state icon comes first, then the unit image, so the two sit side by side
             // on the left.
-            AddLeftImage( GetConnectionIcon( NodeData.MySite ) );
+            AddLeftImage( NetworkNodeBase.GetConnectionIcon( NodeData.MySite ) );
             AddLeftImage( Resources.Arc16NotConnected );
             AddRightImage( NetworkNodeBase.GetAlarmIcon( NodeData ) );
             AddRightImage( NetworkNodeBase.GetMaintenanceIcon( NodeData ) );

@@ -14,6 +14,7 @@ using ValreVex.AutoPilot.Navigator;
 using ValreVex.AutoPilot.Wizards;
 using ValreVex.Core.ApplicationEvents;
 using ValreVex.Core.UI.Toolbars;
+using ValreVex.RemoteControls.ArcSolo;
 using ValreVex.RemoteControls.Gsc;
 using ValreVex.RemoteControls.ObjectModel;
 using ValreVex.RemoteControls.Snmp;
@@ -210,7 +211,7 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
         public void NewArcSoloNetwork(object sender, ToolClickEventArgs e)
         {
             if (Locked()) return;
-            using (var wizard = new ArcSoloNetworkWizard())
+            using (var wizard = new ArcSoloNetworkWizard<ArcSoloNetwork, ArcSoloSite, ArcSoloUnit>("ARC Solo", Properties.Resources.ArcSoloWizard))
             {
                 wizard.ShowDialog(MyForm);
             }
@@ -221,7 +222,7 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
         public void NewArcherNetwork(object sender, ToolClickEventArgs e)
         {
             if (Locked()) return;
-            using (var wizard = new ArcSoloNetworkWizard("Archer", Properties.Resources.ArcherWizard))
+            using (var wizard = new ArcSoloNetworkWizard<ArcherNetwork, ArcherSite, ArcherUnit>("Archer", Properties.Resources.ArcherWizard))
             {
                 wizard.ShowDialog(MyForm);
             }
@@ -403,7 +404,7 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
             if (Locked()) return;
             INetwork network = SelectedNetwork;
             if (network == null) return;
-            using (var wizard = new ArcSoloNetworkWizard(network.NetworkName))
+            using (var wizard = new ArcSoloNetworkWizard<ArcSoloNetwork, ArcSoloSite, ArcSoloUnit>(network.NetworkName, "ARC Solo", Properties.Resources.ArcSoloWizard))
             {
                 wizard.ShowDialog(MyForm);
             }
@@ -416,7 +417,7 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
             if (Locked()) return;
             INetwork network = SelectedNetwork;
             if (network == null) return;
-            using (var wizard = new ArcSoloNetworkWizard(network.NetworkName, "Archer", Properties.Resources.ArcherWizard))
+            using (var wizard = new ArcSoloNetworkWizard<ArcherNetwork, ArcherSite, ArcherUnit>(network.NetworkName, "Archer", Properties.Resources.ArcherWizard))
             {
                 wizard.ShowDialog(MyForm);
             }
