@@ -341,8 +341,8 @@ namespace ValreVex.AutoPilot
             alarmTypeList.ValueListItems.Add((int)AlarmType.Status, "Status");
             alarmTypeList.ValueListItems.Add((int)AlarmType.System, "System Alarm");
             alarmTypeList.ValueListItems.Add((int)AlarmType.User, "User Alarm");
-            // Unknown is shown as a blank, not a label.
-            alarmTypeList.ValueListItems.Add((int)AlarmType.Unknown, " ");
+            // An invalid (unknown) type is shown as a blank, not a label.
+            alarmTypeList.ValueListItems.Add((int)AlarmType.Invalid, " ");
             grdAlarms.DisplayLayout.Bands[0].Columns["AlarmType"].ValueList = alarmTypeList;
 
             // The manager's mode must match the property before any load, and rollup starts off.

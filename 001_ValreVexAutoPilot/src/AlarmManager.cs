@@ -158,11 +158,11 @@ namespace ValreVex.AutoPilot
 
             switch (alarm.AlarmType)
             {
-                case AlarmType.High:
+                case AlarmType.HighLimit:
                     ret = "High Limit";
                     break;
 
-                case AlarmType.Low:
+                case AlarmType.LowLimit:
                     ret = "Low Limit";
                     break;
 
