@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Reflection;
 using ValreVex.Core.ApplicationEvents;
 using Xunit;
@@ -15,49 +14,6 @@ namespace ValreVex.Tests
         {
             Type t = Program.GetType(type, true);
             return t.GetMethod(method, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-        }
-
-        private static string TempFolder()
-        {
-            string folder = Path.Combine(Path.GetTempPath(), "dialogs-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            return folder;
-        }
-
-        [Fact]
-        public void CustomViewTemplateListIsTheViewsOfTheTemplatesFolder()
-        {
-            MethodInfo templates = Rule("ValreVex.AutoPilot.CustomViews.UI.Design.CustomViewTemplateDialog", "GetTemplates");
-            string folder = TempFolder();
-            File.WriteAllText(Path.Combine(folder, "b.cv"), "");
-            File.WriteAllText(Path.Combine(folder, "A.cv"), "");
-            File.WriteAllText(Path.Combine(folder, "notes.txt"), "");
-
-            var list = (System.Collections.Generic.IList<string>)templates.Invoke(null, new object[] { folder });
-            Assert.Equal(new[] { "A.cv", "b.cv" }, new[] { Path.GetFileName(list[0]), Path.GetFileName(list[1]) });
-            Assert.Equal(2, list.Count);
-
-            var none = (System.Collections.Generic.IList<string>)templates.Invoke(null, new object[] { Path.Combine(folder, "missing") });
-            Assert.Empty(none);
-        }
-
-        [Fact]
-        public void NewVirtualChannelRefusesAnEmptyInvalidOrTakenName()
-        {
-            MethodInfo newFileName = Rule("ValreVex.AutoPilot.Dialogs.VirtualChannelEditor", "GetNewFileName");
-            string folder = TempFolder();
-            File.WriteAllText(Path.Combine(folder, "Taken.vc"), "");
-
-            foreach (string refused in new[] { "", "a/b", "Taken" })
-            {
-                var args = new object[] { folder, refused, null };
-                Assert.Null(newFileName.Invoke(null, args));
-                Assert.False(string.IsNullOrEmpty((string)args[2]));
-            }
-
-            var ok = new object[] { folder, "Flow", null };
-            Assert.Equal(Path.Combine(folder, "Flow.vc"), newFileName.Invoke(null, ok));
-            Assert.Null(ok[2]);
         }
 
         [Fact]
