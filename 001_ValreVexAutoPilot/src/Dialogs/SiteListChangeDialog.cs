@@ -11,8 +11,15 @@ namespace ValreVex.AutoPilot.Dialogs
     internal class SiteListChangeDialog : Form
     {
         private readonly CheckBox chkDontShow = new CheckBox();
+        private readonly Label lblMessage = new Label();
 
         public SiteListChangeDialog(string networkName)
+        {
+            InitializeComponent();
+            lblMessage.Text = string.Format("The site list on {0} has changed. Do you want to open the Network Wizard to add or remove sites?", networkName);
+        }
+
+        private void InitializeComponent()
         {
             Text = "Site List Changed";
             FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -22,12 +29,8 @@ namespace ValreVex.AutoPilot.Dialogs
             StartPosition = FormStartPosition.CenterScreen;
             ClientSize = new Size(380, 130);
 
-            var lblMessage = new Label
-            {
-                Text = string.Format("The site list on {0} has changed. Do you want to open the Network Wizard to add or remove sites?", networkName),
-                Location = new Point(10, 10),
-                Size = new Size(360, 40)
-            };
+            lblMessage.Location = new Point(10, 10);
+            lblMessage.Size = new Size(360, 40);
             chkDontShow.Text = "Don't show this warning again";
             chkDontShow.AutoSize = true;
             chkDontShow.Location = new Point(10, 60);
