@@ -31,7 +31,6 @@ namespace ValreVex.AutoPilot
         private readonly List<ArcSite> m_siteListSites = new List<ArcSite>();
         private readonly List<ISupportsDialin> m_answeredSites = new List<ISupportsDialin>();
         private System.Threading.Timer m_timer;
-        private ISynchronizeInvoke m_host;
 
         public event EventHandler<SiteListChangedEventArgs> SiteListChanged;
 
@@ -46,7 +45,6 @@ namespace ValreVex.AutoPilot
 
         public void Initialize(ISynchronizeInvoke host)
         {
-            m_host = host;
             ModemManager.Instance.CallAnswered += ModemManager_CallAnswered;
             ModemManager.Instance.CallMissed += ModemManager_CallMissed;
             RegisterSites();
