@@ -952,7 +952,7 @@ namespace ValreVex.AutoPilot
             IRemoteControlSite site = (IRemoteControlSite)sender;
             // Alarms are reloaded only when a site settles into Connected, Disconnected or
             // Offline, not on intermediate states.
-            if (site.SiteConnectionState == SiteConnectionState.Connected || site.SiteConnectionState == SiteConnectionState.Disconnected || site.SiteConnectionState == SiteConnectionState.Offline)
+            if (site.SiteConnectionState == SiteConnectionState.Connected || site.SiteConnectionState == SiteConnectionState.NotConnected || site.SiteConnectionState == SiteConnectionState.Offline)
             {
                 LoadAlarms();
             }

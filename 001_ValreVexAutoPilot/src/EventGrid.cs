@@ -292,7 +292,7 @@ namespace ValreVex.AutoPilot
             // Only the two settled states trigger a full reload. LoadEvents reads only connected
             // sites, so after a disconnect that site's rows drop out of the grid.
             if(site.SiteConnectionState == SiteConnectionState.Connected ||
-               site.SiteConnectionState == SiteConnectionState.Disconnected)
+               site.SiteConnectionState == SiteConnectionState.NotConnected)
                 LoadEvents();
         }
 

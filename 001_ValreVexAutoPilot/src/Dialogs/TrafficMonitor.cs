@@ -47,7 +47,7 @@ namespace ValreVex.AutoPilot.Dialogs
             m_site = site;
             // Any state other than Disconnected counts as connected here. The cast throws
             // InvalidCastException if the site does not also implement IRemoteControlSite.
-            m_connected = (((IRemoteControlSite) site).SiteConnectionState != SiteConnectionState.Disconnected);
+            m_connected = (((IRemoteControlSite) site).SiteConnectionState != SiteConnectionState.NotConnected);
         }
 
         /// <summary>
@@ -136,7 +136,7 @@ namespace ValreVex.AutoPilot.Dialogs
                 m_connected = false;
                 this.UnregisterEvents(site);
             }
-            else if (!m_connected && site.SiteConnectionState != SiteConnectionState.Disconnected)
+            else if (!m_connected && site.SiteConnectionState != SiteConnectionState.NotConnected)
             {
                 m_connected = true;
                 this.RegisterEvents(site);
@@ -155,7 +155,7 @@ namespace ValreVex.AutoPilot.Dialogs
                 m_connected = false;
                 this.UnregisterEvents(site);
             }
-            else if (!m_connected && site.SiteConnectionState != SiteConnectionState.Disconnected)
+            else if (!m_connected && site.SiteConnectionState != SiteConnectionState.NotConnected)
             {
                 m_connected = true;
                 this.RegisterEvents(site);
@@ -174,7 +174,7 @@ namespace ValreVex.AutoPilot.Dialogs
                 m_connected = false;
                 this.UnregisterEvents(site);
             }
-            else if (!m_connected && site.SiteConnectionState != SiteConnectionState.Disconnected)
+            else if (!m_connected && site.SiteConnectionState != SiteConnectionState.NotConnected)
             {
                 m_connected = true;
                 this.RegisterEvents(site);

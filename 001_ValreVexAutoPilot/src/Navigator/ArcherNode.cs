@@ -80,7 +80,7 @@ namespace ValreVex.AutoPilot.Navigator
         public override void Disconnect()
         {
             // Only an open site is disconnected. Sites in other states are left alone.
-            if (this.NodeData.MySite.SiteConnectionState == SiteConnectionState.Open)
+            if (this.NodeData.MySite.SiteConnectionState == SiteConnectionState.Connected)
             {
                 this.NodeData.MySite.Disconnect();               
             }
@@ -103,7 +103,7 @@ namespace ValreVex.AutoPilot.Navigator
         /// </summary>
         public new bool CanShowConnectionDetails
         {
-            get { return NodeData.MySite.SiteConnectionState == SiteConnectionState.Open; }
+            get { return NodeData.MySite.SiteConnectionState == SiteConnectionState.Connected; }
         }
 
         public new void ShowConnectionDetails()
@@ -142,10 +142,10 @@ namespace ValreVex.AutoPilot.Navigator
                     SiteConnectionState oldState = NodeData.MySite.SiteConnectionState;
                     NodeData.LastPollSucceeded = false;
 
-                    if (oldState != SiteConnectionState.Open)
+                    if (oldState != SiteConnectionState.Connected)
                     {
-                        NodeData.MySite.SiteConnectionState = SiteConnectionState.Closed;
-                        if (oldState == SiteConnectionState.Open)
+                        NodeData.MySite.SiteConnectionState = SiteConnectionState.NotConnected;
+                        if (oldState == SiteConnectionState.Connected)
                             NodeData.MySite.SiteConnectionState = oldState;
                     }
 

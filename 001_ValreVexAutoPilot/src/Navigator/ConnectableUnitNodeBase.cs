@@ -38,7 +38,7 @@ namespace ValreVex.AutoPilot.Navigator
                 // Any exception while reading the site state yields false, keeping the menu item
                 // disabled.
                 return NodeData.MySite != null &&
-                    (NodeData.MySite.SiteConnectionState == SiteConnectionState.Disconnected ||
+                    (NodeData.MySite.SiteConnectionState == SiteConnectionState.NotConnected ||
                         NodeData.MySite.SiteConnectionState == SiteConnectionState.Error);
             }
             catch (Exception ex)
@@ -52,7 +52,7 @@ namespace ValreVex.AutoPilot.Navigator
         {
             // Sites that are not IUserConnectable never offer a backup connection.
             IUserConnectable site = NodeData.MySite as IUserConnectable;
-            return site != null && site.SiteConnectionState == SiteConnectionState.Disconnected && site.BackupConnectionAvailable;
+            return site != null && site.SiteConnectionState == SiteConnectionState.NotConnected && site.BackupConnectionAvailable;
         }
 
         /// <summary>

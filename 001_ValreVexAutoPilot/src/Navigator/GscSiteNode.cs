@@ -41,12 +41,12 @@ namespace ValreVex.AutoPilot.Navigator
         public bool CanConnect()
         {
             // Unlike unit nodes, the Error state does not allow a connect here.
-            return NodeData.SiteConnectionState == SiteConnectionState.Disconnected;
+            return NodeData.SiteConnectionState == SiteConnectionState.NotConnected;
         }
 
         public bool CanConnectBackup()
         {
-            return NodeData.SiteConnectionState == SiteConnectionState.Disconnected && NodeData.BackupConnectionAvailable;
+            return NodeData.SiteConnectionState == SiteConnectionState.NotConnected && NodeData.BackupConnectionAvailable;
         }
 
         public bool CanDisconnect()

@@ -51,7 +51,7 @@ namespace ValreVex.AutoPilot.Navigator
                 foreach ( IRemoteControlSite site in NodeData.Sites )
                 {
                     if ( ( site.SiteConnectionState ==
-                        SiteConnectionState.Disconnected ) ||
+                        SiteConnectionState.NotConnected ) ||
                         ( site.SiteConnectionState ==
                         SiteConnectionState.PollConnected ) )
                     {
@@ -76,7 +76,7 @@ namespace ValreVex.AutoPilot.Navigator
             {
                 foreach ( IUserConnectable site in NodeData.Sites )
                 {
-                    if ( site.SiteConnectionState == SiteConnectionState.Disconnected )
+                    if ( site.SiteConnectionState == SiteConnectionState.NotConnected )
                     {
                         if ( site.BackupConnectionAvailable )
                         {
@@ -188,7 +188,7 @@ namespace ValreVex.AutoPilot.Navigator
                     icon = Resources.NavigatorConnecting;
                     break;
 
-                case SiteConnectionState.Disconnected:
+                case SiteConnectionState.NotConnected:
                     // Any disconnect not started locally is shown as an error.
                     if ( site.DisconnectionCause != ValreVex.Core.IO.DisconnectCause.Local )
                         icon = Resources.NavigatorConnectionError;

@@ -229,7 +229,7 @@ namespace ValreVex.AutoPilot.Wizards
                     unit = new Arc16Unit(site, item.SiteLetter);
                     // The warning is raised only when an ARC-16 is added to a site that is
                     // connected right now, because it needs a reconnect to appear.
-                    if (site.SiteConnectionState == SiteConnectionState.ConnectedToPrimary)
+                    if (site.SiteConnectionState == SiteConnectionState.Connected)
                     {
                         m_showArc16Warning = true;
                     }
@@ -389,7 +389,7 @@ namespace ValreVex.AutoPilot.Wizards
             {
                 foreach (ArcSite site in network.Sites)
                 {
-                    if (site.SiteConnectionState == SiteConnectionState.ConnectedToPrimary)
+                    if (site.SiteConnectionState == SiteConnectionState.Connected)
                     {
                         firstSite = site;
                         break;
@@ -886,7 +886,7 @@ namespace ValreVex.AutoPilot.Wizards
                 {
                     m_site.CancelConnection();
                 }
-                else if (m_site.SiteConnectionState == SiteConnectionState.ConnectedToPrimary && String.IsNullOrEmpty(m_editNetwork))
+                else if (m_site.SiteConnectionState == SiteConnectionState.Connected && String.IsNullOrEmpty(m_editNetwork))
                 {
                     m_site.Disconnect();
                 }
