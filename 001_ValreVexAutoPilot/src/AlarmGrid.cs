@@ -331,8 +331,8 @@ namespace ValreVex.AutoPilot
             Infragistics.Win.ValueList severityList = new Infragistics.Win.ValueList();
             // Severity and alarm type are stored as ints and shown through these lists. A value
             // with no entry shows as its raw number.
-            severityList.ValueListItems.Add((int)Severities.Warning, "Warning");
-            severityList.ValueListItems.Add((int)Severities.Critical, "Critical");
+            severityList.ValueListItems.Add((int)AlarmSeverity.Warning, "Warning");
+            severityList.ValueListItems.Add((int)AlarmSeverity.Critical, "Critical");
             grdAlarms.DisplayLayout.Bands[0].Columns["Severity"].ValueList = severityList;
 
             Infragistics.Win.ValueList alarmTypeList = new Infragistics.Win.ValueList();
@@ -341,8 +341,8 @@ namespace ValreVex.AutoPilot
             alarmTypeList.ValueListItems.Add((int)AlarmType.Status, "Status");
             alarmTypeList.ValueListItems.Add((int)AlarmType.System, "System Alarm");
             alarmTypeList.ValueListItems.Add((int)AlarmType.User, "User Alarm");
-            // Unknown is shown as a blank, not a label.
-            alarmTypeList.ValueListItems.Add((int)AlarmType.Unknown, " ");
+            // An invalid (unknown) type is shown as a blank, not a label.
+            alarmTypeList.ValueListItems.Add((int)AlarmType.Invalid, " ");
             grdAlarms.DisplayLayout.Bands[0].Columns["AlarmType"].ValueList = alarmTypeList;
 
             // The manager's mode must match the property before any load, and rollup starts off.
@@ -952,7 +952,7 @@ namespace ValreVex.AutoPilot
             IRemoteControlSite site = (IRemoteControlSite)sender;
             // Alarms are reloaded only when a site settles into Connected, Disconnected or
             // Offline, not on intermediate states.
-            if (site.SiteConnectionState == SiteConnectionState.Connected || site.SiteConnectionState == SiteConnectionState.Disconnected || site.SiteConnectionState == SiteConnectionState.Offline)
+            if (site.SiteConnectionState == SiteConnectionState.Connected || site.SiteConnectionState == SiteConnectionState.NotConnected || site.SiteConnectionState == SiteConnectionState.Offline)
             {
                 LoadAlarms();
             }

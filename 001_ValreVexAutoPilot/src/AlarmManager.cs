@@ -158,11 +158,11 @@ namespace ValreVex.AutoPilot
 
             switch (alarm.AlarmType)
             {
-                case AlarmType.High:
+                case AlarmType.HighLimit:
                     ret = "High Limit";
                     break;
 
-                case AlarmType.Low:
+                case AlarmType.LowLimit:
                     ret = "Low Limit";
                     break;
 
@@ -190,7 +190,7 @@ namespace ValreVex.AutoPilot
         {
             if (m_myHost.InvokeRequired)
             {
-                m_myHost.BeginInvoke(new MethodInvoker(HandleNewAlarms));
+                m_myHost.BeginInvoke(new MethodInvoker(HandleNewAlarms), null);
                 return;
             }
 
@@ -312,7 +312,7 @@ namespace ValreVex.AutoPilot
         {
             if (m_myHost.InvokeRequired)
             {
-                m_myHost.BeginInvoke(new MethodInvoker(ShowNewAlarmDialog));
+                m_myHost.BeginInvoke(new MethodInvoker(ShowNewAlarmDialog), null);
                 return;
             }
 
