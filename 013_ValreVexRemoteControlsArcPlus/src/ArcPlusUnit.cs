@@ -317,44 +317,44 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// Gets or sets the VFD on brightness.
         /// </summary>
         /// <value>The VFD on brightness.</value>
-        [PidProperty(PidParameter.ArcPlusVfdOnBrightness, SizeOfByte)]
+        [PidProperty(PidParameter.MenuVfdOn, SizeOfByte)]
         public byte VfdOnBrightness
         {
-            get { return ArcData[PidParameter.ArcPlusVfdOnBrightness].ToByte(); }
-            set { ArcData[PidParameter.ArcPlusVfdOnBrightness].SetData(value); }
+            get { return ArcData[PidParameter.MenuVfdOn].ToByte(); }
+            set { ArcData[PidParameter.MenuVfdOn].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets the VFD off brightness.
         /// </summary>
         /// <value>The VFD off brightness.</value>
-        [PidProperty(PidParameter.ArcPlusVfdOffBrightness, SizeOfByte)]
+        [PidProperty(PidParameter.MenuVfdOff, SizeOfByte)]
         public byte VfdOffBrightness
         {
-            get { return ArcData[PidParameter.ArcPlusVfdOffBrightness].ToByte(); }
-            set { ArcData[PidParameter.ArcPlusVfdOffBrightness].SetData(value); }
+            get { return ArcData[PidParameter.MenuVfdOff].ToByte(); }
+            set { ArcData[PidParameter.MenuVfdOff].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets the VFD timeout.
         /// </summary>
         /// <value>The VFD timeout.</value>
-        [PidProperty(PidParameter.ArcPlusVfdTimeout, SizeOfUInt32)]
+        [PidProperty(PidParameter.MenuVfdWaitTime, SizeOfUInt32)]
         public uint VfdTimeout
         {
-            get { return ArcData[PidParameter.ArcPlusVfdTimeout].ToUInt32(); }
-            set { ArcData[PidParameter.ArcPlusVfdTimeout].SetData(value); }
+            get { return ArcData[PidParameter.MenuVfdWaitTime].ToUInt32(); }
+            set { ArcData[PidParameter.MenuVfdWaitTime].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets the front panel LED mode.
         /// </summary>
         /// <value>The front panel LED mode.</value>
-        [PidProperty(PidParameter.FrontPanelLedMode, SizeOfByte)]
+        [PidProperty(PidParameter.LedFpLedMode, SizeOfByte)]
         public byte FrontPanelLedMode
         {
-            get { return ArcData[PidParameter.FrontPanelLedMode].ToByte(); }
-            set { ArcData[PidParameter.FrontPanelLedMode].SetData(value); }
+            get { return ArcData[PidParameter.LedFpLedMode].ToByte(); }
+            set { ArcData[PidParameter.LedFpLedMode].SetData(value); }
         }
 
         /// <summary>
@@ -375,44 +375,44 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// Gets or sets a value indicating whether [alarm when peripheral missing].
         /// </summary>
         /// <value><c>true</c> if [alarm when peripheral missing]; otherwise, <c>false</c>.</value>
-        [PidProperty(PidParameter.AlarmWhenPeripheralMissing, SizeOfBool)]
+        [PidProperty(PidParameter.PeripheralMissingAlarm, SizeOfBool)]
         public bool AlarmWhenPeripheralMissing
         {
-            get { return ArcData[PidParameter.AlarmWhenPeripheralMissing].ToBool(); }
-            set { ArcData[PidParameter.AlarmWhenPeripheralMissing].SetData(value); }
+            get { return ArcData[PidParameter.PeripheralMissingAlarm].ToBool(); }
+            set { ArcData[PidParameter.PeripheralMissingAlarm].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets the peripheral alarm email list.
         /// </summary>
         /// <value>The peripheral alarm email list.</value>
-        [PidProperty(PidParameter.PeripheralAlarmEmailList, SizeOfByte)]
+        [PidProperty(PidParameter.PeripheralMissingAlarmEmailList, SizeOfByte)]
         public byte PeripheralAlarmEmailList
         {
-            get { return ArcData[PidParameter.PeripheralAlarmEmailList].ToByte(); }
-            set { ArcData[PidParameter.PeripheralAlarmEmailList].SetData(value); }
+            get { return ArcData[PidParameter.PeripheralMissingAlarmEmailList].ToByte(); }
+            set { ArcData[PidParameter.PeripheralMissingAlarmEmailList].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets the peripheral alarm dialout list.
         /// </summary>
         /// <value>The peripheral alarm dialout list.</value>
-        [PidProperty(PidParameter.PeripheralAlarmDialoutList, SizeOfByte)]
+        [PidProperty(PidParameter.PeripheralMissingAlarmDialOutList, SizeOfByte)]
         public byte PeripheralAlarmDialoutList
         {
-            get { return ArcData[PidParameter.PeripheralAlarmDialoutList].ToByte(); }
-            set { ArcData[PidParameter.PeripheralAlarmDialoutList].SetData(value); }
+            get { return ArcData[PidParameter.PeripheralMissingAlarmDialOutList].ToByte(); }
+            set { ArcData[PidParameter.PeripheralMissingAlarmDialOutList].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets the peripheral missing timeout.
         /// </summary>
         /// <value>The peripheral missing timeout.</value>
-        [PidProperty(PidParameter.PeripheralMissingTimeout, SizeOfUInt16)]
+        [PidProperty(PidParameter.PeripheralMissingUnitTimeout, SizeOfUInt16)]
         public UInt16 PeripheralMissingTimeout
         {
-            get { return ArcData[PidParameter.PeripheralMissingTimeout].ToUInt16(); }
-            set { ArcData[PidParameter.PeripheralMissingTimeout].SetData(value); }
+            get { return ArcData[PidParameter.PeripheralMissingUnitTimeout].ToUInt16(); }
+            set { ArcData[PidParameter.PeripheralMissingUnitTimeout].SetData(value); }
         }
 
         /// <summary>
@@ -431,9 +431,9 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// Gets the MAC address.
         /// </summary>
         /// <value>The MAC address.</value>
-        [PidProperty(PidParameter.ArcPlusMacAddress, 6)]
+        [PidProperty(PidParameter.CommunicationsMacAddress, 6)]
         [RequiredPidProperty]
-        public MacAddress MacAddress { get { return ArcData[PidParameter.ArcPlusMacAddress].ToMacAddress(); } }
+        public MacAddress MacAddress { get { return ArcData[PidParameter.CommunicationsMacAddress].ToMacAddress(); } }
 
         /// <summary>
         /// Gets the site list.
@@ -459,12 +459,12 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// <value>The network bitmask.</value>
         /// <remarks>This is the mask the unit uses to connect to the network. It is created not randomly, but
         /// in a way that guarantees all the units in a network have a unique, non-zero mask.</remarks>
-        [PidProperty(PidParameter.ArcPlusNetworkBitmask, 128)]
+        [PidProperty(PidParameter.SiteNetworkBitmask, 128)]
         [RequiredPidProperty]
         public byte[] NetworkBitmask
         {
-            get { return ArcData[PidParameter.ArcPlusNetworkBitmask].Data; }
-            set { ArcData[PidParameter.ArcPlusNetworkBitmask].SetData(value); }
+            get { return ArcData[PidParameter.SiteNetworkBitmask].Data; }
+            set { ArcData[PidParameter.SiteNetworkBitmask].SetData(value); }
         }
 
         /// <summary>
@@ -474,35 +474,35 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// <remarks>This is an amplified 64 bit version of the current SysKey. It is extended to
         /// avoid issues when regeneration the SysKey and also to increase security. It is read-
         /// only for normal operational command mode.</remarks>
-        [PidProperty(PidParameter.ArcPlusNetworkPassword, 8)]
+        [PidProperty(PidParameter.CommunicationsNetworkPassword, 8)]
         [AlwaysRegisterPidInitialized]
         [RequiredPidProperty]
         public string NetworkPassword
         {
-            get { return ArcData[PidParameter.ArcPlusNetworkPassword].ToString(); }
-            set { ArcData[PidParameter.ArcPlusNetworkPassword].SetData(value); }
+            get { return ArcData[PidParameter.CommunicationsNetworkPassword].ToString(); }
+            set { ArcData[PidParameter.CommunicationsNetworkPassword].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets the TCP settings flag.
         /// </summary>
         /// <value>The TCP settings flag.</value>
-        [PidProperty(PidParameter.ArcPlusTcpSettingsFlag, 1, new string[] { "3.0.3.0-3.999", "4.0.3.0-4.999", "5.0.5.0" })]
+        [PidProperty(PidParameter.CommunicationsTcpSettingsFlag, 1, new string[] { "3.0.3.0-3.999", "4.0.3.0-4.999", "5.0.5.0" })]
         public bool TcpSettingsFlag
         {
-            get { return ArcData[PidParameter.ArcPlusTcpSettingsFlag].ToBool(); }
-            set { ArcData[PidParameter.ArcPlusTcpSettingsFlag].SetData(value); }
+            get { return ArcData[PidParameter.CommunicationsTcpSettingsFlag].ToBool(); }
+            set { ArcData[PidParameter.CommunicationsTcpSettingsFlag].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets a value indicating whether [allow unencrypted].
         /// </summary>
         /// <value><c>true</c> if [allow unencrypted]; otherwise, <c>false</c>.</value>
-        [PidProperty(PidParameter.ArcPlusAcceptReceiveUnencryptedTcpCommands, 1, new string[] { "5.1.1.0" })]
+        [PidProperty(PidParameter.CommunicationsAllowUnencrypted, 1, new string[] { "5.1.1.0" })]
         public bool AllowUnencrypted
         {
-            get { return ArcData[PidParameter.ArcPlusAcceptReceiveUnencryptedTcpCommands].ToBool(); }
-            set { ArcData[PidParameter.ArcPlusAcceptReceiveUnencryptedTcpCommands].SetData(value); }
+            get { return ArcData[PidParameter.CommunicationsAllowUnencrypted].ToBool(); }
+            set { ArcData[PidParameter.CommunicationsAllowUnencrypted].SetData(value); }
         }
 
         /// <summary>
@@ -527,7 +527,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// Gets the custom speech signature.
         /// </summary>
         /// <value>The custom speech signature.</value>
-        public uint CustomSpeechSignature { get { return ArcData[PidParameter.ArcPlusCustomSpeechSignature].ToUInt32(); } }
+        public uint CustomSpeechSignature { get { return ArcData[PidParameter.EsiConfigCustomSpeechSignature].ToUInt32(); } }
 
         /// <summary>
         /// Gets the firmware version.
@@ -602,48 +602,48 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// Gets or sets the ARC16 baud rate.
         /// </summary>
         /// <value>The ARC16 baud rate.</value>
-        [PidProperty(PidParameter.ArcPlusArc16BaudRate, SizeOfUInt32, new string[] { "1.0-4.999" })]
+        [PidProperty(PidParameter.Arc16Baud, SizeOfUInt32, new string[] { "1.0-4.999" })]
         public uint Arc16BaudRate
         {
-            get { return ArcData[PidParameter.ArcPlusArc16BaudRate].ToUInt32(); }
-            set { ArcData[PidParameter.ArcPlusArc16BaudRate].SetData(value); }
+            get { return ArcData[PidParameter.Arc16Baud].ToUInt32(); }
+            set { ArcData[PidParameter.Arc16Baud].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets the ARC16 parity.
         /// </summary>
         /// <value>The ARC16 parity.</value>
-        [PidProperty(PidParameter.ArcPlusArc16Parity, SizeOfByte, new string[] { "1.0-4.999" })]
+        [PidProperty(PidParameter.Arc16Parity, SizeOfByte, new string[] { "1.0-4.999" })]
         public Arc16Parity Arc16Parity
         {
-            get { return (Arc16Parity)ArcData[PidParameter.ArcPlusArc16Parity].ToByte(); }
-            set { ArcData[PidParameter.ArcPlusArc16Parity].SetData((byte)value); }
+            get { return (Arc16Parity)ArcData[PidParameter.Arc16Parity].ToByte(); }
+            set { ArcData[PidParameter.Arc16Parity].SetData((byte)value); }
         }
 
         /// <summary>
         /// Gets or sets the ARC16 stop bits.
         /// </summary>
         /// <value>The ARC16 stop bits.</value>
-        [PidProperty(PidParameter.ArcPlusArc16StopBits, SizeOfByte, new string[] { "1.0-4.999" })]
+        [PidProperty(PidParameter.Arc16StopBits, SizeOfByte, new string[] { "1.0-4.999" })]
         public Arc16StopBits Arc16StopBits
         {
-            get { return (Arc16StopBits)ArcData[PidParameter.ArcPlusArc16StopBits].ToByte(); }
-            set { ArcData[PidParameter.ArcPlusArc16StopBits].SetData((byte)value); }
+            get { return (Arc16StopBits)ArcData[PidParameter.Arc16StopBits].ToByte(); }
+            set { ArcData[PidParameter.Arc16StopBits].SetData((byte)value); }
         }
 
         /// <summary>
         /// Gets the ARC16 sites.
         /// </summary>
         /// <value>The ARC16 sites.</value>
-        [PidProperty(PidParameter.ArcPlusArc16Sites, SizeOfByte, new string[] { "1.0-4.999" })]
+        [PidProperty(PidParameter.Arc16Sites, SizeOfByte, new string[] { "1.0-4.999" })]
         [RequiredPidProperty]
-        public byte Arc16Sites { get { return ArcData[PidParameter.ArcPlusArc16Sites].ToByte(); } }
+        public byte Arc16Sites { get { return ArcData[PidParameter.Arc16Sites].ToByte(); } }
 
         /// <summary>
         /// Gets the configuration CRC.
         /// </summary>
         /// <value>The configuration CRC.</value>
-        [PidProperty(PidParameter.ArcPlusConfigurationCrc, 4)]
+        [PidProperty(PidParameter.ConfigCrc, 4)]
         [RequiredPidProperty]
         [IgnorePidRegistration]
         internal uint ConfigCrc
@@ -653,7 +653,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                 // A missing PID returns 0 instead of throwing, so callers can't tell an absent CRC
                 // from a CRC of 0.
                 var val = 0U;
-                Pid pid = new Pid(PidParameter.ArcPlusConfigurationCrc);
+                Pid pid = new Pid(PidParameter.ConfigCrc);
                 if (ArcData.Contains(pid))
                 {
                     val = ArcData[pid].ToUInt32();
@@ -677,11 +677,11 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// Gets or sets the front panel passcode.
         /// </summary>
         /// <value>The front panel passcode.</value>
-        [PidProperty(PidParameter.ArcPlusFrontPanelPasscode, 8, "5.0.0.30")]
+        [PidProperty(PidParameter.ConfigFrontPanelPasscode, 8, "5.0.0.30")]
         public string FrontPanelPasscode
         {
-            get { return ArcData[PidParameter.ArcPlusFrontPanelPasscode].ToString(); }
-            set { ArcData[PidParameter.ArcPlusFrontPanelPasscode].SetData(value); }
+            get { return ArcData[PidParameter.ConfigFrontPanelPasscode].ToString(); }
+            set { ArcData[PidParameter.ConfigFrontPanelPasscode].SetData(value); }
         }
 
         /// <summary>
@@ -699,55 +699,55 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// Gets or sets the restore relay states on startup.
         /// </summary>
         /// <value>The restore relay states on startup.</value>
-        [PidProperty(PidParameter.ArcPlusRestoreRelayStatusOnStartup, SizeOfBool)]
+        [PidProperty(PidParameter.SiteRestoreOutputsOnPowerUp, SizeOfBool)]
         public bool RestoreRelayStatesOnStartup
         {
-            get { return ArcData[PidParameter.ArcPlusRestoreRelayStatusOnStartup].ToBool(); }
-            set { ArcData[PidParameter.ArcPlusRestoreRelayStatusOnStartup].SetData(value); }
+            get { return ArcData[PidParameter.SiteRestoreOutputsOnPowerUp].ToBool(); }
+            set { ArcData[PidParameter.SiteRestoreOutputsOnPowerUp].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets a value indicating whether [show cleared alarms].
         /// </summary>
         /// <value><c>true</c> if [show cleared alarms]; otherwise, <c>false</c>.</value>
-        [PidProperty(PidParameter.ArcFrontPanelShowClearedAlarms, SizeOfBool)]
+        [PidProperty(PidParameter.ConfigViewClearedAlarms, SizeOfBool)]
         public bool ShowClearedAlarms
         {
-            get { return ArcData[PidParameter.ArcFrontPanelShowClearedAlarms].ToBool(); }
-            set { ArcData[PidParameter.ArcFrontPanelShowClearedAlarms].SetData(value); }
+            get { return ArcData[PidParameter.ConfigViewClearedAlarms].ToBool(); }
+            set { ArcData[PidParameter.ConfigViewClearedAlarms].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets a value indicating whether [show only on status].
         /// </summary>
         /// <value><c>true</c> if [show only on status]; otherwise, <c>false</c>.</value>
-        [PidProperty(PidParameter.ArcFrontPanelShowOnState, SizeOfBool)]
+        [PidProperty(PidParameter.ConfigViewOnlyOnStatus, SizeOfBool)]
         public bool ShowOnlyOnStatus
         {
-            get { return ArcData[PidParameter.ArcFrontPanelShowOnState].ToBool(); }
-            set { ArcData[PidParameter.ArcFrontPanelShowOnState].SetData(value); }
+            get { return ArcData[PidParameter.ConfigViewOnlyOnStatus].ToBool(); }
+            set { ArcData[PidParameter.ConfigViewOnlyOnStatus].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets the linkloss timeout.
         /// </summary>
         /// <value>The linkloss timeout.</value>
-        [PidProperty(PidParameter.ArcPlusLinklossTimeout, SizeOfUInt32)]
+        [PidProperty(PidParameter.CommunicationsLinkLossTimeout, SizeOfUInt32)]
         public uint LinklossTimeout
         {
-            get { return ArcData[PidParameter.ArcPlusLinklossTimeout].ToUInt32(); }
-            set { ArcData[PidParameter.ArcPlusLinklossTimeout].SetData(value); }
+            get { return ArcData[PidParameter.CommunicationsLinkLossTimeout].ToUInt32(); }
+            set { ArcData[PidParameter.CommunicationsLinkLossTimeout].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets the TCP timeout.
         /// </summary>
         /// <value>The TCP timeout.</value>
-        [PidProperty(PidParameter.ArcPlusTcpTimeout, SizeOfUInt32)]
+        [PidProperty(PidParameter.CommunicationsTcpConnectionTimeout, SizeOfUInt32)]
         public uint TcpTimeout
         {
-            get { return ArcData[PidParameter.ArcPlusTcpTimeout].ToUInt32(); }
-            set { ArcData[PidParameter.ArcPlusTcpTimeout].SetData(value); }
+            get { return ArcData[PidParameter.CommunicationsTcpConnectionTimeout].ToUInt32(); }
+            set { ArcData[PidParameter.CommunicationsTcpConnectionTimeout].SetData(value); }
         }
 
         /// <summary>
@@ -765,11 +765,11 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// Gets or sets the firmware upload timeout.
         /// </summary>
         /// <value>The firmware upload timeout.</value>
-        [PidProperty(PidParameter.ArcPlusFirmwareUploadTimeout, SizeOfUInt32)]
+        [PidProperty(PidParameter.CommunicationsFirmwareUploadTimeout, SizeOfUInt32)]
         public uint FirmwareUploadTimeout
         {
-            get { return ArcData[PidParameter.ArcPlusFirmwareUploadTimeout].ToUInt32(); }
-            set { ArcData[PidParameter.ArcPlusFirmwareUploadTimeout].SetData(value); }
+            get { return ArcData[PidParameter.CommunicationsFirmwareUploadTimeout].ToUInt32(); }
+            set { ArcData[PidParameter.CommunicationsFirmwareUploadTimeout].SetData(value); }
         }
 
         /// <summary>
@@ -787,76 +787,76 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// Gets or sets the modem init string.
         /// </summary>
         /// <value>The modem init string.</value>
-        [PidProperty(PidParameter.ArcPlusModemInitString, 1)]
+        [PidProperty(PidParameter.ModemInitString, 1)]
         public string ModemInitString
         {
-            get { return ArcData[PidParameter.ArcPlusModemInitString].ToString(); }
-            set { ArcData[PidParameter.ArcPlusModemInitString].SetData(value, 64); }
+            get { return ArcData[PidParameter.ModemInitString].ToString(); }
+            set { ArcData[PidParameter.ModemInitString].SetData(value, 64); }
         }
         /// <summary>
         /// Gets or sets a value indicating whether [enable dialout].
         /// </summary>
         /// <value><c>true</c> if [enable dialout]; otherwise, <c>false</c>.</value>
-        [PidProperty(PidParameter.ArcPlusModemEnableDialout, SizeOfBool)]
+        [PidProperty(PidParameter.ModemEnableDialOut, SizeOfBool)]
         public bool EnableDialout
         {
-            get { return ArcData[PidParameter.ArcPlusModemEnableDialout].ToBool(); }
-            set { ArcData[PidParameter.ArcPlusModemEnableDialout].SetData(value); }
+            get { return ArcData[PidParameter.ModemEnableDialOut].ToBool(); }
+            set { ArcData[PidParameter.ModemEnableDialOut].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets a value indicating whether [enable dialin].
         /// </summary>
         /// <value><c>true</c> if [enable dialin]; otherwise, <c>false</c>.</value>
-        [PidProperty(PidParameter.ArcPlusModemEnableDialin, SizeOfBool)]
+        [PidProperty(PidParameter.ModemEnableDialIn, SizeOfBool)]
         public bool EnableDialin
         {
-            get { return ArcData[PidParameter.ArcPlusModemEnableDialin].ToBool(); }
-            set { ArcData[PidParameter.ArcPlusModemEnableDialin].SetData(value); }
+            get { return ArcData[PidParameter.ModemEnableDialIn].ToBool(); }
+            set { ArcData[PidParameter.ModemEnableDialIn].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets the modem timeout.
         /// </summary>
         /// <value>The modem timeout.</value>
-        [PidProperty(PidParameter.ArcPlusModemTimeout, SizeOfUInt32)]
+        [PidProperty(PidParameter.ModemInactivityTimeout, SizeOfUInt32)]
         public uint ModemTimeout
         {
-            get { return ArcData[PidParameter.ArcPlusModemTimeout].ToUInt32(); }
-            set { ArcData[PidParameter.ArcPlusModemTimeout].SetData(value); }
+            get { return ArcData[PidParameter.ModemInactivityTimeout].ToUInt32(); }
+            set { ArcData[PidParameter.ModemInactivityTimeout].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets the serial baud.
         /// </summary>
         /// <value>The serial baud.</value>
-        [PidProperty(PidParameter.ArcPlusSerialBaud, SizeOfUInt32)]
+        [PidProperty(PidParameter.ModemSerialBaudRate, SizeOfUInt32)]
         public uint ModemSerialBaudRate
         {
-            get { return ArcData[PidParameter.ArcPlusSerialBaud].ToUInt32(); }
-            set { ArcData[PidParameter.ArcPlusSerialBaud].SetData(value); }
+            get { return ArcData[PidParameter.ModemSerialBaudRate].ToUInt32(); }
+            set { ArcData[PidParameter.ModemSerialBaudRate].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets a value indicating whether [serial port is RS232].
         /// </summary>
         /// <value><c>true</c> if [serial port is RS232]; otherwise, <c>false</c>.</value>
-        [PidProperty(PidParameter.ArcPlusSerialPortIsRs232, SizeOfBool, new string[] { "3.0.1-3.999", "4.0.1-999.999" })]
+        [PidProperty(PidParameter.ModemSerialRs232, SizeOfBool, new string[] { "3.0.1-3.999", "4.0.1-999.999" })]
         public bool SerialPortIsRs232
         {
-            get { return ArcData[PidParameter.ArcPlusSerialPortIsRs232].ToBool(); }
-            set { ArcData[PidParameter.ArcPlusSerialPortIsRs232].SetData(value); }
+            get { return ArcData[PidParameter.ModemSerialRs232].ToBool(); }
+            set { ArcData[PidParameter.ModemSerialRs232].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets the esi contact timeout.
         /// </summary>
         /// <value>The esi contact timeout.</value>
-        [PidProperty(PidParameter.ArcPlusEsiContactTimeout, SizeOfUInt16 )]
+        [PidProperty(PidParameter.AlarmEsiContactTimeout, SizeOfUInt16 )]
         public UInt16 EsiContactTimeout 
         {
-            get { return ArcData[PidParameter.ArcPlusEsiContactTimeout].ToUInt16(); }
-            set { ArcData[PidParameter.ArcPlusEsiContactTimeout].SetData( value ); }
+            get { return ArcData[PidParameter.AlarmEsiContactTimeout].ToUInt16(); }
+            set { ArcData[PidParameter.AlarmEsiContactTimeout].SetData( value ); }
         }
 
         /// <summary>
@@ -874,80 +874,80 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// Gets or sets the primary esi site.
         /// </summary>
         /// <value>The primary esi site.</value>
-        [PidProperty(PidParameter.ArcPlusEsiPrimarySite, SizeOfUInt16)]
+        [PidProperty(PidParameter.AlarmEsiPrimarySite, SizeOfUInt16)]
         public UInt16 PrimaryEsiSite
         {
-            get { return ArcData[PidParameter.ArcPlusEsiPrimarySite].ToUInt16(); }
-            set { ArcData[PidParameter.ArcPlusEsiPrimarySite].SetData(value); }
+            get { return ArcData[PidParameter.AlarmEsiPrimarySite].ToUInt16(); }
+            set { ArcData[PidParameter.AlarmEsiPrimarySite].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets the backup esi site.
         /// </summary>
         /// <value>The backup esi site.</value>
-        [PidProperty(PidParameter.ArcPlusEsiBackupSite, SizeOfUInt16)]
+        [PidProperty(PidParameter.AlarmEsiBackupSite, SizeOfUInt16)]
         public UInt16 BackupEsiSite
         {
-            get { return ArcData[PidParameter.ArcPlusEsiBackupSite].ToUInt16(); }
-            set { ArcData[PidParameter.ArcPlusEsiBackupSite].SetData(value); }
+            get { return ArcData[PidParameter.AlarmEsiBackupSite].ToUInt16(); }
+            set { ArcData[PidParameter.AlarmEsiBackupSite].SetData(value); }
         }
 
         /// <summary>
         /// Gets the auto pilot authorization code.
         /// </summary>
         /// <value>The auto pilot authorization code.</value>
-        [PidProperty(PidParameter.ArcPlusAutoPilotAuthorizationCode, 0)]
+        [PidProperty(PidParameter.SiteAutoPilotAuthCode, 0)]
         [RequiredPidProperty]
         public string AutoPilotAuthorizationCode
         {
-            get { return ArcData[PidParameter.ArcPlusAutoPilotAuthorizationCode].ToString(); }
-            set { ArcData[PidParameter.ArcPlusAutoPilotAuthorizationCode].SetData(value); }
+            get { return ArcData[PidParameter.SiteAutoPilotAuthCode].ToString(); }
+            set { ArcData[PidParameter.SiteAutoPilotAuthCode].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets the SNMP as agent authorization code.
         /// </summary>
         /// <value>The SNMP as agent authorization code.</value>
-        [PidProperty(PidParameter.ArcSnmpAgentAuthorizationCode, 16, "5.0.16.4")]
+        [PidProperty(PidParameter.SiteSnmpAsAgentAuthCode, 16, "5.0.16.4")]
         public string SnmpAsAgentAuthorizationCode
         {
-            get { return ArcData[PidParameter.ArcSnmpAgentAuthorizationCode].ToString(); }
-            set { ArcData[PidParameter.ArcSnmpAgentAuthorizationCode].SetData(value); }
+            get { return ArcData[PidParameter.SiteSnmpAsAgentAuthCode].ToString(); }
+            set { ArcData[PidParameter.SiteSnmpAsAgentAuthCode].SetData(value); }
         }
 
         /// <summary>
         /// Gets the arcadia authorization code.
         /// </summary>
         /// <value>The arcadia authorization code.</value>
-        [PidProperty(PidParameter.ArcPlusArcadiaAuthorizationCode, 20, "5.0.19.2")]
+        [PidProperty(PidParameter.SiteArcadiaAuthCode, 20, "5.0.19.2")]
         [RequiredPidProperty]
         public string ArcadiaAuthorizationCode
         {
-            get { return ArcData[PidParameter.ArcPlusArcadiaAuthorizationCode].ToString(); }
-            set { ArcData[PidParameter.ArcPlusArcadiaAuthorizationCode].SetData(value); }
+            get { return ArcData[PidParameter.SiteArcadiaAuthCode].ToString(); }
+            set { ArcData[PidParameter.SiteArcadiaAuthCode].SetData(value); }
         }
 
         /// <summary>
         /// Gets the noc authorization code.
         /// </summary>
         /// <value>The noc authorization code.</value>
-        [PidProperty( PidParameter.ArcPlusNocAuthorizationCode, 20, "5.0.19.2" )]
+        [PidProperty( PidParameter.SiteNocAuthCode, 20, "5.0.19.2" )]
         [RequiredPidProperty]
         public string NocAuthorizationCode
         {
-            get { return ArcData[PidParameter.ArcPlusNocAuthorizationCode].ToString(); }
-            set { ArcData[PidParameter.ArcPlusNocAuthorizationCode].SetData(value); }
+            get { return ArcData[PidParameter.SiteNocAuthCode].ToString(); }
+            set { ArcData[PidParameter.SiteNocAuthCode].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets a value indicating whether [alarm led shows all alarms].
         /// </summary>
         /// <value><c>true</c> if [alarm led shows all alarms]; otherwise, <c>false</c>.</value>
-        [PidProperty(PidParameter.ArcPlusAssignAlarmLed, SizeOfBool)]
+        [PidProperty(PidParameter.AlarmLedConfig, SizeOfBool)]
         public bool AlarmLedShowsAllAlarms
         {
-            get { return ArcData[PidParameter.ArcPlusAssignAlarmLed].ToBool(); }
-            set { ArcData[PidParameter.ArcPlusAssignAlarmLed].SetData(value); }
+            get { return ArcData[PidParameter.AlarmLedConfig].ToBool(); }
+            set { ArcData[PidParameter.AlarmLedConfig].SetData(value); }
         }
 
         /// <summary>
@@ -987,11 +987,11 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// Gets or sets the web interface welcome message.
         /// </summary>
         /// <value>The web interface welcome message.</value>
-        [PidProperty(PidParameter.WebInterfaceWelcomeMessage, 1, "3.0")]
+        [PidProperty(PidParameter.WebInterfaceWelcome, 1, "3.0")]
         public string WebInterfaceWelcomeMessage
         {
-            get { return ArcData[PidParameter.WebInterfaceWelcomeMessage].ToString(); }
-            set { ArcData[PidParameter.WebInterfaceWelcomeMessage].SetData(value); }
+            get { return ArcData[PidParameter.WebInterfaceWelcome].ToString(); }
+            set { ArcData[PidParameter.WebInterfaceWelcome].SetData(value); }
         }
 
         public override int UnhiddenChannelCount
@@ -1263,15 +1263,15 @@ namespace ValreVex.RemoteControls.ArcPlus
             ArcData.WriteDirty( MySite.Connection, new Pid( PidParameter.PublicPort ), SiteLetter );
             // These flags are only written when the firmware falls inside their declared version
             // ranges. Other firmware never receives them.
-            if ( ArcData[PidParameter.ArcPlusTcpSettingsFlag].IsValidFor( FirmwareVersion ) )
+            if ( ArcData[PidParameter.CommunicationsTcpSettingsFlag].IsValidFor( FirmwareVersion ) )
             {
                 // tcp settings flag
-                ArcData.WriteDirty( MySite.Connection, new Pid( PidParameter.ArcPlusTcpSettingsFlag ), SiteLetter );
+                ArcData.WriteDirty( MySite.Connection, new Pid( PidParameter.CommunicationsTcpSettingsFlag ), SiteLetter );
             }
-            if ( ArcData[PidParameter.ArcPlusAcceptReceiveUnencryptedTcpCommands].IsValidFor( FirmwareVersion ) )
+            if ( ArcData[PidParameter.CommunicationsAllowUnencrypted].IsValidFor( FirmwareVersion ) )
             {
                 // Allow unencrypted commands flag
-                ArcData.WriteDirty( MySite.Connection, new Pid( PidParameter.ArcPlusAcceptReceiveUnencryptedTcpCommands ), SiteLetter );
+                ArcData.WriteDirty( MySite.Connection, new Pid( PidParameter.CommunicationsAllowUnencrypted ), SiteLetter );
             }
             ArcData.WriteDirty( MySite.Connection, PidParameter.MuteAlarmsOnStartup, SiteLetter );
             // Everything queued above goes out in one flush, so the unit receives the whole
@@ -1302,7 +1302,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             // Only the cached state is reset; nothing is sent. The value is read again on the next
             // refresh.
-            ArcData[PidParameter.ArcPlusNetworkPassword].State = PidState.Uninitialized;
+            ArcData[PidParameter.CommunicationsNetworkPassword].State = PidState.Uninitialized;
         }
 
         /// <summary>
@@ -3040,7 +3040,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             // request an immediate capture
             MySite.Connection.QueueMessage(
-                new MsgSetParameter( new Pid( PidParameter.ArcPlusCaptureNow ), new byte[0] ),
+                new MsgSetParameter( new Pid( PidParameter.CaptureNow ), new byte[0] ),
                 SiteLetter );
 
             // The capture request is sent immediately rather than waiting for another flush.

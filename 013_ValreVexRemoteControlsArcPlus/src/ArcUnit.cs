@@ -175,11 +175,11 @@ namespace ValreVex.RemoteControls.ArcPlus
 			set { FindMySiteListItem().SiteName = value; }
 		}
 
-		[PidProperty(PidParameter.SiteAliasNumber, 2), RequiredPidProperty]
+		[PidProperty(PidParameter.SiteRemoteAlias, 2), RequiredPidProperty]
 		public ushort Alias
 		{
-			get { return ArcData[PidParameter.SiteAliasNumber].ToUInt16(); }
-			set { ArcData[PidParameter.SiteAliasNumber].SetData(value); }
+			get { return ArcData[PidParameter.SiteRemoteAlias].ToUInt16(); }
+			set { ArcData[PidParameter.SiteRemoteAlias].SetData(value); }
 		}
 
 		public override int UnitId
@@ -384,7 +384,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 		{
 			// An empty payload on the ScreenRefresh PID asks the unit to resend its screen. The
 			// flush sends it at once instead of waiting for the next poll.
-			MySite.Connection.QueueMessage(new MsgSetParameter(new Pid(PidParameter.ScreenRefresh), new byte[0]), SiteLetter);
+			MySite.Connection.QueueMessage(new MsgSetParameter(new Pid(PidParameter.SiteRefreshScreen), new byte[0]), SiteLetter);
 			MySite.Connection.FlushQueue();
 		}
 

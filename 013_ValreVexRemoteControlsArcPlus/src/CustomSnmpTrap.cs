@@ -24,14 +24,14 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// <summary>
         /// The custom SNMP trap object identifier (OID).
         /// </summary>
-        [PidProperty(PidParameter.SnmpTrapCustomOid, MaxOidDataLength, "3.0")]
+        [PidProperty(PidParameter.SnmpV1Oid, MaxOidDataLength, "3.0")]
         [BulkPidProperty]
         public Oid Oid
         {
             // The indexer is keyed by this object, so PidChannelNumber (the index) selects which
             // of the 64 traps is read.
-            get { return ArcData[PidParameter.SnmpTrapCustomOid, this].ToOid(); }
-            set { ArcData[PidParameter.SnmpTrapCustomOid, this].SetData(value); }
+            get { return ArcData[PidParameter.SnmpV1Oid, this].ToOid(); }
+            set { ArcData[PidParameter.SnmpV1Oid, this].SetData(value); }
         }
 
         /// <summary>
@@ -39,12 +39,12 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// Used by the UI for customizing channel and alarm type per custom SNMP trap.
         /// Individual properties, such as ChannelNumber and AlarmType should be used when possible.
         /// </summary>
-        [PidProperty(PidParameter.SnmpTrapCustomChannelData, 2, "3.0")]
+        [PidProperty(PidParameter.SnmpV1Channel, 2, "3.0")]
         [BulkPidProperty]
         public ushort ChannelData
         {
-            get { return ArcData[PidParameter.SnmpTrapCustomChannelData, this].ToUInt16(); }
-            set { ArcData[PidParameter.SnmpTrapCustomChannelData, this].SetData(value); }
+            get { return ArcData[PidParameter.SnmpV1Channel, this].ToUInt16(); }
+            set { ArcData[PidParameter.SnmpV1Channel, this].SetData(value); }
         }
 
         /// <summary>

@@ -20,16 +20,16 @@ namespace ValreVex.RemoteControls.ArcPlus
 		public const int MaxListNameLength = 16;
 
 		[RequiredPidProperty]
-		[PidProperty(PidParameter.EmailListName, 1)]
+		[PidProperty(PidParameter.EmailAddressListName, 1)]
 		public override string ListName
 		{
 			get
 			{
-				return ArcData[PidParameter.EmailListName, this].ToString();
+				return ArcData[PidParameter.EmailAddressListName, this].ToString();
 			}
 			set
 			{
-				ArcData[PidParameter.EmailListName, this].SetData(value);
+				ArcData[PidParameter.EmailAddressListName, this].SetData(value);
 			}
 		}
 

@@ -14,16 +14,16 @@ namespace ValreVex.RemoteControls.ArcPlus
 		public const int MaxEmailAddressLength = 254;
 
 		[BulkPidProperty]
-		[PidProperty(PidParameter.EmailListAddress, 1)]
+		[PidProperty(PidParameter.EmailAddress, 1)]
 		public string Address
 		{
 			get
 			{
-				return ArcData[PidParameter.EmailListAddress, this].ToString();
+				return ArcData[PidParameter.EmailAddress, this].ToString();
 			}
 			set
 			{
-				ArcData[PidParameter.EmailListAddress, this].SetData(value);
+				ArcData[PidParameter.EmailAddress, this].SetData(value);
 			}
 		}
 

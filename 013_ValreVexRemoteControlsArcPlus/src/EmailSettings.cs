@@ -41,16 +41,16 @@ namespace ValreVex.RemoteControls.ArcPlus
 			}
 		}
 
-		[PidProperty(PidParameter.EmailUserName)]
+		[PidProperty(PidParameter.EmailUsername)]
 		public string UserName
 		{
 			get
 			{
-				return ArcData[PidParameter.EmailUserName, this].ToString();
+				return ArcData[PidParameter.EmailUsername, this].ToString();
 			}
 			set
 			{
-				ArcData[PidParameter.EmailUserName, this].SetData(value);
+				ArcData[PidParameter.EmailUsername, this].SetData(value);
 			}
 		}
 
@@ -67,29 +67,29 @@ namespace ValreVex.RemoteControls.ArcPlus
 			}
 		}
 
-		[PidProperty(PidParameter.EmailFromAddress)]
+		[PidProperty(PidParameter.EmailFrom)]
 		public string FromAddress
 		{
 			get
 			{
-				return ArcData[PidParameter.EmailFromAddress, this].ToString();
+				return ArcData[PidParameter.EmailFrom, this].ToString();
 			}
 			set
 			{
-				ArcData[PidParameter.EmailFromAddress, this].SetData(value);
+				ArcData[PidParameter.EmailFrom, this].SetData(value);
 			}
 		}
 
-		[PidProperty(PidParameter.EmailReplyToAddress)]
+		[PidProperty(PidParameter.EmailReplyTo)]
 		public string ReplyToAddress
 		{
 			get
 			{
-				return ArcData[PidParameter.EmailReplyToAddress, this].ToString();
+				return ArcData[PidParameter.EmailReplyTo, this].ToString();
 			}
 			set
 			{
-				ArcData[PidParameter.EmailReplyToAddress, this].SetData(value);
+				ArcData[PidParameter.EmailReplyTo, this].SetData(value);
 			}
 		}
 

@@ -16,16 +16,16 @@ namespace ValreVex.RemoteControls.ArcPlus
 		/// Name storage is sized by MaxListNameLength, 16.
 		/// </summary>
 		[RequiredPidProperty]
-		[PidProperty(PidParameter.EsiDialoutListName, MaxListNameLength)]
+		[PidProperty(PidParameter.EsiConfigPhoneListName, MaxListNameLength)]
 		public override string ListName
 		{
 			get
 			{
-				return ArcData[PidParameter.EsiDialoutListName, this].ToString();
+				return ArcData[PidParameter.EsiConfigPhoneListName, this].ToString();
 			}
 			set
 			{
-				ArcData[PidParameter.EsiDialoutListName, this].SetData(value);
+				ArcData[PidParameter.EsiConfigPhoneListName, this].SetData(value);
 			}
 		}
 

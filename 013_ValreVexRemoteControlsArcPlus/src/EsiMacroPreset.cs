@@ -28,12 +28,12 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// Gets or sets the preset value.
         /// </summary>
         /// <value>The preset value.</value>
-        [PidProperty(PidParameter.EsiMacroPresetValues, 2)]
+        [PidProperty(PidParameter.EsiConfigMacroPreset, 2)]
         public byte Value
         {
             // Macro preset values are read as a single byte from the shared PID store.
-            get { return this.ArcData[PidParameter.EsiMacroPresetValues, this].ToByte(); }
-            set { this.ArcData[PidParameter.EsiMacroPresetValues, this].SetData(value); }
+            get { return this.ArcData[PidParameter.EsiConfigMacroPreset, this].ToByte(); }
+            set { this.ArcData[PidParameter.EsiConfigMacroPreset, this].SetData(value); }
         }
 
         public byte ListIndex

@@ -17,56 +17,56 @@ namespace ValreVex.RemoteControls.ArcPlus
 		/// Each message phrase is stored as 32 bytes and converted to and from an EsiPhrase on
 		/// every access.
 		/// </summary>
-		[PidProperty(PidParameter.EsiGreetingMessage, 32)]
+		[PidProperty(PidParameter.EsiConfigGreetingMessage, 32)]
 		public EsiPhrase GreetingMessage
 		{
 			get
 			{
-				return new EsiPhrase(ArcData[PidParameter.EsiGreetingMessage, this].Data);
+				return new EsiPhrase(ArcData[PidParameter.EsiConfigGreetingMessage, this].Data);
 			}
 			set
 			{
 				// A null phrase throws here, since GetBytes is called on it.
-				ArcData[PidParameter.EsiGreetingMessage, this].SetData(value.GetBytes());
+				ArcData[PidParameter.EsiConfigGreetingMessage, this].SetData(value.GetBytes());
 			}
 		}
 
-		[PidProperty(PidParameter.EsiWelcomeMessage, 32)]
+		[PidProperty(PidParameter.EsiConfigWelcomeMessage, 32)]
 		public EsiPhrase WelcomeMessage
 		{
 			get
 			{
-				return new EsiPhrase(ArcData[PidParameter.EsiWelcomeMessage, this].Data);
+				return new EsiPhrase(ArcData[PidParameter.EsiConfigWelcomeMessage, this].Data);
 			}
 			set
 			{
-				ArcData[PidParameter.EsiWelcomeMessage, this].SetData(value.GetBytes());
+				ArcData[PidParameter.EsiConfigWelcomeMessage, this].SetData(value.GetBytes());
 			}
 		}
 
-		[PidProperty(PidParameter.EsiRejectionMessage, 32)]
+		[PidProperty(PidParameter.EsiConfigRejectionMessage, 32)]
 		public EsiPhrase RejectionMessage
 		{
 			get
 			{
-				return new EsiPhrase(ArcData[PidParameter.EsiRejectionMessage, this].Data);
+				return new EsiPhrase(ArcData[PidParameter.EsiConfigRejectionMessage, this].Data);
 			}
 			set
 			{
-				ArcData[PidParameter.EsiRejectionMessage, this].SetData(value.GetBytes());
+				ArcData[PidParameter.EsiConfigRejectionMessage, this].SetData(value.GetBytes());
 			}
 		}
 
-		[PidProperty(PidParameter.EsiGoodbyeMessage, 32)]
+		[PidProperty(PidParameter.EsiConfigGoodbyeMessage, 32)]
 		public EsiPhrase GoodbyeMessage
 		{
 			get
 			{
-				return new EsiPhrase(ArcData[PidParameter.EsiGoodbyeMessage, this].Data);
+				return new EsiPhrase(ArcData[PidParameter.EsiConfigGoodbyeMessage, this].Data);
 			}
 			set
 			{
-				ArcData[PidParameter.EsiGoodbyeMessage, this].SetData(value.GetBytes());
+				ArcData[PidParameter.EsiConfigGoodbyeMessage, this].SetData(value.GetBytes());
 			}
 		}
 
@@ -83,94 +83,94 @@ namespace ValreVex.RemoteControls.ArcPlus
 			}
 		}
 
-		[PidProperty(PidParameter.EsiAnswer)]
+		[PidProperty(PidParameter.EsiConfigAnswer)]
 		public bool Answer
 		{
 			get
 			{
-				return ArcData[PidParameter.EsiAnswer, this].ToBool();
+				return ArcData[PidParameter.EsiConfigAnswer, this].ToBool();
 			}
 			set
 			{
-				ArcData[PidParameter.EsiAnswer, this].SetData(value);
+				ArcData[PidParameter.EsiConfigAnswer, this].SetData(value);
 			}
 		}
 
-		[PidProperty(PidParameter.EsiRingCount)]
+		[PidProperty(PidParameter.EsiConfigRingCount)]
 		public byte RingCount
 		{
 			get
 			{
-				return ArcData[PidParameter.EsiRingCount, this].ToByte();
+				return ArcData[PidParameter.EsiConfigRingCount, this].ToByte();
 			}
 			set
 			{
-				ArcData[PidParameter.EsiRingCount, this].SetData(value);
+				ArcData[PidParameter.EsiConfigRingCount, this].SetData(value);
 			}
 		}
 
-		[PidProperty(PidParameter.EsiToneDial)]
+		[PidProperty(PidParameter.EsiConfigToneDial)]
 		public bool ToneDial
 		{
 			get
 			{
-				return ArcData[PidParameter.EsiToneDial, this].ToBool();
+				return ArcData[PidParameter.EsiConfigToneDial, this].ToBool();
 			}
 			set
 			{
-				ArcData[PidParameter.EsiToneDial, this].SetData(value);
+				ArcData[PidParameter.EsiConfigToneDial, this].SetData(value);
 			}
 		}
 
-		[PidProperty(PidParameter.EsiExtdHelpTimeout, 4)]
+		[PidProperty(PidParameter.EsiConfigExtendedContextHelpTimeout, 4)]
 		public uint ExtendedHelpTimeout
 		{
 			get
 			{
-				return ArcData[PidParameter.EsiExtdHelpTimeout, this].ToUInt32();
+				return ArcData[PidParameter.EsiConfigExtendedContextHelpTimeout, this].ToUInt32();
 			}
 			set
 			{
-				ArcData[PidParameter.EsiExtdHelpTimeout, this].SetData(value);
+				ArcData[PidParameter.EsiConfigExtendedContextHelpTimeout, this].SetData(value);
 			}
 		}
 
-		[PidProperty(PidParameter.EsiGreetingTimeout, 4)]
+		[PidProperty(PidParameter.EsiConfigGreetingTimeout, 4)]
 		public uint GreetingTimeout
 		{
 			get
 			{
-				return ArcData[PidParameter.EsiGreetingTimeout, this].ToUInt32();
+				return ArcData[PidParameter.EsiConfigGreetingTimeout, this].ToUInt32();
 			}
 			set
 			{
-				ArcData[PidParameter.EsiGreetingTimeout, this].SetData(value);
+				ArcData[PidParameter.EsiConfigGreetingTimeout, this].SetData(value);
 			}
 		}
 
-		[PidProperty(PidParameter.EsiGreetingRepeatCount)]
+		[PidProperty(PidParameter.EsiConfigGreetingRepeatCount)]
 		public byte GreetingRepeatCount
 		{
 			get
 			{
-				return ArcData[PidParameter.EsiGreetingRepeatCount, this].ToByte();
+				return ArcData[PidParameter.EsiConfigGreetingRepeatCount, this].ToByte();
 			}
 			set
 			{
-				ArcData[PidParameter.EsiGreetingRepeatCount, this].SetData(value);
+				ArcData[PidParameter.EsiConfigGreetingRepeatCount, this].SetData(value);
 			}
 		}
 
-		[PidProperty(PidParameter.EsiLogonTimeout, 4)]
+		[PidProperty(PidParameter.EsiConfigLoginTimeout, 4)]
 		public uint LogOnTimeout
 		{
 			get
 			{
-				return ArcData[PidParameter.EsiLogonTimeout, this].ToUInt32();
+				return ArcData[PidParameter.EsiConfigLoginTimeout, this].ToUInt32();
 			}
 			set
 			{
-				ArcData[PidParameter.EsiLogonTimeout, this].SetData(value);
+				ArcData[PidParameter.EsiConfigLoginTimeout, this].SetData(value);
 			}
 		}
 
@@ -180,81 +180,81 @@ namespace ValreVex.RemoteControls.ArcPlus
 			private set;
 		}
 
-		[PidProperty(PidParameter.EsiTimeBetweenDials, 4)]
+		[PidProperty(PidParameter.EsiConfigTimeBetweenDialOuts, 4)]
 		public uint TimeBetweenDialouts
 		{
 			get
 			{
-				return ArcData[PidParameter.EsiTimeBetweenDials, this].ToUInt32();
+				return ArcData[PidParameter.EsiConfigTimeBetweenDialOuts, this].ToUInt32();
 			}
 			set
 			{
-				ArcData[PidParameter.EsiTimeBetweenDials, this].SetData(value);
+				ArcData[PidParameter.EsiConfigTimeBetweenDialOuts, this].SetData(value);
 			}
 		}
 
-		[PidProperty(PidParameter.EsiNetSubHelpTimeout, 4)]
+		[PidProperty(PidParameter.EsiConfigNetworkSubscribeTimeout, 4)]
 		public uint NetworkSubscribeTimeout
 		{
 			get
 			{
-				return ArcData[PidParameter.EsiNetSubHelpTimeout, this].ToUInt32();
+				return ArcData[PidParameter.EsiConfigNetworkSubscribeTimeout, this].ToUInt32();
 			}
 			set
 			{
-				ArcData[PidParameter.EsiNetSubHelpTimeout, this].SetData(value);
+				ArcData[PidParameter.EsiConfigNetworkSubscribeTimeout, this].SetData(value);
 			}
 		}
 
-		[PidProperty(PidParameter.EsiCmdTimeout, 4)]
+		[PidProperty(PidParameter.EsiConfigCommandTimeout, 4)]
 		public uint CommandTimeout
 		{
 			get
 			{
-				return ArcData[PidParameter.EsiCmdTimeout, this].ToUInt32();
+				return ArcData[PidParameter.EsiConfigCommandTimeout, this].ToUInt32();
 			}
 			set
 			{
-				ArcData[PidParameter.EsiCmdTimeout, this].SetData(value);
+				ArcData[PidParameter.EsiConfigCommandTimeout, this].SetData(value);
 			}
 		}
 
-		[PidProperty(PidParameter.EsiContextHelpTimeout, 4)]
+		[PidProperty(PidParameter.EsiConfigContextHelpTimeout, 4)]
 		public uint ContextHelpTimeout
 		{
 			get
 			{
-				return ArcData[PidParameter.EsiContextHelpTimeout, this].ToUInt32();
+				return ArcData[PidParameter.EsiConfigContextHelpTimeout, this].ToUInt32();
 			}
 			set
 			{
-				ArcData[PidParameter.EsiContextHelpTimeout, this].SetData(value);
+				ArcData[PidParameter.EsiConfigContextHelpTimeout, this].SetData(value);
 			}
 		}
 
-		[PidProperty(PidParameter.EsiCmdHelpTimeout, 4)]
+		[PidProperty(PidParameter.EsiConfigCommandHelpTimeout, 4)]
 		public uint CommandHelpTimeout
 		{
 			get
 			{
-				return ArcData[PidParameter.EsiCmdHelpTimeout, this].ToUInt32();
+				return ArcData[PidParameter.EsiConfigCommandHelpTimeout, this].ToUInt32();
 			}
 			set
 			{
-				ArcData[PidParameter.EsiCmdHelpTimeout, this].SetData(value);
+				ArcData[PidParameter.EsiConfigCommandHelpTimeout, this].SetData(value);
 			}
 		}
 
-		[PidProperty(PidParameter.EsiLastChanceTimeout, 4)]
+		[PidProperty(PidParameter.EsiConfigLastChanceTimeout, 4)]
 		public uint LastChanceTimeout
 		{
 			get
 			{
-				return ArcData[PidParameter.EsiLastChanceTimeout, this].ToUInt32();
+				return ArcData[PidParameter.EsiConfigLastChanceTimeout, this].ToUInt32();
 			}
 			set
 			{
-				ArcData[PidParameter.EsiLastChanceTimeout, this].SetData(value);
+				ArcData[PidParameter.EsiConfigLastChanceTimeout, this].SetData(value);
 			}
 		}
 
@@ -273,29 +273,29 @@ namespace ValreVex.RemoteControls.ArcPlus
 		/// <summary>
 		/// The PINs are declared with a size of 0, unlike the fixed sizes used elsewhere.
 		/// </summary>
-		[PidProperty(PidParameter.EsiMasterPIN, 0)]
+		[PidProperty(PidParameter.EsiConfigMasterPasscode, 0)]
 		public string MasterPin
 		{
 			get
 			{
-				return ArcData[PidParameter.EsiMasterPIN, this].ToString();
+				return ArcData[PidParameter.EsiConfigMasterPasscode, this].ToString();
 			}
 			set
 			{
-				ArcData[PidParameter.EsiMasterPIN, this].SetData(value);
+				ArcData[PidParameter.EsiConfigMasterPasscode, this].SetData(value);
 			}
 		}
 
-		[PidProperty(PidParameter.EsiUserPIN, 0)]
+		[PidProperty(PidParameter.EsiConfigUserPasscode, 0)]
 		public string UserPin
 		{
 			get
 			{
-				return ArcData[PidParameter.EsiUserPIN, this].ToString();
+				return ArcData[PidParameter.EsiConfigUserPasscode, this].ToString();
 			}
 			set
 			{
-				ArcData[PidParameter.EsiUserPIN, this].SetData(value);
+				ArcData[PidParameter.EsiConfigUserPasscode, this].SetData(value);
 			}
 		}
 

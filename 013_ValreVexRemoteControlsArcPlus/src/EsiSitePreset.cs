@@ -28,12 +28,12 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// Gets or sets the preset value.
         /// </summary>
         /// <value>The preset value.</value>
-        [PidProperty(PidParameter.EsiSitePresetValues, 2)]
+        [PidProperty(PidParameter.EsiConfigSitePreset, 2)]
         public ushort Value
         {
             // Unlike macro presets, site preset values take two bytes.
-            get { return this.ArcData[PidParameter.EsiSitePresetValues, this].ToUInt16(); }
-            set { this.ArcData[PidParameter.EsiSitePresetValues, this].SetData(value); }
+            get { return this.ArcData[PidParameter.EsiConfigSitePreset, this].ToUInt16(); }
+            set { this.ArcData[PidParameter.EsiConfigSitePreset, this].SetData(value); }
         }
 
         public byte ListIndex

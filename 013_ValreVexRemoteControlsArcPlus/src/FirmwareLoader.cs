@@ -75,7 +75,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 			// The TCP connection timeout is raised to 300000 for the upload and set back to 120000
 			// before the reboot. RunWaitForVerification follows each change because it only waits
 			// for the ack that matches m_targetSequence.
-			m_states.Add( new FirmwareLoaderSetPidState( RunSetPid, "Setting connection timeout...", new Pid(PidParameter.ConnectionTimeoutTcp), 300000 ) );
+			m_states.Add( new FirmwareLoaderSetPidState( RunSetPid, "Setting connection timeout...", new Pid(PidParameter.CommunicationsTcpConnectionTimeout), 300000 ) );
 			m_states.Add( new FirmwareLoaderState( RunWaitForVerification, "Setting connection timeout..." ) );
 			m_states.Add( new FirmwareLoaderState( RunStartFirmwareUpload, "Starting upload..." ) );
 			m_states.Add( new FirmwareLoaderState( RunSendFirmware, "Uploading firmware..." ) );
@@ -84,7 +84,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 			m_states.Add( new FirmwareLoaderState( RunCommitFirmware, "Committing..." ) );
 			m_states.Add( new FirmwareLoaderState( RunWaitForCommitment, "Committing..." ) );
 
-			m_states.Add( new FirmwareLoaderSetPidState( RunSetPid, "Setting connection timeout...", new Pid(PidParameter.ConnectionTimeoutTcp), 120000 ) );
+			m_states.Add( new FirmwareLoaderSetPidState( RunSetPid, "Setting connection timeout...", new Pid(PidParameter.CommunicationsTcpConnectionTimeout), 120000 ) );
 			m_states.Add( new FirmwareLoaderState( RunWaitForVerification, "Setting connection timeout..." ) );
 
 			m_states.Add( new FirmwareLoaderState( RunReboot, "Rebooting ARC Plus..." ) );

@@ -185,16 +185,16 @@ namespace ValreVex.RemoteControls.ArcPlus
 		/// The third argument appears to be the lowest firmware version that supports this PID. The
 		/// same attribute form is used on SnmpManagerPort.
 		/// </summary>
-		[PidProperty(PidParameter.SNMPAgentPort, 2, "3.0.0.30")]
+		[PidProperty(PidParameter.SnmpAgentPort, 2, "3.0.0.30")]
 		public ushort SnmpAgentPort
 		{
 			get
 			{
-				return ArcData[ PidParameter.SNMPAgentPort ].ToUInt16();
+				return ArcData[ PidParameter.SnmpAgentPort ].ToUInt16();
 			}
 			set
 			{
-				ArcData[ PidParameter.SNMPAgentPort ].SetData(value);
+				ArcData[ PidParameter.SnmpAgentPort ].SetData(value);
 			}
 		} //property
 

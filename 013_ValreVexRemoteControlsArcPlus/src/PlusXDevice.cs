@@ -29,14 +29,14 @@ namespace ValreVex.RemoteControls.ArcPlus
 		/// <summary>
 		/// IP address of the PLUS-X device
 		/// </summary>
-		[PidProperty(PidParameter.PlusXIpAddress, 4)]
+		[PidProperty(PidParameter.PlusXDeviceIpAddress, 4)]
 		public IPAddress IPAddress
 		{
 			// IPAddress, DeviceType, Description and Port all go through the indexer with this
 			// object, so they address the entry at DeviceIndex. Set DeviceIndex before any of them
 			// are accessed.
-			get { return PidValue.ConvertToIPAddress(ArcData[PidParameter.PlusXIpAddress, this].Data, 0); }
-			set { ArcData[PidParameter.PlusXIpAddress, this].SetData( ArcParameter.GetIPAddressBytes(value) ); }
+			get { return PidValue.ConvertToIPAddress(ArcData[PidParameter.PlusXDeviceIpAddress, this].Data, 0); }
+			set { ArcData[PidParameter.PlusXDeviceIpAddress, this].SetData( ArcParameter.GetIPAddressBytes(value) ); }
 		} //property
 
 		/// <summary>
@@ -52,21 +52,21 @@ namespace ValreVex.RemoteControls.ArcPlus
 		/// <summary>
 		/// Description of the device type from vendor. 
 		/// </summary>
-		[PidProperty(PidParameter.PlusXDescription, 0)]
+		[PidProperty(PidParameter.PlusXDeviceDescription, 0)]
 		public string Description
 		{
-			get { return ArcData[PidParameter.PlusXDescription, this].ToString(); }
-			set { ArcData[PidParameter.PlusXDescription, this].SetData( value ); }
+			get { return ArcData[PidParameter.PlusXDeviceDescription, this].ToString(); }
+			set { ArcData[PidParameter.PlusXDeviceDescription, this].SetData( value ); }
 		} //property
 
 		/// <summary>
 		/// The IP port used to communicate to the PLUS-X device.
 		/// </summary>
-		[PidProperty(PidParameter.PlusXPort, 2)]
+		[PidProperty(PidParameter.PlusXDevicePort, 2)]
 		public ushort Port
 		{ 
-			get { return ArcData[PidParameter.PlusXPort, this].ToUInt16(); }
-			set { ArcData[PidParameter.PlusXPort, this].SetData( value ); }
+			get { return ArcData[PidParameter.PlusXDevicePort, this].ToUInt16(); }
+			set { ArcData[PidParameter.PlusXDevicePort, this].SetData( value ); }
 		} //property
 
 		#endregion

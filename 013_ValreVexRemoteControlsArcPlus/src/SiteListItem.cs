@@ -96,33 +96,33 @@ namespace ValreVex.RemoteControls.ArcPlus
 		} //property
 
 		/// <summary>Gets or sets this site's private IP address.</summary>
-		[PidProperty(PidParameter.SitePrivateIPAddress, 4)]
+		[PidProperty(PidParameter.SiteRemotePrivateIpAddress, 4)]
 		[RequiredPidProperty]
 		public Net PrivateIPAddress
 		{			
-			get { return ArcData[PidParameter.SitePrivateIPAddress, this].ToIPAddress(); }
-			set { ArcData[PidParameter.SitePrivateIPAddress, this].SetData(value); }
+			get { return ArcData[PidParameter.SiteRemotePrivateIpAddress, this].ToIPAddress(); }
+			set { ArcData[PidParameter.SiteRemotePrivateIpAddress, this].SetData(value); }
 		} //property
 
 		/// <summary>Gets or sets this site's port number.</summary>
-		[PidProperty(PidParameter.SitePortNumber, 2)]
+		[PidProperty(PidParameter.SiteRemotePortNumber, 2)]
 		[RequiredPidProperty]
 		public ushort PortNumber
 		{ 
-			get { return ArcData[PidParameter.SitePortNumber, this].ToUInt16(); }
-			set { ArcData[PidParameter.SitePortNumber, this].SetData(value); }
+			get { return ArcData[PidParameter.SiteRemotePortNumber, this].ToUInt16(); }
+			set { ArcData[PidParameter.SiteRemotePortNumber, this].SetData(value); }
 		} //property
 
 		/// <summary>
 		/// Gets or sets the number of seconds since the ARC+ has received a ping from 
 		/// this site. Each station sends out a ping packet every minute.
 		/// </summary>
-		[PidProperty(PidParameter.SiteLastPing, 4)]
+		[PidProperty(PidParameter.SiteLastPingTime, 4)]
 		[RequiredPidProperty]
 		public uint SecondsSinceLastPing
 		{ 
-			get { return ArcData[PidParameter.SiteLastPing, this].ToUInt32(); }
-			set { ArcData[PidParameter.SiteLastPing, this].SetData(value); }
+			get { return ArcData[PidParameter.SiteLastPingTime, this].ToUInt32(); }
+			set { ArcData[PidParameter.SiteLastPingTime, this].SetData(value); }
 		}
 
 		/// <summary>Gets or sets the site letter (A - J) of this site.</summary>
@@ -142,12 +142,12 @@ namespace ValreVex.RemoteControls.ArcPlus
 			get { return ArcData[PidParameter.SiteIsOnline, this].ToBool(); }
 		}
 		
-		[PidProperty(PidParameter.SiteMacAddress, MacAddressLength)]
+		[PidProperty(PidParameter.SiteRemoteMacAddress, MacAddressLength)]
 		[RequiredPidProperty]
 		public MacAddress MacAddress
 		{
-			get { return ArcData[PidParameter.SiteMacAddress, this].ToMacAddress(); }
-			set { ArcData[PidParameter.SiteMacAddress, this].SetData(value); }		
+			get { return ArcData[PidParameter.SiteRemoteMacAddress, this].ToMacAddress(); }
+			set { ArcData[PidParameter.SiteRemoteMacAddress, this].SetData(value); }		
 		}
 
 		/// <summary>

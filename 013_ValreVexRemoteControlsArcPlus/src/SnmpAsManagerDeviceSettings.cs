@@ -19,30 +19,30 @@ namespace ValreVex.RemoteControls.ArcPlus
         public const int MaxOidPrefixLength = 16;
         public byte Index { get; private set; }
 
-        [PidProperty(PidParameter.SnmpDeviceIpAddress, 4, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerDeviceIPAddress, 4, "5.0.2.4")]
         [RequiredPidProperty]
         public IPAddress IPAddress
         {
             // Every accessor builds its Pid from Index, so each instance reads and writes only its
             // own device slot in the shared parameter table.
-            get { return ArcData[new Pid(PidParameter.SnmpDeviceIpAddress, Index)].ToIPAddress(); }
-            set { ArcData[new Pid(PidParameter.SnmpDeviceIpAddress, Index)].SetData(value); }
+            get { return ArcData[new Pid(PidParameter.SnmpAsManagerDeviceIPAddress, Index)].ToIPAddress(); }
+            set { ArcData[new Pid(PidParameter.SnmpAsManagerDeviceIPAddress, Index)].SetData(value); }
         }
 
-        [PidProperty(PidParameter.SnmpDeviceUdpPort, 2, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerDevicePort, 2, "5.0.2.4")]
         [RequiredPidProperty]
         public UInt16 Port
         {
-            get { return ArcData[new Pid(PidParameter.SnmpDeviceUdpPort, Index)].ToUInt16(); }
-            set { ArcData[new Pid(PidParameter.SnmpDeviceUdpPort, Index)].SetData(value); }
+            get { return ArcData[new Pid(PidParameter.SnmpAsManagerDevicePort, Index)].ToUInt16(); }
+            set { ArcData[new Pid(PidParameter.SnmpAsManagerDevicePort, Index)].SetData(value); }
         }
 
-        [PidProperty(PidParameter.SnmpDeviceVersion, 1, "5.0.16.1")]
+        [PidProperty(PidParameter.SnmpAsManagerDeviceSnmpVersion, 1, "5.0.16.1")]
         [RequiredPidProperty]
         public byte SnmpVersion
         {
-            get { return ArcData[new Pid(PidParameter.SnmpDeviceVersion, Index)].ToByte(); }
-            set { ArcData[new Pid(PidParameter.SnmpDeviceVersion, Index)].SetData(value); }
+            get { return ArcData[new Pid(PidParameter.SnmpAsManagerDeviceSnmpVersion, Index)].ToByte(); }
+            set { ArcData[new Pid(PidParameter.SnmpAsManagerDeviceSnmpVersion, Index)].SetData(value); }
         }
 
         public string SnmpVersionString
@@ -52,47 +52,47 @@ namespace ValreVex.RemoteControls.ArcPlus
             get { return SnmpVersion == 1 ? "v2c" : "v1"; }
         }
 
-        [PidProperty(PidParameter.SnmpDeviceName, 50, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerDeviceName, 50, "5.0.2.4")]
         [RequiredPidProperty]
         public string Name
         {
-            get { return ArcData[new Pid(PidParameter.SnmpDeviceName, Index)].ToString(); }
-            set { ArcData[new Pid(PidParameter.SnmpDeviceName, Index)].SetData(value); }
+            get { return ArcData[new Pid(PidParameter.SnmpAsManagerDeviceName, Index)].ToString(); }
+            set { ArcData[new Pid(PidParameter.SnmpAsManagerDeviceName, Index)].SetData(value); }
         }
 
-        [PidProperty(PidParameter.SnmpDeviceCommunityReadString, 32, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerDeviceReadString, 32, "5.0.2.4")]
         [RequiredPidProperty]
         public string ReadString
         {
-            get { return ArcData[new Pid(PidParameter.SnmpDeviceCommunityReadString, Index)].ToString(); }
-            set { ArcData[new Pid(PidParameter.SnmpDeviceCommunityReadString, Index)].SetData(value); }
+            get { return ArcData[new Pid(PidParameter.SnmpAsManagerDeviceReadString, Index)].ToString(); }
+            set { ArcData[new Pid(PidParameter.SnmpAsManagerDeviceReadString, Index)].SetData(value); }
         }
 
-        [PidProperty(PidParameter.SnmpDeviceCommunityWriteString, 32, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerDeviceWriteString, 32, "5.0.2.4")]
         [RequiredPidProperty]
         public string WriteString
         {
-            get { return ArcData[new Pid(PidParameter.SnmpDeviceCommunityWriteString, Index)].ToString(); }
-            set { ArcData[new Pid(PidParameter.SnmpDeviceCommunityWriteString, Index)].SetData(value); }
+            get { return ArcData[new Pid(PidParameter.SnmpAsManagerDeviceWriteString, Index)].ToString(); }
+            set { ArcData[new Pid(PidParameter.SnmpAsManagerDeviceWriteString, Index)].SetData(value); }
         }
 
-        [PidProperty(PidParameter.SnmpDeviceOidPrefixLength, 1, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerDeviceOidPrefixLength, 1, "5.0.2.4")]
         [RequiredPidProperty]
         public byte OidPrefixLength
         {
-            get { return ArcData[new Pid(PidParameter.SnmpDeviceOidPrefixLength, Index)].ToByte(); }
-            set { ArcData[new Pid(PidParameter.SnmpDeviceOidPrefixLength, Index)].SetData(value); }
+            get { return ArcData[new Pid(PidParameter.SnmpAsManagerDeviceOidPrefixLength, Index)].ToByte(); }
+            set { ArcData[new Pid(PidParameter.SnmpAsManagerDeviceOidPrefixLength, Index)].SetData(value); }
         }
 
         /// <summary>
         /// Holds up to 16 bytes, the same as MaxOidPrefixLength.
         /// </summary>
-        [PidProperty(PidParameter.SnmpDeviceOidPrefix, 16, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerDeviceOidPrefix, 16, "5.0.2.4")]
         [RequiredPidProperty]
         public byte[] OidPrefix
         {
-            get { return ArcData[new Pid(PidParameter.SnmpDeviceOidPrefix, Index)].Data; }
-            set { ArcData[new Pid(PidParameter.SnmpDeviceOidPrefix, Index)].SetData(value); }
+            get { return ArcData[new Pid(PidParameter.SnmpAsManagerDeviceOidPrefix, Index)].Data; }
+            set { ArcData[new Pid(PidParameter.SnmpAsManagerDeviceOidPrefix, Index)].SetData(value); }
         }
 
         public override string ToString()

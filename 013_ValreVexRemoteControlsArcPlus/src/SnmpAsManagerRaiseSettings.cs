@@ -1,3 +1,4 @@
+using ValreVex.RemoteControls.ObjectModel;
 namespace ValreVex.RemoteControls.ArcPlus
 {
     using ValreVex.RemoteControls.ArcPlus.Protocol;

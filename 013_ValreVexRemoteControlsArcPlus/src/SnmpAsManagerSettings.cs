@@ -44,16 +44,16 @@ namespace ValreVex.RemoteControls.ArcPlus
         public ArcPlusSettingsCollection<SnmpAsManagerV1TrapSetting> V1Traps;
         public ArcPlusSettingsCollection<SnmpAsManagerV2TrapSetting> V2Traps;
 
-        [PidProperty(PidParameter.SnmpAsManagerAuth, 0, "5.0.2.4"), BulkPidProperty]
+        [PidProperty(PidParameter.SnmpAsManagerAuthorization, 0, "5.0.2.4"), BulkPidProperty]
         public string Authorization
         {
             get
             {
-                return ArcData[PidParameter.SnmpAsManagerAuth, this].ToString();
+                return ArcData[PidParameter.SnmpAsManagerAuthorization, this].ToString();
             }
             set
             {
-                ArcData[PidParameter.SnmpAsManagerAuth, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerAuthorization, this].SetData(value);
             }
         }
 

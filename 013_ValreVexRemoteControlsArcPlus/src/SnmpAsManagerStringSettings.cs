@@ -1,3 +1,4 @@
+using ValreVex.RemoteControls.ObjectModel;
 using System;
 using System.Linq;
 
@@ -28,7 +29,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// <summary>
         /// The device name displayed in all alarms received from a subunit.Accepts Unicode strings(display name).
         /// </summary>
-        [PidProperty(ArcParameter.SnmpAsManagerStringPidNumber, 1, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerStringPidNumber, 1, "5.0.2.4")]
         [RequiredPidProperty]
         public string String
         {
@@ -36,12 +37,12 @@ namespace ValreVex.RemoteControls.ArcPlus
             {
                 // Reads from the unit's cached parameter data, so the value is only current after
                 // that data has been refreshed.
-                return ArcData[ArcParameter.SnmpAsManagerStringPidNumber, this].ToString();
+                return ArcData[PidParameter.SnmpAsManagerStringPidNumber, this].ToString();
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpAsManagerStringPidNumber, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerStringPidNumber, this].SetData(value);
             }
         }
         #endregion

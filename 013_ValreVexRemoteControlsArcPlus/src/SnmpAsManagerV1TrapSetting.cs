@@ -1,3 +1,4 @@
+using ValreVex.RemoteControls.ObjectModel;
 using ValreVex.RemoteControls.ArcPlus.Protocol;
 
 namespace ValreVex.RemoteControls.ArcPlus
@@ -37,7 +38,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// to a configured +SNMP Manager for this Host 
         /// +SNMP ISA Master Unit0-256
         /// </summary>
-        [PidProperty(ArcParameter.SnmpAsManagerV1TrapPidDevice, 1, "5.0.9.0")]
+        [PidProperty(PidParameter.SnmpAsManagerV1TrapDevice, 1, "5.0.9.0")]
         [RequiredPidProperty]
         public override byte Device
         {
@@ -45,19 +46,19 @@ namespace ValreVex.RemoteControls.ArcPlus
             {
                 // The 1 in the attribute is the stored width in bytes, which matches the byte type
                 // here.
-                return ArcData[ArcParameter.SnmpAsManagerV1TrapPidDevice, this].ToByte();
+                return ArcData[PidParameter.SnmpAsManagerV1TrapDevice, this].ToByte();
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpAsManagerV1TrapPidDevice, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerV1TrapDevice, this].SetData(value);
             }
         }
 
         /// <summary>
         /// The following fields constitute a SNMP V1 Trap Definition
         /// </summary>
-        [PidProperty(ArcParameter.SnmpAsManagerV1TrapPidGenericTrap, 1, "5.0.9.0")]
+        [PidProperty(PidParameter.SnmpAsManagerV1TrapGeneric, 1, "5.0.9.0")]
         [RequiredPidProperty]
         public byte GenericTrap
         {
@@ -65,13 +66,13 @@ namespace ValreVex.RemoteControls.ArcPlus
             {
                 // Generic and specific trap numbers together identify the V1 trap sent to the
                 // manager.
-                return ArcData[ArcParameter.SnmpAsManagerV1TrapPidGenericTrap, this].ToByte();
+                return ArcData[PidParameter.SnmpAsManagerV1TrapGeneric, this].ToByte();
 
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpAsManagerV1TrapPidGenericTrap, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerV1TrapGeneric, this].SetData(value);
             }
         }
 
@@ -79,7 +80,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// Stored as 4 bytes, so values beyond the signed range become negative when read back
         /// through the int cast.
         /// </summary>
-        [PidProperty(ArcParameter.SnmpAsManagerV1TrapPidSpecificTrap, 4, "5.0.9.0")]
+        [PidProperty(PidParameter.SnmpAsManagerV1TrapSpecific, 4, "5.0.9.0")]
         [RequiredPidProperty]
         public int SpecificTrap
         {
@@ -87,36 +88,36 @@ namespace ValreVex.RemoteControls.ArcPlus
             {
                 // The cast from an unsigned value reinterprets the bits, so 0xFFFFFFFF reads back
                 // as -1.
-                return (int)ArcData[ArcParameter.SnmpAsManagerV1TrapPidSpecificTrap, this].ToUInt32();
+                return (int)ArcData[PidParameter.SnmpAsManagerV1TrapSpecific, this].ToUInt32();
 
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpAsManagerV1TrapPidSpecificTrap, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerV1TrapSpecific, this].SetData(value);
             }
         }
 
         /// <summary>
         /// Stored in 22 bytes; longer messages cannot be held in full by the unit.
         /// </summary>
-        [PidProperty(ArcParameter.SnmpAsManagerV1TrapPidAlarmMessage, 22, "5.0.9.0")]
+        [PidProperty(PidParameter.SnmpAsManagerV1TrapAlarmMessage, 22, "5.0.9.0")]
         [RequiredPidProperty]
         public override string AlarmMessage
         {
             get
             {
-                return ArcData[ArcParameter.SnmpAsManagerV1TrapPidAlarmMessage, this].ToString();
+                return ArcData[PidParameter.SnmpAsManagerV1TrapAlarmMessage, this].ToString();
 
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpAsManagerV1TrapPidAlarmMessage, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerV1TrapAlarmMessage, this].SetData(value);
             }
         }
 
-        [PidProperty(ArcParameter.SnmpAsManagerV1TrapPidSeverity, 1, "5.0.9.0")]
+        [PidProperty(PidParameter.SnmpAsManagerV1TrapAlarmSeverity, 1, "5.0.9.0")]
         [RequiredPidProperty]
         public override Protocol.ArcPlusAlarmSeverity Severity
         {
@@ -124,46 +125,46 @@ namespace ValreVex.RemoteControls.ArcPlus
             {
                 // The raw byte is cast straight to the enum, so an unknown byte yields an
                 // undefined enum value rather than an error.
-                return (Protocol.ArcPlusAlarmSeverity)ArcData[ArcParameter.SnmpAsManagerV1TrapPidSeverity, this].ToByte();
+                return (Protocol.ArcPlusAlarmSeverity)ArcData[PidParameter.SnmpAsManagerV1TrapAlarmSeverity, this].ToByte();
 
             }
 
             set
             {
                 // Written as one byte, so severity values must fit in 0 to 255.
-                ArcData[ArcParameter.SnmpAsManagerV1TrapPidSeverity, this].SetData((byte)value);
+                ArcData[PidParameter.SnmpAsManagerV1TrapAlarmSeverity, this].SetData((byte)value);
             }
         }
 
-        [PidProperty(ArcParameter.SnmpAsManagerV1TrapPidDialOutList, 1, "5.0.9.0")]
+        [PidProperty(PidParameter.SnmpAsManagerV1TrapDialOutList, 1, "5.0.9.0")]
         [RequiredPidProperty]
         public override byte DialOutList
         {
             get
             {
-                return ArcData[ArcParameter.SnmpAsManagerV1TrapPidDialOutList, this].ToByte();
+                return ArcData[PidParameter.SnmpAsManagerV1TrapDialOutList, this].ToByte();
 
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpAsManagerV1TrapPidDialOutList, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerV1TrapDialOutList, this].SetData(value);
             }
         }
 
-        [PidProperty(ArcParameter.SnmpAsManagerV1TrapPidEmailList, 1, "5.0.9.0")]
+        [PidProperty(PidParameter.SnmpAsManagerV1TrapEmailList, 1, "5.0.9.0")]
         [RequiredPidProperty]
         public override byte EmailList
         {
             get
             {
-                return ArcData[ArcParameter.SnmpAsManagerV1TrapPidEmailList, this].ToByte();
+                return ArcData[PidParameter.SnmpAsManagerV1TrapEmailList, this].ToByte();
 
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpAsManagerV1TrapPidEmailList, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerV1TrapEmailList, this].SetData(value);
             }
         }
         #endregion

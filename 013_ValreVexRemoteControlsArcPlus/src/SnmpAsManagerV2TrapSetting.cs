@@ -1,3 +1,4 @@
+using ValreVex.RemoteControls.ObjectModel;
 using System;
 
 namespace ValreVex.RemoteControls.ArcPlus
@@ -37,25 +38,25 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// to a configured +SNMP Manager for this Host 
         /// +SNMP ISA Master Unit0-256
         /// </summary>
-        [PidProperty(ArcParameter.SnmpAsManagerV2TrapPidDevice, 1, "5.0.9.0")]
+        [PidProperty(PidParameter.SnmpAsManagerV2TrapDevice, 1, "5.0.9.0")]
         [RequiredPidProperty]
         public override byte Device
         {
             get
             {
-                return ArcData[ArcParameter.SnmpAsManagerV2TrapPidDevice, this].ToByte();
+                return ArcData[PidParameter.SnmpAsManagerV2TrapDevice, this].ToByte();
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpAsManagerV2TrapPidDevice, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerV2TrapDevice, this].SetData(value);
             }
         }
 
         /// <summary>
         /// The following fields constitute a SNMP V2 Trap Definition
         /// </summary>
-        [PidProperty(ArcParameter.SnmpAsManagerV2TrapPidOidLength, 1, "5.0.9.0")]
+        [PidProperty(PidParameter.SnmpAsManagerV2TrapOidLength, 1, "5.0.9.0")]
         [RequiredPidProperty]
         public byte OidLength
         {
@@ -63,17 +64,17 @@ namespace ValreVex.RemoteControls.ArcPlus
             {
                 // Tells how many bytes of the 32-byte Oid buffer hold the trap identifier; keep it
                 // consistent with Oid when writing either field.
-                return ArcData[ArcParameter.SnmpAsManagerV2TrapPidOidLength, this].ToByte();
+                return ArcData[PidParameter.SnmpAsManagerV2TrapOidLength, this].ToByte();
 
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpAsManagerV2TrapPidOidLength, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerV2TrapOidLength, this].SetData(value);
             }
         }
 
-        [PidProperty(ArcParameter.SnmpAsManagerV2TrapPidOid, 32, "5.0.9.0")]
+        [PidProperty(PidParameter.SnmpAsManagerV2TrapOid, 32, "5.0.9.0")]
         [RequiredPidProperty]
         public byte[] Oid
         {
@@ -81,82 +82,82 @@ namespace ValreVex.RemoteControls.ArcPlus
             {
                 // Returns the stored buffer itself, so callers that change the array may change
                 // the cached data.
-                return ArcData[ArcParameter.SnmpAsManagerV2TrapPidOid, this].Data;
+                return ArcData[PidParameter.SnmpAsManagerV2TrapOid, this].Data;
 
             }
 
             set
             {
                 // Holds up to 32 bytes; OidLength is not updated here and must be set separately.
-                ArcData[ArcParameter.SnmpAsManagerV2TrapPidOid, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerV2TrapOid, this].SetData(value);
             }
         }
 
         /// <summary>
         /// Stored in 22 bytes, the same limit as the V1 message.
         /// </summary>
-        [PidProperty(ArcParameter.SnmpAsManagerV2TrapPidAlarmMessage, 22, "5.0.9.0")]
+        [PidProperty(PidParameter.SnmpAsManagerV2TrapAlarmMessage, 22, "5.0.9.0")]
         [RequiredPidProperty]
         public override string AlarmMessage
         {
             get
             {
-                return ArcData[ArcParameter.SnmpAsManagerV2TrapPidAlarmMessage, this].ToString();
+                return ArcData[PidParameter.SnmpAsManagerV2TrapAlarmMessage, this].ToString();
 
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpAsManagerV2TrapPidAlarmMessage, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerV2TrapAlarmMessage, this].SetData(value);
             }
         }
 
-        [PidProperty(ArcParameter.SnmpAsManagerV2TrapPidSeverity, 1, "5.0.9.0")]
+        [PidProperty(PidParameter.SnmpAsManagerV2TrapAlarmSeverity, 1, "5.0.9.0")]
         [RequiredPidProperty]
         public override Protocol.ArcPlusAlarmSeverity Severity
         {
             get
             {
                 // The raw byte is cast straight to the enum without a range check.
-                return (Protocol.ArcPlusAlarmSeverity)ArcData[ArcParameter.SnmpAsManagerV2TrapPidSeverity, this].ToByte();
+                return (Protocol.ArcPlusAlarmSeverity)ArcData[PidParameter.SnmpAsManagerV2TrapAlarmSeverity, this].ToByte();
 
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpAsManagerV2TrapPidSeverity, this].SetData((byte)value);
+                ArcData[PidParameter.SnmpAsManagerV2TrapAlarmSeverity, this].SetData((byte)value);
             }
         }
 
-        [PidProperty(ArcParameter.SnmpAsManagerV2TrapPidDialOutList, 1, "5.0.9.0")]
+        [PidProperty(PidParameter.SnmpAsManagerV2TrapDialOutList, 1, "5.0.9.0")]
         [RequiredPidProperty]
         public override byte DialOutList
         {
             get
             {
-                return ArcData[ArcParameter.SnmpAsManagerV2TrapPidDialOutList, this].ToByte();
+                return ArcData[PidParameter.SnmpAsManagerV2TrapDialOutList, this].ToByte();
 
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpAsManagerV2TrapPidDialOutList, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerV2TrapDialOutList, this].SetData(value);
             }
         }
 
-        [PidProperty(ArcParameter.SnmpAsManagerV2TrapPidEmailList, 1, "5.0.9.0")]
+        [PidProperty(PidParameter.SnmpAsManagerV2TrapEmailList, 1, "5.0.9.0")]
         [RequiredPidProperty]
         public override byte EmailList
         {
             get
             {
-                return ArcData[ArcParameter.SnmpAsManagerV2TrapPidEmailList, this].ToByte();
+                return ArcData[PidParameter.SnmpAsManagerV2TrapEmailList, this].ToByte();
 
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpAsManagerV2TrapPidEmailList, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerV2TrapEmailList, this].SetData(value);
             }
         }
         #endregion

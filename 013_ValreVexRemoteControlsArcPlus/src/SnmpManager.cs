@@ -1,3 +1,4 @@
+using ValreVex.RemoteControls.ObjectModel;
 using System;
 
 namespace ValreVex.RemoteControls.ArcPlus
@@ -28,38 +29,38 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// <summary>
         /// A single IP address or host name that was assigned to a device.
         /// </summary>
-        [PidProperty(ArcParameter.SnmpManagerHost, 1, "3.0")]
+        [PidProperty(PidParameter.SnmpManagerAddress, 1, "3.0")]
         [BulkPidProperty]
         public string Host
         {
             get
             {
                 // The same field holds either an IP address or a host name as text.
-                return ArcData[ArcParameter.SnmpManagerHost, this].ToString();
+                return ArcData[PidParameter.SnmpManagerAddress, this].ToString();
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpManagerHost, this].SetData(value);
+                ArcData[PidParameter.SnmpManagerAddress, this].SetData(value);
             }
         }
 
         /// <summary>
         /// The UDP receive port of the respective SNMP manager
         /// </summary>
-        [PidProperty(ArcParameter.SnmpManagerPort, 2, "3.0")]
+        [PidProperty(PidParameter.SnmpManagerPort, 2, "3.0")]
         [BulkPidProperty]
         public ushort Port
         {
             get
             {
                 // Stored in 2 bytes, which covers the full UDP port range.
-                return ArcData[ArcParameter.SnmpManagerPort, this].ToUInt16();
+                return ArcData[PidParameter.SnmpManagerPort, this].ToUInt16();
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpManagerPort, this].SetData(value);
+                ArcData[PidParameter.SnmpManagerPort, this].SetData(value);
             }
         }
 

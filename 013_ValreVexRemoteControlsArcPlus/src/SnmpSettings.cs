@@ -1,3 +1,4 @@
+using ValreVex.RemoteControls.ObjectModel;
 using System;
 using System.Linq;
 
@@ -14,37 +15,37 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// A password for core SNMP access in the absence of SNMP USM (User-based Security Model).
         /// Accepts US-ASCII strings up to 31 characters.
         /// </summary>
-        [PidProperty(ArcParameter.SnmpCommunityString, 1, "3.0")]
+        [PidProperty(PidParameter.SnmpCommunity, 1, "3.0")]
         [BulkPidProperty]
         public string CommunityString
         {
             get
             {
-                return ArcData[ArcParameter.SnmpCommunityString, this].ToString();
+                return ArcData[PidParameter.SnmpCommunity, this].ToString();
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpCommunityString, this].SetData(value);
+                ArcData[PidParameter.SnmpCommunity, this].SetData(value);
             }
         }
 
         /// <summary>
         /// Enables or disables standalone SNMP traps for ArcPlus Master (Does NOT affect +SNMP AsManager or +SNMP ISA Master traps )
         /// </summary>
-        [PidProperty(ArcParameter.SnmpEnableTraps, 1, "3.0")]
+        [PidProperty(PidParameter.SnmpEnableTraps, 1, "3.0")]
         [BulkPidProperty]
         public bool EnableTraps
         {
             get
             {
-                return ArcData[ArcParameter.SnmpEnableTraps, this].ToBool();
+                return ArcData[PidParameter.SnmpEnableTraps, this].ToBool();
 
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpEnableTraps, this].SetData(value);
+                ArcData[PidParameter.SnmpEnableTraps, this].SetData(value);
             }
         }
 
@@ -53,27 +54,27 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// (If set, the maximum value is "1.3.6.1.4.1.132.277"; otherwise, the maximum value is "1.3.6.1.4.1.nnnn",
         /// where nnnn is the current Enterprise OID initialized at the factory).
         /// </summary>
-        [PidProperty(ArcParameter.SnmpCustomTrapEnterpriseOid, 5, "3.0")]
+        [PidProperty(PidParameter.SnmpV1Enterprise, 5, "3.0")]
         [BulkPidProperty]
         public Protocol.Oid CustomTrapEnterpriseOid
         {
             get
             {
                 // Stored in 5 bytes.
-                return ArcData[ArcParameter.SnmpCustomTrapEnterpriseOid, this].ToOid();
+                return ArcData[PidParameter.SnmpV1Enterprise, this].ToOid();
 
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpCustomTrapEnterpriseOid, this].SetData(value);
+                ArcData[PidParameter.SnmpV1Enterprise, this].SetData(value);
             }
         }
 
         /// <summary>
         /// The Enable/Disable Custom Trap repeat rate. A value of -1 sets Increment Sequence Number; a value of 0 disables repeat traps.
         /// </summary>
-        [PidProperty(ArcParameter.SnmpCustomTrapRepeatRate, 2, "3.0")]
+        [PidProperty(PidParameter.SnmpV1RepeatRate, 2, "3.0")]
         [BulkPidProperty]
         public TimeSpan CustomTrapRepeatRate
         {
@@ -81,33 +82,33 @@ namespace ValreVex.RemoteControls.ArcPlus
             {
                 // The device value is unsigned, so it reads as seconds between 0 and 65535 and
                 // never as the -1 the summary mentions.
-                return TimeSpan.FromSeconds(ArcData[ArcParameter.SnmpCustomTrapRepeatRate, this].ToUInt16());
+                return TimeSpan.FromSeconds(ArcData[PidParameter.SnmpV1RepeatRate, this].ToUInt16());
             }
 
             set
             {
                 // Fractional seconds are truncated, and spans outside 0 to 65535 seconds wrap when
                 // cast to ushort.
-                ArcData[ArcParameter.SnmpCustomTrapRepeatRate, this].SetData((ushort)value.TotalSeconds);
+                ArcData[PidParameter.SnmpV1RepeatRate, this].SetData((ushort)value.TotalSeconds);
             }
         }
 
         /// <summary>
         /// Enables or disables standalone ArcPlus custom SNMP traps (Does NOT affect SNMP AsManager custom traps).
         /// </summary>
-        [PidProperty(ArcParameter.SnmpEnableCustomTraps, 1, "3.0")]
+        [PidProperty(PidParameter.SnmpEnableCustomTraps, 1, "3.0")]
         [BulkPidProperty]
         public bool EnableCustomTraps
         {
             get
             {
-                return ArcData[ArcParameter.SnmpEnableCustomTraps, this].ToBool();
+                return ArcData[PidParameter.SnmpEnableCustomTraps, this].ToBool();
 
             }
 
             set
             {
-                ArcData[ArcParameter.SnmpEnableCustomTraps, this].SetData(value);
+                ArcData[PidParameter.SnmpEnableCustomTraps, this].SetData(value);
             }
         }
         #endregion NonVolatilePidValues
@@ -192,7 +193,7 @@ namespace ValreVex.RemoteControls.ArcPlus
             {
                 // One-shot request to the unit at this site letter; the answer arrives later, not
                 // by the time this method returns.
-                MyArcPlus.MySite.Connection.QueueMessage(new Protocol.Messages.MsgSubscribeOneShot(new Protocol.Pid(ArcParameter.SnmpAsManagerTrapCount)), MyArcPlus.SiteLetter);
+                MyArcPlus.MySite.Connection.QueueMessage(new Protocol.Messages.MsgSubscribeOneShot(new Protocol.Pid(PidParameter.SnmpAsManagerTrapCount)), MyArcPlus.SiteLetter);
             }
         }
 

@@ -1,3 +1,4 @@
+using ValreVex.RemoteControls.ObjectModel;
 using System;
 using System.Text;
 using ValreVex.RemoteControls.ArcPlus.Protocol;
@@ -46,50 +47,50 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// <summary>
         /// Offset, in minutes, to be used for UTC - Ex: total minutes = -300
         /// </summary>
-        [PidProperty(ArcParameter.UtcOffset, 2)]
+        [PidProperty(PidParameter.UtcOffset, 2)]
         [RequiredPidProperty]
         public short UtcOffset
         {
             get
             {
-                return ArcData[ArcParameter.UtcOffset, this].ToShort();
+                return ArcData[PidParameter.UtcOffset, this].ToShort();
             }
 
             set
             {
-                ArcData[ArcParameter.UtcOffset, this].SetData(value);
+                ArcData[PidParameter.UtcOffset, this].SetData(value);
             }
         }
 
         /// <summary>
         /// Gets or sets a value indicating whether Daylight Savings Time (DST) is currently used.
         /// </summary>
-        [PidProperty(ArcParameter.UseDaylightTime, 1)]
+        [PidProperty(PidParameter.TimeAutoDst, 1)]
         [RequiredPidProperty]
         public bool UseDst
         {
             get
             {
-                return ArcData[ArcParameter.UseDaylightTime, this].ToBool();
+                return ArcData[PidParameter.TimeAutoDst, this].ToBool();
 
             }
 
             set
             {
-                ArcData[ArcParameter.UseDaylightTime, this].SetData(value);
+                ArcData[PidParameter.TimeAutoDst, this].SetData(value);
             }
         }
 
         /// <summary>
         /// Specifies when DST should be applied.
         /// </summary>
-        [PidProperty(ArcParameter.DaylightStartTime, 4)]
+        [PidProperty(PidParameter.TimeStartDaylight, 4)]
         [RequiredPidProperty]
         public DstDateDefinition DaylightStartTime
         {
             get
             {
-                return new DstDateDefinition(ArcData[ArcParameter.DaylightStartTime, this].Data);
+                return new DstDateDefinition(ArcData[PidParameter.TimeStartDaylight, this].Data);
             }
 
             set
@@ -99,20 +100,20 @@ namespace ValreVex.RemoteControls.ArcPlus
                 if (value == null)
                     throw new ArgumentNullException(nameof(value));
                 else
-                    ArcData[ArcParameter.DaylightStartTime, this].SetData(value.Data);
+                    ArcData[PidParameter.TimeStartDaylight, this].SetData(value.Data);
             }
         }
 
         /// <summary>
         /// Specifies when DST should no longer be in effect.
         /// </summary>
-        [PidProperty(ArcParameter.DaylightStopTime, 4)]
+        [PidProperty(PidParameter.TimeStopDaylight, 4)]
         [RequiredPidProperty]
         public DstDateDefinition DaylightStopTime
         {
             get
             {
-                return new DstDateDefinition(ArcData[ArcParameter.DaylightStopTime, this].Data);
+                return new DstDateDefinition(ArcData[PidParameter.TimeStopDaylight, this].Data);
             }
 
             set
@@ -120,44 +121,44 @@ namespace ValreVex.RemoteControls.ArcPlus
                 if (value == null)
                     throw new ArgumentNullException(nameof(value));
                 else
-                    ArcData[ArcParameter.DaylightStopTime, this].SetData(value.Data);
+                    ArcData[PidParameter.TimeStopDaylight, this].SetData(value.Data);
             }
         }
 
         /// <summary>
         /// Specifies the number of minutes to be used when applying DST.
         /// </summary>
-        [PidProperty(ArcParameter.DaylightOffset, 1)]
+        [PidProperty(PidParameter.TimeDaylightOffset, 1)]
         [RequiredPidProperty]
         public byte DaylightOffset
         {
             get
             {
-                return ArcData[ArcParameter.DaylightOffset, this].ToByte();
+                return ArcData[PidParameter.TimeDaylightOffset, this].ToByte();
 
             }
 
             set
             {
-                ArcData[ArcParameter.DaylightOffset, this].SetData(value);
+                ArcData[PidParameter.TimeDaylightOffset, this].SetData(value);
             }
         }
 
         /// <summary>
         /// Prefered Date Format
         /// </summary>
-        [PidProperty(ArcParameter.DateFormat, 1)]
+        [PidProperty(PidParameter.TimeDateFormat, 1)]
         public DateFormat DateFormat
         {
             get
             {
-                return (DateFormat)ArcData[ArcParameter.DateFormat, this].ToByte();
+                return (DateFormat)ArcData[PidParameter.TimeDateFormat, this].ToByte();
 
             }
 
             set
             {
-                ArcData[ArcParameter.DateFormat, this].SetData((byte)value);
+                ArcData[PidParameter.TimeDateFormat, this].SetData((byte)value);
             }
         }
 
@@ -165,14 +166,14 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// 3 ASCII character for the abbreviation for Standard Time.
         /// Padded with spaces.
         /// </summary>
-        [PidProperty(ArcParameter.DaylightTimeAbbreviations, 6)]
+        [PidProperty(PidParameter.TimeZoneAbbr, 6)]
         [RequiredPidProperty]
         public string StandardTimeAbbreviation
         {
             get
             {
                 // The first 3 bytes of the shared 6-byte field hold the standard abbreviation.
-                return System.Text.Encoding.ASCII.GetString(ArcData[ArcParameter.DaylightTimeAbbreviations, this].Data, 0, MaxAbbreviationLength);
+                return System.Text.Encoding.ASCII.GetString(ArcData[PidParameter.TimeZoneAbbr, this].Data, 0, MaxAbbreviationLength);
             }
 
             set
@@ -182,7 +183,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                 // longer than 6 bytes.
                 string DstAbbr = DaylightTimeAbbreviation.PadRight(MaxAbbreviationLength,' ');
                 value = value.PadRight(MaxAbbreviationLength,' ');
-                ArcData[ArcParameter.DaylightTimeAbbreviations, this].SetData(System.Text.Encoding.ASCII.GetBytes(value + DstAbbr));
+                ArcData[PidParameter.TimeZoneAbbr, this].SetData(System.Text.Encoding.ASCII.GetBytes(value + DstAbbr));
             }
         }
 
@@ -195,7 +196,7 @@ namespace ValreVex.RemoteControls.ArcPlus
             get
             {
                 // Bytes 3 to 5 of the shared field hold the daylight abbreviation.
-                return System.Text.Encoding.ASCII.GetString(ArcData[ArcParameter.DaylightTimeAbbreviations, this].Data, MaxAbbreviationLength, MaxAbbreviationLength);
+                return System.Text.Encoding.ASCII.GetString(ArcData[PidParameter.TimeZoneAbbr, this].Data, MaxAbbreviationLength, MaxAbbreviationLength);
             }
 
             set
@@ -204,7 +205,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                 // first.
                 string StdAbbr = StandardTimeAbbreviation.PadRight(MaxAbbreviationLength,' ');
                 value = value.PadRight(MaxAbbreviationLength,' ');
-                ArcData[ArcParameter.DaylightTimeAbbreviations, this].SetData(System.Text.Encoding.ASCII.GetBytes(StdAbbr + value));
+                ArcData[PidParameter.TimeZoneAbbr, this].SetData(System.Text.Encoding.ASCII.GetBytes(StdAbbr + value));
             }
         }
 
@@ -216,55 +217,55 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// <summary>
         /// IP Address of the SNTP Server
         /// </summary>
-        [PidProperty(ArcParameter.SntpServerAddress, 4)]
+        [PidProperty(PidParameter.SntpServerIp, 4)]
         public IPAddress SntpServerAddress
         {
             get
             {
                 // Four stored bytes are converted to an IPv4 address, starting at offset 0.
-                return PidValue.ConvertToIPAddress(ArcData[ArcParameter.SntpServerAddress, this].Data,0);
+                return PidValue.ConvertToIPAddress(ArcData[PidParameter.SntpServerIp, this].Data,0);
             }
 
             set
             {
-                ArcData[ArcParameter.SntpServerAddress, this].SetData(value);
+                ArcData[PidParameter.SntpServerIp, this].SetData(value);
             }
         }
 
         /// <summary>
         /// SNTP poll period in seconds (unsigned integer, 0-604800).
         /// </summary>
-        [PidProperty(ArcParameter.SntpPollPeriod, 4)]
+        [PidProperty(PidParameter.SntpPollPeriod, 4)]
         public uint SntpPollPeriod
         {
             get
             {
-                return ArcData[ArcParameter.SntpPollPeriod, this].ToUInt32();
+                return ArcData[PidParameter.SntpPollPeriod, this].ToUInt32();
 
             }
 
             set
             {
-                ArcData[ArcParameter.SntpPollPeriod, this].SetData(value);
+                ArcData[PidParameter.SntpPollPeriod, this].SetData(value);
             }
         }
 
         /// <summary>
         /// UDP port of the SNTP Server
         /// </summary>
-        [PidProperty(ArcParameter.SntpServerPort, 2)]
+        [PidProperty(PidParameter.SntpServerPort, 2)]
         public int SntpServerPort
         {
             get
             {
-                return ArcData[ArcParameter.SntpServerPort, this].ToUInt16();
+                return ArcData[PidParameter.SntpServerPort, this].ToUInt16();
 
             }
 
             set
             {
                 // The port is cast to ushort, so values outside 0 to 65535 wrap.
-                ArcData[ArcParameter.SntpServerPort, this].SetData((ushort)value);
+                ArcData[PidParameter.SntpServerPort, this].SetData((ushort)value);
             }
         }
 
@@ -287,7 +288,7 @@ namespace ValreVex.RemoteControls.ArcPlus
             // The time is sent as UTC in the unit's own seconds format.
             int TimeToSend = (int)ArcTime.GetArcTime(DateTime.UtcNow);
 
-            MyArcPlus.MySite.Connection.QueueMessage(new MsgSetParameter(new Pid(ArcParameter.TimeAndDate), BitConverter.GetBytes(TimeToSend)));
+            MyArcPlus.MySite.Connection.QueueMessage(new MsgSetParameter(new Pid(PidParameter.TimeAndDate), BitConverter.GetBytes(TimeToSend)));
             // Flushes right away so the time is not delayed behind other queued messages.
             MyArcPlus.MySite.Connection.FlushQueue();
             // Assumes the unit now matches this machine, without waiting for confirmation.
@@ -311,7 +312,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             // Stays false until the reply reaches MyArcPlusSite_UnitDataUpdate.
             this.TimeInitialized = false;
-            MyArcPlus.MySite.Connection.QueueMessage(new MsgSubscribeOneShot(new Pid(ArcParameter.TimeAndDate)));
+            MyArcPlus.MySite.Connection.QueueMessage(new MsgSubscribeOneShot(new Pid(PidParameter.TimeAndDate)));
             MyArcPlus.MySite.Connection.FlushQueue();
         }
 
@@ -320,7 +321,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// </summary>
         public void RefreshSiteLocalTime()
         {
-            Pid TimeAndDateLocalPid = new Pid(ArcParameter.TimeAndDateLocal);
+            Pid TimeAndDateLocalPid = new Pid(PidParameter.TimeLocal);
             this.ArcData.RegisterPid(TimeAndDateLocalPid);
             ArcData.PollUninitialized(this.MyArcPlus.MySite.Connection, this.MyArcPlus.SiteLetter);
             // Waits at most the connection's maximum response time; on timeout the value read next
@@ -340,7 +341,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         private void MyArcPlusSite_UnitDataUpdate(object sender, DataUpdateEventArgs e)
         {
             // Every data update passes through here; only the time-and-date parameter is handled.
-            if ((ObjectModel.PidParameter)e.PidValue.Pid.Parameter == ArcParameter.TimeAndDate)
+            if ((ObjectModel.PidParameter)e.PidValue.Pid.Parameter == PidParameter.TimeAndDate)
             {
                 DateTime dt = ArcTime.GetDateTime(e.PidValue.ToUInt32());
                 // Converted to local time so it compares correctly with DateTime.Now.

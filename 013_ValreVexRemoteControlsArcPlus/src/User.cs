@@ -43,11 +43,11 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// <value>
         /// The user name.
         /// </value>
-        [PidProperty(PidParameter.UserName, 1)]
+        [PidProperty(PidParameter.SiteUserName, 1)]
         public string UserName
         {
-            get { return this.ArcData[PidParameter.UserName, this].ToString(); }
-            set { this.ArcData[PidParameter.UserName, this].SetData(value); }
+            get { return this.ArcData[PidParameter.SiteUserName, this].ToString(); }
+            set { this.ArcData[PidParameter.SiteUserName, this].SetData(value); }
         }
 
         /// <summary>
@@ -56,11 +56,11 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// <value>
         /// The password.
         /// </value>
-        [PidProperty(PidParameter.UserPassword, 1)]
+        [PidProperty(PidParameter.SiteUserPassword, 1)]
         public string Password
         {
-            get { return UserPassword.FromArray(this.ArcData[PidParameter.UserPassword, this].Data); }
-            set { this.ArcData[PidParameter.UserPassword, this].SetData(UserPassword.ToArray(value, this.MyArcPlus.FirmwareVersion)); }
+            get { return UserPassword.FromArray(this.ArcData[PidParameter.SiteUserPassword, this].Data); }
+            set { this.ArcData[PidParameter.SiteUserPassword, this].SetData(UserPassword.ToArray(value, this.MyArcPlus.FirmwareVersion)); }
         }
 
         /// <summary>
@@ -69,11 +69,11 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// <value>
         /// The permissions.
         /// </value>
-        [PidProperty(PidParameter.UserPermissions, 8)]
+        [PidProperty(PidParameter.SiteUserPermissions, 8)]
         public byte[] Permissions
         {
-            get { return this.ArcData[PidParameter.UserPermissions, this].Data; }
-            set { this.ArcData[PidParameter.UserPermissions, this].SetData(value); }
+            get { return this.ArcData[PidParameter.SiteUserPermissions, this].Data; }
+            set { this.ArcData[PidParameter.SiteUserPermissions, this].SetData(value); }
         }
 
         /// <summary>
@@ -82,11 +82,11 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// <value>
         ///   <c>true</c> if [user channel bank restriction]; otherwise, <c>false</c>.
         /// </value>
-        [PidProperty(PidParameter.UserChannelBankRestriction, 4, "5.0.17.0")]
+        [PidProperty(PidParameter.SiteUserChannelBankRestriction, 4, "5.0.17.0")]
         public bool UserChannelBankRestriction
         {
-            get { return this.ArcData[PidParameter.UserChannelBankRestriction, this].ToBool(); }
-            set { this.ArcData[PidParameter.UserChannelBankRestriction, this].SetData(value); }
+            get { return this.ArcData[PidParameter.SiteUserChannelBankRestriction, this].ToBool(); }
+            set { this.ArcData[PidParameter.SiteUserChannelBankRestriction, this].SetData(value); }
         }
 
         /// <summary>
@@ -95,11 +95,11 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// <value>
         /// The user channel bank access.
         /// </value>
-        [PidProperty(PidParameter.UserChannelBankAccess, 4, "5.0.17.0")]
+        [PidProperty(PidParameter.SiteUserChannelBankAccess, 4, "5.0.17.0")]
         public byte[] UserChannelBankAccess
         {
-            get { return this.ArcData[PidParameter.UserChannelBankAccess, this].Data; }
-            set { this.ArcData[PidParameter.UserChannelBankAccess, this].SetData(value); }
+            get { return this.ArcData[PidParameter.SiteUserChannelBankAccess, this].Data; }
+            set { this.ArcData[PidParameter.SiteUserChannelBankAccess, this].SetData(value); }
         }
 
         /// <summary>

@@ -431,11 +431,11 @@ namespace ValreVex.RemoteControls.ArcSolo
 
         public bool SetAuthCode(PidParameter pid, string authCode)
         {
-            if (PidParameter.ArcadiaAuthorizationCode == pid)
+            if (PidParameter.SiteArcadiaAuthCode == pid)
             {
                 return Connection.SetArcadiaAuthCode(authCode);
             }
-            else if (PidParameter.NocAuthorizationCode == pid)
+            else if (PidParameter.SiteNocAuthCode == pid)
             {
                 return Connection.SetNocAuthCode(authCode);
             }
