@@ -3,7 +3,6 @@ using System.Text;
 using System.Threading;
 using ValreVex.Core;
 using ValreVex.Core.ApplicationEvents;
-using ValreVex.Core.Collections;
 using ValreVex.RemoteControls.ArcPlus.Protocol;
 using ValreVex.RemoteControls.ArcPlus.Protocol.Messages;
 using ValreVex.RemoteControls.ObjectModel;

@@ -10,6 +10,7 @@ using System.Xml;
 using System.Xml.XPath;
 
 using ValreVex.Core;
+using ValreVex.Core.IO;
 using ValreVex.RemoteControls.ArcPlus.IO;
 using ValreVex.RemoteControls.ObjectModel;
 using ValreVex.RemoteControls.ArcPlus.Protocol;
@@ -22,7 +23,7 @@ namespace ValreVex.RemoteControls.ArcPlus
     /// <summary>
     /// A running instance of an Arc Plus Remote Control.
     /// </summary>
-    public sealed class ArcPlusUnit : ArcPlusUnitBase, ISupportsPolling, ICaptureable
+    public sealed class ArcPlusUnit : ArcUnit, ISupportsPolling, ICaptureable
     {
         #region Variables
 

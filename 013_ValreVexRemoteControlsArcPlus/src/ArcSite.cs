@@ -18,7 +18,7 @@ namespace ValreVex.RemoteControls.ArcPlus
     /// <summary>
     /// Facade for detailed modeling, communications and User Interface duties of ARC Plus remote monitoring sites
     /// </summary>
-	public sealed class ArcSite : DialinSiteBase<ConnectionSettings>, ISupportsAuthCode, ISupportsTimeSync, IArcadiaSite
+	public sealed class ArcSite : DialinSiteBase<Packet, Packet, ConnectionSettings>, ISupportsAuthCode, ISupportsTimeSync, IArcadiaSite
     {
 
         /// <summary>

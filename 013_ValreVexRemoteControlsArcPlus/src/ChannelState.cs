@@ -17,5 +17,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 		/// Gets a value of 'missing'.
 		/// </summary>
 		Missing,
+		// Used by the code (a polled channel reported not online); not in the sources.
+		Offline,
 	}
 }

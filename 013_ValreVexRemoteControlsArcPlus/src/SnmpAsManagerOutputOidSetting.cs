@@ -17,7 +17,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         public abstract byte DeviceAgent { get; set; }
         public abstract byte[] Oid { get; set; }
         public abstract byte OidLength { get; set; }
-        public abstract ValreVex.RemoteControls.ArcPlus.Protocol.Packets.SnmpCommandDataType DataType { get; set; }
+        public abstract SnmpCommandDataType DataType { get; set; }
         public abstract int DataArgument { get; set; }
 
         #endregion

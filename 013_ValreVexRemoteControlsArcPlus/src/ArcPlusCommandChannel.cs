@@ -1,0 +1,153 @@
+using ValreVex.RemoteControls.ArcPlus.Protocol;
+using ValreVex.RemoteControls.ArcPlus.Protocol.Messages;
+using ValreVex.RemoteControls.ObjectModel;
+
+namespace ValreVex.RemoteControls.ArcPlus
+{
+    /// <summary>
+    /// One of an ARC unit's command (relay output) channels. Its values live in the unit's PID
+    /// dictionary under the channel number.
+    /// </summary>
+    public class ArcPlusCommandChannel : CommandChannelBase<ArcUnit>, ISettings
+    {
+        public ArcPlusCommandChannel(ArcUnit myUnit)
+            : base(myUnit)
+        {
+        }
+
+        /// <summary>Zero based channel number; it is the PID channel.</summary>
+        public int ChannelNumber { get; set; }
+
+        public ushort PidChannelNumber
+        {
+            get { return (ushort)ChannelNumber; }
+        }
+
+        public PidDictionary ArcData
+        {
+            get { return MyUnit.ArcData; }
+        }
+
+        public void RefreshData()
+        {
+            ArcData.RefreshPidProperties(this);
+        }
+
+        public void CreateDefaultData()
+        {
+            ArcData.CreateDefaultPidProperties(this);
+        }
+
+        public void PrepareData()
+        {
+        }
+
+        public override void Raise()
+        {
+            SendCommand(PidParameter.OutputRaise);
+        }
+
+        public override void Lower()
+        {
+            SendCommand(PidParameter.OutputLower);
+        }
+
+        private void SendCommand(PidParameter command)
+        {
+            MyUnit.SendCommand(new MsgSetParameter(new Pid(command, PidChannelNumber), new byte[0]));
+        }
+
+        private int m_updateListeners;
+
+        /// <summary>
+        /// Reference-counted listeners. The first true subscribes and the last false unsubscribes;
+        /// the count never goes below zero.
+        /// </summary>
+        public bool UpdatesEnabled
+        {
+            get { return m_updateListeners > 0; }
+            set
+            {
+                if (value)
+                {
+                    if (++m_updateListeners == 1 && MyUnit.MySite.Connection != null)
+                        Subscribe();
+                }
+                else if (m_updateListeners > 0)
+                {
+                    if (--m_updateListeners == 0 && MyUnit.MySite.Connection != null)
+                        MyUnit.SendCommand(new MsgUnsubscribe(new Pid(ValuePid, PidChannelNumber)));
+                }
+            }
+        }
+
+        /// <summary>Asks the unit to report the channel's value as it changes.</summary>
+        internal void Subscribe()
+        {
+            MyUnit.MySite.Connection.QueueMessage(new MsgSubscribeRealTime(new Pid(ValuePid, PidChannelNumber)), MyUnit.SiteLetter);
+        }
+
+        [PidProperty(PidParameter.OutputPlusXDeviceId, 1)]
+        public byte PlusXDeviceId
+        {
+            get { return ArcData[PidParameter.OutputPlusXDeviceId, this].ToByte(); }
+            set { ArcData[PidParameter.OutputPlusXDeviceId, this].SetData(value); }
+        }
+
+        [PidProperty(PidParameter.OutputPlusXDeviceChannel, 2)]
+        public ushort PlusXDeviceChannel
+        {
+            get { return ArcData[PidParameter.OutputPlusXDeviceChannel, this].ToUInt16(); }
+            set { ArcData[PidParameter.OutputPlusXDeviceChannel, this].SetData(value); }
+        }
+
+        public ArcPlusSettingsCollection<PlusXDevice> PlusXDevices
+        {
+            get { return ((ArcPlusUnit)MyUnit).PlusXDevices; }
+        }
+
+        public PlusXDevice FindPlusXDevice()
+        {
+            foreach (PlusXDevice device in PlusXDevices)
+            {
+                if (device.DeviceIndex == PlusXDeviceId)
+                    return device;
+            }
+            return null;
+        }
+
+        public void ClearPlusXBinding()
+        {
+            OverrideMode = CommandOverrideMode.Normal;
+            PlusXDeviceId = 0;
+            PlusXDeviceChannel = 0;
+        }
+
+        /// <summary>Where the channel's value comes from: its own input, an equation, a PlusX or SNMP device...</summary>
+        [PidProperty(PidParameter.OutputEnableVirtual, 1)]
+        public CommandOverrideMode OverrideMode
+        {
+            get { return (CommandOverrideMode)ArcData[PidParameter.OutputEnableVirtual, this].ToByte(); }
+            set { ArcData[PidParameter.OutputEnableVirtual, this].SetData((byte)value); }
+        }
+
+        [PidProperty(PidParameter.OutputVirtualChannel, 1)]
+        public byte[] VirtualChannelDefinition
+        {
+            get { return ArcData[PidParameter.OutputVirtualChannel, this].Data; }
+            set { ArcData[PidParameter.OutputVirtualChannel, this].SetData(value); }
+        }
+
+        public bool PlusXInUse
+        {
+            get { return OverrideMode == CommandOverrideMode.PlusX; }
+        }
+
+        public bool SnmpInUse
+        {
+            get { return OverrideMode == CommandOverrideMode.Snmp; }
+        }
+
+        private const PidParameter ValuePid = PidParameter.OutputRelayState;
+    }
+}
