@@ -8,7 +8,7 @@ namespace ValreVex.RemoteControls.ArcPlus
     /// One of an ARC unit's command (relay output) channels. Its values live in the unit's PID
     /// dictionary under the channel number.
     /// </summary>
-    public class ArcPlusCommandChannel : CommandChannelBase<ArcUnit>, ISettings
+    public class ArcPlusCommandChannel : CommandChannelBase<ArcUnit>, ISettings, ISupportsSnmpChannel
     {
         public ArcPlusCommandChannel(ArcUnit myUnit)
             : base(myUnit)

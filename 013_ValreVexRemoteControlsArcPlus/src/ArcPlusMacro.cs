@@ -71,5 +71,65 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             MyUnit.SendCommand(new MsgSetParameter(new Pid(command, PidChannelNumber), new byte[0]));
         }
+
+        /// <summary>Each macro line is a nine-byte command record (036 MacroCommand).</summary>
+        private const int LineLength = 9;
+
+        /// <summary>The macro's lines as the unit holds them.</summary>
+        [PidProperty(PidParameter.MacroCode, 0)]
+        public byte[] Code
+        {
+            get { return ArcData[PidParameter.MacroCode, this].Data; }
+            set { ArcData[PidParameter.MacroCode, this].SetData(value); }
+        }
+
+        public int LineCount
+        {
+            get
+            {
+                byte[] code = Code;
+                return code == null ? 0 : code.Length / LineLength;
+            }
+        }
+
+        /// <summary>Asks the unit for the macro's lines once, so LineCount follows the unit.</summary>
+        public void RefreshLineCount()
+        {
+            MyUnit.MySite.Connection.QueueMessage(new MsgSubscribeOneShot(new Pid(PidParameter.MacroCode, PidChannelNumber)), MyUnit.SiteLetter);
+        }
+
+        /// <summary>The flowchart this macro was compiled from, kept in the unit's Jet storage; empty when none.</summary>
+        public byte[] JetData { get; set; }
+
+        public bool IsFlowchart
+        {
+            get { return JetData != null && JetData.Length > 0; }
+        }
+
+        private int m_updateListeners;
+
+        /// <summary>Reference-counted listeners; the first true subscribes to the macro's state.</summary>
+        public bool UpdatesEnabled
+        {
+            get { return m_updateListeners > 0; }
+            set
+            {
+                if (value)
+                {
+                    if (++m_updateListeners == 1 && MyUnit.MySite.Connection != null)
+                        Subscribe();
+                }
+                else if (m_updateListeners > 0)
+                {
+                    if (--m_updateListeners == 0 && MyUnit.MySite.Connection != null)
+                        MyUnit.SendCommand(new MsgUnsubscribe(new Pid(PidParameter.MacroCurrentState, PidChannelNumber)));
+                }
+            }
+        }
+
+        internal void Subscribe()
+        {
+            MyUnit.MySite.Connection.QueueMessage(new MsgSubscribeRealTime(new Pid(PidParameter.MacroCurrentState, PidChannelNumber)), MyUnit.SiteLetter);
+        }
     }
 }

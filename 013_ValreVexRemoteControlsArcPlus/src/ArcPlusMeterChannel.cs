@@ -8,7 +8,7 @@ namespace ValreVex.RemoteControls.ArcPlus
     /// One of an ARC unit's meter (analog) channels. Its values live in the unit's PID dictionary
     /// under the channel number.
     /// </summary>
-    public class ArcPlusMeterChannel : MeterChannel<ArcUnit>, ISettings
+    public class ArcPlusMeterChannel : MeterChannel<ArcUnit>, ISettings, ISupportsVirtualChannel, ISupportsSnmpChannel
     {
         public ArcPlusMeterChannel(ArcUnit myUnit)
             : base(myUnit)

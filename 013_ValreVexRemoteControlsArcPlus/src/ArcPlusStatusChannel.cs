@@ -8,7 +8,7 @@ namespace ValreVex.RemoteControls.ArcPlus
     /// One of an ARC unit's status channels. Its values live in the unit's PID dictionary
     /// under the channel number.
     /// </summary>
-    public class ArcPlusStatusChannel : StatusChannel<ArcUnit>, ISettings
+    public class ArcPlusStatusChannel : StatusChannel<ArcUnit>, ISettings, ISupportsVirtualChannel, ISupportsSnmpChannel
     {
         public ArcPlusStatusChannel(ArcUnit myUnit)
             : base(myUnit)

@@ -23,7 +23,7 @@ namespace ValreVex.RemoteControls.ArcPlus
     /// <summary>
     /// A running instance of an Arc Plus Remote Control.
     /// </summary>
-    public sealed class ArcPlusUnit : ArcUnit, ISupportsPolling, ICaptureable
+    public sealed class ArcPlusUnit : ArcUnit, ISupportsPolling, ICaptureable, ISupportsMacros
     {
         #region Variables
 
@@ -369,6 +369,8 @@ namespace ValreVex.RemoteControls.ArcPlus
             get { return ArcData[PidParameter.AlarmMute].ToBool(); }
             set { ArcData[PidParameter.AlarmMute].SetData(value); }
         }
+
+        public IList<IMacro> Macros { get; } = new List<IMacro>();
 
         public new EventCollection EventList { get { return (EventCollection)base.EventList; } private set { base.EventList = value; } }
 
@@ -2276,7 +2278,7 @@ namespace ValreVex.RemoteControls.ArcPlus
             {
                 // Only poll data responses are handled; every other message type in the packet is
                 // ignored.
-                if ( (ArcMessageType)Msg.MessageType == ArcMessageType.PollDataResponse )
+                if ( (ArcMessageType)Msg.MessageType == ArcMessageType.ResponsePollingData )
                 {
                     ProcessPollingData( Msg as MsgPollingDataResponse );
                 }
@@ -2293,13 +2295,13 @@ namespace ValreVex.RemoteControls.ArcPlus
                 PollChannelValue channel = (PollChannelValue)val;
                 switch ( channel.Type )
                 {
-                    case PollChannelType.MeterChannel:
+                    case PollChannelType.Meter:
                         ProcessPollMeterUpdate( channel );
                         break;
-                    case PollChannelType.StatusChannel:
+                    case PollChannelType.Status:
                         ProcessPollStatusUpdate( channel );
                         break;
-                    case PollChannelType.SystemChannel:
+                    case PollChannelType.System:
                         ProcessPollSystemUpdate( channel );
                         break;
                     case PollChannelType.NOCAlarmChannel:

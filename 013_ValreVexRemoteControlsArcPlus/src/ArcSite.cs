@@ -517,7 +517,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// <param name="password">The unencrypted password that authenticates this user to the ARC Plus</param>
         public void Connect(string hostName, int port, string userName, string password)
         {
-            ConnectionCause = ConnectionCause.UserRequested;
+            ConnectionCause = ConnectionCause.User;
             Connect(new ConnectionSettings(userName, password, hostName, port));
         }
 
@@ -530,7 +530,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// <param name="password">The unencrypted password that authenticates this user to the ARC Plus</param>
         public void Connect(string modemName, string initString, string phoneNumber, int dialingPause, string userName, string password)
         {
-            ConnectionCause = ConnectionCause.UserRequested;
+            ConnectionCause = ConnectionCause.User;
             Connect(new ConnectionSettings(userName, password, modemName, initString, phoneNumber, dialingPause));
         }
 
@@ -706,11 +706,11 @@ namespace ValreVex.RemoteControls.ArcPlus
             var retVal = true;
             switch (operation)
             {
-                case SecureOperation.ClearAlarm:
+                case SecureOperation.ClearAlarms:
                     retVal = ArcPlus.CurrentPermissions.GetPermission(UserPermissions.ClearLocalAlarms);
                     break;
 
-                case SecureOperation.ControlCommand:
+                case SecureOperation.IssueCommand:
                     retVal = ArcPlus.CurrentPermissions.GetPermission(UserPermissions.IssueCommands);
                     break;
 
@@ -851,14 +851,14 @@ namespace ValreVex.RemoteControls.ArcPlus
                 switch (msg.MessageType)
                 {
                     // The site's ping carries the key that later packet security tokens must use.
-                    case ArcMessageType.Ping:
+                    case ArcMessageType.ArcPing:
                         var pingMessage = (MsgArcPing)msg;
                         Connection.Token.KeyValue = pingMessage.Key;
                         break;
 
                     // Turns on encryption from the password and the server's nonce and salt, and
                     // keeps them in the token for later token generation.
-                    case ArcMessageType.Nonce:
+                    case ArcMessageType.SecureNonce:
                         var nonceMessage = (MsgSecureNonce)msg;
                         Connection.EnableEncryption(ActiveConnection.Password, nonceMessage.Nonce, nonceMessage.Salt);
                         Connection.Token.Nonce = nonceMessage.Nonce;
@@ -866,7 +866,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                         break;
 
                     case ArcMessageType.DataResponse:
-                    case ArcMessageType.Poll:
+                    case ArcMessageType.RequestPollingData:
                         foreach (PidValue p in msg.Data)
                         {
                             OnUnitDataUpdate(new DataUpdateEventArgs(p, e.Packet.ArcUnitNumber));

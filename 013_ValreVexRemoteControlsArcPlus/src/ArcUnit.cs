@@ -108,6 +108,8 @@ namespace ValreVex.RemoteControls.ArcPlus
 
 		public PidDictionary ArcData { get; protected set; }
 
+		public IEventList EventList { get; protected set; }
+
 		private string m_offlineHierarchy = "";
 		public string Hierarchy
 		{

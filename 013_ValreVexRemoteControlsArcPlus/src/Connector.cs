@@ -210,7 +210,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 					}
 					else
 					{
-						m_site.HandleConnectionResult(SiteConnectionResult.Connected, "Connected");
+						m_site.HandleConnectionResult(SiteConnectionResult.Success, "Connected");
 						m_site.Connection.KeepAlive = true;
 					}
 				}
@@ -220,11 +220,11 @@ namespace ValreVex.RemoteControls.ArcPlus
 					// reported an error. This branch then reports Failed rather than Cancelled.
 					if (m_cancel && !m_connectionDropped)
                     {
-                        m_site.HandleConnectionResult(SiteConnectionResult.UserCanceled, "Cancelled");
+                        m_site.HandleConnectionResult(SiteConnectionResult.Canceled, "Cancelled");
 					}
 					else
 					{
-						m_site.HandleConnectionResult(SiteConnectionResult.Error, "Failed");
+						m_site.HandleConnectionResult(SiteConnectionResult.Failed, "Failed");
 					}
 					m_site.Connection.Dispose();
 				}
@@ -244,7 +244,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                 }
                 else
 				{
-					m_site.HandleConnectionResult(SiteConnectionResult.Error, "Timeout");
+					m_site.HandleConnectionResult(SiteConnectionResult.Failed, "Timeout");
 					m_site.Connection.Disconnect();
 				}
 			}
@@ -306,7 +306,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 			}
 			else if (connectResult != ConnectionResult.Connected)
 			{
-				m_site.HandleConnectionResult(SiteConnectionResult.Error, ConnectionResultMessage.GetStatusMessage(connectResult));
+				m_site.HandleConnectionResult(SiteConnectionResult.Failed, ConnectionResultMessage.GetStatusMessage(connectResult));
 			}
 			else
 			{
@@ -340,7 +340,7 @@ namespace ValreVex.RemoteControls.ArcPlus
             }
             catch (NotConnectedException)
             {
-                m_site.HandleConnectionResult(SiteConnectionResult.Error, "Connection dropped");
+                m_site.HandleConnectionResult(SiteConnectionResult.Failed, "Connection dropped");
 			}
 
 			return true;
@@ -392,13 +392,13 @@ namespace ValreVex.RemoteControls.ArcPlus
 				// attempt ran out of time rather than being cancelled.
 				if (timeoutOccurred)
 				{
-					m_site.HandleConnectionResult(SiteConnectionResult.Error, "Timeout");
+					m_site.HandleConnectionResult(SiteConnectionResult.Failed, "Timeout");
 				}
 				result = m_site.Connection.Token.KeyValue != 0;
 			}
 			catch (NotConnectedException)
 			{
-				m_site.HandleConnectionResult(SiteConnectionResult.Error, "Connection dropped");
+				m_site.HandleConnectionResult(SiteConnectionResult.Failed, "Connection dropped");
 			}
 
 			return result;
@@ -410,7 +410,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 
 			if (!result)
 			{
-				m_site.HandleConnectionResult(SiteConnectionResult.Error, "Incorrect username or password");
+				m_site.HandleConnectionResult(SiteConnectionResult.Failed, "Incorrect username or password");
 			}
 
 			return result;
@@ -473,7 +473,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 
 			if (!result)
 			{
-				m_site.HandleConnectionResult(SiteConnectionResult.Error, string.Format("Firmware version {0} or newer is required. Site firmware is version {1}", ArcSite.Behavior.MinimumFirmwareVersion, m_site.ArcPlus.FirmwareVersion));
+				m_site.HandleConnectionResult(SiteConnectionResult.Failed, string.Format("Firmware version {0} or newer is required. Site firmware is version {1}", ArcSite.Behavior.MinimumFirmwareVersion, m_site.ArcPlus.FirmwareVersion));
 			}
 
 			return result;
@@ -536,7 +536,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 
 			if (!authorized)
 			{
-				m_site.HandleConnectionResult(SiteConnectionResult.Error, "Insufficient user access level");
+				m_site.HandleConnectionResult(SiteConnectionResult.Failed, "Insufficient user access level");
 			}
 
 			return authorized;
@@ -1127,7 +1127,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 			// user.
 			m_connectionDropped = true;
 			m_cancel = true;
-			m_site.HandleConnectionResult(SiteConnectionResult.Error, e.Message);
+			m_site.HandleConnectionResult(SiteConnectionResult.Failed, e.Message);
 		}
 
 		#endregion

@@ -751,10 +751,10 @@ namespace ValreVex.RemoteControls.ArcPlus
 				case FirmwareLoadState.SentConfigFrame:
 					m_uploadError = null;
 					break;
-				case FirmwareLoadState.ErrorReadingFile:
+				case FirmwareLoadState.FileError:
 					m_uploadError = "Error reading the firmware file.";
 					break;
-				case FirmwareLoadState.ErrorTransmitting:
+				case FirmwareLoadState.TcpError:
 					m_uploadError = "Communications error.";
 					break;
 				case FirmwareLoadState.SentDataFrame:
@@ -858,7 +858,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 					value = StateExecutionReturnValue.CreateCompletion();
 					break;
 				case AckState.ErrorCommand:
-					if( m_lastAckCode == AckCode.InMaintenanceMode )
+					if( m_lastAckCode == AckCode.MaintMode )
 					{
 						value = StateExecutionReturnValue.CreateFailure( "The ARC Plus is in maintenance mode." );
 					}

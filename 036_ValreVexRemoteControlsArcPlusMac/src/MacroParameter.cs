@@ -372,10 +372,10 @@ namespace ValreVex.RemoteControls.ArcPlus.Macros
                     {
                         switch ((CommandRelayState)p.Value)
                         {
-                            case CommandRelayState.RaiseRelay:
+                            case CommandRelayState.Raised:
                                 s = raiseLabel;
                                 break;
-                            case CommandRelayState.LowerRelay:
+                            case CommandRelayState.Lowered:
                                 s = lowerLabel;
                                 break;
                             default:
@@ -481,7 +481,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Macros
 
             switch (value.ValueType)
             {
-                case MacroValueType.Literal:
+                case MacroValueType.Constant:
                     s = value.Value.ToString();
                     break;
                 case MacroValueType.Meter:
