@@ -1,4 +1,5 @@
 using System;
+using ValreVex.Core;
 using ValreVex.RemoteControls.ObjectModel;
 
 namespace ValreVex.RemoteControls.ArcPlus

@@ -5,6 +5,7 @@ using ValreVex.RemoteControls.ObjectModel;
 
 using System;
 using System.Threading;
+using Timeout = ValreVex.Core.Timeout;
 
 namespace ValreVex.RemoteControls.ArcPlus
 {

@@ -1080,7 +1080,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// </summary>
         /// <param name="mySite">My site.</param>
         public ArcPlusUnit( ArcSite mySite )
-            : base( mySite )
+            : base( mySite, ArcUnitNumber.Plus )
         {
             Initialize();
         }

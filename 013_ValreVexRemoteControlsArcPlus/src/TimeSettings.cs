@@ -288,7 +288,7 @@ namespace ValreVex.RemoteControls.ArcPlus
             // The time is sent as UTC in the unit's own seconds format.
             int TimeToSend = (int)ArcTime.GetArcTime(DateTime.UtcNow);
 
-            MyArcPlus.MySite.Connection.QueueMessage(new MsgSetParameter(new Pid(PidParameter.TimeAndDate), BitConverter.GetBytes(TimeToSend)));
+            MyArcPlus.MySite.Connection.QueueMessage(new MsgSetParameter(new Pid(PidParameter.TimeAndDate), BitConverter.GetBytes(TimeToSend)), MyArcPlus.SiteLetter);
             // Flushes right away so the time is not delayed behind other queued messages.
             MyArcPlus.MySite.Connection.FlushQueue();
             // Assumes the unit now matches this machine, without waiting for confirmation.
@@ -312,7 +312,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             // Stays false until the reply reaches MyArcPlusSite_UnitDataUpdate.
             this.TimeInitialized = false;
-            MyArcPlus.MySite.Connection.QueueMessage(new MsgSubscribeOneShot(new Pid(PidParameter.TimeAndDate)));
+            MyArcPlus.MySite.Connection.QueueMessage(new MsgSubscribeOneShot(new Pid(PidParameter.TimeAndDate)), MyArcPlus.SiteLetter);
             MyArcPlus.MySite.Connection.FlushQueue();
         }
 

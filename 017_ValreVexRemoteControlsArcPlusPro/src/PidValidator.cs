@@ -657,7 +657,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol
         {
             string str = location + " cleaned Pid: " + Pid.ToString() + " = " + BitConverter.ToString(Data);
 
-            ApplicationEvents.PidValidatorLog.WriteEntry(System.Diagnostics.EventLogEntryType.Warning, str);
+            ValreVex.Core.ApplicationEvents.PidValidatorLog.WriteEntry(System.Diagnostics.EventLogEntryType.Warning, str);
         }
 
         /// <summary>

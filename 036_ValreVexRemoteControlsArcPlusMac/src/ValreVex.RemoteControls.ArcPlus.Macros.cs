@@ -35,7 +35,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Macros
 
 					// These byte parameters start at 255 instead of zero, while the other byte
 					// kinds start at their default.
-					s_creators.Add(ParameterType.AlarmMessage, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p, initializeValue: 255));
+					s_creators.Add(ParameterType.AlarmMessage, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p, value: 255));
 					s_creators.Add(ParameterType.AlarmPriority, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p));
 					s_creators.Add(ParameterType.Calendar, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p));
 					s_creators.Add(ParameterType.CommandChannel, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p));
@@ -43,8 +43,8 @@ namespace ValreVex.RemoteControls.ArcPlus.Macros
 					s_creators.Add(ParameterType.Count, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p));
 					s_creators.Add(ParameterType.Date, (c, p) => new DateMacroParameter(myCommand: c, parameterType: p));
 					s_creators.Add(ParameterType.DayOfWeek, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p));
-					s_creators.Add(ParameterType.DialOut, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p, initializeValue: 255));
-					s_creators.Add(ParameterType.Email, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p, initializeValue: 255));
+					s_creators.Add(ParameterType.DialOut, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p, value: 255));
+					s_creators.Add(ParameterType.Email, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p, value: 255));
 					s_creators.Add(ParameterType.EsiPhrase, (c, p) => new EsiPhraseParameter(myCommand: c, parameterType: p));
 					s_creators.Add(ParameterType.GotoLine, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p));
 					s_creators.Add(ParameterType.InputChannel, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p));
@@ -54,8 +54,8 @@ namespace ValreVex.RemoteControls.ArcPlus.Macros
 					s_creators.Add(ParameterType.MacroList, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p));
 					s_creators.Add(ParameterType.Memory, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p));
 					s_creators.Add(ParameterType.MemoryValue, (c, p) => new MacroParameter<int>(myCommand: c, parameterType: p));
-					s_creators.Add(ParameterType.Message, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p, initializeValue: 255));
-					s_creators.Add(ParameterType.EmailTemplate, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p, initializeValue: 255));
+					s_creators.Add(ParameterType.Message, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p, value: 255));
+					s_creators.Add(ParameterType.EmailTemplate, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p, value: 255));
 					s_creators.Add(ParameterType.MeterChannel, (c, p) => new MacroParameter<byte>(myCommand: c, parameterType: p));
 					s_creators.Add(ParameterType.MeterValue, (c, p) => new MeterValueParameter(myCommand: c, parameterType: p));
 					// This kind starts at one second (1000 ms), while CommandDuration starts at
@@ -182,7 +182,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Macros
             MacroValueType valueType = (MacroValueType) br.ReadByte();
             byte[] rawValueData = br.ReadBytes(3);
 
-            this.Value = new TypedValue(valueType: valueType, rawValue: rawValueData);
+            this.Value = new TypedValue(valueType: valueType, data: rawValueData);
         }
 
         #endregion IMacroParameter Members
