@@ -92,23 +92,23 @@ namespace ValreVex.RemoteControls.ArcPlus
             {
                 switch (DataType)
                 {
-                    case Protocol.Packets.SnmpCommandDataType.Integer:
+                    case SnmpCommandDataType.Integer:
                         return "Integer: " + DataArgument.ToString();
-                    case Protocol.Packets.SnmpCommandDataType.IpAddress:
+                    case SnmpCommandDataType.IpAddress:
                         // This IPAddress constructor reads the 32-bit argument with the low byte
                         // as the first octet.
                         return "IP Address: " + new System.Net.IPAddress(DataArgument).ToString();
-                    case Protocol.Packets.SnmpCommandDataType.Counter:
+                    case SnmpCommandDataType.Counter:
                         return "Counter: " + DataArgument.ToString();
-                    case Protocol.Packets.SnmpCommandDataType.String:
+                    case SnmpCommandDataType.String:
                         return "String: " + MyArcPlus.SnmpAsManager.Strings[DataArgument]?.ToString();
-                    case Protocol.Packets.SnmpCommandDataType.MeterChannel:
+                    case SnmpCommandDataType.MeterChannel:
                         // Channels are stored from 0 and shown from 1, so 0 displays as "Meter
                         // Channel 1".
                         return "Meter Channel " + (DataArgument + 1).ToString();
-                    case Protocol.Packets.SnmpCommandDataType.StatusChannel:
+                    case SnmpCommandDataType.StatusChannel:
                         return "Status Channel " + (DataArgument + 1).ToString();
-                    case Protocol.Packets.SnmpCommandDataType.Unsigned:
+                    case SnmpCommandDataType.Unsigned:
                         return "Unsigned: " + DataArgument.ToString();
                     default:
                         return "Unknown Data Type: " + DataType.ToString();
