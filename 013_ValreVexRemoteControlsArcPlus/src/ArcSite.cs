@@ -92,7 +92,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             get
             {
-                return (ArcPlusUnit)GetUnit(ArcUnitNumber.Site0);
+                return (ArcPlusUnit)GetUnit(ArcUnitNumber.Plus);
             }
         }
 
@@ -104,7 +104,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             get
             {
-                return (Arc16Unit)GetUnit(ArcUnitNumber.Site1);
+                return (Arc16Unit)GetUnit(ArcUnitNumber.A);
             }
         }
 
@@ -112,7 +112,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             get
             {
-                return (Arc16Unit)GetUnit(ArcUnitNumber.Site2);
+                return (Arc16Unit)GetUnit(ArcUnitNumber.B);
             }
         }
 
@@ -120,7 +120,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             get
             {
-                return (Arc16Unit)GetUnit(ArcUnitNumber.Site3);
+                return (Arc16Unit)GetUnit(ArcUnitNumber.C);
             }
         }
 
@@ -128,7 +128,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             get
             {
-                return (Arc16Unit)GetUnit(ArcUnitNumber.Site4);
+                return (Arc16Unit)GetUnit(ArcUnitNumber.D);
             }
         }
 
@@ -193,7 +193,7 @@ namespace ValreVex.RemoteControls.ArcPlus
             {
                 foreach (var u in Units)
                 {
-                    if (((ArcUnit)u).SiteLetter != ArcUnitNumber.Site0)
+                    if (((ArcUnit)u).SiteLetter != ArcUnitNumber.Plus)
                     {
                         delList.Add((ArcUnit)u);
                     }

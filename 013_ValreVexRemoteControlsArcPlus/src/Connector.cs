@@ -326,7 +326,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                 // The wait lasts at most 5 seconds and ends early on a nonce reply or a cancel.
                 // The step returns true whatever the outcome.
                 TimeSpan timeout = new TimeSpan(0, 0, 5);
-                m_site.Connection.QueueMessage(new MsgRequestSecureConnection(m_site.ActiveConnection.UserName), ArcUnitNumber.ArcPlus);
+                m_site.Connection.QueueMessage(new MsgRequestSecureConnection(m_site.ActiveConnection.UserName), ArcUnitNumber.Plus);
                 m_site.Connection.FlushQueue();
                 ValreVex.Core.Timeout to = new ValreVex.Core.Timeout(timeout);
                 while (m_site.Connection.Token.Nonce == null)
@@ -364,7 +364,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 
 				for (int attempt = 0; attempt < attempts; attempt++)
 				{
-					m_site.Connection.QueueMessage(new MsgRequestUserKey(m_site.ActiveConnection.UserName), ArcUnitNumber.ArcPlus);
+					m_site.Connection.QueueMessage(new MsgRequestUserKey(m_site.ActiveConnection.UserName), ArcUnitNumber.Plus);
 					m_site.Connection.FlushQueue();
 					timeoutOccurred = false;
 
