@@ -178,5 +178,14 @@ namespace ValreVex.Tests
             Assert.Single(assembled);
             Assert.Equal(packet, assembled[0]);
         }
+
+        [Fact]
+        public void EveryPidNameHasItsOwnCode()
+        {
+            // A received code is looked up by value; a name added on a code another name holds
+            // would turn one parameter into the other.
+            ushort[] codes = Enum.GetValues(typeof(PidParameter)).Cast<PidParameter>().Select(p => (ushort)p).ToArray();
+            Assert.Equal(codes.Length, codes.Distinct().Count());
+        }
     }
 }
