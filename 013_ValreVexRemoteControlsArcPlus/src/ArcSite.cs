@@ -383,7 +383,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             switch (result)
             {
-                case SiteConnectionResult.Success:
+                case ObjectModel.SiteConnectionResult.Success:
                     {
                         ConnectionTime = DateTime.Now;
                         SiteConnectionState = SiteConnectionState.Connected;
@@ -407,7 +407,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                 // A site-list connect ends once the list arrives. Handlers are detached and the
                 // connection is marked closed so no further packets update the site; the
                 // disconnect is recorded as user-requested so it does not appear as a failure.
-                case SiteConnectionResult.ConnectionForSiteList:
+                case ObjectModel.SiteConnectionResult.ConnectionForSiteList:
                     SiteConnectionState = SiteConnectionState.ListDownloaded;
                     Connection.PacketReceived -= Connection_PacketReceived;
                     Connection.Disconnected -= Connection_Disconnected;
@@ -418,10 +418,10 @@ namespace ValreVex.RemoteControls.ArcPlus
                 // Every other result is a failed or cancelled attempt; the failure message is kept
                 // only for real failures, not for a user cancel.
                 default:
-                    SiteConnectionState = SiteConnectionState.Disconnected;
+                    SiteConnectionState = SiteConnectionState.NotConnected;
                     Connection.PacketReceived -= Connection_PacketReceived;
                     Connection.Disconnected -= Connection_Disconnected;
-                    if (result == SiteConnectionResult.UserCancelled)
+                    if (result == ObjectModel.SiteConnectionResult.Canceled)
                     {
                         DisconnectionCause = DisconnectCause.UserRequested;
                     }
@@ -606,7 +606,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                 ConnectionStateChanged -= ArcSite_ConnectionStateChanged;
                 OnConfigurationChanged();
             }
-            else if (e.NewState == SiteConnectionState.ListDownloaded || e.NewState == SiteConnectionState.Disconnected)
+            else if (e.NewState == SiteConnectionState.ListDownloaded || e.NewState == SiteConnectionState.NotConnected)
             {
                 ConnectionStateChanged -= ArcSite_ConnectionStateChanged;
             }
@@ -837,7 +837,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                 DisconnectionCause = e.Cause;
                 DisconnectionMessage = e.Message;
 
-                SiteConnectionState = SiteConnectionState.Disconnected;
+                SiteConnectionState = SiteConnectionState.NotConnected;
 
                 Connection.Dispose();
             }
@@ -921,7 +921,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                                 v.Data.Add(p);
                                 // Skips the renewal once disconnected, since the connection may
                                 // already be disposed.
-                                if (SiteConnectionState != SiteConnectionState.Disconnected)
+                                if (SiteConnectionState != SiteConnectionState.NotConnected)
                                 {
                                     Connection.QueueMessage(v, e.Packet.ArcUnitNumber);
                                 }
