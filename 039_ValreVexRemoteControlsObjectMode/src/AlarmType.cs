@@ -24,6 +24,15 @@ namespace ValreVex.RemoteControls.ObjectModel
         /// </summary>
         User,
         Invalid,
-        Information
+        Information,
+        // Used by the code; their codes are not in the sources: numbered from 0x70, a range no
+        // known code uses.
+        Channel = 0x70,
+        Input1 = 0x71,
+        AutoBalance = 0x72,
+        Meter = 0x73,
+        AnalogInputChannelAlarm = 0x74,
+        BinaryInputChannelAlarm = 0x75,
+        Device = 0x76
     }
 }
