@@ -18,7 +18,7 @@ namespace ValreVex.RemoteControls.ArcPlus
     /// <summary>
     /// Facade for detailed modeling, communications and User Interface duties of ARC Plus remote monitoring sites
     /// </summary>
-	public sealed class ArcSite : DialinSiteBase<ConnectionSettings>, ISupportsAuthCode, ISupportsTimeSync, IArcadiaSite
+	public sealed class ArcSite : DialinSiteBase<Packet, Packet, ConnectionSettings>, ISupportsAuthCode, ISupportsTimeSync, IArcadiaSite
     {
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             get
             {
-                return (ArcPlusUnit)GetUnit(ArcUnitNumber.Site0);
+                return (ArcPlusUnit)GetUnit(ArcUnitNumber.Plus);
             }
         }
 
@@ -104,7 +104,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             get
             {
-                return (Arc16Unit)GetUnit(ArcUnitNumber.Site1);
+                return (Arc16Unit)GetUnit(ArcUnitNumber.A);
             }
         }
 
@@ -112,7 +112,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             get
             {
-                return (Arc16Unit)GetUnit(ArcUnitNumber.Site2);
+                return (Arc16Unit)GetUnit(ArcUnitNumber.B);
             }
         }
 
@@ -120,7 +120,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             get
             {
-                return (Arc16Unit)GetUnit(ArcUnitNumber.Site3);
+                return (Arc16Unit)GetUnit(ArcUnitNumber.C);
             }
         }
 
@@ -128,7 +128,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             get
             {
-                return (Arc16Unit)GetUnit(ArcUnitNumber.Site4);
+                return (Arc16Unit)GetUnit(ArcUnitNumber.D);
             }
         }
 
@@ -193,7 +193,7 @@ namespace ValreVex.RemoteControls.ArcPlus
             {
                 foreach (var u in Units)
                 {
-                    if (((ArcUnit)u).SiteLetter != ArcUnitNumber.Site0)
+                    if (((ArcUnit)u).SiteLetter != ArcUnitNumber.Plus)
                     {
                         delList.Add((ArcUnit)u);
                     }
@@ -383,7 +383,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             switch (result)
             {
-                case SiteConnectionResult.Success:
+                case ObjectModel.SiteConnectionResult.Success:
                     {
                         ConnectionTime = DateTime.Now;
                         SiteConnectionState = SiteConnectionState.Connected;
@@ -407,7 +407,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                 // A site-list connect ends once the list arrives. Handlers are detached and the
                 // connection is marked closed so no further packets update the site; the
                 // disconnect is recorded as user-requested so it does not appear as a failure.
-                case SiteConnectionResult.ConnectionForSiteList:
+                case ObjectModel.SiteConnectionResult.ConnectionForSiteList:
                     SiteConnectionState = SiteConnectionState.ListDownloaded;
                     Connection.PacketReceived -= Connection_PacketReceived;
                     Connection.Disconnected -= Connection_Disconnected;
@@ -418,10 +418,10 @@ namespace ValreVex.RemoteControls.ArcPlus
                 // Every other result is a failed or cancelled attempt; the failure message is kept
                 // only for real failures, not for a user cancel.
                 default:
-                    SiteConnectionState = SiteConnectionState.Disconnected;
+                    SiteConnectionState = SiteConnectionState.NotConnected;
                     Connection.PacketReceived -= Connection_PacketReceived;
                     Connection.Disconnected -= Connection_Disconnected;
-                    if (result == SiteConnectionResult.UserCancelled)
+                    if (result == ObjectModel.SiteConnectionResult.Canceled)
                     {
                         DisconnectionCause = DisconnectCause.UserRequested;
                     }
@@ -517,7 +517,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// <param name="password">The unencrypted password that authenticates this user to the ARC Plus</param>
         public void Connect(string hostName, int port, string userName, string password)
         {
-            ConnectionCause = ConnectionCause.UserRequested;
+            ConnectionCause = ConnectionCause.User;
             Connect(new ConnectionSettings(userName, password, hostName, port));
         }
 
@@ -530,7 +530,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// <param name="password">The unencrypted password that authenticates this user to the ARC Plus</param>
         public void Connect(string modemName, string initString, string phoneNumber, int dialingPause, string userName, string password)
         {
-            ConnectionCause = ConnectionCause.UserRequested;
+            ConnectionCause = ConnectionCause.User;
             Connect(new ConnectionSettings(userName, password, modemName, initString, phoneNumber, dialingPause));
         }
 
@@ -606,7 +606,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                 ConnectionStateChanged -= ArcSite_ConnectionStateChanged;
                 OnConfigurationChanged();
             }
-            else if (e.NewState == SiteConnectionState.ListDownloaded || e.NewState == SiteConnectionState.Disconnected)
+            else if (e.NewState == SiteConnectionState.ListDownloaded || e.NewState == SiteConnectionState.NotConnected)
             {
                 ConnectionStateChanged -= ArcSite_ConnectionStateChanged;
             }
@@ -706,11 +706,11 @@ namespace ValreVex.RemoteControls.ArcPlus
             var retVal = true;
             switch (operation)
             {
-                case SecureOperation.ClearAlarm:
+                case SecureOperation.ClearAlarms:
                     retVal = ArcPlus.CurrentPermissions.GetPermission(UserPermissions.ClearLocalAlarms);
                     break;
 
-                case SecureOperation.ControlCommand:
+                case SecureOperation.IssueCommand:
                     retVal = ArcPlus.CurrentPermissions.GetPermission(UserPermissions.IssueCommands);
                     break;
 
@@ -837,7 +837,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                 DisconnectionCause = e.Cause;
                 DisconnectionMessage = e.Message;
 
-                SiteConnectionState = SiteConnectionState.Disconnected;
+                SiteConnectionState = SiteConnectionState.NotConnected;
 
                 Connection.Dispose();
             }
@@ -851,14 +851,14 @@ namespace ValreVex.RemoteControls.ArcPlus
                 switch (msg.MessageType)
                 {
                     // The site's ping carries the key that later packet security tokens must use.
-                    case ArcMessageType.Ping:
+                    case ArcMessageType.ArcPing:
                         var pingMessage = (MsgArcPing)msg;
                         Connection.Token.KeyValue = pingMessage.Key;
                         break;
 
                     // Turns on encryption from the password and the server's nonce and salt, and
                     // keeps them in the token for later token generation.
-                    case ArcMessageType.Nonce:
+                    case ArcMessageType.SecureNonce:
                         var nonceMessage = (MsgSecureNonce)msg;
                         Connection.EnableEncryption(ActiveConnection.Password, nonceMessage.Nonce, nonceMessage.Salt);
                         Connection.Token.Nonce = nonceMessage.Nonce;
@@ -866,7 +866,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                         break;
 
                     case ArcMessageType.DataResponse:
-                    case ArcMessageType.Poll:
+                    case ArcMessageType.RequestPollingData:
                         foreach (PidValue p in msg.Data)
                         {
                             OnUnitDataUpdate(new DataUpdateEventArgs(p, e.Packet.ArcUnitNumber));
@@ -921,7 +921,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                                 v.Data.Add(p);
                                 // Skips the renewal once disconnected, since the connection may
                                 // already be disposed.
-                                if (SiteConnectionState != SiteConnectionState.Disconnected)
+                                if (SiteConnectionState != SiteConnectionState.NotConnected)
                                 {
                                     Connection.QueueMessage(v, e.Packet.ArcUnitNumber);
                                 }

@@ -75,7 +75,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 			// The TCP connection timeout is raised to 300000 for the upload and set back to 120000
 			// before the reboot. RunWaitForVerification follows each change because it only waits
 			// for the ack that matches m_targetSequence.
-			m_states.Add( new FirmwareLoaderSetPidState( RunSetPid, "Setting connection timeout...", new Pid(PidParameter.ConnectionTimeoutTcp), 300000 ) );
+			m_states.Add( new FirmwareLoaderSetPidState( RunSetPid, "Setting connection timeout...", new Pid(PidParameter.CommunicationsTcpConnectionTimeout), 300000 ) );
 			m_states.Add( new FirmwareLoaderState( RunWaitForVerification, "Setting connection timeout..." ) );
 			m_states.Add( new FirmwareLoaderState( RunStartFirmwareUpload, "Starting upload..." ) );
 			m_states.Add( new FirmwareLoaderState( RunSendFirmware, "Uploading firmware..." ) );
@@ -84,7 +84,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 			m_states.Add( new FirmwareLoaderState( RunCommitFirmware, "Committing..." ) );
 			m_states.Add( new FirmwareLoaderState( RunWaitForCommitment, "Committing..." ) );
 
-			m_states.Add( new FirmwareLoaderSetPidState( RunSetPid, "Setting connection timeout...", new Pid(PidParameter.ConnectionTimeoutTcp), 120000 ) );
+			m_states.Add( new FirmwareLoaderSetPidState( RunSetPid, "Setting connection timeout...", new Pid(PidParameter.CommunicationsTcpConnectionTimeout), 120000 ) );
 			m_states.Add( new FirmwareLoaderState( RunWaitForVerification, "Setting connection timeout..." ) );
 
 			m_states.Add( new FirmwareLoaderState( RunReboot, "Rebooting ARC Plus..." ) );
@@ -751,10 +751,10 @@ namespace ValreVex.RemoteControls.ArcPlus
 				case FirmwareLoadState.SentConfigFrame:
 					m_uploadError = null;
 					break;
-				case FirmwareLoadState.ErrorReadingFile:
+				case FirmwareLoadState.FileError:
 					m_uploadError = "Error reading the firmware file.";
 					break;
-				case FirmwareLoadState.ErrorTransmitting:
+				case FirmwareLoadState.TcpError:
 					m_uploadError = "Communications error.";
 					break;
 				case FirmwareLoadState.SentDataFrame:
@@ -858,7 +858,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 					value = StateExecutionReturnValue.CreateCompletion();
 					break;
 				case AckState.ErrorCommand:
-					if( m_lastAckCode == AckCode.InMaintenanceMode )
+					if( m_lastAckCode == AckCode.MaintMode )
 					{
 						value = StateExecutionReturnValue.CreateFailure( "The ARC Plus is in maintenance mode." );
 					}

@@ -1,0 +1,135 @@
+using ValreVex.RemoteControls.ArcPlus.Protocol;
+using ValreVex.RemoteControls.ArcPlus.Protocol.Messages;
+using ValreVex.RemoteControls.ObjectModel;
+
+namespace ValreVex.RemoteControls.ArcPlus
+{
+    /// <summary>
+    /// One of the unit's macros. Its values live in the unit's PID dictionary under the macro
+    /// number.
+    /// </summary>
+    public class ArcPlusMacro : Macro<ArcPlusUnit>, ISettings
+    {
+        public ArcPlusMacro(ArcPlusUnit myUnit)
+            : base(myUnit)
+        {
+        }
+
+        public ushort PidChannelNumber
+        {
+            get { return (ushort)MacroNumber; }
+        }
+
+        public PidDictionary ArcData
+        {
+            get { return MyUnit.ArcData; }
+        }
+
+        public void RefreshData()
+        {
+            ArcData.RefreshPidProperties(this);
+        }
+
+        public void CreateDefaultData()
+        {
+            ArcData.CreateDefaultPidProperties(this);
+        }
+
+        public void PrepareData()
+        {
+        }
+
+        [PidProperty(PidParameter.MacroCurrentState, 1)]
+        public MacroStatus Status
+        {
+            get { return (MacroStatus)ArcData[PidParameter.MacroCurrentState, this].ToByte(); }
+            set { ArcData[PidParameter.MacroCurrentState, this].SetData((byte)value); }
+        }
+
+        /// <summary>Off, done, error and unread count as not running; every other state is a step of a run.</summary>
+        public override bool Running
+        {
+            get
+            {
+                MacroStatus status = Status;
+                return status != MacroStatus.Off && status != MacroStatus.MacroDone
+                    && status != MacroStatus.Error && status != MacroStatus.Uninitialized;
+            }
+        }
+
+        public override void Run()
+        {
+            SendCommand(PidParameter.MacroStart);
+        }
+
+        public override void Stop()
+        {
+            SendCommand(PidParameter.MacroStop);
+        }
+
+        private void SendCommand(PidParameter command)
+        {
+            MyUnit.SendCommand(new MsgSetParameter(new Pid(command, PidChannelNumber), new byte[0]));
+        }
+
+        /// <summary>Each macro line is a nine-byte command record (036 MacroCommand).</summary>
+        private const int LineLength = 9;
+
+        /// <summary>The macro's lines as the unit holds them.</summary>
+        [PidProperty(PidParameter.MacroCode, 0)]
+        public byte[] Code
+        {
+            get { return ArcData[PidParameter.MacroCode, this].Data; }
+            set { ArcData[PidParameter.MacroCode, this].SetData(value); }
+        }
+
+        public int LineCount
+        {
+            get
+            {
+                byte[] code = Code;
+                return code == null ? 0 : code.Length / LineLength;
+            }
+        }
+
+        /// <summary>Asks the unit for the macro's lines once, so LineCount follows the unit.</summary>
+        public void RefreshLineCount()
+        {
+            MyUnit.MySite.Connection.QueueMessage(new MsgSubscribeOneShot(new Pid(PidParameter.MacroCode, PidChannelNumber)), MyUnit.SiteLetter);
+        }
+
+        /// <summary>The flowchart this macro was compiled from, kept in the unit's Jet storage; empty when none.</summary>
+        public byte[] JetData { get; set; }
+
+        public bool IsFlowchart
+        {
+            get { return JetData != null && JetData.Length > 0; }
+        }
+
+        private int m_updateListeners;
+
+        /// <summary>Reference-counted listeners; the first true subscribes to the macro's state.</summary>
+        public bool UpdatesEnabled
+        {
+            get { return m_updateListeners > 0; }
+            set
+            {
+                if (value)
+                {
+                    if (++m_updateListeners == 1 && MyUnit.MySite.Connection != null)
+                        Subscribe();
+                }
+                else if (m_updateListeners > 0)
+                {
+                    if (--m_updateListeners == 0 && MyUnit.MySite.Connection != null)
+                        MyUnit.SendCommand(new MsgUnsubscribe(new Pid(PidParameter.MacroCurrentState, PidChannelNumber)));
+                }
+            }
+        }
+
+        internal void Subscribe()
+        {
+            MyUnit.MySite.Connection.QueueMessage(new MsgSubscribeRealTime(new Pid(PidParameter.MacroCurrentState, PidChannelNumber)), MyUnit.SiteLetter);
+        }
+    }
+}
