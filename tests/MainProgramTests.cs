@@ -40,29 +40,9 @@ namespace ValreVex.Tests
         [Fact]
         public void ApplicationEventListShowsLoggedAndNewEvents()
         {
-            // ApplicationLog.LogPath is static and another test class sets it too while tests run
-            // in parallel, so a run it interferes with (LogPath changed meanwhile) is tried again.
-            for (int attempt = 0; ; attempt++)
-            {
-                try
-                {
-                    ShowsLoggedAndNewEvents();
-                    return;
-                }
-                catch (Exception) when (attempt < 3 && s_interfered)
-                {
-                }
-            }
-        }
-
-        private static bool s_interfered;
-
-        private static void ShowsLoggedAndNewEvents()
-        {
             string path = Path.Combine(Path.GetTempPath(), "ApplicationLog-" + Guid.NewGuid().ToString("N") + ".xml");
             string oldPath = ApplicationLog.LogPath;
             ApplicationLog.LogPath = path;
-            s_interfered = false;
             try
             {
                 string first = "first " + Guid.NewGuid();
@@ -83,11 +63,7 @@ namespace ValreVex.Tests
             }
             finally
             {
-                s_interfered = ApplicationLog.LogPath != path;
-                if (!s_interfered)
-                {
-                    ApplicationLog.LogPath = oldPath;
-                }
+                ApplicationLog.LogPath = oldPath;
                 File.Delete(path);
             }
         }
