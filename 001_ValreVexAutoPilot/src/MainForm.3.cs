@@ -35,6 +35,7 @@ using Infragistics.Win.Misc;
 using ValreVex.AutoPilot.VirtualChannels;
 using ValreVex.AutoPilot.Charts;
 using System.Linq;
+using Resources = ValreVex.AutoPilot.Properties.Resources;
 
 namespace ValreVex.AutoPilot
 {

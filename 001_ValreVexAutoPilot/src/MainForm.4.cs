@@ -14,6 +14,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using ViewStyle = Infragistics.Win.UltraWinStatusBar.ViewStyle;
+using Appearance = Infragistics.Win.Appearance;
+using Resources = ValreVex.AutoPilot.Properties.Resources;
 
 namespace ValreVex.AutoPilot
 {

@@ -5,6 +5,7 @@ using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Framework.Navigator;
 using ValreVex.AutoPilot.Properties;
 using Infragistics.Win.UltraWinDock;
+using Resources = ValreVex.AutoPilot.Properties.Resources;
 
 namespace ValreVex.AutoPilot.Navigator
 {

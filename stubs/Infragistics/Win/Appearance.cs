@@ -26,6 +26,7 @@ namespace Infragistics.Win
 		Default = 0, None, Vertical, Horizontal, VerticalBump,
 		GlassTop20, GlassTop50, GlassTop50Bright, GlassBottom20, GlassBottom50, GlassBottom50Bright,
 		GlassLeft20, GlassLeft50, GlassLeft50Bright, GlassRight20, GlassRight50, GlassRight50Bright,
+		Elliptical, ForwardDiagonal,
 	}
 
 	public enum GradientAlignment { Default = 0, Element, Form }
@@ -420,6 +421,12 @@ namespace Infragistics.Win
 		public override GradientStyle BackGradientStyle { get { return this.data.BackGradientStyle; } set { this.data.BackGradientStyle = value; this.Set(AppearancePropFlags.BackGradientStyle, value != GradientStyle.Default, AppearancePropIds.BackGradientStyle); } }
 		public override HAlign TextHAlign { get { return this.data.TextHAlign; } set { this.data.TextHAlign = value; this.Set(AppearancePropFlags.TextHAlign, value != HAlign.Default, AppearancePropIds.TextHAlign); } }
 		public override VAlign TextVAlign { get { return this.data.TextVAlign; } set { this.data.TextVAlign = value; this.Set(AppearancePropFlags.TextVAlign, value != VAlign.Default, AppearancePropIds.TextVAlign); } }
+		public GradientAlignment BackGradientAlignment { get { return this.data.BackGradientAlignment; } set { this.data.BackGradientAlignment = value; this.Set(AppearancePropFlags.BackGradientAlignment, value != GradientAlignment.Default, AppearancePropIds.BackGradientAlignment); } }
+		public HAlign ImageHAlign { get { return this.data.ImageHAlign; } set { this.data.ImageHAlign = value; this.Set(AppearancePropFlags.ImageHAlign, value != HAlign.Default, AppearancePropIds.ImageHAlign); } }
+		public VAlign ImageVAlign { get { return this.data.ImageVAlign; } set { this.data.ImageVAlign = value; this.Set(AppearancePropFlags.ImageVAlign, value != VAlign.Default, AppearancePropIds.ImageVAlign); } }
+		public TextTrimming TextTrimming { get { return this.data.TextTrimming; } set { this.data.TextTrimming = value; this.Set(AppearancePropFlags.TextTrimming, value != TextTrimming.Default, AppearancePropIds.TextTrimming); } }
+		/// <summary>TextHAlign by its name, as designer code sets it.</summary>
+		public string TextHAlignAsString { get { return this.TextHAlign.ToString(); } set { this.TextHAlign = (HAlign)Enum.Parse(typeof(HAlign), value); } }
 		public override object Image { get { return this.data.Image; } set { this.data.Image = value; this.Set(AppearancePropFlags.Image, value != null, AppearancePropIds.Image); } }
 		public override Image ImageBackground { get { return this.data.ImageBackground; } set { this.data.ImageBackground = value; this.Set(AppearancePropFlags.ImageBackground, value != null, AppearancePropIds.ImageBackground); } }
 		public override Cursor Cursor { get { return this.data.Cursor; } set { this.data.Cursor = value; this.Set(AppearancePropFlags.Cursor, value != null, AppearancePropIds.Cursor); } }

@@ -158,7 +158,7 @@ namespace Infragistics.Win
 
 		public ValueListDisplayStyle DisplayStyle { get; set; }
 
-		public bool ScaleItemImage { get; set; }
+		public ScaleImage ScaleItemImage { get; set; }
 
 		/// <summary>The index of the chosen item (-1 for none), for editors that show the list.</summary>
 		public int SelectedIndex
