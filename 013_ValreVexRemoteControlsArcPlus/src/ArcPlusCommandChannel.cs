@@ -13,6 +13,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         public ArcPlusCommandChannel(ArcUnit myUnit)
             : base(myUnit)
         {
+            m_updates = new PidSubscription(myUnit, () => new Pid(ValuePid, PidChannelNumber));
         }
 
         /// <summary>Zero based channel number; it is the PID channel.</summary>
@@ -57,34 +58,17 @@ namespace ValreVex.RemoteControls.ArcPlus
             MyUnit.SendCommand(new MsgSetParameter(new Pid(command, PidChannelNumber), new byte[0]));
         }
 
-        private int m_updateListeners;
+        private readonly PidSubscription m_updates;
 
-        /// <summary>
-        /// Reference-counted listeners. The first true subscribes and the last false unsubscribes;
-        /// the count never goes below zero.
-        /// </summary>
         public bool UpdatesEnabled
         {
-            get { return m_updateListeners > 0; }
-            set
-            {
-                if (value)
-                {
-                    if (++m_updateListeners == 1 && MyUnit.MySite.Connection != null)
-                        Subscribe();
-                }
-                else if (m_updateListeners > 0)
-                {
-                    if (--m_updateListeners == 0 && MyUnit.MySite.Connection != null)
-                        MyUnit.SendCommand(new MsgUnsubscribe(new Pid(ValuePid, PidChannelNumber)));
-                }
-            }
+            get { return m_updates.Enabled; }
+            set { m_updates.Enabled = value; }
         }
 
-        /// <summary>Asks the unit to report the channel's value as it changes.</summary>
         internal void Subscribe()
         {
-            MyUnit.MySite.Connection.QueueMessage(new MsgSubscribeRealTime(new Pid(ValuePid, PidChannelNumber)), MyUnit.SiteLetter);
+            m_updates.Subscribe();
         }
 
         [PidProperty(PidParameter.OutputPlusXDeviceId, 1)]

@@ -13,6 +13,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         public ArcPlusMeterChannel(ArcUnit myUnit)
             : base(myUnit)
         {
+            m_updates = new PidSubscription(myUnit, () => new Pid(ValuePid, PidChannelNumber));
         }
 
         /// <summary>Zero based channel number; it is the PID channel.</summary>
@@ -42,34 +43,17 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
         }
 
-        private int m_updateListeners;
+        private readonly PidSubscription m_updates;
 
-        /// <summary>
-        /// Reference-counted listeners. The first true subscribes and the last false unsubscribes;
-        /// the count never goes below zero.
-        /// </summary>
         public bool UpdatesEnabled
         {
-            get { return m_updateListeners > 0; }
-            set
-            {
-                if (value)
-                {
-                    if (++m_updateListeners == 1 && MyUnit.MySite.Connection != null)
-                        Subscribe();
-                }
-                else if (m_updateListeners > 0)
-                {
-                    if (--m_updateListeners == 0 && MyUnit.MySite.Connection != null)
-                        MyUnit.SendCommand(new MsgUnsubscribe(new Pid(ValuePid, PidChannelNumber)));
-                }
-            }
+            get { return m_updates.Enabled; }
+            set { m_updates.Enabled = value; }
         }
 
-        /// <summary>Asks the unit to report the channel's value as it changes.</summary>
         internal void Subscribe()
         {
-            MyUnit.MySite.Connection.QueueMessage(new MsgSubscribeRealTime(new Pid(ValuePid, PidChannelNumber)), MyUnit.SiteLetter);
+            m_updates.Subscribe();
         }
 
         [PidProperty(PidParameter.AnalogPlusXDeviceId, 1)]
@@ -145,7 +129,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         public void RefreshValue(bool force)
         {
             if (force || !ArcData[ValuePid, this].DataReceived)
-                MyUnit.MySite.Connection.QueueMessage(new MsgSubscribeOneShot(new Pid(ValuePid, PidChannelNumber)), MyUnit.SiteLetter);
+                m_updates.Poll();
         }
 
         /// <summary>Number of the list notified; 255 means none.</summary>

@@ -1595,14 +1595,14 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             // Each input unit serves 16 channels. Example: channel 37 maps to unit 2. The 16 units
             // prepared in PreparePeripherals cover channels 0-255.
-            return IntegratedInputUnits[(int)Math.Floor( (double)channelNumber / 16 )].CurrentState != InstalledInputs.NotInstalled;
+            return IntegratedInputUnits[(int)Math.Floor( (double)channelNumber / 16 )].CurrentState != PeripheralCurrentState.NotInstalled;
         }
 
         public override bool IsCommandChannelInstalled( int channelNumber )
         {
             // Each command relay unit serves 8 channels. Example: channel 37 maps to unit 4. The
             // 32 units prepared cover channels 0-255.
-            return IntegratedCommandRelays[(int)Math.Floor( (double)channelNumber / 8 )].CurrentState != InstalledInputs.NotInstalled;
+            return IntegratedCommandRelays[(int)Math.Floor( (double)channelNumber / 8 )].CurrentState != PeripheralCurrentState.NotInstalled;
         }
 
         /// <summary>

@@ -866,6 +866,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                         break;
 
                     case ArcMessageType.DataResponse:
+                    case ArcMessageType.RealTimeUpdate: // the values of real-time subscriptions
                     case ArcMessageType.RequestPollingData:
                         foreach (PidValue p in msg.Data)
                         {

@@ -5,6 +5,8 @@ namespace ValreVex.RemoteControls.ArcPlus
 		Tcp,
 		Modem,
 		Rs232,
-		Arcadia
+		Arcadia,
+		// The poller's name: polls go over UDP to the TCP endpoint (as ArcSite.SendUpdCommand sends).
+		Udp = Tcp
 	}
 }

@@ -1267,7 +1267,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 			{
 				foreach( PidValue item in Data )
 				{
-					if( item.Pid.Parameter == ( int )PidParameter.Password )
+					if( item.Pid.Parameter == PidParameter.Password )
 					{
 						item.Data = UserPassword.Resize( item.Data, length );
 					}

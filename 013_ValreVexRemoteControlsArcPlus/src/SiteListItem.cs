@@ -211,7 +211,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 			this.PrivateIPAddress=Net.Any;
 			this.PublicIPAddress=Net.Any;
 			this.SiteName="";
-			// This is a letter value of 0, which is not necessarily ArcUnitNumber.Invalid.
+			// A letter value of 0: the ARC Plus itself (ArcUnitNumber.Invalid).
 			this.SiteLetter=0;
 			}//method
 

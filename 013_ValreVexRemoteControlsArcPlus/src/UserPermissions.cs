@@ -39,5 +39,10 @@ namespace ValreVex.RemoteControls.ArcPlus
 		RebootSystem,
 		ChangeOwnPassword,
 		UploadFirmware,
+
+		// Names of another version for the permissions above.
+		MacroRun = RunMacros,
+		AlarmHandle = ClearLocalAlarms,
+		AlarmMute = ClearLocalAlarms,
 	}
 }

@@ -6,6 +6,10 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
         Complete,
         FileError,
         TcpError,
+
+        // Names of another version: a data frame went out (progress); the closing frame went out.
+        SentDataFrame = Loading,
+        SentConfigFrame = Complete,
     }
 
 }

@@ -15,6 +15,8 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol {
     BadMultipleUploads = 0x24,
     BadTooManySubscriptions = 0x28,
     BadUserPermissions = 0x2c,
-      MaintMode = 0x34
+      MaintMode = 0x34,
+    // Another version's name: the unit refused the image it was asked to verify.
+    FwUploadSigError = BadFirmwareNotVerified
   }
 }

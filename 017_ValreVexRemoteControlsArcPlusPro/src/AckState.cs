@@ -5,6 +5,13 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol {
       /// </summary>
       Invalid  = 0,
       DataAccepted = 1,
-      DataRejected = 2
+      DataRejected = 2,
+
+      // Names of another version for the states above.
+      Ack = DataAccepted,
+      Ok = DataAccepted,
+      Valid = DataAccepted,
+      ErrorCommand = DataRejected,
+      NoneReceived = Invalid
    }
 }

@@ -18,6 +18,10 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol {
       NewConfiguration = 15 ,
       NoAddressListForEmail = 16 ,
       EmailServerError = 17 ,
+      // Codes for events the user adds (EventCollection.AddNewEvent); the sources give none for
+      // them: the next free code of the band GetCategory reads (general, error).
+      SystemInformation = 18,
+      SiteInformation = 19,
 
       /// <summary>
       /// Codes come in bands starting at 0, 21845 and 43690, and the numbers must match the remote
@@ -42,6 +46,8 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol {
       IOInterruptFailed = 43699,
       HbsbPortDriverFrozen = 43700,
       EsiDialOutFailure = 43701,
+      SiteError = 43702,
+      SiteCritical = 43703,
       DivideByZero = 46797
    }
 }

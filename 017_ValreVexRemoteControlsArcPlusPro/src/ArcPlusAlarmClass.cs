@@ -56,6 +56,17 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol {
       /// <summary>
       /// Plus X available alarm message
       /// </summary>
-      PlusXAlarm = 0x40
+      PlusXAlarm = 0x40,
+
+      /// <summary>
+      /// An alarm added by the user (another version's name).
+      /// </summary>
+      AlarmAdded = UserAlarm,
+
+      /// <summary>
+      /// A limit deviation; its device code is not in the sources: numbered from 0x70, a range no
+      /// known class uses.
+      /// </summary>
+      AlarmLimitDeviation = 0x70
    }
 }

@@ -5,6 +5,8 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol {
       /// </summary>
       Incidental,
       Active,
-      Inactive
+      Inactive,
+      // Another version's name: the condition has cleared (the object model's Incidental).
+      Clear = Incidental
    }
 }

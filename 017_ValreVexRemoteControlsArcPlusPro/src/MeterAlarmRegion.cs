@@ -8,6 +8,12 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol {
       LowWarning = 2,
       Normal = 3,
       HighWarning = 4,
-      HighCritical = 5
+      HighCritical = 5,
+
+      // Names of another version, by the alarm class each is raised with (0x10-0x13).
+      Limit3 = HighCritical,
+      Limit1 = HighWarning,
+      Limit2 = LowWarning,
+      Linkloss = LowCritical
    }
 }

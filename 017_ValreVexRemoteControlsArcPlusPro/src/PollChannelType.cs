@@ -6,6 +6,12 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol {
       System = 0,
       Status,
       Meter,
-      Command
+      Command,
+
+      // Names of another version.
+      MeterChannel = Meter,
+      StatusChannel = Status,
+      // Read only to be skipped; its code is not in the sources: the next free value.
+      NOCAlarmChannel = 4
    }
 }

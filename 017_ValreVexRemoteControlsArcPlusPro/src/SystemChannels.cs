@@ -11,6 +11,17 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol {
       AcitveCriticalAlarmCount,
       ActiveWarningAlarmCount,
        LastConfigurationChange,
-       Unknown = 8
+       Unknown = 8,
+
+      // Names of another version. The unit reads these in the poll reply:
+      ConfigUpdated = LastConfigurationChange,
+      ActiveAlarmChanged = UnclearedAlarmCount,
+      WarningAlarmChanged = ActiveWarningAlarmCount,
+      CriticalAlarmChanged = AcitveCriticalAlarmCount,
+      // and the poller asks for them: the configuration when due, the three alarm counts always.
+      ArcPlusSystemConfig = LastConfigurationChange,
+      AlarmStatus = UnclearedAlarmCount,
+      ArcPlusSysStatus = AcitveCriticalAlarmCount,
+      ActionMessages = ActiveWarningAlarmCount
    }
 }

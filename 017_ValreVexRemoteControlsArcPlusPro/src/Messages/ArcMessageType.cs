@@ -29,6 +29,17 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol.Messages {
       RequestFileUpload = 0x68,
       FirmwareUpload = 0x80,
       FirmwareVerify = 0x81,
-      FirmwareCommit = 0x82
+      FirmwareCommit = 0x82,
+
+      // Names of another ARC Plus version, each the message above that does that job:
+      QueryLogin = NoOP,                            // header only; its ack tells whether the login holds
+      Reset = Reboot,
+      SubscribeInitiate = SubscribeRealTime,
+      SubscribeRequest = SubscribeRenewal,          // the site asks to renew; the client answers in kind
+      DataResponse = Update,                        // PID values answering a subscription
+      PidValue = Update,
+      PollingReportMessageType = ResponsePollingData,
+      Identify = RequestSiteInfo,                   // the site answers with its serial number
+      Close = ModemDisconnect                       // ends a modem or serial session
    }
 }
