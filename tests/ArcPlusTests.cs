@@ -2,9 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ValreVex.Core;
+using System.ComponentModel;
 using ValreVex.Core.IO;
+using ValreVex.RemoteControls.ArcPlus;
 using ValreVex.RemoteControls.ArcPlus.IO;
 using ValreVex.RemoteControls.ArcPlus.Protocol;
+using ValreVex.RemoteControls.ArcPlus.Protocol.Messages;
 using ValreVex.RemoteControls.ArcPlus.Protocol.Packets;
 using ValreVex.RemoteControls.ObjectModel;
 using Xunit;
@@ -177,6 +180,91 @@ namespace ValreVex.Tests
             Assert.Equal(1, bad);
             Assert.Single(assembled);
             Assert.Equal(packet, assembled[0]);
+        }
+
+        [Fact]
+        public void ReceivedMessagesAreFramedBeforeTheLicenceRefusesThem()
+        {
+            // A PID value answering a subscription (DataResponse, the Update message): 4-byte
+            // header, then the PID, its length and its value.
+            Pid pid = new Pid(PidParameter.SiteName, 1);
+            byte[] message = new byte[] { 7, 1, 0, (byte)ArcMessageType.DataResponse, 0, 0, 0, 0, 2, 0x41, 0 };
+            BitConverter.GetBytes(pid.Value).CopyTo(message, 4);
+            Assert.Equal(ArcMessageType.Update, (ArcMessageType)message[3]);
+
+            Assert.Throws<UnreadablePacketException>(() => new MessageCollection(message.Take(3).ToArray(), 0));
+            Exception refused = Record.Exception(() => new MessageCollection(message, 0));
+            while (refused != null && !(refused is LicenseException))
+            {
+                refused = refused.InnerException;
+            }
+            Assert.IsType<LicenseException>(refused);
+            Assert.Throws<LicenseException>(() => new RedisArcConnection("127.0.0.1", 6379, 1));
+        }
+
+        [Fact]
+        public void AckByteSplitsIntoTheStateAndCodeTheFirmwareLoaderReads()
+        {
+            // The unit refuses to verify an image: state bits 2 (rejected), code 0x20.
+            AckResponse refused = new AckResponse(0x22);
+            Assert.Equal(AckState.ErrorCommand, refused.State);
+            Assert.Equal(AckCode.FwUploadSigError, refused.Code);
+            Assert.Equal(0x22, refused.ResultValue);
+
+            AckResponse accepted = new AckResponse(0x01);
+            Assert.Equal(AckState.Ok, accepted.State);
+            Assert.Equal(AckCode.NoError, accepted.Code);
+            Assert.Equal(AckState.NoneReceived, new AckResponse(0x34).State);
+        }
+
+        [Fact]
+        public void PollRequestsAskForTheSystemChannelsThePollReplyIsReadBy()
+        {
+            // The poller asks for the configuration time; the unit reads the reply as ConfigUpdated.
+            byte[] request = new PollChannel(SystemChannels.ArcPlusSystemConfig).GetBytes();
+            Assert.Equal(new byte[] { (byte)PollChannelType.System, 7 }, request);
+            byte[] reply = new byte[] { request[0], request[1], 0x10, 0x27, 0, 0 };
+            PollChannelValue config = new PollChannelValue(reply, 0);
+            Assert.Equal(SystemChannels.ConfigUpdated, config.GetSystemChannel());
+            Assert.Equal(10000, config.GetCount());
+
+            // Each alarm count the poller asks for is one the unit reads.
+            SystemChannels[] asked = { SystemChannels.AlarmStatus, SystemChannels.ArcPlusSysStatus, SystemChannels.ActionMessages };
+            SystemChannels[] read = { SystemChannels.ActiveAlarmChanged, SystemChannels.CriticalAlarmChanged, SystemChannels.WarningAlarmChanged };
+            Assert.Equal(read, asked.Select(c => new PollChannelValue(new PollChannel(c).GetBytes().Concat(new byte[4]).ToArray(), 0).GetSystemChannel()).ToArray());
+
+            Assert.Equal(new byte[] { (byte)PollChannelType.Meter, 200 }, new PollChannel(PollChannelType.MeterChannel, 200).GetBytes());
+        }
+
+        [Fact]
+        public void MeterPollRegionsGiveTheAlarmRegionsTheUnitRaisesAlarmsFor()
+        {
+            // Region bits 4-6 of the first data byte; 2 high critical, 1 high warning, 7 low
+            // warning, 6 low critical.
+            Func<int, MeterAlarmRegion> region = bits =>
+                new PollChannelValue(new byte[] { (byte)PollChannelType.Meter, 3, (byte)(bits << 4), 1, 0, 0 }, 0).GetMeterAlarmRegion();
+            Assert.Equal(MeterAlarmRegion.Limit3, region(2));
+            Assert.Equal(MeterAlarmRegion.Limit1, region(1));
+            Assert.Equal(MeterAlarmRegion.Limit2, region(7));
+            Assert.Equal(MeterAlarmRegion.Linkloss, region(6));
+            Assert.Equal(MeterAlarmRegion.Normal, region(0));
+            Assert.Equal(MeterAlarmRegion.Unknown, region(4));
+        }
+
+        [Fact]
+        public void PermissionsOfAnotherVersionReadTheBitsOfTheSameRight()
+        {
+            // Byte 0: bit 3 runs macros, bit 4 clears local alarms.
+            ArcPermissions permissions = new ArcPermissions(new byte[8]);
+            Assert.False(permissions.GetPermission(UserPermissions.MacroRun));
+            permissions.SetPermission(UserPermissions.RunMacros, true);
+            Assert.True(permissions.GetPermission(UserPermissions.MacroRun));
+            Assert.False(permissions.GetPermission(UserPermissions.AlarmHandle));
+            Assert.Equal(0x08, permissions.ByteValue[0]);
+
+            permissions.SetPermission(UserPermissions.ClearLocalAlarms, true);
+            Assert.True(permissions.GetPermission(UserPermissions.AlarmHandle));
+            Assert.True(permissions.GetPermission(UserPermissions.AlarmMute));
         }
 
         [Fact]
