@@ -129,7 +129,7 @@ namespace ValreVex.AutoPilot.CustomViews
 
 			switch (state)
 			{
-				case ValreVex.RemoteControls.ObjectModel.SiteConnectionState.Faulted:
+				// Faulted is another name for Connected, so its label would repeat this one.
 				case ValreVex.RemoteControls.ObjectModel.SiteConnectionState.Connected:
 					break;
 				default:

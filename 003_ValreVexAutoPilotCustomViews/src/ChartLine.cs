@@ -69,8 +69,8 @@ namespace ValreVex.AutoPilot.CustomViews
 		{
 			switch (SourceType)
 			{
-				case ChartSourceType.Virtual:
-				case ChartSourceType.VirtualChart:
+				case ChartSourceType.VirtualMeter:
+				case ChartSourceType.VirtualStatus:
 					{
 						m_myCache = ChartCache.Instance.GetLine(SourceType, VirtualChannel, duration);
 						break;
@@ -122,8 +122,8 @@ namespace ValreVex.AutoPilot.CustomViews
 							}
 							break;
 						}
-					case ChartSourceType.Virtual:
-					case ChartSourceType.VirtualChart:
+					case ChartSourceType.VirtualMeter:
+					case ChartSourceType.VirtualStatus:
 						{
 							m_myCache = new ChartCacheLine(SourceType, VirtualChannel, duration);
 							ChartCache.Instance.AddLine(m_myCache);

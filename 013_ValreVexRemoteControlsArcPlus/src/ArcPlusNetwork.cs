@@ -32,16 +32,6 @@ namespace ValreVex.RemoteControls.ArcPlus
             CachePath = path;
         }
 
-        /// <summary>
-        /// Determines whether to ignore new telemetry alarms.
-        /// </summary>
-        public bool IgnoreAlarms { get; set; }
-
-        /// <summary>
-        /// Determines whether to ignore new telemetry events.
-        /// </summary>
-        public bool IgnoreEvents { get; set; }
-
         /// <summary>Initializes a new instance of the <see cref="ArcPlusNetwork"/> class.</summary>
         /// <param name="networkName">
         /// The name of the network this will use for identification. This network name is relative to the INetworkCollection

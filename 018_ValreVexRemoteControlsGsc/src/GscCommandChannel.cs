@@ -127,8 +127,8 @@ namespace ValreVex.RemoteControls.Gsc
         {
             get
             {
-                // Any configured mode other than Pulse is treated as Toggle.
-                return (MyCommandConfiguration.Mode != Configuration.CommandMode.Momentary) ? CommandMode.Toggle : CommandMode.Momentary;
+                // Any configured mode other than Pulse is treated as Toggle (the latching mode).
+                return (MyCommandConfiguration.Mode != Configuration.CommandMode.Momentary) ? CommandMode.Latching : CommandMode.Momentary;
             }
         }
 

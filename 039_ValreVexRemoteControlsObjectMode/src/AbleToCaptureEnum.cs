@@ -8,6 +8,12 @@ namespace ValreVex.RemoteControls.ObjectModel
         /// <summary> Unit is capable of being captured but will require assistance during the firmware update process. </summary>
         AbleWithFirmwareUpdate,
         /// <summary> Unit is capable of being captured. </summary>
-		Able
+		Able,
+        /// <summary> Firmware new enough for captures, but the unit's capture setting is not valid for it. </summary>
+        NotSet,
+
+        // Names other versions use: no capture at all; firmware too old for captures.
+        NoCaptureAvailable = Unable,
+        FirmwareNotSupported = AbleWithFirmwareUpdate
 	}
 }

@@ -8,6 +8,20 @@ namespace ValreVex.RemoteControls.ObjectModel
         Incidental,
         Active,
         Inactive,
-        Initial
+        Initial,
+        // The ARC Plus alarm's own disposition, carried to and from the unit's alarm data.
+        Clear,
+
+        // Names other versions use for the dispositions above: a new alarm not yet cleared is
+        // active; the reports' names; the ARC Solo Redis names (an alarm with an inactive time,
+        // one without, and a channel alarm).
+        Unclear = Active,
+        ActiveIncident = Active,
+        Incident = Incidental,
+        ActiveIdle = Inactive,
+        AlarmInactive = Inactive,
+        Required = Inactive,
+        Reset = Active,
+        Client = Active
     }
 }

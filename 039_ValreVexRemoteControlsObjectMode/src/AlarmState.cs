@@ -19,6 +19,15 @@ namespace ValreVex.RemoteControls.ObjectModel
         /// <summary>
         /// Channel is in critical alarm state.
         /// </summary>
-        Critical = 1
+        Critical = 1,
+
+        /// <summary>
+        /// The ARC Plus capture's two-bit alarm states: none is normal; set, reset and invalid are
+        /// its own (the next free values).
+        /// </summary>
+        None = Normal,
+        Set = 2,
+        Reset = 3,
+        Invalid = 4
     }
 }

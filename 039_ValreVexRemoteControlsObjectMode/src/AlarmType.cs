@@ -33,6 +33,11 @@ namespace ValreVex.RemoteControls.ObjectModel
         Meter = 0x73,
         AnalogInputChannelAlarm = 0x74,
         BinaryInputChannelAlarm = 0x75,
-        Device = 0x76
+        Device = 0x76,
+        // The ARC Solo's alarm kinds that it keeps in Redis as numbers the sources don't give;
+        // numbered on in the same range.
+        Configuration = 0x77,
+        Data = 0x78,
+        Other = 0x79
     }
 }

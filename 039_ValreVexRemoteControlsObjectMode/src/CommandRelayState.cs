@@ -7,6 +7,14 @@ namespace ValreVex.RemoteControls.ObjectModel
     {
         Off,
         Raised,
-        Lowered
+        Lowered,
+        // A relay state the ARC Solo over Redis reports as neither on nor off.
+        Unknown,
+
+        // Names other versions use: the Gsc and ARC Solo relays raise and lower; an ARC Solo relay
+        // is on when raised (Raise sends true).
+        Raise = Raised,
+        Lower = Lowered,
+        On = Raised
     }
 }

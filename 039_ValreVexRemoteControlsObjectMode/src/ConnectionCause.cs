@@ -51,6 +51,17 @@ namespace ValreVex.RemoteControls.ObjectModel
         /// </summary>
         TcpOnly,
         // A connection made while searching for sites (the ARC-16 connector then skips opening its port).
-        UserSearch
+        UserSearch,
+        // Connections the ARC Solo code makes: to save a macro's Jet data, to open the link for a
+        // custom command only, and to authorize Arcadia.
+        StatusRead,
+        CustomCommand,
+        AuthorizeForArcadia,
+
+        // Names other versions use for causes above: the Gsc connector's authorization connection
+        // answers a call whose port is already open; the ARC Solo connector's configuration-only
+        // connection.
+        Authorization = AnsweredCall,
+        WriteConfig = DownloadConfiguration
 	}
 }

@@ -16,6 +16,16 @@ namespace ValreVex.RemoteControls.ObjectModel
 
         string NetworkName { get; set; }
 
+        /// <summary>
+        /// Determines whether to ignore new telemetry alarms (a connection then downloads no alarm list).
+        /// </summary>
+        bool IgnoreAlarms { get; }
+
+        /// <summary>
+        /// Determines whether to ignore new telemetry events (a connection then downloads no event list).
+        /// </summary>
+        bool IgnoreEvents { get; }
+
         ThreadSafeCollection<IRemoteControlSite> Sites { get; }
 
         IUnit GetUnit(string unitName);

@@ -57,6 +57,16 @@ namespace ValreVex.RemoteControls.ObjectModel
 		#region INetwork Members
 
 		/// <summary>
+		/// Determines whether to ignore new telemetry alarms.
+		/// </summary>
+		public bool IgnoreAlarms { get; set; }
+
+		/// <summary>
+		/// Determines whether to ignore new telemetry events.
+		/// </summary>
+		public bool IgnoreEvents { get; set; }
+
+		/// <summary>
 		/// Gets or sets the name of this network access point.
 		/// </summary>
 		public virtual string NetworkName  

@@ -12,6 +12,13 @@ namespace ValreVex.RemoteControls.ObjectModel
         Failed,
         AccessDenied,
         Canceled,
-        DownloadedAlarms
+        DownloadedAlarms,
+        // Outcomes the ARC Plus and ARC Solo sites handle apart from the others: a connection made
+        // only to read the site list, and a TCP-only connection.
+        ConnectionForSiteList,
+        TcpOnlyConnect,
+
+        // The Gsc connector's name for a login whose access level is too low.
+        InvalidSecurityLevel = AccessDenied
     };
 }

@@ -35,10 +35,10 @@ namespace ValreVex.AutoPilot.EmailAlerts
                     return EmailAlarmType.System;
                 case AlarmType.Status:
                     return EmailAlarmType.Status;
-                // Floating and level alarms share the Meter category, so one definition covers
-                // both.
-                case AlarmType.Floating:
-                case AlarmType.Level:
+                // Meter alarms (high and low limit; another version named them floating and
+                // level) share the Meter category, so one definition covers both.
+                case AlarmType.HighLimit:
+                case AlarmType.LowLimit:
                     return EmailAlarmType.Meter;
                 // Unlisted alarm types map to None, so they match only definitions whose type is
                 // None.

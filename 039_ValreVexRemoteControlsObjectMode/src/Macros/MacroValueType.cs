@@ -20,5 +20,9 @@ namespace ValreVex.RemoteControls.ObjectModel.Macros
 		Variable= 0x2,
 		Constant= 0x3,
 		Invalid	= 0xFF,
+
+		// Names the ARC Solo macros use for the first two.
+		MeterValue = Meter,
+		StatusState = Status,
 	}
 }
