@@ -4,6 +4,11 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol {
       /// Warning is 0 and Critical is 1.
       /// </summary>
       Warning, 
-      Critical
+      Critical,
+
+      // Names the macro compilers of another version give the two severities.
+      Alert = Warning,
+      Check = Warning,
+      Fault = Critical
    }
 }
