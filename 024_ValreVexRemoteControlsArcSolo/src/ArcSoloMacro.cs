@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using ValreVex.Core;
 using ValreVex.RemoteControls.ArcSolo.IO;
 using ValreVex.RemoteControls.ObjectModel;
+using ApplicationEvents = ValreVex.Core.ApplicationEvents;
 
 
 namespace ValreVex.RemoteControls.ArcSolo

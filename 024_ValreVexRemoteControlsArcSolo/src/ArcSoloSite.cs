@@ -5,6 +5,7 @@ using ValreVex.Core.IO;
 using System.Threading;
 using System.Net.Sockets;
 using ValreVex.RemoteControls.ArcSolo.IO;
+using ValreVex.AutoPilot.Framework.Polling;
 using System.Windows.Forms;
 
 namespace ValreVex.RemoteControls.ArcSolo

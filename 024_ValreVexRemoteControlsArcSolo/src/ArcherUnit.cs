@@ -15,6 +15,11 @@ namespace ValreVex.RemoteControls.ArcSolo
         /// </summary>
         public IList<BaseStationChannel> BaseStationChannels { get; private set; }
 
+        /// <summary>
+        /// For the network wizard, which creates the unit and then sets its site (as ArcSoloUnit).
+        /// </summary>
+        public ArcherUnit() : this(null) { }
+
         public ArcherUnit(ArcSoloSite mySite)
             : base(mySite)
         {

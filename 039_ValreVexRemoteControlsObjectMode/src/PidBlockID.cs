@@ -36,6 +36,19 @@ namespace ValreVex.RemoteControls.ObjectModel
 		SnmpAsManager = 0x1F,
 		Capture = 0x20,
 		Api = 0x21,
+		// ARC Solo's Redis blocks: ArcSoloRedisConnection puts the member's name into the key
+		// ("<serial>:AnalogChannelData:3"), so each needs its own name and value. The sources give
+		// no codes and none goes on a wire: numbered from 0xE0, apart from the device blocks.
+		Unit = 0xE0,
+		Options = 0xE1,
+		AnalogChannelConfig = 0xE2,
+		StatusChannelConfig = 0xE3,
+		CommandChannelConfig = 0xE4,
+		MacroConfig = 0xE5,
+		Alarms = 0xE6,
+		AnalogChannelData = 0xE7,
+		StatusChannelData = 0xE8,
+		CommandChannelData = 0xE9,
 		/// <summary>
 		/// System uses the high value 0xFD, apart from the other block IDs.
 		/// </summary>

@@ -1,4 +1,4 @@
-namespace ValreVex.RemoteControls.ArcSolo
+namespace ValreVex.RemoteControls.ArcSolo.Macros
 {
     /// <summary>
     /// Represents a type of physical input channel.
