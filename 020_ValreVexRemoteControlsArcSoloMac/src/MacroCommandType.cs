@@ -171,6 +171,10 @@ namespace ValreVex.RemoteControls.ArcSolo.Macros
         /// <summary>
         /// Emails a report of the events in the database for the current site.
         /// </summary>
-        EmailReport = 0x25
+        EmailReport = 0x25,
+
+        // The names the Jet designer's ARC Solo compiler (007) gives these same commands.
+        Goto = GotoLine,
+        Email = SendEmail
     }
 }

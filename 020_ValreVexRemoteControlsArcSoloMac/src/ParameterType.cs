@@ -189,6 +189,27 @@ namespace ValreVex.RemoteControls.ArcSolo.Macros
         /// <summary>
         /// The unique id of an email template database record.
         /// </summary>
-        EmailTemplate = 0x23
+        EmailTemplate = 0x23,
+
+        // The names the Jet designer's ARC Solo compiler (007) gives these same parameters.
+        Goto = GotoLine,
+        SiteId = Site,
+        RelationalOperator = Operator,
+        EqualityOperator = Operator,
+        MemoryIndex = Memory,
+        MacroNumber = MacroList,
+        AlarmSeverity = Severity,
+        Dialout = DialOut,
+        AcknowledgePriority = AlarmPriority,
+        EmailList = Email,
+        LotCount = Count,
+        DayType = DayOfWeek,
+        LimitType = Limit,
+        ChannelType = InputChannelType,
+        Channel = InputChannel,
+        MuteAtEnd = Mute,
+        WaitTime = Milliseconds,
+        ReportType = EmailTemplate,
+        Comparison = ValueComparison
     }
 }
