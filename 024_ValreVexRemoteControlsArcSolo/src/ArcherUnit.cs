@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Xml.XPath;
 using ValreVex.RemoteControls.ObjectModel;
 
@@ -13,7 +13,7 @@ namespace ValreVex.RemoteControls.ArcSolo
         /// <summary>
         /// The base stations of the unit, one for each pair of meter channels.
         /// </summary>
-        public IList<BaseStationChannel> BaseStationChannels { get; private set; }
+        public BaseStationChannelCollection BaseStationChannels { get; private set; }
 
         /// <summary>
         /// For the network wizard, which creates the unit and then sets its site (as ArcSoloUnit).
@@ -43,7 +43,7 @@ namespace ValreVex.RemoteControls.ArcSolo
                 CommandChannels.Add(new ArcSoloCommandChannel(this) { ChannelNumber = i });
             }
 
-            BaseStationChannels = new List<BaseStationChannel>();
+            BaseStationChannels = new BaseStationChannelCollection();
             for (int i = 0; i < ChannelCount / 2; i++)
             {
                 BaseStationChannels.Add(new BaseStationChannel(this) { ChannelNumber = i });
@@ -68,6 +68,17 @@ namespace ValreVex.RemoteControls.ArcSolo
             {
                 ((ArcSoloCommandChannel)CommandChannels[i]).UpdateCommand(commands[i]);
             }
+        }
+    }
+
+    /// <summary>
+    /// The base stations of an ARC Solo unit by channel number (custom views ask whether a number is there).
+    /// </summary>
+    public class BaseStationChannelCollection : KeyedCollection<int, BaseStationChannel>
+    {
+        protected override int GetKeyForItem(BaseStationChannel item)
+        {
+            return item.ChannelNumber;
         }
     }
 }
