@@ -18,6 +18,11 @@ namespace ValreVex.RemoteControls.Gsc.IO
         /// </summary>
         void SendPacket(Packet packet, bool isResend);
 
+        /// <summary>
+        /// When the last packet (standard or real-time) arrived.
+        /// </summary>
+        DateTime LastReceive { get; }
+
         event EventHandler<RealTimeUpdateEventArgs> RealTimeUpdate;
         event EventHandler<PacketEventArgs<Packet>> PacketReceived;
     }

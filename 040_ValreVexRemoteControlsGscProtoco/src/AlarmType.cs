@@ -8,5 +8,7 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
       System,
       Status,
       Meter,
+      // Part 018's name for the alarm that carries only its message.
+      UserAlarm = System,
    }
 }

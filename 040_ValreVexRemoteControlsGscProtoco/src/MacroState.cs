@@ -8,5 +8,7 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
       None,
       Started = 'C',
       Stopped = 'P',
+      // Part 018's name for a started macro.
+      Running = Started,
    }
 }

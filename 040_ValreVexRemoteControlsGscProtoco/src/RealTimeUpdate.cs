@@ -20,6 +20,8 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
         public IList<RealTimeMeterValue> MeterValues { get; private set; }
         public IList<StatusChannelValue> StatusValues { get; private set; }
 
+        private readonly byte[] m_buffer;
+
         public RealTimeUpdate(byte[] buffer)
         {
             if (buffer == null)
@@ -44,6 +46,7 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
                 throw new PacketException("Bad checksum");
             }
 
+            m_buffer = (byte[])buffer.Clone();
             UnitNumber = buffer[2];
             int firstChannel = buffer[3];
             int index = HeaderSize;
@@ -63,6 +66,14 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
                     StatusValues.Add((bits & (1 << bit)) != 0 ? StatusChannelValue.Low : StatusChannelValue.High);
                 }
             }
+        }
+
+        /// <summary>
+        /// The bytes as received (a copy), as the traffic monitor shows them.
+        /// </summary>
+        public byte[] GetBytes()
+        {
+            return (byte[])m_buffer.Clone();
         }
 
         public override string ToString()

@@ -7,5 +7,7 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
    {
       A,
       B,
+      // Side B is lower unless the user maps Raise to command B (Setting.GscCommandAisRaise).
+      Lower = B,
    }
 }

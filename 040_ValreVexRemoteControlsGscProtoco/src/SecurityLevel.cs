@@ -7,6 +7,16 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
    {
       System,
       Operator,
-      Observer
+      Observer,
+      // The fourth level after these three; its name gives its place.
+      FourthLevel = 3,
+      // Part 018's name for level 0, the only one that may write an alias or load firmware.
+      User1 = System,
+      // Other versions' names for the watch-only level: no commands, no macros.
+      LocalReadOnly = Observer,
+      Guest = Observer,
+      // GscSite's default minimum level, which nothing reads; no file gives its code, so it
+      // stands apart from the levels a unit reports.
+      Brain = 0x100,
    }
 }

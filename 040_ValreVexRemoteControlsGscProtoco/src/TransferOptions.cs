@@ -15,5 +15,9 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
       [Obsolete("This value is not supported on the GSC", true)]
       UseRle = 1,
       UseCrc = 2,
+      /// <summary>
+      /// Part 018's name: a block request asks for the CRC the same way.
+      /// </summary>
+      RequestCrc = UseCrc,
    }
 }

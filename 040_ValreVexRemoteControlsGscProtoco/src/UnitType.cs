@@ -13,5 +13,20 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
       AC8 = 0x20,
       VoiceInterface = 0x40,
       IO8 = 0x80,
+      // Part 018's name for the GX-128: the site's 128-channel server unit, which gets no
+      // navigator node of its own.
+      GSC128Server = GX128,
+      // Unit kinds part 018 names whose type code no file gives: kept apart from the wire's
+      // one-byte codes (0x100 and up), so no unit read from an alias takes them.
+      AlarmPanel = 0x100,
+      AnalogInput = 0x101,
+      AnalogModem = 0x102,
+      ComputerInterface = 0x103,
+      DigitalInput = 0x104,
+      DigitalModem = 0x105,
+      Hardware = 0x106,
+      IconProjectionUnit = 0x107,
+      Maintenance = 0x108,
+      Mic300 = 0x109,
    }
 }

@@ -5,6 +5,7 @@ using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Framework.Navigator;
 using ValreVex.AutoPilot.Properties;
 using ValreVex.RemoteControls.Gsc;
+using Protocol = ValreVex.RemoteControls.Gsc.Protocol;
 
 namespace ValreVex.AutoPilot.Navigator
 {
