@@ -78,6 +78,9 @@ namespace ValreVex.AutoPilot.Framework
                 slots.Add(new PollingSlot(factory, i));
             }
             PollManager = new PollManager(Networks, slots);
+            // Archer units push their values over UDP instead of being polled; the server takes
+            // them on a port of its own, which its subscriptions name to the units.
+            ArcherUdpServer = new ArcherUdpServer(new UdpClientAdapter(0));
         }
 
         /// <summary>Initializes the site manager to find site types in the assemblies reference in the collection of type.</summary>
@@ -143,6 +146,10 @@ namespace ValreVex.AutoPilot.Framework
         private static void LoadNewFormat()
         {
             ((IList<INetwork>)Networks).Clear();
+            lock (s_networkFiles)
+            {
+                s_networkFiles.Clear();
+            }
 
             var files = Directory.GetFiles(APPaths.UserFolders[AutoPilotUserFolder.Networks], "*.xml");
 
@@ -260,6 +267,85 @@ namespace ValreVex.AutoPilot.Framework
             return networkData;
         }
 
+        /// <summary>
+        /// The network files that Load read or Save wrote; Save deletes those whose network has
+        /// been removed or renamed since, so that Load does not bring it back.
+        /// </summary>
+        private static readonly HashSet<string> s_networkFiles = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>Saves the networks on a thread-pool thread, so callers return at once.</summary>
+        public static void BeginSave()
+        {
+            ThreadPool.QueueUserWorkItem(Save);
+        }
+
+        private static void Save(object unused)
+        {
+            Save();
+        }
+
+        /// <summary>
+        /// Writes every network that belongs in the network files to its own file in the networks
+        /// folder, the files Load reads. An attempt that fails (a file held by another process) is
+        /// retried up to MaxSaveRetries times, 100 ms apart.
+        /// </summary>
+        public static void Save()
+        {
+            int i;
+            for (i = 0; i < MaxSaveRetries; i++)
+            {
+                try
+                {
+                    Serialize(APPaths.UserFolders[AutoPilotUserFolder.Networks]);
+                }
+                catch (Exception)
+                {
+                    Thread.Sleep(100);
+                    continue;
+                }
+                break;
+            }
+            if (i >= MaxSaveRetries)
+            {
+                ApplicationLog.WriteEntry(System.Diagnostics.EventLogEntryType.Warning, "Unable to update the network files.");
+            }
+        }
+
+        /// <summary>
+        /// Network types marked not to be included (the SNMP devices, which keep their own file)
+        /// are skipped.
+        /// </summary>
+        private static void Serialize(string folder)
+        {
+            lock (s_serializationLock)
+            {
+                var saved = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+                using (Networks.CreateReaderLock())
+                {
+                    foreach (var network in Networks)
+                    {
+                        if (IncludeInNetworkFile(network.GetType()))
+                        {
+                            network.Save(folder);
+                            saved.Add(System.IO.Path.Combine(folder, network.NetworkName + ".xml"));
+                        }
+                    }
+                }
+                lock (s_networkFiles)
+                {
+                    foreach (var file in s_networkFiles)
+                    {
+                        if (!saved.Contains(file))
+                        {
+                            File.Delete(file);
+                        }
+                    }
+                    s_networkFiles.Clear();
+                    s_networkFiles.UnionWith(saved);
+                }
+            }
+        }
+
         private static INetwork CreateNetworkFromXml(string filename)
         {
             var networkData = OpenNetworkXmlFile(filename);
@@ -309,6 +395,10 @@ namespace ValreVex.AutoPilot.Framework
                     using (Networks.CreateWriterLock())
                     {
                         Networks.Add(network);
+                    }
+                    lock (s_networkFiles)
+                    {
+                        s_networkFiles.Add(filename);
                     }
                 }
             }

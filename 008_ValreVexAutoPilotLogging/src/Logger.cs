@@ -95,6 +95,11 @@ namespace ValreVex.AutoPilot.Logging
             if (EventLogger == null)
             {
                 EventLogger = new EventLogger();
+                // The push-to-talk readings that Archer units send are logged as they come.
+                if (SiteManager.ArcherUdpServer != null)
+                {
+                    SiteManager.ArcherUdpServer.NewPttData += (sender, e) => m_telemetryLogger.LogPttData(e.Unit, e.TimeStamp, e.BaseStationChannelNumber, e.FwdPowerValue, e.RefPowerValue, e.PttStatusValue);
+                }
             }
             m_stopping = false;
             Running = true;

@@ -11,6 +11,12 @@ namespace ValreVex.AutoPilot.Logging
     /// </summary>
     public class LoggingDatabaseCollection : ThreadSafeCollection<ILoggingDatabase>
     {
+        /// <summary>Raised after alarms, events and status changes have been written (the log viewer shows them).</summary>
+        public event EventHandler<LogTakenEventArgs> LogTaken;
+
+        /// <summary>Raised after telemetry has been written.</summary>
+        public event EventHandler<LogTakenEventArgs> TelemetryLogTaken;
+
         private IList<ILoggingDatabase> Snapshot()
         {
             using (CreateReaderLock())
@@ -25,6 +31,11 @@ namespace ValreVex.AutoPilot.Logging
             {
                 database.Log(item);
             }
+            var handler = LogTaken;
+            if (handler != null)
+            {
+                handler(this, new LogTakenEventArgs(new LogItemCollection { item }));
+            }
         }
 
         public void Log(LogItemCollection items)
@@ -32,6 +43,11 @@ namespace ValreVex.AutoPilot.Logging
             foreach (ILoggingDatabase database in Snapshot())
             {
                 database.Log(items);
+            }
+            var handler = LogTaken;
+            if (handler != null)
+            {
+                handler(this, new LogTakenEventArgs(items));
             }
         }
 
@@ -76,6 +92,11 @@ namespace ValreVex.AutoPilot.Logging
             foreach (ILoggingDatabase database in Snapshot())
             {
                 database.LogTelemetry(items);
+            }
+            var handler = TelemetryLogTaken;
+            if (handler != null)
+            {
+                handler(this, new LogTakenEventArgs(items));
             }
         }
 

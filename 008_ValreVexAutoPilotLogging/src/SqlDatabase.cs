@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using ValreVex.RemoteControls.ObjectModel;
@@ -81,6 +84,61 @@ namespace ValreVex.AutoPilot.Logging
                 commandText += " WHERE " + where;
             }
             return commandText + " ORDER BY UTCDateTime ASC";
+        }
+
+        /// <summary>
+        /// The names of the databases on the server (the Options dialog lists them); null with the
+        /// server's error message when the server can't be reached.
+        /// </summary>
+        public static IList<string> GetDatabaseNames(string serverName, bool useIntegratedSecurity, string userId, string password, out string errorMessage)
+        {
+            errorMessage = null;
+            SqlDatabase server = new SqlDatabase { ServerName = serverName, UseIntegratedSecurity = useIntegratedSecurity, UserId = userId, Password = password };
+            try
+            {
+                using (SqlConnection connection = new SqlConnection(server.ConnectionString))
+                {
+                    connection.Open();
+                    List<string> names = new List<string>();
+                    foreach (DataRow row in connection.GetSchema("Databases").Rows)
+                    {
+                        names.Add((string)row["database_name"]);
+                    }
+                    return names;
+                }
+            }
+            catch (Exception e)
+            {
+                errorMessage = e.Message;
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Creates a database of the given name on the server; false with the server's error
+        /// message when that fails.
+        /// </summary>
+        public static bool CreateDatabase(string databaseName, string serverName, bool useIntegratedSecurity, string userId, string password, out string errorMessage)
+        {
+            errorMessage = null;
+            SqlDatabase server = new SqlDatabase { ServerName = serverName, UseIntegratedSecurity = useIntegratedSecurity, UserId = userId, Password = password };
+            try
+            {
+                using (SqlConnection connection = new SqlConnection(server.ConnectionString))
+                using (SqlCommand command = new SqlCommand("DECLARE @sql NVARCHAR(300) = N'CREATE DATABASE ' + QUOTENAME(@name); EXEC (@sql);", connection))
+                {
+                    // A database name can't be a parameter of CREATE DATABASE, so the server quotes it.
+                    command.Parameters.AddWithValue("@name", databaseName);
+                    connection.Open();
+                    command.ExecuteNonQuery();
+                    return true;
+                }
+            }
+            catch (Exception e)
+            {
+                errorMessage = e.Message;
+                return false;
+            }
         }
 
         public override string ToString()

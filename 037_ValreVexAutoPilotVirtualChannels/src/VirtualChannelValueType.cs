@@ -10,6 +10,8 @@ namespace ValreVex.AutoPilot.VirtualChannels
 
         // Other names the code uses for the types above.
         Double = Meter,
-        StatusApp = Status
+        StatusApp = Status,
+        // The report wizard's name for a meter channel, whose values go to the telemetry tables.
+        Telemetry = Meter
     }
 }

@@ -9,6 +9,9 @@ namespace ValreVex.AutoPilot.Framework.Polling
 
         int Send ( byte[] data, int num );
 
+        /// <summary>Sends to the given endpoint; for a client that serves several remote hosts and so is not connected to one.</summary>
+        int Send ( byte[] data, int num, IPEndPoint endPoint );
+
         IAsyncResult BeginReceive ( AsyncCallback requestCallback, Object state );
 
         byte[] EndReceive ( IAsyncResult asyncResult, ref IPEndPoint remoteEP );

@@ -13,6 +13,12 @@ namespace ValreVex.AutoPilot.Framework.Polling
             _client = new UdpClient();
         }
 
+        /// <summary>Bound to the local port (0: any free port), so it can receive before it sends.</summary>
+        public UdpClientAdapter(int localPort)
+        {
+            _client = new UdpClient(localPort);
+        }
+
         #region IUdpClient Members
 
         /// <summary>
@@ -27,6 +33,11 @@ namespace ValreVex.AutoPilot.Framework.Polling
         public int Send ( byte[] data, int num )
         {
             return _client.Send ( data, num );
+        }
+
+        public int Send ( byte[] data, int num, IPEndPoint endPoint )
+        {
+            return _client.Send ( data, num, endPoint );
         }
 
         public IAsyncResult BeginReceive ( AsyncCallback requestCallback, Object state )
