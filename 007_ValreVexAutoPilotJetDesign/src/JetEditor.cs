@@ -284,7 +284,8 @@ namespace ValreVex.AutoPilot.Jet.Design
         }
 
         /// <summary>
-        /// The ArcPlus and native paths require a Core, Comms or Jet license. The ArcSolo branch
+        /// The ArcPlus and native paths require a site, demo or Jet license (the licences that start
+        /// the Jet engine; this designer's version named the first two Core and Comms). The ArcSolo branch
         /// saves without checking one. Without a license the user only sees a message and the
         /// method returns false.
         /// </summary>
@@ -298,8 +299,8 @@ namespace ValreVex.AutoPilot.Jet.Design
                 case FlowchartTargetSystem.ArcPlus:
                 case FlowchartTargetSystem.ArcPlusLib:
                 {
-                    if (AutoPilotLicenseManager.Instance.ValidLicenseExists(AutoPilotLicenseType.Core)
-                            || AutoPilotLicenseManager.Instance.ValidLicenseExists(AutoPilotLicenseType.Comms)
+                    if (AutoPilotLicenseManager.Instance.ValidLicenseExists(AutoPilotLicenseType.SiteLicense)
+                            || AutoPilotLicenseManager.Instance.ValidLicenseExists(AutoPilotLicenseType.Demo)
                             || AutoPilotLicenseManager.Instance.ValidLicenseExists(AutoPilotLicenseType.Jet))
                     {
                         success = SaveArcPlus(forcePrompt, out diagnostics);
@@ -317,8 +318,8 @@ namespace ValreVex.AutoPilot.Jet.Design
                 }
                 default:
                 {
-                    if (AutoPilotLicenseManager.Instance.ValidLicenseExists(AutoPilotLicenseType.Core)
-                        || AutoPilotLicenseManager.Instance.ValidLicenseExists(AutoPilotLicenseType.Comms)
+                    if (AutoPilotLicenseManager.Instance.ValidLicenseExists(AutoPilotLicenseType.SiteLicense)
+                        || AutoPilotLicenseManager.Instance.ValidLicenseExists(AutoPilotLicenseType.Demo)
                         || AutoPilotLicenseManager.Instance.ValidLicenseExists(AutoPilotLicenseType.Jet))
                     {
                         // OptionsChanged is cleared only on success, so a cancelled or failed save

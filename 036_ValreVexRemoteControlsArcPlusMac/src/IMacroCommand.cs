@@ -50,7 +50,14 @@ namespace ValreVex.RemoteControls.ArcPlus.Macros
 		ResetTimer = 40,
 		IfMonth = 41,
 		IfDayOfMonth = 42,
-        SetSiteLimits = 43
+        SetSiteLimits = 43,
+
+		// Other names the Jet designer's compiler uses for the commands above.
+		CallReturn = End,
+		Goto = GotoLine,
+		MemoryIncrement = Increment,
+		MemoryDecrement = Decrement,
+		Email = SendEmail
 	}
 
 	/// <summary>
@@ -97,7 +104,28 @@ namespace ValreVex.RemoteControls.ArcPlus.Macros
 		EmailTemplate,
 		TimerChannel,
 		Month,
-		DayOfMonth
+		DayOfMonth,
+
+		// Other names the Jet designer's compiler uses for the parameters above.
+		Goto = GotoLine,
+		Switch = OffOn,
+		Macro = MacroList,
+		EmailList = Email,
+		Dialout = DialOut,
+		Priority = AlarmPriority,
+		AlarmImpulseCount = Count,
+		CalendarTime = Calendar,
+		Day = DayOfWeek,
+		SetLimitRawValue = LimitValue,
+		ChannelNumber = InputChannel,
+		Phrase = EsiPhrase,
+		Duration = Milliseconds,
+		Template = EmailTemplate,
+		SetTargetValue = LeftSideTypedValue,
+		SetSourceValue = RightSideTypedValue,
+		IfComparison = ValueComparison,
+		CalendarMonth = Month,
+		CalendarDayOfMonth = DayOfMonth
 	}
 
 	public enum InputChannelType : int
@@ -108,7 +136,15 @@ namespace ValreVex.RemoteControls.ArcPlus.Macros
 		/// </summary>
 		Invalid = 0,
 		Status = 1,
-		Meter = 2
+		Meter = 2,
+
+		// Other names the Jet designer's compilers use: a status input is a metallic (contact)
+		// or sense input, a meter input an ambient or measure input; Off is the unset type.
+		Off = Invalid,
+		Metallic = Status,
+		Sense = Status,
+		Ambient = Meter,
+		Measure = Meter
 	}
 
 	/// <summary>

@@ -27,7 +27,8 @@ namespace ValreVex.AutoPilot.Dialogs
             Add("Scheduled", flowchart.IsScheduled ? "Yes" : "No");
             if (flowchart.Schedule != null)
             {
-                Add("Schedule", flowchart.Schedule.Schedule.ToString());
+                // The schedule describes itself ("Every 2 hour(s)", "At startup"); its type has other names.
+                Add("Schedule", flowchart.Schedule.ToString());
                 Add("Interval", flowchart.Schedule.Interval.ToString());
                 Add("Last run", flowchart.Schedule.LastRun == DateTime.MinValue ? "Never" : flowchart.Schedule.LastRun.ToString("G"));
             }

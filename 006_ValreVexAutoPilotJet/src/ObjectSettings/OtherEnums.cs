@@ -15,7 +15,14 @@ namespace ValreVex.AutoPilot.Jet.ObjectSettings
 		ArcPlus = ArcPlusVersion2 | ArcPlusVersion3,
 		Gsc = 0x8,
 		ArcSolo = 0x10,
-		All = JetNative | ArcPlusVersion2 | ArcPlusVersion3 | Gsc | ArcSolo
+		All = JetNative | ArcPlusVersion2 | ArcPlusVersion3 | Gsc | ArcSolo,
+
+		// Other names the Jet designer (007) uses: a monitor flowchart runs in AutoPilot's Jet
+		// engine watching the unit, a controller flowchart runs on the unit as a macro.
+		ArcPlusMonitor = JetNative,
+		ArcSoloMonitor = JetNative,
+		ArcPlusController = ArcPlus,
+		ArcSoloController = ArcSolo
 	}
 
 	/// <summary>
@@ -206,7 +213,12 @@ namespace ValreVex.AutoPilot.Jet.ObjectSettings
 	public enum AlarmSeverity
 	{
 		Warning,
-		Critical
+		Critical,
+
+		// Other names the Jet designer's compilers use for the two severities.
+		Alert = Warning,
+		Check = Warning,
+		Fault = Critical
 	}
 
 	public enum MeterLimit
@@ -222,6 +234,9 @@ namespace ValreVex.AutoPilot.Jet.ObjectSettings
         Normal,
         Minimized,
         Maximized,
-        AutoPilotView
+        AutoPilotView,
+
+        // The name 001's MainForm uses: the view shown in AutoPilot's main window.
+        MainWindow = AutoPilotView
     }
 }

@@ -8,6 +8,11 @@ using ValreVex.RemoteControls.ArcPlus.Protocol;
 using ValreVex.RemoteControls.ObjectModel;
 using ValreVex.RemoteControls.ObjectModel.Macros;
 using InputChannelType = ValreVex.RemoteControls.ArcPlus.Macros.InputChannelType;
+// The flowchart's own settings, not the unit's or the object model's of the same names.
+using AlarmSeverity = ValreVex.AutoPilot.Jet.ObjectSettings.AlarmSeverity;
+using EmailSettings = ValreVex.AutoPilot.Jet.ObjectSettings.EmailSettings;
+// The macro schedule dialog stands in the ARC Solo macros part; ARC Plus macros take the same schedule.
+using MacroScheduleDialog = ValreVex.RemoteControls.ArcSolo.Macros.MacroScheduleDialog;
 
 namespace ValreVex.AutoPilot.Jet.Design.ArcPlus
 {
@@ -863,10 +868,12 @@ namespace ValreVex.AutoPilot.Jet.Design.ArcPlus
 
             switch (channelType)
             {
-                case global::ValreVex.AutoPilot.Jet.ObjectSettings.InputChannelType.Metallic:
+                // The flowchart's channel types are named Status and Meter (a settings label
+                // shows the name, so they take no other names).
+                case global::ValreVex.AutoPilot.Jet.ObjectSettings.InputChannelType.Status:
                     value = InputChannelType.Metallic;
                     break;
-                case global::ValreVex.AutoPilot.Jet.ObjectSettings.InputChannelType.Ambient:
+                case global::ValreVex.AutoPilot.Jet.ObjectSettings.InputChannelType.Meter:
                     value = InputChannelType.Ambient;
                     break;
             }

@@ -702,10 +702,12 @@ namespace ValreVex.AutoPilot.Jet.Design.ArcSolo
             RemoteControls.ArcPlus.Macros.InputChannelType type = RemoteControls.ArcPlus.Macros.InputChannelType.Off;
             switch (channelType)
             {
-                case ValreVex.AutoPilot.Jet.ObjectSettings.InputChannelType.Measure:
+                // The flowchart's channel types are named Meter and Status (a settings label
+                // shows the name, so they take no other names).
+                case ValreVex.AutoPilot.Jet.ObjectSettings.InputChannelType.Meter:
                     type = RemoteControls.ArcPlus.Macros.InputChannelType.Measure;
                     break;
-                case ValreVex.AutoPilot.Jet.ObjectSettings.InputChannelType.Sense:
+                case ValreVex.AutoPilot.Jet.ObjectSettings.InputChannelType.Status:
                     type = RemoteControls.ArcPlus.Macros.InputChannelType.Sense;
                     break;
             }
@@ -806,7 +808,7 @@ namespace ValreVex.AutoPilot.Jet.Design.ArcSolo
             int alarmMessageIndex = -1;
             bool messageFound = false;
             int emptyIndex = -1;
-            for (int i = 0; i < TargetMacro.MyUnit.AlarmUserMessages.Length; i++)
+            for (int i = 0; i < TargetMacro.MyUnit.AlarmUserMessages.Count; i++)
             {
                 string m = TargetMacro.MyUnit.AlarmUserMessages[i];
                 if (string.Equals(m, message, StringComparison.CurrentCultureIgnoreCase))

@@ -17,7 +17,8 @@ namespace ValreVex.AutoPilot.Jet.Design.PropertyEditors {
    this.cboEditor.Items.Clear();
    T current = this.GetValue<T>();
    ValueListItem item = null;
-   foreach (T enumValue in Enum.GetValues(typeof(T))) {
+   // An enum that holds another name for a value lists that value once.
+   foreach (T enumValue in System.Linq.Enumerable.Distinct(System.Linq.Enumerable.Cast<T>(Enum.GetValues(typeof(T))))) {
     // The enum value itself is the item's data, so ValueChanged can cast DataValue straight back
     // to T.
     ValueListItem vi = new ValueListItem(enumValue, this.GetValueString(enumValue));
@@ -28,6 +29,11 @@ namespace ValreVex.AutoPilot.Jet.Design.PropertyEditors {
    this.cboEditor.SelectedItem = item;
   }
   protected virtual string GetValueString(T value) {
+   // A value with other names shows the name declared first.
+   foreach (System.Reflection.FieldInfo field in typeof(T).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static)) {
+    if (field.GetValue(null).Equals(value))
+     return field.Name;
+   }
    return value.ToString();
   }
   private void cboEditor_ValueChanged(object sender, EventArgs e) {

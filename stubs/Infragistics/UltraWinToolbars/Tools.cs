@@ -398,12 +398,18 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 	}
 
-	/// <summary>The tools of a manager, toolbar or popup menu, found by key or position.</summary>
-	public class ToolsCollection : IEnumerable<ToolBase>, IEnumerable
+	/// <summary>The tools of a manager, toolbar or popup menu (the base callers may name).</summary>
+	public class ToolsCollection : ToolsCollectionBase
+	{
+		internal ToolsCollection(object owner) : base(owner) { }
+	}
+
+	/// <summary>Tools found by key or position.</summary>
+	public abstract class ToolsCollectionBase : IEnumerable<ToolBase>, IEnumerable
 	{
 		private readonly List<ToolBase> m_tools = new List<ToolBase>();
 		private readonly object m_owner;
-		internal ToolsCollection(object owner) { m_owner = owner; }
+		internal ToolsCollectionBase(object owner) { m_owner = owner; }
 
 		public int Count { get { return m_tools.Count; } }
 		public ToolBase this[int index] { get { return m_tools[index]; } }
