@@ -11,6 +11,10 @@ namespace ValreVex.AutoPilot.CustomViews
         /// A reply came back, but later than allowed.
         /// </summary>
         ResponseTooLong,
-        MissingResponse
+        MissingResponse,
+        // The names 001's navigator (SnmpUnitNode) reads for the same states.
+        Online = On,
+        Late = ResponseTooLong,
+        MissedResponse = MissingResponse
     }
 }

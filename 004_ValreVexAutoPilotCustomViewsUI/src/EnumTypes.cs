@@ -100,7 +100,9 @@ namespace ValreVex.AutoPilot.CustomViews.UI
     {
         Triangle,
         Needle,
-        Line
+        Line,
+        // The name 042's GSC default view gives the needle: a shaft ending in a pointed head.
+        Arrow = Needle
     }
 
     /// <summary>

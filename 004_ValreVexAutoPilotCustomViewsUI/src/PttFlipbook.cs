@@ -39,15 +39,15 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 			ShowRefPower = true;
 			ShowVswr = true;
 			PttHeight = 12;
-			ChartAreaBackColor = Color.White;
-			ChartBorderColor = Color.Black;
+			ChartAreaBackColor = GetDefaultChartAreaBackColor();
+			ChartBorderColor = GetDefaultChartBorderColor();
 			LegendBackColor = Color.White;
 			LegendForeColor = Color.Black;
 			LegendBorderColor = Color.Black;
 			ShowLegend = true;
-			ShowLegendBorder = true;
-			ShowSlider = true;
-			ShowButtons = true;
+			ShowLegendBorder = GetDefaultShowLegendBorder();
+			ShowSlider = GetDefaultShowSlider();
+			ShowButtons = GetDefaultShowButtons();
 			MinimumFwdPowerForVswr = 1F;
 			PowerAxis = new ChartYPowerAxis();
 			VswrAxis = new ChartYVswrAxis();
@@ -85,6 +85,31 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 		}
 
 		#region Properties
+
+		public virtual Color GetDefaultChartAreaBackColor()
+		{
+			return Color.White;
+		}
+
+		public virtual Color GetDefaultChartBorderColor()
+		{
+			return Color.Black;
+		}
+
+		public virtual bool GetDefaultShowLegendBorder()
+		{
+			return true;
+		}
+
+		public virtual bool GetDefaultShowSlider()
+		{
+			return true;
+		}
+
+		public virtual bool GetDefaultShowButtons()
+		{
+			return true;
+		}
 
 		[Category("Appearance"), Description("Title shown above the chart.")]
 		public string Title { get; set; }

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using ValreVex.AutoPilot.CustomViews;
 using ValreVex.Core;
 using ValreVex.Core.UI.Design;
+using ApplicationEvents = ValreVex.Core.ApplicationEvents;
 
 namespace ValreVex.AutoPilot.CustomViews.UI
 {

@@ -16,6 +16,10 @@ namespace ValreVex.AutoPilot.Logging
     /// <summary>
     /// Use an entire logging database.
     /// </summary>
-    SQL
+    SQL,
+    /// <summary>
+    /// The name a new report (038 Report) gives the current logs.
+    /// </summary>
+    ActiveDatabase = Live
   }
 }

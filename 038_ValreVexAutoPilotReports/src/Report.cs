@@ -190,7 +190,7 @@ namespace ValreVex.AutoPilot.Reports
         public IList<ISection> GetSections()
         {
             List<ISection> sections = new List<ISection>();
-            using (var dataSource = new DisposableSqliteDatabase(DatabaseSelect, DatabaseArchivePath))
+            using (var dataSource = new DisposableSqliteDatabase(DatabaseSelect, DatabaseArchivePath, ValreVex.AutoPilot.Properties.Settings.Default.SqlServerAddress, ValreVex.AutoPilot.Properties.Settings.Default.SqlServerDatabase))
             using (var connection = dataSource.Database.CreateConnection())
             {
                 // One section per MaxColumnsPerPage telemetry channels, rounded up. Example: 20
@@ -890,6 +890,10 @@ namespace ValreVex.AutoPilot.Reports
                 {
                     DateTime previousRow = DateTime.MinValue;
                     TelemetryRow row = null;
+                    // Samples summarize by count: one printed row for every MaxTelemetryRowsValue
+                    // one-second samples.
+                    bool bySamples = this.SummarizeTelemetryRows && this.MaxTelemetryRowsUnits == ReportTimeUnits.Samples;
+                    int samples = 0;
 
                     // Reaching the LIMIT means later readings may have been cut off. Callers use
                     // this flag to shrink the date range of the other queries.
@@ -918,15 +922,18 @@ namespace ValreVex.AutoPilot.Reports
                         // came before.
                         if (currentRow >= previousRow || row == null)
                         {
-                            row = new TelemetryRow(this, dataRow, channels, decimalPlaces);
-                            if (this.SummarizeTelemetryRows)
-                                row.Timestamp = currentRow;
-                            rows.Add(row);
+                            if (row == null || !bySamples || ++samples % Math.Max(1, this.MaxTelemetryRowsValue) == 0)
+                            {
+                                row = new TelemetryRow(this, dataRow, channels, decimalPlaces);
+                                if (this.SummarizeTelemetryRows)
+                                    row.Timestamp = currentRow;
+                                rows.Add(row);
+                            }
 
                             // With summarizing, the window runs from the rounded time for
                             // MaxTelemetryRowsValue units. Example: 5 and Minute turn a 10:03:40
                             // reading into a row at 10:03 that covers readings before 10:08.
-                            if (this.SummarizeTelemetryRows)
+                            if (this.SummarizeTelemetryRows && !bySamples)
                                 previousRow = Report.CalculateNextDateTime(currentRow, this.MaxTelemetryRowsUnits, this.MaxTelemetryRowsValue);
                             else
                                 previousRow = currentRow.AddSeconds(1);

@@ -9,6 +9,10 @@ namespace ValreVex.AutoPilot.Reports
         Range,
         RecentPeriod,
         PriorPeriod,
-        UnitToDate
+        UnitToDate,
+        // The names 001's report wizard gives the same filters.
+        FixedDates = Range,
+        RecentData = RecentPeriod,
+        ToDate = UnitToDate
     }
 }

@@ -8,6 +8,11 @@ namespace ValreVex.AutoPilot.Reports
         ReportHeader,
         PageHeader,
         PageFooter,
-        ReportFooter
+        ReportFooter,
+        // The names 001's report wizard lists for the same places.
+        TopOfReport = ReportHeader,
+        TopOfEachPage = PageHeader,
+        BottomOfEachPage = PageFooter,
+        BottomOfReport = ReportFooter
     }
 }

@@ -10,6 +10,18 @@ namespace ValreVex.AutoPilot.Reports
 		Day,
 		Week,
         Month,
-		Year
+		Year,
+		/// <summary>
+		/// A count of readings rather than a span of time: 001's report wizard sets it for the
+		/// telemetry summary, where one printed row takes that many readings.
+		/// </summary>
+		Samples,
+		// The plural names 001's report wizard lists for the units above.
+		Minutes = Minute,
+		Hours = Hour,
+		Days = Day,
+		Weeks = Week,
+		Months = Month,
+		Years = Year
 	}
 }

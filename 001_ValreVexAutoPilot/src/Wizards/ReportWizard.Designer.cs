@@ -95,6 +95,7 @@ namespace ValreVex.AutoPilot.Wizards {
         private ValreVex.AutoPilot.Controls.FontSettingsEditor ctrlRowFont;
         // Schedule
         private ValreVex.AutoPilot.Controls.ReportScheduler reportScheduler1;
+        private System.Windows.Forms.CheckBox chkPreviewReport;
 
         /// <summary>Puts a control on a page at a place and width (the pages are laid out by hand).</summary>
         private static T Place<T>(System.Windows.Forms.Control parent, T control, int x, int y, int width, string text) where T : System.Windows.Forms.Control {
@@ -295,6 +296,7 @@ namespace ValreVex.AutoPilot.Wizards {
             this.wpgSchedule = NewPage("Schedule", "Print or e-mail the report on its own.");
             this.wpgSchedule.IsFinishPage = true;
             this.reportScheduler1 = Place(wpgSchedule, new ValreVex.AutoPilot.Controls.ReportScheduler(), 20, 75, 0, null);
+            this.chkPreviewReport = Place(wpgSchedule, new System.Windows.Forms.CheckBox(), 20, 332, 0, "Preview the report when done");
             //
             // wizReport
             //

@@ -84,6 +84,20 @@ namespace ValreVex.AutoPilot.Wizards {
             Text = "Report Wizard - " + Path.GetFileNameWithoutExtension(fileName);
         }
 
+        /// <summary>
+        /// The file the report is saved to on Finish.
+        /// </summary>
+        public string SaveFileName {
+            get { return m_fileName; }
+        }
+
+        /// <summary>
+        /// Whether the user asked to preview the report once it is saved.
+        /// </summary>
+        public bool PreviewReport {
+            get { return chkPreviewReport.Checked; }
+        }
+
         private static CheckBox[] AddTypeChecks(FlowLayoutPanel panel, Type type) {
             var checks = new List<CheckBox>();
             foreach (string name in Enum.GetNames(type)) {

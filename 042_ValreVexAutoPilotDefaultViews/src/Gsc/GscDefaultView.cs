@@ -9,6 +9,8 @@ namespace ValreVex.AutoPilot.DefaultViews.Gsc
     using System.Collections.Generic;
     using System.Drawing;
     using System.Windows.Forms;
+    // The default views' settings, not the GSC library's own Settings of the same name.
+    using Settings = ValreVex.AutoPilot.DefaultViews.Settings;
 
     /// <summary>
     /// GscView is used to display the channels on a GSC remote control. It supplies LinearMeters for the meter channels on
