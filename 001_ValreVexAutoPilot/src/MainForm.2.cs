@@ -34,6 +34,7 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinToolbars;
 using Microsoft.VisualBasic.Logging;
+using Settings = ValreVex.AutoPilot.Properties.Settings;
 
 namespace ValreVex.AutoPilot
 {
@@ -101,7 +102,7 @@ namespace ValreVex.AutoPilot
 
         #region ExceptionHandling
 
-        private void TestUnhandledException()
+        internal void TestUnhandledException()
         {
             HandleUnhandledException(new ExternalException("A generic error occurred in GDI+."));
         }

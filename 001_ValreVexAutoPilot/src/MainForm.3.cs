@@ -36,6 +36,7 @@ using ValreVex.AutoPilot.VirtualChannels;
 using ValreVex.AutoPilot.Charts;
 using System.Linq;
 using Resources = ValreVex.AutoPilot.Properties.Resources;
+using Settings = ValreVex.AutoPilot.Properties.Settings;
 
 namespace ValreVex.AutoPilot
 {

@@ -36,6 +36,7 @@ using ValreVex.RemoteControls.Snmp;
 using ValreVex.RemoteControls.ObjectModel;
 
 using ArcSite = ValreVex.RemoteControls.ArcPlus.ArcSite;
+using Settings = ValreVex.AutoPilot.Properties.Settings;
 
 using Infragistics.Win;
 using Infragistics.Win.Misc;

@@ -5,6 +5,7 @@ using ValreVex.AutoPilot.Framework.Navigator;
 using ValreVex.AutoPilot.DefaultViews;
 using ValreVex.AutoPilot.Properties;
 using ValreVex.RemoteControls.ObjectModel;
+using Settings = ValreVex.AutoPilot.Properties.Settings;
 
 namespace ValreVex.AutoPilot.Navigator
 {

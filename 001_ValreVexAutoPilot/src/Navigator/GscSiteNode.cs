@@ -11,6 +11,7 @@ using ValreVex.RemoteControls.ObjectModel;
 using ValreVex.AutoPilot.Dialogs;
 using ValreVex.AutoPilot.Properties;
 using System.IO;
+using Settings = ValreVex.AutoPilot.Properties.Settings;
 
 namespace ValreVex.AutoPilot.Navigator
 {

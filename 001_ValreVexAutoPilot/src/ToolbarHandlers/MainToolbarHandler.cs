@@ -11,9 +11,12 @@ using ValreVex.AutoPilot.Framework.Navigator;
 using ValreVex.AutoPilot.Jet.Design;
 using ValreVex.AutoPilot.Logging;
 using ValreVex.AutoPilot.Navigator;
+using ValreVex.AutoPilot.Reports;
 using ValreVex.AutoPilot.Wizards;
 using ValreVex.Core.ApplicationEvents;
+using ValreVex.Core.UI.Design;
 using ValreVex.Core.UI.Toolbars;
+using ValreVex.RemoteControls.Arc16;
 using ValreVex.RemoteControls.ArcSolo;
 using ValreVex.RemoteControls.Gsc;
 using ValreVex.RemoteControls.ObjectModel;
@@ -133,7 +136,7 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
             var logging = node as INodeSupportsLogging;
             SetEnabled("ConfigureLogging", logging != null && logging.CanConfigureLogging);
             SetEnabled("LogNow", SelectedData is ILoggableUnit);
-            SetEnabled("TakeCapture", SelectedData is ILoggableUnit);
+            SetEnabled("TakeCapture", SelectedData is ICaptureable);
             bool displayable = node is IDisplayableNode;
             SetEnabled("OpenDefaultView", displayable);
             SetEnabled("OpenDefaultViewNewWindow", displayable);
@@ -190,6 +193,17 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
         {
             if (Locked()) return;
             using (var wizard = new ArcPlusNetworkWizard())
+            {
+                wizard.ShowDialog(MyForm);
+            }
+        }
+
+        [ToolBarHandler("NewArc16Network")]
+        [ToolBarHandler("ContextNewArc16Network")]
+        public void NewArc16Network(object sender, ToolClickEventArgs e)
+        {
+            if (Locked()) return;
+            using (var wizard = new Arc16NetworkWizard())
             {
                 wizard.ShowDialog(MyForm);
             }
@@ -253,6 +267,23 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
             if (Locked()) return;
             var form = new EditorForm(new CustomViewReportPrinter(), MyForm, CategorizedToolboxItemAttribute.AllowedProduct.All);
             form.Show();
+        }
+
+        [ToolBarHandler("NewCustomView")]
+        [ToolBarHandler("ContextNewView")]
+        public void NewCustomView(object sender, ToolClickEventArgs e)
+        {
+            if (Locked()) return;
+            var form = new EditorForm(new CustomViewReportPrinter(), MyForm, CategorizedToolboxItemAttribute.AllowedProduct.All);
+            form.Show();
+            form.NewFromTemplate();
+        }
+
+        [ToolBarHandler("NewVirtualChannel")]
+        public void NewVirtualChannel(object sender, ToolClickEventArgs e)
+        {
+            if (Locked()) return;
+            new VirtualChannelEditor().Show();
         }
 
         [ToolBarHandler("OpenDefaultView")]
@@ -383,6 +414,19 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
             if (network != null) MyForm.ShowEditNetworkWizard(network);
         }
 
+        [ToolBarHandler("EditArc16Network")]
+        [ToolBarHandler("ContextEditArc16")]
+        public void EditArc16Network(object sender, ToolClickEventArgs e)
+        {
+            if (Locked()) return;
+            var network = SelectedNetwork as Arc16Network;
+            if (network == null) return;
+            using (var wizard = new Arc16NetworkWizard(network))
+            {
+                wizard.ShowDialog(MyForm);
+            }
+        }
+
         [ToolBarHandler("EditGscSite")]
         [ToolBarHandler("ContextEditGscSite")]
         public void EditGscSite(object sender, ToolClickEventArgs e)
@@ -438,6 +482,7 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
 
         [ToolBarHandler("EditReport")]
         [ToolBarHandler("ContextEditReport")]
+        [ToolBarHandler("ScheduleReport")]
         public void EditReport(object sender, ToolClickEventArgs e)
         {
             if (Locked()) return;
@@ -637,11 +682,37 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
             if (node != null) node.ConfigurePolling();
         }
 
+        [ToolBarHandler("SyncConfiguration")]
+        public void SyncConfiguration(object sender, ToolClickEventArgs e)
+        {
+            object data = SelectedData;
+            var site = data as ValreVex.RemoteControls.ArcPlus.ArcSite ?? (data is IUnit ? ((IUnit)data).MySite as ValreVex.RemoteControls.ArcPlus.ArcSite : null);
+            if (site != null) site.ConfigurationSynchronizer.ResyncConfiguration();
+        }
+
         [ToolBarHandler("LogNow")]
         public void LogNow(object sender, ToolClickEventArgs e)
         {
             var unit = SelectedData as ILoggableUnit;
             if (unit != null) new QuickLog().TakeQuickLog(unit);
+        }
+
+        [ToolBarHandler("ConfigureLogging")]
+        public void ConfigureLogging(object sender, ToolClickEventArgs e)
+        {
+            var node = Selected<INodeSupportsLogging>();
+            if (node == null || !node.CanConfigureLogging) return;
+            using (var dialog = new EditLoggingDialog(node.GetTarget()))
+            {
+                dialog.ShowDialog(MyForm);
+            }
+        }
+
+        [ToolBarHandler("TakeCapture")]
+        public void TakeCapture(object sender, ToolClickEventArgs e)
+        {
+            var unit = SelectedData as ICaptureable;
+            if (unit != null) unit.TakeCapture();
         }
 
         #endregion
@@ -679,6 +750,15 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
             Properties.Settings.Default.LoggingEnabled = tool.Checked;
         }
 
+        [ToolBarHandler("Archive")]
+        public void Archive(object sender, ToolClickEventArgs e)
+        {
+            using (var dialog = new ArchiveDialog())
+            {
+                dialog.ShowDialog(MyForm);
+            }
+        }
+
         [ToolBarHandler("ToolsJet")]
         [ToolBarHandler("NewFlowchart")]
         public void NewFlowchart(object sender, ToolClickEventArgs e)
@@ -687,6 +767,18 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
         }
 
         #endregion
+
+        [ToolBarHandler("JetDiagnostics")]
+        public void JetDiagnostics(object sender, ToolClickEventArgs e)
+        {
+            new JetPerformanceDialog().Show(MyForm);
+        }
+
+        [ToolBarHandler("GDI+ Exception")]
+        public void GdiException(object sender, ToolClickEventArgs e)
+        {
+            MyForm.TestUnhandledException();
+        }
 
         #region Help
 
@@ -700,6 +792,24 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
         public void HelpSearch(object sender, ToolClickEventArgs e)
         {
             Help.ShowHelp(MyForm, APPaths.SystemFiles[AutoPilotSystemFile.HelpFile], HelpNavigator.Find, "");
+        }
+
+        [ToolBarHandler("HelpAbout")]
+        public void HelpAbout(object sender, ToolClickEventArgs e)
+        {
+            using (var dialog = new AboutDialog())
+            {
+                dialog.ShowDialog(MyForm);
+            }
+        }
+
+        [ToolBarHandler("HelpLicensing")]
+        public void HelpLicensing(object sender, ToolClickEventArgs e)
+        {
+            using (var dialog = new LicensingDialog())
+            {
+                dialog.ShowDialog(MyForm);
+            }
         }
 
         #endregion

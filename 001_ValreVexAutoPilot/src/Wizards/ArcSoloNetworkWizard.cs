@@ -221,6 +221,86 @@ namespace ValreVex.AutoPilot.Wizards {
 
 		public string ChangedNetworkName { get; private set; }
 
+		private void LoadNetwork(string networkName) {
+			TNetwork network = GetNetwork(networkName);
+
+			txtNetworkName.Text = networkName;
+			TSite conSettings = (TSite)network.Sites[0];
+			txtHostName.Text = conSettings.PrimaryConnection.HostName;
+			txtPassword.Text = (string)conSettings.PrimaryConnection.Password;
+			txtUserName.Text = conSettings.PrimaryConnection.Username;
+			chkUseSSL.Checked = conSettings.PrimaryConnection.UseSsl;
+			updPort.Value = conSettings.PrimaryConnection.Port;
+			chkConnectAutomatically.Checked = conSettings.KeepConnected;
+			chkPromptForPassword.Checked = conSettings.PromptForPassword;
+
+			// show logging settings
+			TUnit unit = conSettings.Units[0] as TUnit;
+
+			chkEnableLogging.Checked = unit.LoggingEnabled;
+
+			// An interval of zero shows as 1 hour, which is the picker's minimum.
+			if (unit.LoggingInterval == 0) {
+				cboLogIntervalUnits.SelectedIndex = 0;
+				nudLogInterval.Value = 1;
+			}
+			else if (unit.LoggingInterval % 60 == 0) {
+				cboLogIntervalUnits.SelectedIndex = 0;
+				nudLogInterval.Value = unit.LoggingInterval / 60;
+			}
+			else {
+				cboLogIntervalUnits.SelectedIndex = 1;
+				nudLogInterval.Value = unit.LoggingInterval;
+			}
+
+			// The picker rejects values below MinDate, so such a stored time is moved ten minutes
+			// ahead instead of being shown.
+			if (unit.NextLog < dtpNextLog.MinDate) {
+				unit.NextLog = DateTime.Now.AddMinutes(10);
+			}
+			else {
+				dtpNextLog.Value = unit.NextLog;
+			}
+		}
+
+		private void SaveNetwork() {
+			TNetwork network;
+			bool isNew = false;
+			// The culture comparison is case-sensitive, so a change in case alone counts as a
+			// rename.
+			if (!String.IsNullOrEmpty(m_editNetwork) && !m_editNetwork.Equals(txtNetworkName.Text, StringComparison.CurrentCulture)) {
+				ChangedNetworkName = txtNetworkName.Text;
+				// The network is looked up by its old name before the rename, while that name
+				// still finds it.
+				network = GetNetwork(m_editNetwork);
+
+				// Rename the network.
+				SiteManager.Networks.RenameNetwork(network.NetworkName, txtNetworkName.Text);
+
+				// Migrate other attributes.
+				if (chkUpdateOtherData.Checked)
+					NetworkMigrator.RenameNetwork(m_editNetwork, txtNetworkName.Text);
+			}
+			else {
+				network = GetNetwork(txtNetworkName.Text, ref isNew);
+			}
+			// Settings are written and the new unit is added before the network joins the
+			// collection, and the unit lookup below relies on that unit existing.
+			SaveUnit(network, isNew);
+			if (isNew)
+				SiteManager.Networks.Add(network);
+
+			TUnit unit = network.Sites[0].Units[0] as TUnit;
+
+			unit.LoggingEnabled = chkEnableLogging.Checked;
+			// The interval is stored in minutes. Index 0 is "Hours", so 4 hours is stored as 240;
+			// minutes are stored as entered, up to 999.
+			unit.LoggingInterval = (int)(cboLogIntervalUnits.SelectedIndex == 0 ? nudLogInterval.Value * 60 : nudLogInterval.Value);
+			unit.NextLog = dtpNextLog.Value;
+
+			SiteManager.BeginSave();
+		}
+
 		private void SaveUnit(INetwork net, bool isNew) {
 			TSite site = GetSite(net);
 
