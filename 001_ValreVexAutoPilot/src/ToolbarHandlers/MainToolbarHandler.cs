@@ -690,6 +690,26 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
             if (site != null) site.ConfigurationSynchronizer.ResyncConfiguration();
         }
 
+        /// <summary>
+        /// Clear Saved Site Configuration: the ARC Plus site's units lose their cached
+        /// configuration files, so the next connection reads the configuration from the units.
+        /// </summary>
+        [ToolBarHandler("ClearCache")]
+        public void ClearCache(object sender, ToolClickEventArgs e)
+        {
+            object data = SelectedData;
+            var site = data as ValreVex.RemoteControls.ArcPlus.ArcSite ?? (data is IUnit ? ((IUnit)data).MySite as ValreVex.RemoteControls.ArcPlus.ArcSite : null);
+            if (site == null) return;
+            using (site.Units.CreateReaderLock())
+            {
+                foreach (IUnit unit in site.Units)
+                {
+                    var arcUnit = unit as ValreVex.RemoteControls.ArcPlus.ArcUnit;
+                    if (arcUnit != null && File.Exists(arcUnit.CachePath)) File.Delete(arcUnit.CachePath);
+                }
+            }
+        }
+
         [ToolBarHandler("LogNow")]
         public void LogNow(object sender, ToolClickEventArgs e)
         {
