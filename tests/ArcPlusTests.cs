@@ -268,6 +268,50 @@ namespace ValreVex.Tests
         }
 
         [Fact]
+        public void ArcPlusUnitIsTheSiteListsUnletteredHostAndLetteredSitesFindIt()
+        {
+            ArcSite site = new ArcSite();
+            ArcPlusUnit plus = new ArcPlusUnit(site);
+            site.Units.Add(plus);
+            plus.CreateDefaultUnit("Plant", 12, "");
+
+            // The site wizard tells ARC Plus units from ARC-16s by this letter.
+            Assert.Equal(ArcUnitNumber.Unknown, plus.SiteLetter);
+            Assert.Same(plus, site.ArcPlus);
+            Assert.Equal(256, plus.MeterChannels.Count);
+
+            // An ARC-16 entry at the same address belongs to the host entry's site.
+            SiteListItem arc16 = plus.SiteList[3];
+            arc16.Alias = 40;
+            arc16.SiteLetter = ArcUnitNumber.A;
+            Assert.Equal((ushort)12, arc16.FindHostSiteAlias());
+            Assert.Equal((ushort)12, plus.SiteList[0].FindHostSiteAlias());
+        }
+
+        [Fact]
+        public void ChannelUpdatesStayOnWhileAnyListenerWantsThem()
+        {
+            ArcSite site = new ArcSite();
+            ArcPlusUnit plus = new ArcPlusUnit(site);
+            site.Units.Add(plus);
+            plus.CreateDefaultUnit("Plant", 12, "");
+            ArcPlusMeterChannel meter = (ArcPlusMeterChannel)plus.MeterChannels[5];
+            ArcPlusStatusChannel status = (ArcPlusStatusChannel)plus.StatusChannels[5];
+
+            // The site renews a channel's subscription only while this is true.
+            meter.UpdatesEnabled = true;
+            meter.UpdatesEnabled = true;
+            meter.UpdatesEnabled = false;
+            Assert.True(meter.UpdatesEnabled);
+            meter.UpdatesEnabled = false;
+            meter.UpdatesEnabled = false;
+            Assert.False(meter.UpdatesEnabled);
+            meter.UpdatesEnabled = true;
+            Assert.True(meter.UpdatesEnabled);
+            Assert.False(status.UpdatesEnabled);
+        }
+
+        [Fact]
         public void EveryPidNameHasItsOwnCode()
         {
             // A received code is looked up by value; a name added on a code another name holds
