@@ -79,7 +79,7 @@ namespace ValreVex.RemoteControls.Gsc
                     BlockDirectoryListing.Add(item);
 
                     // load SetFiles from cache when available
-                    var setFile = CacheManager.Read(Alias, SetFile.GetSetFileName(item.BlockName), DateTime.MinValue);
+                    var setFile = CacheManager.Read(Alias, SetFile.GetSetFileName(item.BlockName), item.ModifiedTime);
 
                     if (setFile != null)
                     {
