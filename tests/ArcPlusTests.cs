@@ -281,11 +281,11 @@ namespace ValreVex.Tests
             Assert.Equal(256, plus.MeterChannels.Count);
 
             // An ARC-16 entry at the same address belongs to the host entry's site.
-            SiteListItem arc16 = plus.SiteList[3];
+            SiteListItem arc16 = plus.SiteList.Cast<SiteListItem>().Single(item => item.SiteListIndex == 3);
             arc16.Alias = 40;
             arc16.SiteLetter = ArcUnitNumber.A;
             Assert.Equal((ushort)12, arc16.FindHostSiteAlias());
-            Assert.Equal((ushort)12, plus.SiteList[0].FindHostSiteAlias());
+            Assert.Equal((ushort)12, plus.SiteList[(ushort)12].FindHostSiteAlias());
         }
 
         [Fact]

@@ -16,9 +16,7 @@ namespace ValreVex.RemoteControls.ArcPlus
             m_updates = new PidSubscription(myUnit, () => new Pid(ValuePid, PidChannelNumber));
         }
 
-        /// <summary>Zero based channel number; it is the PID channel.</summary>
-        public int ChannelNumber { get; set; }
-
+        /// <summary>The channel number (ChannelBase) is the PID channel.</summary>
         public ushort PidChannelNumber
         {
             get { return (ushort)ChannelNumber; }
