@@ -5,6 +5,7 @@ using System.Text;
 using ValreVex.RemoteControls.Gsc;
 using ValreVex.RemoteControls.Gsc.Configuration;
 using ValreVex.RemoteControls.Gsc.Protocol;
+using MeterLimit = ValreVex.RemoteControls.Gsc.Protocol.MeterLimit;
 using Xunit;
 
 namespace ValreVex.Tests
