@@ -64,6 +64,11 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol {
       AlarmAdded = UserAlarm,
 
       /// <summary>
+      /// The status changed alarm (another version's name).
+      /// </summary>
+      Status = StatusAlarm,
+
+      /// <summary>
       /// A limit deviation; its device code is not in the sources: numbered from 0x70, a range no
       /// known class uses.
       /// </summary>
