@@ -19,6 +19,9 @@ namespace ValreVex.Tests
     /// job 17, alarms): the on-disk cache of each unit's blocks and the alarm queue a unit sends.
     /// Neither needs a licensed object.
     /// </summary>
+    // The program's start (MainProgramTests) points the static CacheManager at the user's cache
+    // folder: the two must not run at once.
+    [Collection("ApplicationLog")]
     public class GscConfigurationCacheTests : IDisposable
     {
         private readonly string m_dir = Path.Combine(Path.GetTempPath(), "gsc-cache-" + Guid.NewGuid().ToString("N"));
