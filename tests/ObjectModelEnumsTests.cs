@@ -1,4 +1,7 @@
+using System;
 using ValreVex.AutoPilot.EmailAlerts;
+using ValreVex.RemoteControls.ArcPlus;
+using ValreVex.RemoteControls.ObjectModel;
 using ValreVex.RemoteControls.Snmp;
 using Xunit;
 using AlarmType = ValreVex.RemoteControls.ObjectModel.AlarmType;
@@ -6,8 +9,8 @@ using AlarmType = ValreVex.RemoteControls.ObjectModel.AlarmType;
 namespace ValreVex.Tests
 {
     /// <summary>
-    /// Selective alarm e-mail (job 35): a rule's alarm category as ChannelDefinition reads it
-    /// from the object model's alarm types.
+    /// Rules that read the object model's kinds and states: selective alarm e-mail (job 35) and
+    /// an ARC Plus capture block taken into telemetry snapshots for the log (job 22).
     /// </summary>
     public class ObjectModelEnumsTests
     {
@@ -33,6 +36,38 @@ namespace ValreVex.Tests
 
             rule.EmailAlarmType = EmailAlarmType.Status;
             Assert.True(rule.Matches(alarm));
+        }
+
+        [Fact]
+        public void CaptureBlockGivesEachChannelItsValueStatusAndAlarmStates()
+        {
+            byte[] block =
+            {
+                100, 0, 0, 0,   // time: 100 s after the unit's zero date
+                2,              // two channels
+                0x02,           // sign bits: channel 1 negative
+                0xF2, 0x52,     // channel 0: 21234 = 1234 with 2 decimal places
+                0x15, 0x27,     // channel 1: 10005 = 5 with 1 decimal place
+                0x01,           // meter alarm states: channel 0 set, channel 1 none
+                0x01,           // status values: channel 0 on
+                0x0C,           // status alarm states: channel 0 none, channel 1 invalid
+            };
+
+            TelemetrySnapshotCollection snapshots = new TelemetrySnapshotCollection(block, 16, false);
+
+            Assert.Equal(2, snapshots.Count);
+            Assert.Equal(new DateTime(1970, 1, 1, 0, 1, 40, DateTimeKind.Utc), snapshots[0].Timestamp);
+            Assert.Equal(DateTimeKind.Utc, snapshots[0].Timestamp.Kind);
+            Assert.Equal(16, snapshots[0].ChannelNumber);
+            Assert.Equal(12.34f, snapshots[0].MeterValue, 3);
+            Assert.Equal(AlarmState.Set, snapshots[0].MeterAlarmState);
+            Assert.True(snapshots[0].StatusValue);
+            Assert.Equal(AlarmState.Normal, snapshots[0].StatusAlarmState);
+            Assert.Equal(17, snapshots[1].ChannelNumber);
+            Assert.Equal(-0.5f, snapshots[1].MeterValue, 3);
+            Assert.Equal(AlarmState.Normal, snapshots[1].MeterAlarmState);
+            Assert.False(snapshots[1].StatusValue);
+            Assert.Equal(AlarmState.Invalid, snapshots[1].StatusAlarmState);
         }
     }
 }
