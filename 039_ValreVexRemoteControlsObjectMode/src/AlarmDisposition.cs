@@ -9,12 +9,12 @@ namespace ValreVex.RemoteControls.ObjectModel
         Active,
         Inactive,
         Initial,
-        // The ARC Plus alarm's own disposition, carried to and from the unit's alarm data.
-        Clear,
 
-        // Names other versions use for the dispositions above: a new alarm not yet cleared is
-        // active; the reports' names; the ARC Solo Redis names (an alarm with an inactive time,
-        // one without, and a channel alarm).
+        // Names other versions use for the dispositions above: the ARC Plus alarm data's clear
+        // condition is the incidental one (as its protocol enum has it); a new alarm not yet
+        // cleared is active; the reports' names; the ARC Solo Redis names (an alarm with an
+        // inactive time, one without, and a channel alarm).
+        Clear = Incidental,
         Unclear = Active,
         ActiveIncident = Active,
         Incident = Incidental,
