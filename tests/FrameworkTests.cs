@@ -1,6 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Xml;
 using ValreVex.AutoPilot.Framework;
+using ValreVex.AutoPilot.Logging;
+using ValreVex.AutoPilot.VirtualChannels;
+using ValreVex.RemoteControls.ObjectModel;
 using Xunit;
 
 namespace ValreVex.Tests
@@ -48,6 +56,154 @@ namespace ValreVex.Tests
                     Directory.Delete(chosen, true);
                 }
             }
+        }
+
+        // Networks as SiteManager reads them: a type named by NetworkTypeName with an (XmlNode) constructor.
+        [NetworkTypeName("FrameworkTestNetwork")]
+        public sealed class SavedNetwork : NetworkBase
+        {
+            public SavedNetwork(string name) : base(name) { }
+            public SavedNetwork(XmlNode xml) : base(xml) { }
+        }
+
+        /// <summary>Keeps its own file, as the SNMP devices do.</summary>
+        [NetworkTypeName("FrameworkTestDevices", IncludeInNetworkFile = false)]
+        public sealed class OwnFileNetwork : NetworkBase
+        {
+            public OwnFileNetwork(string name) : base(name) { }
+            public OwnFileNetwork(XmlNode xml) : base(xml) { }
+        }
+
+        private sealed class TestSite : RemoteControlSiteBase { }
+
+        private sealed class TestUnit : Unit<IRemoteControlSite>
+        {
+            private readonly string m_network;
+            public TestUnit(IRemoteControlSite site, string network, int id) : base(site) { m_network = network; UnitId = id; UnitName = "Tower " + id; }
+            public override string NetworkName { get { return m_network; } }
+            public override void GetCurrentChannelValues() { }
+        }
+
+        private sealed class TestMeter : MeterChannel<TestUnit>
+        {
+            public TestMeter(TestUnit unit, int number) : base(unit) { ChannelNumber = number; }
+            public override bool Online { get; set; }
+        }
+
+        private static string[] NamesStartingWith(string prefix)
+        {
+            return SiteManager.Networks.Select(n => n.NetworkName).Where(n => n.StartsWith(prefix)).OrderBy(n => n).ToArray();
+        }
+
+        [Fact]
+        public void NetworksAreSavedToTheFilesLoadReadsAndRemovedOnesStayRemoved()
+        {
+            string folder = APPaths.UserFolders[AutoPilotUserFolder.Networks];
+            string prefix = "FwTest" + Guid.NewGuid().ToString("N").Substring(0, 8) + " ";
+            SiteManager.Initialize(new[] { typeof(SavedNetwork) });
+            try
+            {
+                SiteManager.Networks.Add(new SavedNetwork(prefix + "North"));
+                SiteManager.Networks.Add(new SavedNetwork(prefix + "South"));
+                SiteManager.Networks.Add(new OwnFileNetwork(prefix + "Devices"));
+                SiteManager.Save();
+                Assert.False(File.Exists(Path.Combine(folder, prefix + "Devices.xml")));
+                Assert.True(File.Exists(Path.Combine(folder, prefix + "North.xml")));
+
+                SiteManager.Load();
+                Assert.Equal(new[] { prefix + "North", prefix + "South" }, NamesStartingWith(prefix));
+                Assert.IsType<SavedNetwork>(SiteManager.Networks[prefix + "North"]);
+
+                // Delete and rename, as the navigator does before it saves.
+                SiteManager.Networks.Remove(prefix + "South");
+                SiteManager.Networks.RenameNetwork(prefix + "North", prefix + "East");
+                SiteManager.Save();
+                SiteManager.Load();
+                Assert.Equal(new[] { prefix + "East" }, NamesStartingWith(prefix));
+            }
+            finally
+            {
+                foreach (string file in Directory.GetFiles(folder, prefix + "*"))
+                {
+                    File.Delete(file);
+                }
+                SiteManager.Initialize();
+            }
+        }
+
+        [Fact]
+        public void VirtualChannelFormulaReadsALiveMeterAndFailsWhenTheSiteIsDown()
+        {
+            string network = "FwVc" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            SiteManager.Initialize();
+            var site = new TestSite { SiteConnectionState = SiteConnectionState.PollConnected };
+            var unit = new TestUnit(site, network, 7);
+            unit.MeterChannels.Add(new TestMeter(unit, 0) { Value = 42, Online = true });
+            site.Units.Add(unit);
+            var net = new SavedNetwork(network);
+            net.Sites.Add(site);
+            SiteManager.Networks.Add(net);
+
+            string file = Path.Combine(Path.GetTempPath(), network + ".vc");
+            try
+            {
+                var channel = new VirtualChannel(file) { RawDefinition = "Iff(Meter('" + network + "', 7, 1) > 40, Round(Meter('" + network + "', 7, 1) / 4), 0)" };
+                channel.Save();
+                channel = VirtualChannel.Load(file);
+                Assert.True(channel.Evaluate());
+                Assert.Equal(VirtualChannelState.OK, channel.State);
+                // 42 / 4 = 10.5, and a midpoint rounds away from zero.
+                Assert.Equal(11.0, channel.ToDouble());
+
+                site.SiteConnectionState = SiteConnectionState.NotConnected;
+                channel.Evaluate();
+                Assert.Equal(VirtualChannelState.Error, channel.State);
+                Assert.Contains("not connected", channel.LastError);
+            }
+            finally
+            {
+                File.Delete(file);
+                SiteManager.Initialize();
+            }
+        }
+
+        [Fact]
+        public void LogDatabaseKeepsStatusChangesByUnitAndFollowsANetworkRename()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "logdb-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var database = new SqliteDatabase(Path.Combine(folder, "Log.db"));
+            var databases = new LoggingDatabaseCollection();
+            databases.Add(database);
+            LogItemCollection taken = null;
+            databases.LogTaken += (sender, e) => taken = e.LogItems;
+
+            using (IDatabaseConnectionManager connection = database.CreateConnection())
+            {
+                var tables = connection.Connection.GetSchema("Tables").Rows.Cast<DataRow>().Select(r => (string)r["TABLE_NAME"]).ToList();
+                Assert.Subset(new HashSet<string>(tables), new HashSet<string> { "Alarms", "Events", "StatusChanges", "Telemetry", "VirtualStatusChanges", "VirtualTelemetry", "AlarmTypes", "EventTypes" });
+            }
+
+            var site = new TestSite();
+            var unit = new TestUnit(site, "North", 7);
+            DateTime time = new DateTime(2026, 3, 5, 10, 0, 0);
+            var item = new StatusLog { Unit = unit, Timestamp = time, ChannelNumber = 2, StatusValue = true, StatusMessage = "Open" };
+            databases.Log(item);
+            Assert.Same(item, Assert.Single(taken));
+
+            // The database writes what it was given on its own timer.
+            DateTime latest = DateTime.MinValue;
+            for (int i = 0; i < 50 && latest == DateTime.MinValue; i++)
+            {
+                Thread.Sleep(100);
+                latest = database.FindMostRecentEntryDate("StatusChanges", unit);
+            }
+            Assert.Equal(time.Ticks, latest.Ticks);
+            Assert.Equal(DateTime.MinValue, database.FindMostRecentEntryDate("StatusChanges", new TestUnit(site, "North", 8)));
+
+            databases.RenameNetwork("North", "South");
+            Assert.Equal(DateTime.MinValue, database.FindMostRecentEntryDate("StatusChanges", unit));
+            Assert.Equal(time.Ticks, database.FindMostRecentEntryDate("StatusChanges", new TestUnit(site, "South", 7)).Ticks);
         }
     }
 }

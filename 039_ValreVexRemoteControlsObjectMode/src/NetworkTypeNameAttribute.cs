@@ -1,4 +1,5 @@
 using System;
+using ValreVex.Core;
 
 namespace ValreVex.RemoteControls.ObjectModel
 {
@@ -6,7 +7,7 @@ namespace ValreVex.RemoteControls.ObjectModel
     /// Names a network type as it is written to (and read back from) the network files.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
-    public sealed class NetworkTypeNameAttribute : Attribute
+    public sealed class NetworkTypeNameAttribute : Attribute, IDefinesConstructorDictionaryKey<string>
     {
         public NetworkTypeNameAttribute(string name)
         {
@@ -15,6 +16,12 @@ namespace ValreVex.RemoteControls.ObjectModel
         }
 
         public string Name { get; private set; }
+
+        /// <summary>SiteManager finds the network type to create from a file by this name.</summary>
+        public string DictionaryKey
+        {
+            get { return Name; }
+        }
 
         /// <summary>
         /// Whether networks of this type are written to the network file.
