@@ -2,10 +2,14 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Xml;
+using System.Xml.XPath;
 using ValreVex.RemoteControls.Gsc;
 using ValreVex.RemoteControls.Gsc.Configuration;
 using ValreVex.RemoteControls.Gsc.Protocol;
+using AlarmType = ValreVex.RemoteControls.Gsc.Protocol.AlarmType;
 using MeterLimit = ValreVex.RemoteControls.Gsc.Protocol.MeterLimit;
+using SiteConnectionState = ValreVex.RemoteControls.ObjectModel.SiteConnectionState;
 using Xunit;
 
 namespace ValreVex.Tests
@@ -15,6 +19,9 @@ namespace ValreVex.Tests
     /// job 17, alarms): the on-disk cache of each unit's blocks and the alarm queue a unit sends.
     /// Neither needs a licensed object.
     /// </summary>
+    // The program's start (MainProgramTests) points the static CacheManager at the user's cache
+    // folder: the two must not run at once.
+    [Collection("ApplicationLog")]
     public class GscConfigurationCacheTests : IDisposable
     {
         private readonly string m_dir = Path.Combine(Path.GetTempPath(), "gsc-cache-" + Guid.NewGuid().ToString("N"));
@@ -53,6 +60,63 @@ namespace ValreVex.Tests
             File.WriteAllBytes(file, File.ReadAllBytes(file).Take(TimeF.Size + 4 + 5).ToArray());
 
             Assert.Null(CacheManager.Read(m_alias, SetFileName.UnitName, Modified));
+        }
+
+        [Fact]
+        public void SiteFileKeepsTheSiteItsUnitsAndTheirCachedConfiguration()
+        {
+            var text = new StringBuilder();
+            using (var site = new GscSite())
+            {
+                site.NetworkName = "Plant";
+                site.LoggingMethod = LoggingMethod.DownloadCaptures;
+                site.PrimaryConnection = new ConnectionSettings("secret", "127.0.0.1", 4001);
+                site.BackupConnection = new ConnectionSettings("secret", "Modem 1", "ATZ", "5551234");
+                var unit = new GscUnit(site, 2, m_alias);
+                unit.BlockDirectoryListing.Add(new BlockDirectoryItem("S01", Modified, 40));
+                site.Units.Add(unit);
+                using (var writer = XmlWriter.Create(text))
+                {
+                    site.Save(writer);
+                }
+            }
+            // The unit's name block was cached when it was downloaded at the listed time.
+            CacheManager.Update(m_alias, new SiteUnitName("Plant", "Pump house"), Modified);
+
+            var xml = new XPathDocument(new StringReader(text.ToString())).CreateNavigator().SelectSingleNode("Site");
+            using (var read = new GscSite(xml))
+            {
+                Assert.Equal("Plant", read.NetworkName);
+                Assert.Equal(LoggingMethod.Captures, read.LoggingMethod);
+                Assert.Equal(ConnectionMethod.Tcp, read.PrimaryConnection.Method);
+                Assert.Equal("127.0.0.1", read.PrimaryConnection.HostName);
+                Assert.Equal(4001, read.PrimaryConnection.Port);
+                Assert.Equal(ConnectionMethod.Dialup, read.BackupConnection.Method);
+                Assert.Equal("5551234", read.BackupConnection.PhoneNumber);
+                var unit = Assert.IsType<GscUnit>(Assert.Single(read.Units));
+                Assert.Equal(2, unit.UnitNumber);
+                Assert.Equal(m_alias.Value, unit.Alias.Value);
+                Assert.Equal("Pump house", unit.UnitName);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Connecting a GSC site (job 9) builds the connection its settings name, where the component
+    /// licence refuses it.
+    /// </summary>
+    public class GscConnectionTests
+    {
+        [Fact]
+        public void TcpConnectionIsRefusedByTheComponentLicence()
+        {
+            using (var site = new GscSite())
+            {
+                Assert.Throws<System.ComponentModel.LicenseException>(() => site.Connect("secret", "127.0.0.1", 4001));
+
+                Assert.NotEqual(SiteConnectionState.Connecting, site.SiteConnectionState);
+                Assert.Null(site.Connection);
+            }
         }
     }
 
