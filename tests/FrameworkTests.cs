@@ -3,11 +3,17 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Xml;
 using ValreVex.AutoPilot.Framework;
+using ValreVex.AutoPilot.Framework.Archer;
+using ValreVex.AutoPilot.Framework.Polling;
 using ValreVex.AutoPilot.Logging;
 using ValreVex.AutoPilot.VirtualChannels;
+using ValreVex.Core.IO;
+using ValreVex.RemoteControls.ArcSolo;
 using ValreVex.RemoteControls.ObjectModel;
 using Xunit;
 
@@ -204,6 +210,69 @@ namespace ValreVex.Tests
             databases.RenameNetwork("North", "South");
             Assert.Equal(DateTime.MinValue, database.FindMostRecentEntryDate("StatusChanges", unit));
             Assert.Equal(time.Ticks, database.FindMostRecentEntryDate("StatusChanges", new TestUnit(site, "South", 7)).Ticks);
+        }
+
+        [Fact]
+        public void ArcherUnitIsSubscribedAndItsPacketsUpdateTheUnitAndRaisePtt()
+        {
+            // The unit: answers on its web port (so the site's connection knows its address) and
+            // sends its data from UDP port 44444.
+            var web = new TcpListener(IPAddress.Loopback, 0);
+            web.Start();
+            SiteManager.Initialize();
+            var network = new ArcherNetwork { NetworkName = "FwArcher" + Guid.NewGuid().ToString("N").Substring(0, 8) };
+            var site = new ArcherSite(network);
+            var unit = new ArcherUnit(site);
+            unit.BaseStationChannels[0].Config.PttFwdPowerChannel = 2;
+            unit.BaseStationChannels[0].Config.PttRefPowerChannel = 3;
+            unit.BaseStationChannels[0].Config.PttStatusChannel = 1;
+            site.Units.Add(unit);
+            network.Sites.Add(site);
+            site.Connection = new ArcherJsonConnection("127.0.0.1", ((IPEndPoint)web.LocalEndpoint).Port, site);
+            Assert.Equal(ConnectionResult.Connected, site.Connection.Connect());
+            site.SiteConnectionState = SiteConnectionState.PollConnected;
+            SiteManager.Networks.Add(network);
+
+            using (var device = new UdpClient(new IPEndPoint(IPAddress.Loopback, 44444)))
+            {
+                device.Client.ReceiveTimeout = 15000;
+                var ptt = new List<NewPttDataEventArgs>();
+                var server = new ArcherUdpServer(new UdpClientAdapter(0));
+                server.NewPttData += (sender, e) => { lock (ptt) ptt.Add(e); };
+                try
+                {
+                    IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
+                    Assert.Equal(new byte[] { 0x55 }, device.Receive(ref from));
+
+                    // Version, packet number, 4 meters, 2 status inputs, no relays, 1 PTT flag.
+                    var packet = new List<byte> { 0x55 };
+                    packet.AddRange(BitConverter.GetBytes(7u));
+                    packet.Add(4);
+                    foreach (float meter in new[] { 13.8f, 12.1f, 45f, 2.5f })
+                    {
+                        packet.AddRange(BitConverter.GetBytes(meter));
+                    }
+                    packet.AddRange(new byte[] { 2, 0, 1, 0, 1, 1 });
+                    device.Send(packet.ToArray(), packet.Count, from);
+
+                    for (int i = 0; i < 100 && ptt.Count == 0; i++)
+                    {
+                        Thread.Sleep(50);
+                    }
+                    NewPttDataEventArgs keyed = Assert.Single(ptt);
+                    Assert.Same(unit, keyed.Unit);
+                    Assert.Equal(0, keyed.BaseStationChannelNumber);
+                    Assert.Equal(45f, keyed.FwdPowerValue);
+                    Assert.Equal(2.5f, keyed.RefPowerValue);
+                    Assert.True(keyed.PttStatusValue);
+                    Assert.Equal(13.8f, unit.MeterChannels[0].Value);
+                }
+                finally
+                {
+                    web.Stop();
+                    SiteManager.Initialize();
+                }
+            }
         }
     }
 }
