@@ -19,6 +19,8 @@ using Xunit;
 
 namespace ValreVex.Tests
 {
+    // SiteManager is static: the navigator jobs' tests add networks to it too.
+    [Collection("ApplicationLog")]
     public class FrameworkTests
     {
         [Fact]

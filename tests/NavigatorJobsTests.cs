@@ -7,6 +7,8 @@ using System.Threading;
 using System.Windows.Forms;
 using ValreVex.Core.ApplicationEvents;
 using ValreVex.RemoteControls.ArcPlus;
+using ConnectionMethod = ValreVex.RemoteControls.ArcPlus.ConnectionMethod;
+using ConnectionSettings = ValreVex.RemoteControls.ArcPlus.ConnectionSettings;
 using Xunit;
 
 namespace ValreVex.Tests
@@ -209,6 +211,146 @@ namespace ValreVex.Tests
             Assert.Equal(TimeSpan.FromSeconds(30), unit.PollRate);
             Assert.Equal(new[] { unit.MeterChannels[2].ChannelNumber }, unit.MeterChannelsToPoll.Cast<int>().ToArray());
             Assert.Equal(new[] { unit.StatusChannels[0].ChannelNumber }, unit.StatusChannelsToPoll.Cast<int>().ToArray());
+        }
+
+        /// <summary>
+        /// Shows a wizard as its command does and clicks Next, filling each page first, until it
+        /// closes or stays on a page. Gives the messages it showed.
+        /// </summary>
+        internal static List<string> RunWizard(Form form, Action<string> fill)
+        {
+            var wizard = Descendants(form).OfType<ValreVex.Core.UI.Wizard.Wizard>().Single();
+            return Answering(Close, () =>
+            {
+                form.Show();
+                Application.DoEvents();
+                for (int i = 0; i < 20 && form.Visible; i++)
+                {
+                    var page = wizard.Page;
+                    fill(page.Name);
+                    wizard.Next();
+                    Application.DoEvents();
+                    if (form.Visible && wizard.Page == page)
+                    {
+                        break;
+                    }
+                }
+            });
+        }
+
+        internal static string NewName(string kind)
+        {
+            if (ValreVex.AutoPilot.Framework.SiteManager.Networks == null)
+            {
+                ValreVex.AutoPilot.Framework.SiteManager.Initialize();
+            }
+            return "Nav" + kind + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        /// <summary>Saving networks writes the user's network files: these go again.</summary>
+        internal static void Forget(params string[] names)
+        {
+            foreach (string name in names)
+            {
+                if (ValreVex.AutoPilot.Framework.SiteManager.Networks.NameExists(name))
+                {
+                    ValreVex.AutoPilot.Framework.SiteManager.Networks.Remove(name);
+                }
+            }
+            Thread.Sleep(300);
+            ValreVex.AutoPilot.Framework.SiteManager.Save();
+            string folder = ValreVex.AutoPilot.Framework.APPaths.UserFolders[ValreVex.AutoPilot.Framework.AutoPilotUserFolder.Networks];
+            foreach (string name in names)
+            {
+                foreach (string file in Directory.GetFiles(folder, name + "*"))
+                {
+                    File.Delete(file);
+                }
+            }
+        }
+
+        /// <summary>Job 3: Edit Network renames an ARC Plus network through its wizard.</summary>
+        [Fact]
+        public void ArcPlusNetworkWizardRenamesTheEditedNetwork()
+        {
+            string name = NewName("Plus"), renamed = NewName("Plus");
+            ArcPlusUnit unit = ArcPlusSite(2000);
+            var network = new ArcPlusNetwork(name);
+            network.Sites.Add(unit.MySite);
+            ValreVex.AutoPilot.Framework.SiteManager.Networks.Add(network);
+            try
+            {
+                List<string> shown = null;
+                OnSta(() =>
+                {
+                    var wizard = (Form)Create("ValreVex.AutoPilot.Wizards.ArcPlusNetworkWizard", name);
+                    shown = RunWizard(wizard, page =>
+                    {
+                        if (page == "wpgNetName")
+                        {
+                            Field<TextBox>(wizard, "txtNetworkName").Text = renamed;
+                            Field<TextBox>(wizard, "txtUserName").Text = "user";
+                            Field<TextBox>(wizard, "txtPassword").Text = "secret";
+                            Field<CheckBox>(wizard, "chkPromptForPassword").Checked = false;
+                        }
+                        if (page == "wpgFinish")
+                        {
+                            Field<CheckBox>(wizard, "chkUpdateOtherData").Checked = false;
+                        }
+                    });
+                    Assert.False(wizard.Visible, string.Join(" | ", shown));
+                    Assert.Equal(DialogResult.OK, wizard.DialogResult);
+                    Assert.Equal(renamed, wizard.GetType().GetProperty("ChangedNetworkName").GetValue(wizard));
+                });
+                Assert.Same(network, ValreVex.AutoPilot.Framework.SiteManager.Networks[renamed]);
+                Assert.False(ValreVex.AutoPilot.Framework.SiteManager.Networks.NameExists(name));
+                Assert.Same(unit, Assert.Single(network.Sites).Units[0]);
+            }
+            finally
+            {
+                Forget(name, renamed);
+            }
+        }
+
+        /// <summary>Job 4: New ARC-16 Network adds the network with the connection given.</summary>
+        [Fact]
+        public void Arc16NetworkWizardAddsTheNetwork()
+        {
+            string name = NewName("Arc16");
+            try
+            {
+                OnSta(() =>
+                {
+                    var wizard = (Form)Create("ValreVex.AutoPilot.Wizards.Arc16NetworkWizard");
+                    List<string> shown = RunWizard(wizard, page =>
+                    {
+                        if (page == "wpgNetwork")
+                        {
+                            Field<TextBox>(wizard, "txtNetworkName").Text = name;
+                            Field<TextBox>(wizard, "txtPassword").Text = "secret";
+                            Field<TextBox>(wizard, "txtAuthCode").Text = "abc";
+                        }
+                        if (page == "wpgConnection")
+                        {
+                            object primary = Field<object>(wizard, "ctrlPrimary");
+                            Field<ComboBox>(primary, "cboConnectionMethod").SelectedIndex = 1;
+                            Field<TextBox>(primary, "txtHostname").Text = "127.0.0.1";
+                            Field<NumericUpDown>(primary, "nudPort").Value = 4001;
+                        }
+                    });
+                    Assert.False(wizard.Visible, string.Join(" | ", shown));
+                });
+                var network = (ValreVex.RemoteControls.Arc16.Arc16Network)ValreVex.AutoPilot.Framework.SiteManager.Networks[name];
+                var site = (ValreVex.RemoteControls.Arc16.Arc16Site)Assert.Single(network.Sites);
+                Assert.Equal(ValreVex.RemoteControls.Arc16.ConnectionMethod.RawTcp, site.PrimaryConnection.ConnectionType);
+                Assert.Equal("127.0.0.1", site.PrimaryConnection.HostName);
+                Assert.Equal(4001, site.PrimaryConnection.Port);
+                Assert.Equal("ABC", site.AuthCode);
+            }
+            finally
+            {
+                Forget(name);
+            }
         }
     }
 }
