@@ -352,5 +352,136 @@ namespace ValreVex.Tests
                 Forget(name);
             }
         }
+
+        /// <summary>Job 5: New GSC Site adds the site as its own network, over TCP.</summary>
+        [Fact]
+        public void GscWizardAddsTheSite()
+        {
+            string name = NewName("Gsc");
+            try
+            {
+                OnSta(() =>
+                {
+                    var wizard = (Form)Create("ValreVex.AutoPilot.Wizards.GscWizard");
+                    List<string> shown = RunWizard(wizard, page =>
+                    {
+                        if (page == "wpgSiteInformation")
+                        {
+                            Field<TextBox>(wizard, "txtSiteName").Text = name;
+                            Field<TextBox>(wizard, "txtPrimaryPassword").Text = "secret";
+                            Field<TextBox>(wizard, "txtAuthCode").Text = "abc";
+                            Field<CheckBox>(wizard, "chkPromptForPassword").Checked = false;
+                        }
+                        if (page == "wpgPrimaryConnection")
+                        {
+                            object primary = Field<object>(wizard, "gscPrimary");
+                            Field<ComboBox>(primary, "cboConnectionMethod").SelectedIndex = 2;
+                            Field<TextBox>(primary, "txtHostname").Text = "127.0.0.1";
+                            Field<NumericUpDown>(primary, "nudPort").Value = 4001;
+                        }
+                    });
+                    Assert.False(wizard.Visible, string.Join(" | ", shown));
+                });
+                var network = (ValreVex.RemoteControls.Gsc.GscNetwork)ValreVex.AutoPilot.Framework.SiteManager.Networks[name];
+                var site = (ValreVex.RemoteControls.Gsc.GscSite)Assert.Single(network.Sites);
+                Assert.Equal(name, site.NetworkName);
+                Assert.Equal(ValreVex.RemoteControls.Gsc.ConnectionMethod.Tcp, site.PrimaryConnection.Method);
+                Assert.Equal("127.0.0.1", site.PrimaryConnection.HostName);
+                Assert.Equal("ABC", site.AuthCode);
+            }
+            finally
+            {
+                Forget(name);
+            }
+        }
+
+        /// <summary>Job 6: New ARC Solo Network adds the network, its site and unit.</summary>
+        [Fact]
+        public void ArcSoloNetworkWizardAddsTheNetwork()
+        {
+            string name = NewName("Solo");
+            try
+            {
+                OnSta(() =>
+                {
+                    var wizard = (Form)Activator.CreateInstance(
+                        Program.GetType("ValreVex.AutoPilot.Wizards.ArcSoloNetworkWizard`3", true).MakeGenericType(
+                            typeof(ValreVex.RemoteControls.ArcSolo.ArcSoloNetwork), typeof(ValreVex.RemoteControls.ArcSolo.ArcSoloSite), typeof(ValreVex.RemoteControls.ArcSolo.ArcSoloUnit)),
+                        All, null, new object[] { "ARC Solo", new System.Drawing.Bitmap(1, 1) }, null);
+                    List<string> shown = RunWizard(wizard, page =>
+                    {
+                        if (page == "wpzNetName")
+                        {
+                            Field<TextBox>(wizard, "txtNetworkName").Text = name;
+                            Field<TextBox>(wizard, "txtUserName").Text = "admin";
+                            Field<TextBox>(wizard, "txtPassword").Text = "secret";
+                            Field<CheckBox>(wizard, "chkPromptForPassword").Checked = false;
+                        }
+                        if (page == "wpgConnection")
+                        {
+                            Field<TextBox>(wizard, "txtHostName").Text = "127.0.0.1";
+                            Field<NumericUpDown>(wizard, "updPort").Value = 8080;
+                        }
+                    });
+                    Assert.False(wizard.Visible, string.Join(" | ", shown));
+                });
+                var network = (ValreVex.RemoteControls.ArcSolo.ArcSoloNetwork)ValreVex.AutoPilot.Framework.SiteManager.Networks[name];
+                var site = (ValreVex.RemoteControls.ArcSolo.ArcSoloSite)Assert.Single(network.Sites);
+                Assert.IsType<ValreVex.RemoteControls.ArcSolo.ArcSoloUnit>(Assert.Single(site.Units));
+                Assert.Equal("127.0.0.1", site.PrimaryConnection.HostName);
+                Assert.Equal(8080, site.PrimaryConnection.Port);
+                Assert.Equal("admin", site.PrimaryConnection.Username);
+            }
+            finally
+            {
+                Forget(name);
+            }
+        }
+
+        /// <summary>
+        /// Job 7: New Network Device (pinging only) adds the device to the SNMP network and
+        /// writes the network devices file the program loads.
+        /// </summary>
+        [Fact]
+        public void NetworkDeviceWizardAddsAPingedDevice()
+        {
+            var manager = ValreVex.RemoteControls.Snmp.NetworkManager.Instance;
+            if (manager.MyNetwork == null)
+            {
+                manager.Initialize(new ValreVex.RemoteControls.Snmp.SnmpNetwork());
+            }
+            string file = ValreVex.AutoPilot.Framework.APPaths.UserFiles[ValreVex.AutoPilot.Framework.AutoPilotUserFile.NetworkDevices];
+            string saved = File.Exists(file) ? File.ReadAllText(file) : null;
+            string name = NewName("Device");
+            try
+            {
+                OnSta(() =>
+                {
+                    var wizard = (Form)Create("ValreVex.AutoPilot.Wizards.NetworkDeviceWizard");
+                    List<string> shown = RunWizard(wizard, page =>
+                    {
+                        if (page == "wpgDeviceSettings")
+                        {
+                            Field<TextBox>(wizard, "txtUnitName").Text = name;
+                            Field<Control>(wizard, "ipIPAddress").Text = "127.0.0.1";
+                            Field<CheckBox>(wizard, "chkPinging").Checked = true;
+                            Field<CheckBox>(wizard, "chkSnmp").Checked = false;
+                        }
+                    });
+                    Assert.False(wizard.Visible, string.Join(" | ", shown));
+                });
+                var unit = manager.MyNetwork.Sites.Cast<ValreVex.RemoteControls.ObjectModel.IRemoteControlSite>()
+                    .SelectMany(s => s.Units.Cast<ValreVex.RemoteControls.Snmp.SnmpUnit>()).Single(u => u.UnitName == name);
+                Assert.Equal(System.Net.IPAddress.Loopback, unit.IPAddress);
+                Assert.Equal(-1, unit.Port);
+                Assert.True(unit.PingRate > 0);
+                Assert.Contains(name, File.ReadAllText(file));
+                manager.MyNetwork.Sites.Remove(unit.MySite);
+            }
+            finally
+            {
+                if (saved == null) File.Delete(file); else File.WriteAllText(file, saved);
+            }
+        }
     }
 }

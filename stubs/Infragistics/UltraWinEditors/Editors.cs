@@ -8,7 +8,7 @@ using Infragistics.Win;
 namespace Infragistics.Win.UltraWinEditors
 {
 	/// <summary>A drop-down of value-list items over a ComboBox; picking an item raises ValueChanged.</summary>
-	public class UltraComboEditor : UserControl
+	public class UltraComboEditor : UserControl, ISupportInitialize
 	{
 		protected readonly ComboBox Box = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
 		private readonly ValueList m_list = new ValueList();
@@ -71,6 +71,10 @@ namespace Infragistics.Win.UltraWinEditors
 			set { int i = ValueLists.IndexOfText(m_list, value); if (i >= 0) SelectedIndex = i; else Box.Text = value; }
 		}
 
+		// The designer brackets its settings with these; the box shows each setting at once.
+		public void BeginInit() { }
+		public void EndInit() { }
+
 		/// <summary>Shows the items and the selection in the ComboBox.</summary>
 		protected void Fill()
 		{
@@ -96,7 +100,7 @@ namespace Infragistics.Win.UltraWinEditors
 	}
 
 	/// <summary>A colour box; a click opens the ColorDialog and a new colour raises ColorChanged.</summary>
-	public class UltraColorPicker : UserControl
+	public class UltraColorPicker : UserControl, ISupportInitialize
 	{
 		private readonly Button m_button = new Button { Dock = DockStyle.Fill, FlatStyle = FlatStyle.Flat, TextAlign = ContentAlignment.MiddleLeft };
 		private Color m_color = Color.Empty;
@@ -128,6 +132,10 @@ namespace Infragistics.Win.UltraWinEditors
 		}
 
 		public event EventHandler ColorChanged;
+
+		// The designer brackets its settings with these; the colour shows at once.
+		public void BeginInit() { }
+		public void EndInit() { }
 
 		private new void Show()
 		{
