@@ -483,5 +483,102 @@ namespace ValreVex.Tests
                 if (saved == null) File.Delete(file); else File.WriteAllText(file, saved);
             }
         }
+
+        private static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < end) Thread.Sleep(50);
+        }
+
+        /// <summary>
+        /// Job 10: the incoming-call settings Options saves start a listener on each modem; a
+        /// modem this machine lacks is logged, and the disconnect period is taken.
+        /// </summary>
+        [Fact]
+        public void ModemListenersFollowTheIncomingCallSettings()
+        {
+            string file = ValreVex.AutoPilot.Framework.APPaths.UserFiles[ValreVex.AutoPilot.Framework.AutoPilotUserFile.IncomingMessageConfiguration];
+            string saved = File.Exists(file) ? File.ReadAllText(file) : null;
+            string path = Path.Combine(Path.GetTempPath(), "ApplicationLog-" + Guid.NewGuid().ToString("N") + ".xml");
+            string oldPath = ApplicationLog.LogPath;
+            ApplicationLog.LogPath = path;
+            string modem = "NoSuchModem " + Guid.NewGuid().ToString("N");
+            try
+            {
+                File.WriteAllText(file, "<?xml version=\"1.0\"?><Modems DisconnectPeriod=\"15\"><Modem Name=\"" + modem + "\" NumberOfRings=\"3\" InitString=\"ATZ\" /></Modems>");
+                Call(Program.GetType("ValreVex.AutoPilot.ConnectionManager", true), "LoadModemListeners");
+
+                Assert.Equal(15, ValreVex.Core.IO.ModemManager.Instance.IncomingCallDisconnectPeriod);
+                WaitFor(() => ApplicationLog.ReadEvents().Any(e => e.Message.Contains(modem)));
+                Assert.Contains(ApplicationLog.ReadEvents(), e => e.Message.Contains("Unable to answer calls on the modem " + modem));
+            }
+            finally
+            {
+                if (saved == null) File.Delete(file); else File.WriteAllText(file, saved);
+                ApplicationLog.LogPath = oldPath;
+                File.Delete(path);
+            }
+        }
+
+        private sealed class SyncSite : ValreVex.RemoteControls.ObjectModel.RemoteControlSiteBase, ValreVex.RemoteControls.ObjectModel.ISupportsTimeSync
+        {
+            public int Synchronized;
+            public DateTime LastTimeSync { get; set; }
+            public void SynchronizeTime() { Synchronized++; }
+        }
+
+        /// <summary>Stands in for the main window's status bar: records the icons shown.</summary>
+        private sealed class StatusBar : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            public readonly List<string> Shown = new List<string>();
+            public StatusBar(Type host) : base(host) { }
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+                lock (Shown) Shown.Add(call.MethodName + " " + call.GetArg(0));
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(null, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        /// <summary>
+        /// Job 14: with time sync on (Options > General), the timer MainForm starts syncs each
+        /// connected site that is due and stamps it; a site not connected is left alone.
+        /// </summary>
+        [Fact]
+        public void TimeSyncSynchronizesConnectedSitesThatAreDue()
+        {
+            var settings = (System.Configuration.ApplicationSettingsBase)Program.GetType("ValreVex.AutoPilot.Properties.Settings", true).GetProperty("Default", All).GetValue(null);
+            object enabled = settings["TimeSyncEnabled"];
+            string name = NewName("Sync");
+            var connected = new SyncSite { SiteConnectionState = ValreVex.RemoteControls.ObjectModel.SiteConnectionState.Connected };
+            var recent = new SyncSite { SiteConnectionState = ValreVex.RemoteControls.ObjectModel.SiteConnectionState.Connected, LastTimeSync = DateTime.Now };
+            var offline = new SyncSite { SiteConnectionState = ValreVex.RemoteControls.ObjectModel.SiteConnectionState.NotConnected };
+            var network = new FrameworkTests.SavedNetwork(name);
+            network.Sites.Add(connected);
+            network.Sites.Add(recent);
+            network.Sites.Add(offline);
+            ValreVex.AutoPilot.Framework.SiteManager.Networks.Add(network);
+            object timeSync = Program.GetType("ValreVex.AutoPilot.TimeSync", true).GetProperty("Instance", All).GetValue(null);
+            var bar = new StatusBar(Program.GetType("ValreVex.AutoPilot.IStatusbarHost", true));
+            try
+            {
+                settings["TimeSyncEnabled"] = true;
+                settings["TimeSyncFrequency"] = 24m;
+                Call(timeSync, "Initialize", bar.GetTransparentProxy());
+                WaitFor(() => connected.LastTimeSync != default(DateTime));
+                Call(timeSync, "Shutdown");
+
+                Assert.Equal(1, connected.Synchronized);
+                Assert.True(connected.LastTimeSync > DateTime.Now.AddMinutes(-1));
+                Assert.Equal(0, recent.Synchronized);
+                Assert.Equal(0, offline.Synchronized);
+                Assert.Contains("ShowStatusIcon TimeSync", bar.Shown);
+            }
+            finally
+            {
+                settings["TimeSyncEnabled"] = enabled;
+                ValreVex.AutoPilot.Framework.SiteManager.Networks.Remove(name);
+            }
+        }
     }
 }
