@@ -580,5 +580,47 @@ namespace ValreVex.Tests
                 ValreVex.AutoPilot.Framework.SiteManager.Networks.Remove(name);
             }
         }
+
+        /// <summary>
+        /// Job 15: Traffic Monitor on a unit node opens the site's monitor; a packet the
+        /// connection hands it shows as a row, and double-clicking the row opens PacketViewer
+        /// with its bytes.
+        /// </summary>
+        [Fact]
+        public void TrafficMonitorListsPacketsAndOpensThemInPacketViewer()
+        {
+            OnSta(() =>
+            {
+                ArcPlusUnit unit = ArcPlusSite(2000);
+                object node = Create("ValreVex.AutoPilot.Navigator.ArcPlusNode", unit);
+                Call(node, "ShowTrafficMonitor");
+                Form monitor = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "TrafficMonitor");
+                try
+                {
+                    Assert.Contains("Plant", monitor.Text);
+                    Type kind = monitor.GetType().GetNestedType("MonitorPacketType", All);
+                    Call(monitor, "Enqueue", DateTime.Now, "Poll request", Enum.Parse(kind, "Send"), new byte[] { 0x41, 0x01, 0xFF });
+                    var grid = Field<Infragistics.Win.UltraWinGrid.UltraGrid>(monitor, "grdTraffic");
+                    DateTime end = DateTime.Now.AddSeconds(10);
+                    while (grid.Rows.Count == 0 && DateTime.Now < end)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(20);
+                    }
+                    Assert.Equal(1, grid.Rows.Count);
+
+                    Call(monitor, "grdTraffic_DoubleClickRow", grid, new Infragistics.Win.UltraWinGrid.DoubleClickRowEventArgs(grid.Rows[0]));
+                    Form viewer = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "PacketViewer");
+                    Assert.Equal("Poll request", Field<TextBox>(viewer, "txtDescription").Text);
+                    Assert.StartsWith("0000  41 01 FF ", Field<TextBox>(viewer, "txtRaw").Text);
+                    Assert.Contains("A..", Field<TextBox>(viewer, "txtRaw").Text);
+                    viewer.Close();
+                }
+                finally
+                {
+                    monitor.Close();
+                }
+            });
+        }
     }
 }
