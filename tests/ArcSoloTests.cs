@@ -7,6 +7,8 @@ using System.Threading;
 using System.Xml;
 using StackExchange.Redis;
 using ValreVex.AutoPilot.Framework.Polling;
+using ValreVex.AutoPilot.Jet;
+using ValreVex.AutoPilot.Jet.ObjectSettings;
 using ValreVex.Core.IO;
 using ValreVex.RemoteControls.ArcSolo;
 using ValreVex.RemoteControls.ArcSolo.Macros;
@@ -283,6 +285,54 @@ namespace ValreVex.Tests
     /// </summary>
     public class ArcSoloMacroTests
     {
+        /// <summary>The parts of a flowchart the compiler reads; a real ActiveFlowchart needs the component licence.</summary>
+        private sealed class DesignedFlowchart : IActiveFlowchart
+        {
+            public FlowchartObjectCollection Items { get; } = new FlowchartObjectCollection();
+            public FlowchartSchedule Schedule { get; } = new FlowchartSchedule(null);
+            public DateTime LastErrorTime { get; set; }
+            public string LastError { get; set; } = "";
+            public int ErrorRestartDelay { get; set; } = -1;
+            public string ErrorNotificationList { get; set; } = "";
+        }
+
+        [Fact]
+        public void FlowchartCompilesToMacroLinesThatReadBack()
+        {
+            var site = ArcSoloNetworkFile.Load(80, 0, "AS4005", 4095);
+            var unit = (ArcSoloUnit)site.Units[0];
+            unit.MacroVariableNames[1] = "Runs";
+            var macro = (ArcSoloMacro)unit.Macros[0];
+            var flowchart = new DesignedFlowchart();
+            var start = new FlowchartStart();
+            var wait = new FlowchartAction { Settings = new WaitSettings(null) { Duration = 1500 } };
+            var set = new FlowchartAction { Settings = new SetMemorySettings(null) { MemoryIndex = 2, Value = 7 } };
+            var end = new FlowchartEnd();
+            start.PrimaryGoto = wait.UniqueId;
+            wait.PrimaryGoto = set.UniqueId;
+            set.PrimaryGoto = end.UniqueId;
+            flowchart.Items.Add(start);
+            flowchart.Items.Add(end);
+            flowchart.Items.Add(set);
+            flowchart.Items.Add(wait);
+
+            // The Jet designer's ARC Solo compiler, as its editor runs it when saving to the unit.
+            Type compilerType = typeof(JetCompilerBase).Assembly.GetType("ValreVex.AutoPilot.Jet.Design.ArcSolo.Compiler", true);
+            var compiler = (JetCompilerBase)Activator.CreateInstance(compilerType, true);
+            compilerType.GetProperty("TargetMacro").SetValue(compiler, macro);
+            byte[] code = compiler.Compile(flowchart);
+
+            Assert.Equal(27, code.Length);
+            var text = new string[3];
+            for (int i = 0; i < 3; i++)
+            {
+                var line = new byte[9];
+                Buffer.BlockCopy(code, i * 9, line, 0, 9);
+                text[i] = CommandFactory.Create(macro, line, i).ToString();
+            }
+            Assert.Equal(new[] { "1  : Wait for 00:00:01.5000000", "2  : Set memory Runs to 7", "3  : End macro" }, text);
+        }
+
         [Fact]
         public void RaiseCommandCompilesToANineByteLineAndReadsBack()
         {
