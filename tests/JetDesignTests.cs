@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using ValreVex.AutoPilot.Jet;
+using ValreVex.AutoPilot.Jet.Design;
+using ValreVex.AutoPilot.Jet.Design.Controls;
+using ValreVex.AutoPilot.Jet.ObjectSettings;
+using Xunit;
+
+namespace ValreVex.Tests
+{
+    /// <summary>The Jet designer (007): its saved block layout and the AutoPilot schedule dialog.</summary>
+    public class JetDesignTests
+    {
+        /// <summary>The designer's layout bytes, as FlowchartSerializer writes them for a file or a unit macro.</summary>
+        private static byte[] Serialize(IEnumerable<FlowchartControlBase> controls)
+        {
+            Type serializer = typeof(FlowchartControlBase).Assembly.GetType("ValreVex.AutoPilot.Jet.Design.FlowchartSerializer", true);
+            MethodInfo serialize = serializer.GetMethod("Serialize", new[] { typeof(IEnumerable<FlowchartControlBase>) });
+            return (byte[])serialize.Invoke(null, new object[] { controls });
+        }
+
+        /// <summary>
+        /// Reads the records back the way FlowchartSerializer.Deserialize does; that method wants the
+        /// flowchart the blocks join, and an ActiveFlowchart is refused without the component licence.
+        /// </summary>
+        private static List<FlowchartControlBase> Open(byte[] layout)
+        {
+            var controls = new List<FlowchartControlBase>();
+            using (var reader = new BinaryReader(new MemoryStream(layout)))
+            {
+                while (reader.BaseStream.Position < reader.BaseStream.Length)
+                {
+                    controls.Add(FlowchartControlBase.CreateControl(reader.ReadBytes(reader.ReadInt32()), null));
+                }
+            }
+            return controls;
+        }
+
+        [Fact]
+        public void LayoutWithALineToAJointOpensWithItsBlocksSettingsAndLine()
+        {
+            var action = new ActionControl { Bounds = new System.Drawing.Rectangle(40, 50, 112, 64) };
+            action.MyFlowchartObject.Settings = new WaitSettings(null) { Duration = 1500 };
+            var joint = new LineJointControl { Location = new System.Drawing.Point(92, 160) };
+            ConnectorControl line = ConnectorControl.CreateConnectorControl(LineStyle.Straight);
+            line.SourceConnection = new LineConnection(action, ControlConnectionSide.Bottom) { IsPrimary = true };
+            line.DestinationConnection = new LineConnection(joint, ControlConnectionSide.Top);
+            action.OutputConnectors.Add(line);
+            joint.InputConnectors.Add(line);
+
+            // The action's goto follows its line, as the editor sets it before a save.
+            action.SynchronizeConnectors();
+            Assert.Equal(joint.MyFlowchartObject.UniqueId, ((ISupportsPrimaryGoto)action.MyFlowchartObject).PrimaryGoto);
+
+            List<FlowchartControlBase> opened = Open(Serialize(new FlowchartControlBase[] { action, joint }));
+
+            Assert.Equal(2, opened.Count);
+            var openedAction = Assert.IsType<ActionControl>(opened[0]);
+            Assert.Equal(action.Bounds, openedAction.Bounds);
+            Assert.Equal(action.MyFlowchartObject.UniqueId, openedAction.MyFlowchartObject.UniqueId);
+            Assert.Equal(1500, Assert.IsType<WaitSettings>(openedAction.MyFlowchartObject.Settings).Duration);
+            ConnectorControl openedLine = Assert.Single(openedAction.OutputConnectors);
+            Assert.True(openedLine.SourceConnection.IsPrimary);
+            Assert.Equal(ControlConnectionSide.Bottom, openedLine.SourceConnection.Side);
+            Assert.Equal(ControlConnectionSide.Top, openedLine.PendingDestinationSide);
+            Assert.Equal(opened[1].Id, openedLine.PendingDestinationId);
+
+            var openedJoint = Assert.IsType<LineJointControl>(opened[1]);
+            Assert.IsType<FlowchartJunction>(openedJoint.MyFlowchartObject);
+            Assert.Equal(joint.MyFlowchartObject.UniqueId, openedJoint.MyFlowchartObject.UniqueId);
+            Assert.True(openedJoint.SuppressInputArrows);
+        }
+
+        private static void Confirm(FlowchartSchedule schedule)
+        {
+            using (var dialog = new FlowchartScheduleDialog(schedule))
+            {
+                dialog.Show();
+                ((Button)dialog.AcceptButton).PerformClick();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void ScheduleDialogKeepsTheUnitsTheJetEngineReads()
+        {
+            // Interval in milliseconds: two hours show as 2 hour(s) and come back as 7200000.
+            var interval = new FlowchartSchedule(null) { Schedule = ScheduleType.Interval, Interval = 7200000 };
+            Confirm(interval);
+            Assert.Equal(ScheduleType.Interval, interval.Schedule);
+            Assert.Equal(7200000, interval.Interval);
+            Assert.True(interval.Dirty);
+
+            // Daily time in seconds after midnight: 13:05:30.
+            var daily = new FlowchartSchedule(null) { Schedule = ScheduleType.Time, Interval = 47130 };
+            Confirm(daily);
+            Assert.Equal(ScheduleType.Time, daily.Schedule);
+            Assert.Equal(47130, daily.Interval);
+
+        }
+    }
+}
