@@ -40,8 +40,9 @@ namespace ValreVex.Tests
         }
 
         [Fact]
-        public void LayoutWithALineToAJointOpensWithItsBlocksSettingsAndLine()
+        public void LayoutFromStartToAJointOpensWithItsBlocksSettingsAndLines()
         {
+            var start = new StartControl { Location = new System.Drawing.Point(40, 0) };
             var action = new ActionControl { Bounds = new System.Drawing.Rectangle(40, 50, 112, 64) };
             action.MyFlowchartObject.Settings = new WaitSettings(null) { Duration = 1500 };
             var joint = new LineJointControl { Location = new System.Drawing.Point(92, 160) };
@@ -50,15 +51,22 @@ namespace ValreVex.Tests
             line.DestinationConnection = new LineConnection(joint, ControlConnectionSide.Top);
             action.OutputConnectors.Add(line);
             joint.InputConnectors.Add(line);
+            ConnectorControl first = ConnectorControl.CreateConnectorControl(LineStyle.Straight);
+            first.SourceConnection = new LineConnection(start, ControlConnectionSide.Bottom) { IsPrimary = true };
+            first.DestinationConnection = new LineConnection(action, ControlConnectionSide.Top);
+            start.OutputConnectors.Add(first);
+            action.InputConnectors.Add(first);
 
             // The action's goto follows its line, as the editor sets it before a save.
             action.SynchronizeConnectors();
             Assert.Equal(joint.MyFlowchartObject.UniqueId, ((ISupportsPrimaryGoto)action.MyFlowchartObject).PrimaryGoto);
 
-            List<FlowchartControlBase> opened = Open(Serialize(new FlowchartControlBase[] { action, joint }));
+            List<FlowchartControlBase> opened = Open(Serialize(new FlowchartControlBase[] { start, action, joint }));
 
-            Assert.Equal(2, opened.Count);
-            var openedAction = Assert.IsType<ActionControl>(opened[0]);
+            Assert.Equal(3, opened.Count);
+            Assert.IsType<FlowchartStart>(Assert.IsType<StartControl>(opened[0]).MyFlowchartObject);
+            Assert.Equal(opened[1].Id, Assert.Single(opened[0].OutputConnectors).PendingDestinationId);
+            var openedAction = Assert.IsType<ActionControl>(opened[1]);
             Assert.Equal(action.Bounds, openedAction.Bounds);
             Assert.Equal(action.MyFlowchartObject.UniqueId, openedAction.MyFlowchartObject.UniqueId);
             Assert.Equal(1500, Assert.IsType<WaitSettings>(openedAction.MyFlowchartObject.Settings).Duration);
@@ -66,9 +74,9 @@ namespace ValreVex.Tests
             Assert.True(openedLine.SourceConnection.IsPrimary);
             Assert.Equal(ControlConnectionSide.Bottom, openedLine.SourceConnection.Side);
             Assert.Equal(ControlConnectionSide.Top, openedLine.PendingDestinationSide);
-            Assert.Equal(opened[1].Id, openedLine.PendingDestinationId);
+            Assert.Equal(opened[2].Id, openedLine.PendingDestinationId);
 
-            var openedJoint = Assert.IsType<LineJointControl>(opened[1]);
+            var openedJoint = Assert.IsType<LineJointControl>(opened[2]);
             Assert.IsType<FlowchartJunction>(openedJoint.MyFlowchartObject);
             Assert.Equal(joint.MyFlowchartObject.UniqueId, openedJoint.MyFlowchartObject.UniqueId);
             Assert.True(openedJoint.SuppressInputArrows);
