@@ -7,11 +7,13 @@ using ValreVex.AutoPilot.Jet;
 using ValreVex.AutoPilot.Jet.Design;
 using ValreVex.AutoPilot.Jet.Design.Controls;
 using ValreVex.AutoPilot.Jet.ObjectSettings;
+using ValreVex.RemoteControls.ArcPlus;
+using ValreVex.RemoteControls.ArcSolo;
 using Xunit;
 
 namespace ValreVex.Tests
 {
-    /// <summary>The Jet designer (007): its saved block layout and the AutoPilot schedule dialog.</summary>
+    /// <summary>The Jet designer (007): its saved block layout, flowcharts compiled into unit macros, the AutoPilot schedule dialog.</summary>
     public class JetDesignTests
     {
         /// <summary>The designer's layout bytes, as FlowchartSerializer writes them for a file or a unit macro.</summary>
@@ -80,6 +82,77 @@ namespace ValreVex.Tests
             Assert.IsType<FlowchartJunction>(openedJoint.MyFlowchartObject);
             Assert.Equal(joint.MyFlowchartObject.UniqueId, openedJoint.MyFlowchartObject.UniqueId);
             Assert.True(openedJoint.SuppressInputArrows);
+        }
+
+        /// <summary>The parts of a flowchart the compilers read; a real ActiveFlowchart needs the component licence.</summary>
+        private sealed class Chart : IActiveFlowchart
+        {
+            public FlowchartObjectCollection Items { get; } = new FlowchartObjectCollection();
+            public FlowchartSchedule Schedule { get; } = new FlowchartSchedule(null);
+            public DateTime LastErrorTime { get; set; }
+            public string LastError { get; set; } = "";
+            public int ErrorRestartDelay { get; set; } = -1;
+            public string ErrorNotificationList { get; set; } = "";
+        }
+
+        /// <summary>Start, wait 1.5 s, end: the chart the designer compiles into a unit macro.</summary>
+        private static Chart WaitChart()
+        {
+            var chart = new Chart();
+            var start = new FlowchartStart();
+            var wait = new FlowchartAction { Settings = new WaitSettings(null) { Duration = 1500 } };
+            var end = new FlowchartEnd();
+            start.PrimaryGoto = wait.UniqueId;
+            wait.PrimaryGoto = end.UniqueId;
+            chart.Items.Add(end);
+            chart.Items.Add(wait);
+            chart.Items.Add(start);
+            return chart;
+        }
+
+        private static byte[] Compile(string compilerType, object macro, IActiveFlowchart chart)
+        {
+            Type type = typeof(FlowchartControlBase).Assembly.GetType(compilerType, true);
+            var compiler = (JetCompilerBase)Activator.CreateInstance(type, true);
+            type.GetProperty("TargetMacro").SetValue(compiler, macro, null);
+            return compiler.Compile(chart);
+        }
+
+        private static byte[] Line(byte[] code, int line)
+        {
+            var bytes = new byte[9];
+            Buffer.BlockCopy(code, line * 9, bytes, 0, 9);
+            return bytes;
+        }
+
+        [Fact]
+        public void FlowchartCompiledForAnArcPlusMacroBecomesItsLines()
+        {
+            var macro = new ArcPlusMacro(new ArcPlusUnit(new ArcSite())) { MacroNumber = 3 };
+            byte[] code = Compile("ValreVex.AutoPilot.Jet.Design.ArcPlus.Compiler", macro, WaitChart());
+
+            Assert.Equal(18, code.Length);
+            Assert.Equal(ValreVex.RemoteControls.ArcPlus.Macros.MacroCommandType.Wait, ValreVex.RemoteControls.ArcPlus.Macros.CommandFactory.Create(macro, Line(code, 0), 0).CommandType);
+            Assert.Equal(ValreVex.RemoteControls.ArcPlus.Macros.MacroCommandType.End, ValreVex.RemoteControls.ArcPlus.Macros.CommandFactory.Create(macro, Line(code, 1), 1).CommandType);
+
+            // As the designer's save writes them: every line blanked, then the compiled lines.
+            foreach (var line in macro.Lines) line.Code = new byte[9];
+            macro.Lines[0].Code = Line(code, 0);
+            macro.Lines[1].Code = Line(code, 1);
+            Assert.Equal(code, macro.Code);
+            Assert.Equal(2, macro.LineCount);
+            Assert.Equal(Line(code, 1), macro.Lines[1].Code);
+        }
+
+        [Fact]
+        public void FlowchartCompiledForAnArcSoloMacroBecomesItsLines()
+        {
+            var macro = new ArcSoloMacro(new ArcSoloUnit(), 0);
+            byte[] code = Compile("ValreVex.AutoPilot.Jet.Design.ArcSolo.Compiler", macro, WaitChart());
+
+            Assert.Equal(18, code.Length);
+            Assert.Equal(ValreVex.RemoteControls.ArcSolo.Macros.MacroCommandType.Wait, ValreVex.RemoteControls.ArcSolo.Macros.CommandFactory.Create(macro, Line(code, 0), 0).CommandType);
+            Assert.Equal(ValreVex.RemoteControls.ArcSolo.Macros.MacroCommandType.End, ValreVex.RemoteControls.ArcSolo.Macros.CommandFactory.Create(macro, Line(code, 1), 1).CommandType);
         }
 
         private static void Confirm(FlowchartSchedule schedule)
