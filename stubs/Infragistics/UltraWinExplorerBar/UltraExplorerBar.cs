@@ -199,7 +199,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 	}
 
 	/// <summary>Groups of items (a toolbox): one group shown at a time; a double click or drag on an item reaches the handlers with it.</summary>
-	public class UltraExplorerBar : UserControl
+	public class UltraExplorerBar : UserControl, ISupportInitialize
 	{
 		private readonly TabControl m_tabs = new TabControl { Dock = DockStyle.Fill, Alignment = TabAlignment.Bottom };
 		internal bool Syncing;
@@ -212,6 +212,11 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		}
 
 		public UltraExplorerBarGroupsCollection Groups { get; }
+
+		// The designer code brackets its settings with these; nothing waits on them here.
+		public void BeginInit() { }
+		public void EndInit() { }
+
 		public UltraExplorerBarGroupSettings GroupSettings { get; } = new UltraExplorerBarGroupSettings();
 		public UltraExplorerBarStyle Style { get; set; }
 		public UltraExplorerBarViewStyle ViewStyle { get; set; }
