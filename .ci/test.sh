@@ -3,8 +3,9 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 export DEBIAN_FRONTEND=noninteractive DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 MONO_IOMAP=all
+# redis-server: the ArcSolo Redis tests start it on 127.0.0.1:6379 when none answers.
 # tftpd-hpa and python3-pyftpdlib: the ZaltaTra test starts both itself on 127.0.0.1 (free ports) and stops them.
-need="mono-complete libgdiplus xvfb xauth poppler-utils fontconfig fonts-dejavu-core tftpd-hpa python3-pyftpdlib snmpd"
+need="mono-complete libgdiplus xvfb xauth poppler-utils fontconfig fonts-dejavu-core tftpd-hpa python3-pyftpdlib snmpd redis-server"
 missing=$(for p in $need; do dpkg -s "$p" >/dev/null 2>&1 || echo "$p"; done)
 if [ -n "$missing" ]; then
   apt-get update -qq && apt-get install -y -qq $missing >/dev/null

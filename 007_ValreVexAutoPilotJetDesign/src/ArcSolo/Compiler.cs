@@ -360,7 +360,7 @@ namespace ValreVex.AutoPilot.Jet.Design.ArcSolo
 
             return Compile(MacroCommandType.IfCalendarTime,
                 CreateOperatorParameter(settings),
-                new ParameterValuePair<byte>(ParameterType.DayType, (byte)settings.Value),
+                new ParameterValuePair<byte>(ParameterType.Calendar, (byte)settings.Value),
                 CreateGotoParameter(line));
         }
 
