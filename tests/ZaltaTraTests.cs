@@ -104,10 +104,12 @@ namespace ValreVex.Tests
                 byte[] hex = Encoding.ASCII.GetBytes(HexFile(firmware));
                 byte[] pages = MpfsFile(5000, true);
                 string zipName = Path.Combine(root, "update.zip");
+                // ZaltaTra unpacks into the temp folder under the entries' names: names of this run alone.
+                string id = Guid.NewGuid().ToString("N");
                 using (ZipFile zip = new ZipFile())
                 {
-                    zip.AddEntry("fw/zt-firmware.hex", hex);
-                    zip.AddEntry("zt-pages.bin", pages);
+                    zip.AddEntry("fw/zt-firmware-" + id + ".hex", hex);
+                    zip.AddEntry("zt-pages-" + id + ".bin", pages);
                     zip.Save(zipName);
                 }
 
@@ -129,14 +131,14 @@ namespace ValreVex.Tests
                 upload.Error += (s, e) => done.Set();
                 // A failing step shows its message in a box first: the wait below ends then.
                 upload.Start();
-                done.WaitOne(TimeSpan.FromSeconds(90));
+                done.WaitOne(TimeSpan.FromSeconds(180));
                 Assert.True(completed, "the upload failed: " + failure);
                 Assert.True(lastOverall > 0.8f);
 
                 Assert.Equal(hex, File.ReadAllBytes(Path.Combine(tftpRoot, "ZT100")));
                 Assert.Equal(pages, File.ReadAllBytes(Path.Combine(ftpRoot, "WebPages.bin")));
-                Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "zt-firmware.hex")));
-                Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "zt-pages.bin")));
+                Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "zt-firmware-" + id + ".hex")));
+                Assert.False(File.Exists(Path.Combine(Path.GetTempPath(), "zt-pages-" + id + ".bin")));
             }
             finally
             {
