@@ -622,5 +622,30 @@ namespace ValreVex.Tests
                 }
             });
         }
+
+        /// <summary>
+        /// Job 8: renaming a network with "update logs, custom views and reports" moves the
+        /// network's report items to the new name (NetworkMigrator, as RenameNetwork calls it).
+        /// </summary>
+        [Fact]
+        public void RenamedNetworksReportsFollowTheNewName()
+        {
+            string old = NewName("Old"), renamed = NewName("New");
+            string report = Path.Combine(ValreVex.AutoPilot.Framework.APPaths.UserFolders[ValreVex.AutoPilot.Framework.AutoPilotUserFolder.Reports], old + ".report");
+            File.WriteAllText(report, "<Report><ReportItem networkName=\"" + old + "\" unitId=\"1\" /><ReportItem networkName=\"Other\" /></Report>");
+            try
+            {
+                List<string> shown = null;
+                OnSta(() => shown = Answering(Close, () => Call(Program.GetType("ValreVex.AutoPilot.NetworkMigrator", true), "RenameNetwork", old, renamed)));
+                Assert.Empty(shown);
+                var doc = new System.Xml.XmlDocument();
+                doc.Load(report);
+                Assert.Equal(new[] { renamed, "Other" }, doc.GetElementsByTagName("ReportItem").Cast<System.Xml.XmlElement>().Select(e => e.GetAttribute("networkName")).ToArray());
+            }
+            finally
+            {
+                File.Delete(report);
+            }
+        }
     }
 }
