@@ -43,7 +43,7 @@ namespace ValreVex.AutoPilot
             Appearance Appearance5 = new Appearance();
             UltraDesktopAlertButton UltraDesktopAlertButton1 = new UltraDesktopAlertButton();
             Appearance Appearance6 = new Appearance();
-            DockAreaPane DockAreaPane3 = new DockAreaPane(DockedLocation.DockedRight, new Guid("599e1913-2226-4a95-8037-254c57b87ca3"));
+            DockAreaPane DockAreaPane3 = new DockAreaPane(DockedLocation.DockedBottom, new Guid("599e1913-2226-4a95-8037-254c57b87ca3"));
             DockableControlPane DockableControlPane7 = new DockableControlPane(new Guid("09a23195-5f0e-4470-8aac-32ceb9bcc525"), new Guid("00000000-0000-0000-0000-000000000000"), -1, new Guid("599e1913-2226-4a95-8037-254c57b87ca3"), -1);
             Appearance Appearance7 = new Appearance();
             Appearance Appearance8 = new Appearance();
@@ -57,7 +57,7 @@ namespace ValreVex.AutoPilot
             DockableControlPane DockableControlPane10 = new DockableControlPane(new Guid("0cd214a6-80d2-4434-a0fa-9fb35c069e24"), new Guid("882b5c56-ccc5-44f4-9453-af347f66e27d"), -1, new Guid("20a3d54a-1e35-43f9-bdb5-5a0050dd1c8a"), 1);
             Appearance Appearance13 = new Appearance();
             Appearance Appearance14 = new Appearance();
-            DockAreaPane DockAreaPane5 = new DockAreaPane(DockedLocation.DockedBottom, new Guid("76d701fa-3cb7-42f1-8d45-fd6cdc65b654"));
+            DockAreaPane DockAreaPane5 = new DockAreaPane(DockedLocation.DockedRight, new Guid("76d701fa-3cb7-42f1-8d45-fd6cdc65b654"));
             DockableGroupPane DockableGroupPane2 = new DockableGroupPane(new Guid("0103f0c6-bff8-487a-9a8e-7c686718b0b2"), new Guid("00000000-0000-0000-0000-000000000000"), -1, new Guid("76d701fa-3cb7-42f1-8d45-fd6cdc65b654"), -1);
             DockableControlPane DockableControlPane11 = new DockableControlPane(new Guid("720206d7-dba3-432a-9c99-3c20ece6b88f"), new Guid("00000000-0000-0000-0000-000000000000"), -1, new Guid("0103f0c6-bff8-487a-9a8e-7c686718b0b2"), -1);
             Appearance Appearance15 = new Appearance();

@@ -82,7 +82,9 @@ namespace ValreVex.Core
             }
             //Grab each assembly, and then all the types of that assembly.
             TypeDictionary = new Dictionary<Type, IList<TKey>>();
-            foreach (Assembly assembly in assemblies)
+            // Callers name an assembly for each type they list; the parts that were separate
+            // assemblies now build as one, so each assembly is read once.
+            foreach (Assembly assembly in assemblies.Distinct())
             {
                 // GetTypes throws ReflectionTypeLoadException if any type in the assembly fails to
                 // load.
