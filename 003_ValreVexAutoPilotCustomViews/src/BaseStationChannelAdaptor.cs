@@ -129,7 +129,7 @@ namespace ValreVex.AutoPilot.CustomViews
 				siteName = unit.UnitName;
 				// A unit found without this channel shows an empty channel name, giving " on "
 				// followed by the unit name.
-				if (ChannelNumber >= 0 && ChannelNumber < unit.BaseStationChannels.Count)
+				if (unit.BaseStationChannels.Contains(ChannelNumber))
 					channelName = unit.BaseStationChannels[ChannelNumber].ToString();
 				else
 					channelName = "";
