@@ -40,15 +40,28 @@ namespace ValreVex.AutoPilot.Dialogs
             RefreshDetails();
         }
 
+        /// <summary>
+        /// The enums also hold other versions' names for their values; the name shown is the one
+        /// declared first for the value (the enum's own).
+        /// </summary>
+        private static string Name(Enum value)
+        {
+            foreach (System.Reflection.FieldInfo field in value.GetType().GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+            {
+                if (field.GetValue(null).Equals(value)) return field.Name;
+            }
+            return value.ToString();
+        }
+
         private void RefreshDetails()
         {
             lvwDetails.BeginUpdate();
             lvwDetails.Items.Clear();
             Add("Site", m_site.ToString());
             Add("Connection", m_site.GetConnectionDescription());
-            Add("Site state", m_site.SiteConnectionState.ToString());
+            Add("Site state", Name(m_site.SiteConnectionState));
             Add("Connected since", m_site.ConnectionTime.ToString("G"));
-            Add("Connected because of", m_site.ConnectionCause.ToString());
+            Add("Connected because of", Name(m_site.ConnectionCause));
             Add("Using backup connection", m_site.UsingBackupConnection ? "Yes" : "No");
             if (m_connection != null)
             {
