@@ -90,6 +90,9 @@ namespace ValreVex.Core
                 // load.
                 foreach (var t in assembly.GetTypes())
                 {
+                    // In one assembly other kinds of types carry keys too (a flex node and a network
+                    // both named "Archer"): only the types this dictionary makes count.
+                    if (!typeof(TClass).IsAssignableFrom(t)) continue;
                     //Iterate over the attributes and find one that implements our interface.
                     foreach (Attribute a in t.GetCustomAttributes(false))
                     {
