@@ -1116,7 +1116,7 @@ namespace ValreVex.AutoPilot.CustomViews
             foreach (PropertyDescriptor pd in properties)
             {
                 Attribute attr = pd.Attributes[typeof(ReadOnlyAttribute)];
-                FieldInfo field = attr.GetType().GetField("isReadOnly", BindingFlags.Instance | BindingFlags.NonPublic);
+                FieldInfo field = attr.GetType().GetField("isReadOnly", BindingFlags.Instance | BindingFlags.NonPublic) ?? attr.GetType().GetField("<IsReadOnly>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic); // the second name is Mono's
                 field.SetValue(attr, false);
             }
         }
@@ -1698,7 +1698,7 @@ namespace ValreVex.AutoPilot.CustomViews
                 // This writes the private isReadOnly field of the attribute object itself, through
                 // reflection, because ReadOnlyAttribute exposes no setter. Every descriptor that
                 // holds that same attribute instance sees the change.
-                FieldInfo field = attr.GetType().GetField("isReadOnly", BindingFlags.Instance | BindingFlags.NonPublic);
+                FieldInfo field = attr.GetType().GetField("isReadOnly", BindingFlags.Instance | BindingFlags.NonPublic) ?? attr.GetType().GetField("<IsReadOnly>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic); // the second name is Mono's
                 field.SetValue(attr, value);
             }
         }

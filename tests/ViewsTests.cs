@@ -1,0 +1,230 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using ValreVex.AutoPilot.CustomViews;
+using ValreVex.AutoPilot.CustomViews.UI;
+using ValreVex.AutoPilot.DefaultViews;
+using ValreVex.AutoPilot.Framework;
+using ValreVex.AutoPilot.Logging;
+using ValreVex.AutoPilot.Reports;
+using ValreVex.RemoteControls.ObjectModel;
+using ValreVex.RemoteControls.Snmp;
+using Xunit;
+
+namespace ValreVex.Tests
+{
+    public class ViewsTests
+    {
+        private static string TempFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "views-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            // The networks the adaptors and reports look units up in, empty as before any are loaded.
+            if (SiteManager.Networks == null)
+                SiteManager.Initialize();
+            return folder;
+        }
+
+        // The editor's save (ContentObject into the view's XML, written by the default storage)
+        // and the viewer's open (CustomViewStorage.Load, LoadComponents) give back each control
+        // with its settings and the channel its adaptor names.
+        [Fact]
+        public void CustomViewSavedAndOpenedAgainKeepsItsControlsAndAdaptors()
+        {
+            string folder = TempFolder();
+            try
+            {
+                var meter = new LinearMeter { Location = new Point(10, 20), PointerStyle = MeterPointerStyle.Triangle };
+                meter.ChannelAdaptor = new MeterChannelAdaptor("Plant", 3, 5, true);
+                var led = new RoundLed { Location = new Point(200, 20), OnColor = Color.Lime };
+                led.ChannelAdaptor = new StatusChannelAdaptor("Plant", 3, 2, false);
+                var timer = new TimerChannel { Location = new Point(10, 120), Format = TimerFormat.HHH_MM };
+                timer.ChannelAdaptor = new TimerChannelAdaptor("Plant", 1, 7, false);
+
+                var content = new ContentObject();
+                content.EncodeComponents(new IComponent[] { meter, led, timer });
+                var document = new XmlDocument();
+                document.LoadXml("<form version='1' />");
+                content.SaveToXml(document.DocumentElement);
+                string path = Path.Combine(folder, "Plant.cv");
+                CustomViewStorage.DefaultStorage.Write(document, path);
+
+                List<IComponent> loaded = CustomViewStorage.LoadComponents(CustomViewStorage.Load(path)).ToList();
+
+                LinearMeter meter2 = Assert.Single(loaded.OfType<LinearMeter>());
+                Assert.Equal(new Point(10, 20), meter2.Location);
+                Assert.Equal(MeterPointerStyle.Triangle, meter2.PointerStyle);
+                Assert.Equal(new object[] { "Plant", 3, 5, true }, new object[] { meter2.ChannelAdaptor.NetworkName, meter2.ChannelAdaptor.UnitNumber, meter2.ChannelAdaptor.ChannelNumber, meter2.ChannelAdaptor.AutoSetProperties });
+
+                RoundLed led2 = Assert.Single(loaded.OfType<RoundLed>());
+                Assert.Equal(Color.Lime.ToArgb(), led2.OnColor.ToArgb());
+                Assert.Equal(new object[] { "Plant", 3, 2 }, new object[] { led2.ChannelAdaptor.NetworkName, led2.ChannelAdaptor.UnitNumber, led2.ChannelAdaptor.ChannelNumber });
+
+                TimerChannel timer2 = Assert.Single(loaded.OfType<TimerChannel>());
+                Assert.Equal(TimerFormat.HHH_MM, timer2.Format);
+                Assert.IsType<TimerChannelAdaptor>(timer2.ChannelAdaptor);
+                Assert.Equal(new object[] { "Plant", 1, 7 }, new object[] { timer2.ChannelAdaptor.NetworkName, timer2.ChannelAdaptor.UnitNumber, timer2.ChannelAdaptor.ChannelNumber });
+
+                // A view saved without extents gets the default ones on opening.
+                Assert.Single(loaded.OfType<CustomViewExtents>());
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        private static SqliteDatabase LogDatabase(string path, IEnumerable<ILogItem> items)
+        {
+            var database = new SqliteDatabase(path);
+            var collection = new LogItemCollection();
+            foreach (ILogItem item in items)
+                collection.Add(item);
+            database.Log(collection);
+            // Log only buffers; the database's own timer writes the batch.
+            for (int i = 0; i < 100; i++)
+            {
+                using (IDatabaseConnectionManager connection = database.CreateConnection())
+                using (DataSet data = database.CreateDataSet(connection, "SELECT COUNT(*) FROM " + collection.First().TableName))
+                {
+                    if (Convert.ToInt32(data.Tables[0].Rows[0][0]) >= collection.Count)
+                        return database;
+                }
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException("The log items were not written.");
+        }
+
+        private static TelemetryLog Reading(DateTime utc, int channel, float value)
+        {
+            return new TelemetryLog { Timestamp = utc, NetworkName = "Plant", SiteName = "Pump House", SiteId = 3, ChannelNumber = channel, MeterName = "Level", MeterValue = value, MeterUnits = "m" };
+        }
+
+        // A report file written with the wizard's names opens with the report's own filters, reads
+        // its archived log database, and prints one telemetry row for every two samples of the
+        // last hour (readings of the same second share a row; older readings are left out).
+        [Fact]
+        public void ReportFromLogDatabaseKeepsTheWizardsChoicesAndSummarizesBySamples()
+        {
+            string folder = TempFolder();
+            try
+            {
+                DateTime now = DateTime.UtcNow.AddMinutes(-5);
+                now = now.AddTicks(-(now.Ticks % TimeSpan.TicksPerSecond));
+                var readings = new List<ILogItem> { Reading(now.AddHours(-3), 5, 99F) };
+                for (int i = 0; i < 5; i++)
+                {
+                    readings.Add(Reading(now.AddSeconds(10 * i), 5, i));
+                    readings.Add(Reading(now.AddSeconds(10 * i), 6, 10 + i));
+                }
+                string databasePath = Path.Combine(folder, "Archive.db");
+                LogDatabase(databasePath, readings);
+
+                IReport report = ReportFactory.CreateReport();
+                report.DatabaseSelect = ReportDatabaseSelect.Archive;
+                report.DatabaseArchivePath = databasePath;
+                report.DateFilterMode = ReportDateFilter.RecentData;
+                report.DateFilterUnits = ReportTimeUnits.Hours;
+                report.DateFilterValue = 1;
+                report.SummarizeTelemetryRows = true;
+                report.MaxTelemetryRowsUnits = ReportTimeUnits.Samples;
+                report.MaxTelemetryRowsValue = 2;
+                report.ShowPageNumber.Location = ReportHeaderItemLocation.TopOfEachPage;
+                report.TelemetryChannels.Add(new OrderedReportChannel { NetworkName = "Plant", SiteId = 3, ChannelNumber = 5, Position = 1 });
+                report.TelemetryChannels.Add(new OrderedReportChannel { NetworkName = "Plant", SiteId = 3, ChannelNumber = 6, Position = 2 });
+                string reportPath = Path.Combine(folder, "Levels.rpt");
+                report.Save(reportPath);
+
+                IReport reopened = ReportFactory.CreateReport(reportPath);
+                Assert.Equal(ReportDateFilter.RecentPeriod, reopened.DateFilterMode);
+                Assert.Equal(ReportTimeUnits.Hour, reopened.DateFilterUnits);
+                Assert.Equal(ReportHeaderItemLocation.PageHeader, reopened.ShowPageNumber.Location);
+
+                TelemetryRow[] rows = reopened.GetSections()[0].Rows.OfType<TelemetryRow>().ToArray();
+                Assert.Equal(new[] { now, now.AddSeconds(20), now.AddSeconds(40) }, rows.Select(r => r.Timestamp).ToArray());
+                Assert.Equal(new[] { "1", "11" }, rows[0].Values.Select(v => v.ToString()).ToArray());
+                Assert.Equal(new[] { "4", "14" }, rows[2].Values.Select(v => v.ToString()).ToArray());
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+        private static void RunOnStaThread(Action body)
+        {
+            Exception failure = null;
+            var thread = new Thread(() =>
+            {
+                try { body(); }
+                catch (Exception e) { failure = e; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (failure != null)
+                throw new Exception(failure.Message, failure);
+        }
+
+        // The log viewer of a unit (the default view's Log mode) queries the primary log database
+        // for that unit's events and status changes of the last days and shows them in time order.
+        [Fact]
+        public void LogViewerShowsTheUnitsLoggedEventsAndStatusChangesOfItsDays()
+        {
+            RunOnStaThread(ShowLogViewer);
+        }
+
+        private static void ShowLogViewer()
+        {
+            string folder = TempFolder();
+            string primary = Logger.Instance.PrimaryDatabase.FileName;
+            try
+            {
+                DateTime now = DateTime.UtcNow.AddMinutes(-10);
+                string databasePath = Path.Combine(folder, "Log.db");
+                var items = new List<ILogItem>
+                {
+                    new ArcEventLog { Timestamp = now, SiteId = 7, NetworkName = "Devices", EventMessage = "Door opened" },
+                    new ArcEventLog { Timestamp = now.AddSeconds(5), SiteId = 8, NetworkName = "Devices", EventMessage = "Other unit's event" },
+                    new ArcEventLog { Timestamp = now.AddDays(-40), SiteId = 7, NetworkName = "Devices", EventMessage = "Too old" },
+                };
+                LogDatabase(databasePath, items);
+                LogDatabase(databasePath, new List<ILogItem>
+                {
+                    new StatusLog { Timestamp = now.AddSeconds(30), SiteId = 7, NetworkName = "Devices", ChannelNumber = 1, StatusMessage = "Generator running" },
+                });
+                Logger.Instance.ReassignPrimaryDatabase(databasePath);
+
+                var unit = new SnmpUnit(new SnmpSite()) { UnitId = 7, PingRate = 0 };
+                using (var form = new Form())
+                {
+                    ViewBase view = DefaultViewFactory.CreateDefaultView(unit, 0, DefaultViewMode.Log);
+                    view.Dock = DockStyle.Fill;
+                    form.Controls.Add(view);
+                    form.Show();
+                    Infragistics.Win.UltraWinGrid.UltraGrid grid = view.Controls.OfType<Infragistics.Win.UltraWinGrid.UltraGrid>().Single();
+                    List<string> messages = new List<string>();
+                    for (int i = 0; i < 100 && messages.Count < 2; i++)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(50);
+                        messages = grid.Rows.SelectMany(r => r.ChildBands["Events"].Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>())
+                            .Select(r => (string)r.Cells["Message"].Value).ToList();
+                    }
+                    Assert.Equal(new[] { "Door opened", StatusLog.GetLogString(1, "Generator running") }, messages);
+                }
+            }
+            finally
+            {
+                Logger.Instance.ReassignPrimaryDatabase(primary);
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
