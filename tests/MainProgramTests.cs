@@ -1,10 +1,12 @@
 using System;
+using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinDock;
 using ValreVex.Core.ApplicationEvents;
 using Xunit;
 
@@ -31,6 +33,87 @@ namespace ValreVex.Tests
         {
             var view = (ListView)list.GetType().GetField("lvwEvents", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list);
             return view.Items.Cast<ListViewItem>().Select(i => i.SubItems[3].Text).ToArray();
+        }
+
+        private static void RunOnStaThread(Action body)
+        {
+            Exception failure = null;
+            var thread = new Thread(() =>
+            {
+                try { body(); }
+                catch (Exception e) { failure = e; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (failure != null) throw new Exception(failure.Message, failure);
+        }
+
+        /// <summary>
+        /// Start (issue 11): Program.Main's application object takes the command line into
+        /// OnInitialize (/Diagnostics reaches it), shows the splash screen and creates the main
+        /// window, whose constructor runs to its end (sites loaded, navigators built), with the
+        /// seven docked panes shown. The start leaves the program's singletons running, so it runs
+        /// in an application domain of its own.
+        /// </summary>
+        [Fact]
+        public void StartCreatesMainWindowWithItsDockedPanes()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Start", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                var start = (StartPath)domain.CreateInstanceAndUnwrap(typeof(StartPath).Assembly.FullName, typeof(StartPath).FullName);
+                string failure = start.Run();
+                Assert.True(failure == null, failure);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        public class StartPath : MarshalByRefObject
+        {
+            public string Run()
+            {
+                try
+                {
+                    RunOnStaThread(Start);
+                    return null;
+                }
+                catch (Exception e)
+                {
+                    return e.ToString();
+                }
+            }
+
+            private static void Start()
+            {
+                const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+                Type appType = Program.GetType("ValreVex.AutoPilot.AutoPilotApplication", true);
+                object app = Activator.CreateInstance(appType, true);
+                Program.GetType("ValreVex.AutoPilot.Program", true).GetProperty("MyApplication", all).SetValue(null, app);
+
+                bool go = (bool)appType.GetMethod("OnInitialize", all).Invoke(app, new object[] { new ReadOnlyCollection<string>(new[] { "/Diagnostics" }) });
+                Assert.True(go);
+                Assert.True((bool)appType.GetProperty("DiagnosticsEnabled").GetValue(app));
+                appType.GetMethod("OnCreateSplashScreen", all).Invoke(app, null);
+
+                appType.GetMethod("OnCreateMainForm", all).Invoke(app, null);
+                var main = (Form)appType.GetProperty("MainForm", all).GetValue(app);
+                Assert.Equal("ValreVex.AutoPilot.MainForm", main.GetType().FullName);
+                // the constructor ran to its end: the sites were loaded and the navigators built
+                Assert.NotNull(main.GetType().GetProperty("Navigator", all).GetValue(main));
+                Assert.NotNull(main.GetType().GetProperty("FlexManager", all).GetValue(main));
+                var dock = (UltraDockManager)main.GetType().GetField("udmDock", all).GetValue(main);
+                foreach (string pane in new[] { "Resources", "Navigator", "Alarms", "Events", "Macros", "Jet", "VirtualChannels" })
+                    Assert.NotNull(dock.ControlPanes[pane].Control);
+                main.Show();
+                for (int i = 0; i < 20; i++) Application.DoEvents();
+                Assert.True(dock.ControlPanes["Alarms"].Control.Visible);
+                Assert.True(dock.ControlPanes["Resources"].Control.Visible);
+                main.Dispose();
+            }
         }
 
         /// <summary>
