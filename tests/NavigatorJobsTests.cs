@@ -93,7 +93,8 @@ namespace ValreVex.Tests
         internal static object Call(object target, string method, params object[] args)
         {
             Type type = target as Type ?? target.GetType();
-            MethodInfo info = type.GetMethods(All).Single(m => m.Name == method && m.GetParameters().Length == args.Length);
+            MethodInfo info = type.GetMethods(All).Single(m => m.Name == method && m.GetParameters().Length == args.Length
+                && m.GetParameters().Zip(args, (p, a) => a == null || p.ParameterType.IsInstanceOfType(a)).All(fits => fits));
             try
             {
                 return info.Invoke(target is Type ? null : target, args);
@@ -645,6 +646,55 @@ namespace ValreVex.Tests
             finally
             {
                 File.Delete(report);
+            }
+        }
+
+        /// <summary>
+        /// Job 2: FlexNewFolder adds a folder to the custom navigator and saves it; the next
+        /// start loads it back as a folder node.
+        /// </summary>
+        [Fact]
+        public void CustomNavigatorFolderIsSavedAndLoadedBack()
+        {
+            var paths = ValreVex.AutoPilot.Framework.APPaths.UserFiles;
+            string file = paths[ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfiguration];
+            string backup = paths[ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfigurationBackup];
+            string savedFile = File.Exists(file) ? File.ReadAllText(file) : null;
+            string savedBackup = File.Exists(backup) ? File.ReadAllText(backup) : null;
+            try
+            {
+                if (savedFile != null) File.Delete(file);
+                if (savedBackup != null) File.Delete(backup);
+                OnSta(() =>
+                {
+                    Type mainForm = Program.GetType("ValreVex.AutoPilot.MainForm", true);
+                    Type managerType = Program.GetType("ValreVex.AutoPilot.Navigator.FlexManager", true);
+                    Type folderType = Program.GetType("ValreVex.AutoPilot.Navigator.FlexFolderNode", true);
+                    // The main window's own state is not read on this path but its lock.
+                    object form = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(mainForm);
+
+                    var flex = new Infragistics.Win.UltraWinTree.UltraTree();
+                    object manager = Activator.CreateInstance(managerType, form, flex, new Infragistics.Win.UltraWinTree.UltraTree());
+                    Call(manager, "Initialize", (IEnumerable<Type>)new[] { folderType });
+                    Call(manager, "Load");
+                    Call(manager, "AddFlexFolder", new object[] { null });
+                    Assert.Equal("New Folder", Assert.Single(flex.Nodes.Cast<Infragistics.Win.UltraWinTree.UltraTreeNode>()).Text);
+                    WaitFor(() => File.Exists(backup) && File.ReadAllText(backup).Contains("New Folder"));
+
+                    var next = new Infragistics.Win.UltraWinTree.UltraTree();
+                    object nextManager = Activator.CreateInstance(managerType, form, next, new Infragistics.Win.UltraWinTree.UltraTree());
+                    Call(nextManager, "Initialize", (IEnumerable<Type>)new[] { folderType });
+                    Call(nextManager, "Load");
+                    var loaded = Assert.Single(next.Nodes.Cast<Infragistics.Win.UltraWinTree.UltraTreeNode>());
+                    Assert.IsType(folderType, loaded);
+                    Assert.Equal("New Folder", loaded.Text);
+                });
+            }
+            finally
+            {
+                Thread.Sleep(300);
+                if (savedFile == null) File.Delete(file); else File.WriteAllText(file, savedFile);
+                if (savedBackup == null) File.Delete(backup); else File.WriteAllText(backup, savedBackup);
             }
         }
     }
