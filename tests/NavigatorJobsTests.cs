@@ -697,5 +697,35 @@ namespace ValreVex.Tests
                 if (savedBackup == null) File.Delete(backup); else File.WriteAllText(backup, savedBackup);
             }
         }
+
+        /// <summary>
+        /// Job 12: Sync Configuration marks every configuration block of the site to be read
+        /// again, without the prompt a change reported by the unit brings, and starts the
+        /// synchronizer (which reads once the site is logged in).
+        /// </summary>
+        [Fact]
+        public void SyncConfigurationMarksEveryBlockWithoutPrompting()
+        {
+            ArcPlusUnit unit = ArcPlusSite(2000);
+            var site = (ArcSite)unit.MySite;
+            int detected = 0;
+            site.ConfigurationSynchronizer.ConfigurationChangeDetected += delegate { detected++; };
+            List<string> shown = null;
+            OnSta(() => shown = Answering(Close, () =>
+            {
+                site.ConfigurationSynchronizer.ResyncConfiguration();
+                for (int i = 0; i < 10; i++) { Application.DoEvents(); Thread.Sleep(20); }
+            }));
+
+            Assert.Empty(shown);
+            Assert.Equal(Enum.GetValues(typeof(ValreVex.RemoteControls.ObjectModel.PidBlockID)).Length, detected);
+            Assert.False(ConfigurationSynchronizer.SkipConfigurationSync);
+            var blocks = (System.Collections.IEnumerable)Field<object>(site.ConfigurationSynchronizer, "m_blocks");
+            foreach (ValreVex.RemoteControls.ObjectModel.PidBlockID id in Enum.GetValues(typeof(ValreVex.RemoteControls.ObjectModel.PidBlockID)))
+            {
+                object block = blocks.Cast<object>().Single(b => (ValreVex.RemoteControls.ObjectModel.PidBlockID)b.GetType().GetProperty("BlockID").GetValue(b) == id);
+                Assert.Equal("NotSynchronized", block.GetType().GetProperty("State").GetValue(block).ToString());
+            }
+        }
     }
 }
