@@ -239,6 +239,29 @@ namespace ValreVex.Tests
             });
         }
 
+        /// <summary>
+        /// Points the user files at files of this test alone (every run on this machine shares
+        /// the user's folder), then back.
+        /// </summary>
+        internal static void WithOwnFiles(Action run, params ValreVex.AutoPilot.Framework.AutoPilotUserFile[] files)
+        {
+            var paths = ValreVex.AutoPilot.Framework.APPaths.UserFiles;
+            var old = files.ToDictionary(f => f, f => paths[f]);
+            string dir = Path.Combine(Path.GetTempPath(), "navjobs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                foreach (var f in files) paths[f] = Path.Combine(dir, Path.GetFileName(old[f]));
+                run();
+            }
+            finally
+            {
+                Thread.Sleep(300);
+                foreach (var f in files) paths[f] = old[f];
+                Directory.Delete(dir, true);
+            }
+        }
+
         internal static string NewName(string kind)
         {
             if (ValreVex.AutoPilot.Framework.SiteManager.Networks == null)
@@ -451,11 +474,10 @@ namespace ValreVex.Tests
             {
                 manager.Initialize(new ValreVex.RemoteControls.Snmp.SnmpNetwork());
             }
-            string file = ValreVex.AutoPilot.Framework.APPaths.UserFiles[ValreVex.AutoPilot.Framework.AutoPilotUserFile.NetworkDevices];
-            string saved = File.Exists(file) ? File.ReadAllText(file) : null;
             string name = NewName("Device");
-            try
+            WithOwnFiles(() =>
             {
+                string file = ValreVex.AutoPilot.Framework.APPaths.UserFiles[ValreVex.AutoPilot.Framework.AutoPilotUserFile.NetworkDevices];
                 OnSta(() =>
                 {
                     var wizard = (Form)Create("ValreVex.AutoPilot.Wizards.NetworkDeviceWizard");
@@ -478,11 +500,7 @@ namespace ValreVex.Tests
                 Assert.True(unit.PingRate > 0);
                 Assert.Contains(name, File.ReadAllText(file));
                 manager.MyNetwork.Sites.Remove(unit.MySite);
-            }
-            finally
-            {
-                if (saved == null) File.Delete(file); else File.WriteAllText(file, saved);
-            }
+            }, ValreVex.AutoPilot.Framework.AutoPilotUserFile.NetworkDevices);
         }
 
         private static void WaitFor(Func<bool> condition)
@@ -498,8 +516,9 @@ namespace ValreVex.Tests
         [Fact]
         public void ModemListenersFollowTheIncomingCallSettings()
         {
+            WithOwnFiles(() =>
+            {
             string file = ValreVex.AutoPilot.Framework.APPaths.UserFiles[ValreVex.AutoPilot.Framework.AutoPilotUserFile.IncomingMessageConfiguration];
-            string saved = File.Exists(file) ? File.ReadAllText(file) : null;
             string path = Path.Combine(Path.GetTempPath(), "ApplicationLog-" + Guid.NewGuid().ToString("N") + ".xml");
             string oldPath = ApplicationLog.LogPath;
             ApplicationLog.LogPath = path;
@@ -515,10 +534,10 @@ namespace ValreVex.Tests
             }
             finally
             {
-                if (saved == null) File.Delete(file); else File.WriteAllText(file, saved);
                 ApplicationLog.LogPath = oldPath;
                 File.Delete(path);
             }
+            }, ValreVex.AutoPilot.Framework.AutoPilotUserFile.IncomingMessageConfiguration);
         }
 
         private sealed class SyncSite : ValreVex.RemoteControls.ObjectModel.RemoteControlSiteBase, ValreVex.RemoteControls.ObjectModel.ISupportsTimeSync
@@ -656,15 +675,9 @@ namespace ValreVex.Tests
         [Fact]
         public void CustomNavigatorFolderIsSavedAndLoadedBack()
         {
-            var paths = ValreVex.AutoPilot.Framework.APPaths.UserFiles;
-            string file = paths[ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfiguration];
-            string backup = paths[ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfigurationBackup];
-            string savedFile = File.Exists(file) ? File.ReadAllText(file) : null;
-            string savedBackup = File.Exists(backup) ? File.ReadAllText(backup) : null;
-            try
+            WithOwnFiles(() =>
             {
-                if (savedFile != null) File.Delete(file);
-                if (savedBackup != null) File.Delete(backup);
+                string backup = ValreVex.AutoPilot.Framework.APPaths.UserFiles[ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfigurationBackup];
                 OnSta(() =>
                 {
                     Type mainForm = Program.GetType("ValreVex.AutoPilot.MainForm", true);
@@ -689,13 +702,7 @@ namespace ValreVex.Tests
                     Assert.IsType(folderType, loaded);
                     Assert.Equal("New Folder", loaded.Text);
                 });
-            }
-            finally
-            {
-                Thread.Sleep(300);
-                if (savedFile == null) File.Delete(file); else File.WriteAllText(file, savedFile);
-                if (savedBackup == null) File.Delete(backup); else File.WriteAllText(backup, savedBackup);
-            }
+            }, ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfiguration, ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfigurationBackup);
         }
 
         /// <summary>
