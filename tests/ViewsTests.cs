@@ -113,8 +113,9 @@ namespace ValreVex.Tests
         [Fact]
         public void ReportFromLogDatabaseKeepsTheWizardsChoicesAndSummarizesBySamples()
         {
+            // The folder stays afterwards: the databases' timers (log writes, PTT clean-up) keep
+            // using their files, and the clean-up retries for ever once they are gone.
             string folder = TempFolder();
-            try
             {
                 DateTime now = DateTime.UtcNow.AddMinutes(-5);
                 now = now.AddTicks(-(now.Ticks % TimeSpan.TicksPerSecond));
@@ -151,10 +152,6 @@ namespace ValreVex.Tests
                 Assert.Equal(new[] { now, now.AddSeconds(20), now.AddSeconds(40) }, rows.Select(r => r.Timestamp).ToArray());
                 Assert.Equal(new[] { "1", "11" }, rows[0].Values.Select(v => v.ToString()).ToArray());
                 Assert.Equal(new[] { "4", "14" }, rows[2].Values.Select(v => v.ToString()).ToArray());
-            }
-            finally
-            {
-                Directory.Delete(folder, true);
             }
         }
         private static void RunOnStaThread(Action body)
@@ -222,8 +219,8 @@ namespace ValreVex.Tests
             }
             finally
             {
+                // The folder stays, as in the report test.
                 Logger.Instance.ReassignPrimaryDatabase(primary);
-                Directory.Delete(folder, true);
             }
         }
     }
