@@ -24,18 +24,21 @@ namespace ValreVex.AutoPilot.Dialogs
             : this(network.NetworkName)
         {
             alarmGrid.SetAlarmSource(network);
+            alarmGrid.LoadAlarms();
         }
 
         public AlarmListDialog(IRemoteControlSite site)
             : this(site.ToString())
         {
             alarmGrid.SetAlarmSource(site);
+            alarmGrid.LoadAlarms();
         }
 
         public AlarmListDialog(IUnit unit)
             : this(unit.UnitName)
         {
             alarmGrid.SetAlarmSource(unit);
+            alarmGrid.LoadAlarms();
         }
     }
 }

@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
+using ValreVex.AutoPilot.Framework;
+using ValreVex.AutoPilot.Logging;
+using ValreVex.Core.ApplicationEvents;
+using ValreVex.RemoteControls.ObjectModel;
+using ValreVex.RemoteControls.Snmp;
+using Xunit;
+
+namespace ValreVex.Tests
+{
+    /// <summary>
+    /// Jobs 17-27 (alarms, logging, reports) driven the way the main program's commands drive
+    /// them. Job 24 (the log viewer) is ViewsTests.LogViewerShowsTheUnitsLoggedEventsAndStatusChangesOfItsDays.
+    /// </summary>
+    public class AlarmLoggingReportJobsTests
+    {
+        private static readonly Assembly Program = typeof(ApplicationLog).Assembly;
+
+        private static object Create(string type, params object[] args)
+        {
+            return Activator.CreateInstance(Program.GetType(type, true), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null);
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            MethodInfo info = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length
+                    && m.GetParameters().Select((p, i) => args[i] == null || p.ParameterType.IsInstanceOfType(args[i])).All(ok => ok));
+            return info.Invoke(target, args);
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+
+        private static bool WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(15);
+            while (!condition())
+            {
+                if (DateTime.Now > end) return false;
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+
+        private static void RunOnStaThread(Action body)
+        {
+            Exception failure = null;
+            var thread = new Thread(() =>
+            {
+                try { body(); }
+                catch (Exception e) { failure = e; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (failure != null)
+                throw new Exception(failure.ToString(), failure);
+        }
+
+        /// <summary>A network device (site and unit) as SnmpNetwork.LoadUnit makes it.</summary>
+        private static SnmpUnit AddDevice(SnmpNetwork network, int id)
+        {
+            var site = new SnmpSite();
+            var unit = new SnmpUnit(site) { UnitId = id, UnitName = "Device " + id, PingRate = 0 };
+            site.Units.Add(unit);
+            network.Sites.Add(site);
+            return unit;
+        }
+
+        private static string[] Messages(UltraGrid grid, bool visibleOnly)
+        {
+            return grid.Rows.Cast<UltraGridRow>().Where(r => !visibleOnly || !r.Hidden).Select(r => (string)r.Cells["Message"].Value).ToArray();
+        }
+
+        /// <summary>
+        /// Job 17: the Alarms pane (MainForm binds it to every network) shows a unit's new alarm;
+        /// Clear All clears it and, with Show Cleared off, the cleared row is hidden.
+        /// </summary>
+        [Fact]
+        public void AlarmsPaneShowsANewAlarmAndClearAllClearsIt()
+        {
+            RunOnStaThread(() =>
+            {
+                var networks = new NetworkCollection();
+                var network = new SnmpNetwork();
+                networks.Add(network);
+                SnmpUnit unit = AddDevice(network, 1);
+                using (var form = new Form())
+                {
+                    var grid = (Control)Create("ValreVex.AutoPilot.AlarmGrid");
+                    grid.Dock = DockStyle.Fill;
+                    form.Controls.Add(grid);
+                    Call(grid, "SetAlarmSource", networks);
+                    form.Show();
+                    UltraGrid rows = Field<UltraGrid>(grid, "grdAlarms");
+
+                    unit.HandleTrap("1.3.6.1.4.1.99.1");
+                    Assert.True(WaitFor(() => Messages(rows, true).Length == 1));
+                    Assert.False((bool)rows.Rows[0].Cells["Cleared"].Value);
+
+                    grid.GetType().GetProperty("ShowClearedAlarms").SetValue(grid, false, null);
+                    Call(grid, "ClearAll");
+                    Assert.True(unit.AlarmList[0].Cleared);
+                    Assert.True(WaitFor(() => rows.Rows.Count == 1 && (bool)rows.Rows[0].Cells["Cleared"].Value));
+                    Assert.Empty(Messages(rows, true));
+                }
+            });
+        }
+
+        /// <summary>
+        /// Job 18: View Network Alarms opens the alarm list of that network with the alarms its
+        /// units already hold, and not those of other networks.
+        /// </summary>
+        [Fact]
+        public void NetworkAlarmListShowsTheAlarmsTheNetworkAlreadyHolds()
+        {
+            RunOnStaThread(() =>
+            {
+                var network = new SnmpNetwork();
+                SnmpUnit unit = AddDevice(network, 2);
+                unit.HandleTrap("1.3.6.1.4.1.99.2");
+                var other = new SnmpNetwork();
+                AddDevice(other, 3).HandleTrap("1.3.6.1.4.1.99.3");
+
+                using (var dialog = (Form)Create("ValreVex.AutoPilot.Dialogs.AlarmListDialog", (INetwork)network))
+                {
+                    dialog.Show();
+                    var grid = dialog.Controls.Cast<Control>().Single(c => c.GetType().Name == "AlarmGrid");
+                    UltraGrid rows = Field<UltraGrid>(grid, "grdAlarms");
+                    Assert.True(WaitFor(() => rows.Rows.Count == 1));
+                    Assert.Equal(unit.AlarmList[0].Message, Messages(rows, true).Single());
+                }
+            });
+        }
+    }
+}
