@@ -143,5 +143,60 @@ namespace ValreVex.Tests
                 }
             });
         }
+            /// <summary>
+        /// Job 19: Tools > Alarm Relationships opens the saved relationships; a subordinate alarm
+        /// added under a root is saved with its windows in milliseconds, and the file reads back.
+        /// </summary>
+        [Fact]
+        public void AlarmRelationshipEditorSavesANewSubordinateUnderItsRoot()
+        {
+            // MainForm has loaded the networks before the editor lists them.
+            if (SiteManager.Networks == null) SiteManager.Initialize();
+            string file = APPaths.UserFiles[AutoPilotUserFile.SubordinateAlarms];
+            string saved = File.Exists(file) ? File.ReadAllText(file) : null;
+            try
+            {
+                var definitions = new SubordinateAlarmCollection();
+                var root = new SubordinateAlarm { Network = "Plant", Alias = 3, AlarmClass = 32, AlarmSourceIndex = 4 };
+                root.SubordinateAlarms.Add(new SubordinateAlarm { Network = "Plant", Alias = 5, AlarmClass = 16, AlarmSourceIndex = 1, PreAlarmWindow = 10000, PostAlarmWindow = 20000 });
+                definitions.Add(root);
+                definitions.SaveToFile(file);
+
+                RunOnStaThread(() =>
+                {
+                    using (var editor = (Form)Create("ValreVex.AutoPilot.Dialogs.AlarmRelationshipEditor"))
+                    {
+                        editor.Show();
+                        var data = Field<Infragistics.Win.UltraWinDataSource.UltraDataSource>(editor, "dsAlarms");
+                        UltraGrid grid = Field<UltraGrid>(editor, "grdAlarms");
+                        Assert.Equal(1, data.Rows.Count);
+                        Assert.Equal(1, data.Rows[0].GetChildRows(0).Count);
+                        Assert.Equal(10, data.Rows[0].GetChildRows(0)[0]["PreAlarmWindow"]);
+
+                        grid.Rows[0].Activate();
+                        Call(editor, "AddSubordinateAlarm");
+                        var added = data.Rows[0].GetChildRows(0)[1];
+                        added["Network"] = "Plant";
+                        added["Alias"] = 6;
+                        added["AlarmClass"] = (ushort)32;
+                        added["SourceIndex"] = (ushort)2;
+                        added["PreAlarmWindow"] = 5;
+                        added["PostAlarmWindow"] = 7;
+                        Assert.True((bool)Call(editor, "Save"));
+                    }
+                });
+
+                SubordinateAlarmCollection reread = SubordinateAlarmCollection.CreateSubordinateAlarms(file);
+                ISubordinateAlarm rereadRoot = Assert.Single(reread);
+                Assert.Equal(new[] { 5, 6 }, rereadRoot.SubordinateAlarms.Select(a => a.Alias).ToArray());
+                ISubordinateAlarm second = rereadRoot.SubordinateAlarms.Last();
+                Assert.Equal(new[] { 5000, 7000 }, new[] { second.PreAlarmWindow, second.PostAlarmWindow });
+                Assert.Equal(2, (int)((SubordinateAlarm)second).AlarmSourceIndex);
+            }
+            finally
+            {
+                if (saved == null) File.Delete(file); else File.WriteAllText(file, saved);
+            }
+        }
     }
 }

@@ -124,7 +124,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			Grid = grid; Band = band; ListObject = data; ParentRow = parent;
 			Cells = new CellsCollection(this);
-			ChildBands = new ChildBandsCollection(this);
+			m_childBands = new ChildBandsCollection(this);
 			// colours set on a row (alarm states) show at once
 			Appearance.SubObjectPropChanged += delegate { Grid.InvalidateView(); };
 		}
@@ -133,7 +133,9 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraDataRow ListObject { get; }
 		public UltraGridRow ParentRow { get; }
 		public CellsCollection Cells { get; }
-		public ChildBandsCollection ChildBands { get; }
+		private readonly ChildBandsCollection m_childBands;
+		/// <summary>The row's child bands; null for a row of a band that has none (callers test for null).</summary>
+		public ChildBandsCollection ChildBands { get { return m_childBands.Count == 0 ? null : m_childBands; } }
 		public Appearance Appearance { get; } = new Appearance();
 		public object Tag { get; set; }
 		public int Height { get; set; }
@@ -171,7 +173,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		public void Activate() { Grid.ActiveRow = this; }
-		public void ExpandAll() { Expanded = true; foreach (UltraGridChildBand b in ChildBands) foreach (UltraGridRow r in b.Rows) r.ExpandAll(); }
+		public void ExpandAll() { Expanded = true; foreach (UltraGridChildBand b in m_childBands) foreach (UltraGridRow r in b.Rows) r.ExpandAll(); }
 		public void Refresh() { Grid.InvalidateView(); }
 		/// <summary>Removes the row's data from the data source.</summary>
 		public bool Delete() { return Delete(true); }
