@@ -198,5 +198,83 @@ namespace ValreVex.Tests
                 if (saved == null) File.Delete(file); else File.WriteAllText(file, saved);
             }
         }
+            private static string TempFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "jobs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        /// <summary>A network device whose unit is due to be logged, in its own network.</summary>
+        private static SnmpUnit LoggableDevice(string networkName, int id, out SnmpNetwork network)
+        {
+            network = new SnmpNetwork { NetworkName = networkName };
+            SnmpUnit unit = AddDevice(network, id);
+            unit.MySite.NetworkName = networkName;
+            unit.LoggingEnabled = true;
+            unit.LoggingInterval = 60;
+            unit.NextLog = DateTime.Now.AddMinutes(-1);
+            return unit;
+        }
+
+        private static DateTime WaitForTelemetry(LoggingDatabaseBase database, IUnit unit, Action whileWaiting)
+        {
+            DateTime latest = DateTime.MinValue;
+            for (int i = 0; i < 150 && latest == DateTime.MinValue; i++)
+            {
+                whileWaiting?.Invoke();
+                Thread.Sleep(100);
+                latest = database.FindMostRecentEntryDate("Telemetry", unit);
+            }
+            return latest;
+        }
+
+        /// <summary>
+        /// Job 21: with logging enabled (Tools > Enable Logging) the logger that MainForm starts
+        /// logs a unit when it is due, into the SQLite log database and the text log, and
+        /// schedules its next log.
+        /// </summary>
+        [Fact]
+        public void AutomaticLoggingLogsADueUnitIntoTheDatabaseAndTheTextLog()
+        {
+            if (SiteManager.Networks == null) SiteManager.Initialize();
+            string folder = TempFolder();
+            string name = "AutoLog " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            SnmpUnit unit = LoggableDevice(name, 21, out SnmpNetwork network);
+            var database = new SqliteDatabase(Path.Combine(folder, "Log.db"));
+            Logger logger = Logger.Instance;
+            bool wasEnabled = logger.LoggingEnabled;
+            bool wasRunning = logger.Running;
+            // The text log is named by the unit's network, its name and its id.
+            string textLog = Path.Combine(APPaths.UserFolders[AutoPilotUserFolder.LogDatabase], unit.NetworkName + " - " + unit.UnitName + " (21).txt");
+            File.Delete(textLog);
+            try
+            {
+                SiteManager.Networks.Add(network);
+                logger.Databases.Add(database);
+                logger.ToggleTextLogging(true);
+                logger.LoggingEnabled = true;
+                logger.Start();
+                DateTime latest = WaitForTelemetry(database, unit, () =>
+                {
+                    // Other tests start the site manager afresh; the network stays loaded as in the program.
+                    if (SiteManager.Networks.FindNetwork(unit.MySite) == null) SiteManager.Networks.Add(network);
+                });
+                Assert.NotEqual(DateTime.MinValue, latest);
+                Assert.True(unit.NextLog > DateTime.Now);
+                Assert.Equal(2, File.ReadAllLines(textLog).Length);
+            }
+            finally
+            {
+                if (!wasRunning) logger.Stop();
+                logger.LoggingEnabled = wasEnabled;
+                logger.ToggleTextLogging(false);
+                logger.Databases.Remove(database);
+                if (SiteManager.Networks.Contains(name)) SiteManager.Networks.Remove(name);
+                File.Delete(textLog);
+                foreach (string file in Directory.GetFiles(APPaths.UserFolders[AutoPilotUserFolder.Networks], name + ".xml*")) File.Delete(file);
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }
