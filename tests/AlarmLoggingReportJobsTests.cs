@@ -276,5 +276,102 @@ namespace ValreVex.Tests
                 Directory.Delete(folder, true);
             }
         }
+            /// <summary>
+        /// Job 22: Log Now (QuickLog) logs the selected unit at once; Configure Logging's dialog
+        /// writes the unit's schedule back on OK.
+        /// </summary>
+        [Fact]
+        public void LogNowLogsTheUnitAndTheLoggingDialogSetsItsSchedule()
+        {
+            string folder = TempFolder();
+            SnmpUnit unit = LoggableDevice("LogNow " + Guid.NewGuid().ToString("N").Substring(0, 8), 22, out SnmpNetwork network);
+            unit.LoggingEnabled = false;
+            var database = new SqliteDatabase(Path.Combine(folder, "Log.db"));
+            Logger.Instance.Databases.Add(database);
+            try
+            {
+                Call(Create("ValreVex.AutoPilot.QuickLog"), "TakeQuickLog", unit);
+                Assert.NotEqual(DateTime.MinValue, WaitForTelemetry(database, unit, null));
+
+                RunOnStaThread(() =>
+                {
+                    using (var dialog = (Form)Create("ValreVex.AutoPilot.Dialogs.EditLoggingDialog", (ILoggable)unit))
+                    {
+                        Field<CheckBox>(dialog, "chkLoggingEnabled").Checked = true;
+                        Field<NumericUpDown>(dialog, "nudInterval").Value = 15;
+                        DateTime next = DateTime.Today.AddDays(1).AddHours(6);
+                        Field<DateTimePicker>(dialog, "dtpNextLog").Value = next;
+                        Call(dialog, "btnOK_Click", dialog, EventArgs.Empty);
+                        Assert.Equal(next, unit.NextLog);
+                    }
+                });
+                Assert.True(unit.LoggingEnabled);
+                Assert.Equal(15, unit.LoggingInterval);
+            }
+            finally
+            {
+                Logger.Instance.Databases.Remove(database);
+                Directory.Delete(folder, true);
+            }
+        }
+
+        private static void WriteStatus(SqliteDatabase database, IUnit unit, params DateTime[] times)
+        {
+            foreach (DateTime time in times)
+            {
+                database.Log(new LogItemCollection { new StatusLog { Unit = unit, Timestamp = time, ChannelNumber = 1, StatusValue = true, StatusMessage = "Open" } });
+            }
+            DateTime last = times.Max();
+            for (int i = 0; i < 100 && database.FindMostRecentEntryDate("StatusChanges", unit) != last; i++)
+            {
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>
+        /// Job 23: Tools > Archive moves the logged data older than the chosen date from the live
+        /// log database to the archive file, and keeps the newer data live.
+        /// </summary>
+        [Fact]
+        public void ArchiveMovesTheOlderLogDataToTheArchiveFile()
+        {
+            string folder = TempFolder();
+            string primary = Logger.Instance.PrimaryDatabase.FileName;
+            SnmpUnit unit = LoggableDevice("Archive " + Guid.NewGuid().ToString("N").Substring(0, 8), 23, out SnmpNetwork network);
+            DateTime old = new DateTime(2024, 1, 10, 12, 0, 0, DateTimeKind.Utc);
+            DateTime recent = DateTime.UtcNow.AddHours(-1);
+            recent = recent.AddTicks(-(recent.Ticks % TimeSpan.TicksPerSecond));
+            try
+            {
+                string live = Path.Combine(folder, "Log.db");
+                WriteStatus(new SqliteDatabase(live), unit, old, recent);
+                Logger.Instance.ReassignPrimaryDatabase(live);
+                string archive = Path.Combine(folder, "Archive 2024.db");
+
+                RunOnStaThread(() =>
+                {
+                    using (var dialog = (Form)Create("ValreVex.AutoPilot.Dialogs.ArchiveDialog"))
+                    {
+                        dialog.Show();
+                        Field<TextBox>(dialog, "txtFile").Text = archive;
+                        Field<DateTimePicker>(dialog, "dtpOldest").Value = new DateTime(2025, 1, 1);
+                        Call(dialog, "btnArchive_Click", dialog, EventArgs.Empty);
+                        Label status = Field<Label>(dialog, "lblStatus");
+                        Assert.True(WaitFor(() => status.Text.EndsWith("moved to the archive.")), status.Text);
+                        Assert.Equal("1 rows moved to the archive.", status.Text);
+                    }
+                });
+
+                Assert.Equal(old.Ticks, new SqliteDatabase(archive).FindMostRecentEntryDate("StatusChanges", unit).Ticks);
+                var liveDatabase = new SqliteDatabase(live);
+                Assert.Equal(recent.Ticks, liveDatabase.FindMostRecentEntryDate("StatusChanges", unit).Ticks);
+                Assert.Equal(1, liveDatabase.CreateDataSet("SELECT * FROM StatusChanges").Tables[0].Rows.Count);
+            }
+            finally
+            {
+                Logger.Instance.ReassignPrimaryDatabase(primary);
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }
