@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Logging;
+using ValreVex.AutoPilot.Reports;
 using ValreVex.Core.ApplicationEvents;
 using ValreVex.RemoteControls.ObjectModel;
 using ValreVex.RemoteControls.Snmp;
@@ -18,7 +19,15 @@ namespace ValreVex.Tests
     /// <summary>
     /// Jobs 17-27 (alarms, logging, reports) driven the way the main program's commands drive
     /// them. Job 24 (the log viewer) is ViewsTests.LogViewerShowsTheUnitsLoggedEventsAndStatusChangesOfItsDays.
+    /// Jobs 26 and 27 print through System.Drawing's PrintDocument (preview, and the PDF the
+    /// print service e-mails), which does not return under Mono on this machine: no test here.
     /// </summary>
+    // These jobs share the program's singletons (site manager, logger and its primary database,
+    // SMTP queue) with other tests, so they run on their own, after the parallel ones.
+    [CollectionDefinition("Alarm, logging and report jobs", DisableParallelization = true)]
+    public class AlarmLoggingReportJobsCollection { }
+
+    [Collection("Alarm, logging and report jobs")]
     public class AlarmLoggingReportJobsTests
     {
         private static readonly Assembly Program = typeof(ApplicationLog).Assembly;
@@ -370,6 +379,54 @@ namespace ValreVex.Tests
             finally
             {
                 Logger.Instance.ReassignPrimaryDatabase(primary);
+                Directory.Delete(folder, true);
+            }
+        }
+            private static string SaveReport(string folder, string name)
+        {
+            IReport report = ReportFactory.CreateReport();
+            report.Title = "Daily Levels";
+            report.DateFilterMode = ReportDateFilter.RecentData;
+            report.DateFilterUnits = ReportTimeUnits.Hours;
+            report.DateFilterValue = 6;
+            string path = Path.Combine(folder, name + ".report");
+            report.Save(path);
+            return path;
+        }
+
+        /// <summary>
+        /// Job 25: Edit Report opens the report's file in the wizard; Finish saves what the pages
+        /// show back to that file.
+        /// </summary>
+        [Fact]
+        public void ReportWizardSavesTheEditedReportToItsFile()
+        {
+            if (SiteManager.Networks == null) SiteManager.Initialize();
+            string folder = TempFolder();
+            try
+            {
+                string path = SaveReport(folder, "Levels");
+                RunOnStaThread(() =>
+                {
+                    using (var wizard = (Form)Create("ValreVex.AutoPilot.Wizards.ReportWizard", path))
+                    {
+                        wizard.Show();
+                        TextBox title = Field<TextBox>(wizard, "txtReportTitle");
+                        Assert.Equal("Daily Levels", title.Text);
+                        title.Text = "Tank Levels";
+                        Field<RadioButton>(wizard, "optLandscape").Checked = true;
+                        wizard.DialogResult = DialogResult.OK;
+                        wizard.Close();
+                    }
+                });
+                IReport saved = ReportFactory.CreateReport(path);
+                Assert.Equal("Tank Levels", saved.Title);
+                Assert.Equal(ReportOrientation.Landscape, saved.Orientation);
+                Assert.Equal(ReportDateFilter.RecentData, saved.DateFilterMode);
+                Assert.Equal(6, saved.DateFilterValue);
+            }
+            finally
+            {
                 Directory.Delete(folder, true);
             }
         }

@@ -15,7 +15,7 @@ using ValreVex.AutoPilot.VirtualChannels;
 namespace ValreVex.AutoPilot.Wizards {
     internal partial class ReportWizard : Form {
 
-        private readonly string m_fileName;
+        private string m_fileName;
         private RadioButton[] m_orientationButtons;
         private ReportOrientation[] m_orientationValues;
         private RadioButton[] m_sortButtons;
@@ -173,6 +173,16 @@ namespace ValreVex.AutoPilot.Wizards {
         protected override void OnFormClosing(FormClosingEventArgs e) {
             base.OnFormClosing(e);
             if (this.DialogResult == DialogResult.OK && !e.Cancel) {
+                // A new report (New Report passes no file) is saved where the user names it.
+                if (string.IsNullOrEmpty(m_fileName)) {
+                    using (var dialog = new SaveFileDialog { Filter = APFileTypes.ReportFileFilter, InitialDirectory = APPaths.UserFolders[AutoPilotUserFolder.Reports] }) {
+                        if (dialog.ShowDialog(this) != DialogResult.OK) {
+                            e.Cancel = true;
+                            return;
+                        }
+                        m_fileName = dialog.FileName;
+                    }
+                }
                 this.SaveReport().Save(m_fileName);
             }
         }
