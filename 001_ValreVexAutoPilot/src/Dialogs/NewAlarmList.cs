@@ -25,6 +25,7 @@ namespace ValreVex.AutoPilot.Dialogs
             alarmGrid.ShowClearedAlarms = false;
             Controls.Add(alarmGrid);
             alarmGrid.SetAlarmSource(SiteManager.Networks);
+            alarmGrid.LoadAlarms();
         }
     }
 }
