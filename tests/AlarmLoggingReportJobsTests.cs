@@ -284,7 +284,7 @@ namespace ValreVex.Tests
                 if (SiteManager.Networks.Contains(name)) SiteManager.Networks.Remove(name);
                 File.Delete(textLog);
                 foreach (string file in Directory.GetFiles(APPaths.UserFolders[AutoPilotUserFolder.Networks], name + ".xml*")) File.Delete(file);
-                Directory.Delete(folder, true);
+                // The folder stays: the databases' timers keep using their files.
             }
         }
             /// <summary>
@@ -322,7 +322,7 @@ namespace ValreVex.Tests
             finally
             {
                 Logger.Instance.Databases.Remove(database);
-                Directory.Delete(folder, true);
+                // The folder stays: the databases' timers keep using their files.
             }
         }
 
@@ -381,7 +381,7 @@ namespace ValreVex.Tests
             finally
             {
                 Logger.Instance.ReassignPrimaryDatabase(primary);
-                Directory.Delete(folder, true);
+                // The folder stays: the databases' timers keep using their files.
             }
         }
             private static string SaveReport(string folder, string name)
