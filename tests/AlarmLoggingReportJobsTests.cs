@@ -19,8 +19,9 @@ namespace ValreVex.Tests
     /// <summary>
     /// Jobs 17-27 (alarms, logging, reports) driven the way the main program's commands drive
     /// them. Job 24 (the log viewer) is ViewsTests.LogViewerShowsTheUnitsLoggedEventsAndStatusChangesOfItsDays.
-    /// Jobs 26 and 27 print through System.Drawing's PrintDocument (preview, and the PDF the
-    /// print service e-mails), which does not return under Mono on this machine: no test here.
+    /// Jobs 26 and 27 print through System.Drawing's PrintDocument (the preview, and the PDF the
+    /// print service e-mails); Mono's PrintDocument.Print throws InvalidPrinterException ("No
+    /// printers are installed") on a machine without a printer, so they have no test here.
     /// </summary>
     // These jobs share the program's singletons (site manager, logger and its primary database,
     // SMTP queue) with other tests, so they run on their own, after the parallel ones.
