@@ -1,0 +1,437 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
+using ValreVex.AutoPilot.Framework;
+using ValreVex.AutoPilot.Logging;
+using ValreVex.AutoPilot.Reports;
+using ValreVex.Core.ApplicationEvents;
+using ValreVex.RemoteControls.ObjectModel;
+using ValreVex.RemoteControls.Snmp;
+using Xunit;
+
+namespace ValreVex.Tests
+{
+    /// <summary>
+    /// Jobs 17-27 (alarms, logging, reports) driven the way the main program's commands drive
+    /// them. Job 24 (the log viewer) is ViewsTests.LogViewerShowsTheUnitsLoggedEventsAndStatusChangesOfItsDays.
+    /// Jobs 26 and 27 print through System.Drawing's PrintDocument (the preview, and the PDF the
+    /// print service e-mails); Mono's PrintDocument.Print throws InvalidPrinterException ("No
+    /// printers are installed") on a machine without a printer, so they have no test here.
+    /// </summary>
+    // These jobs share the program's singletons (site manager, logger and its primary database,
+    // SMTP queue) with other tests, so they run on their own, after the parallel ones.
+    [CollectionDefinition("Alarm, logging and report jobs", DisableParallelization = true)]
+    public class AlarmLoggingReportJobsCollection { }
+
+    [Collection("Alarm, logging and report jobs")]
+    public class AlarmLoggingReportJobsTests
+    {
+        private static readonly Assembly Program = typeof(ApplicationLog).Assembly;
+
+        private static object Create(string type, params object[] args)
+        {
+            return Activator.CreateInstance(Program.GetType(type, true), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null);
+        }
+
+        private static object Call(object target, string method, params object[] args)
+        {
+            MethodInfo info = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length
+                    && m.GetParameters().Select((p, i) => args[i] == null || p.ParameterType.IsInstanceOfType(args[i])).All(ok => ok));
+            return info.Invoke(target, args);
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+
+        private static bool WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(15);
+            while (!condition())
+            {
+                if (DateTime.Now > end) return false;
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+
+        private static void RunOnStaThread(Action body)
+        {
+            Exception failure = null;
+            var thread = new Thread(() =>
+            {
+                // The UI thread's context, as Application.Run gives the program's window thread.
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                try { body(); }
+                catch (Exception e) { failure = e; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (failure != null)
+                throw new Exception(failure.ToString(), failure);
+        }
+
+        /// <summary>A network device (site and unit) as SnmpNetwork.LoadUnit makes it.</summary>
+        private static SnmpUnit AddDevice(SnmpNetwork network, int id)
+        {
+            var site = new SnmpSite();
+            var unit = new SnmpUnit(site) { UnitId = id, UnitName = "Device " + id, PingRate = 0 };
+            site.Units.Add(unit);
+            network.Sites.Add(site);
+            return unit;
+        }
+
+        private static string[] Messages(UltraGrid grid, bool visibleOnly)
+        {
+            return grid.Rows.Cast<UltraGridRow>().Where(r => !visibleOnly || !r.Hidden).Select(r => (string)r.Cells["Message"].Value).ToArray();
+        }
+
+        /// <summary>
+        /// Job 17: the Alarms pane (MainForm binds it to every network) shows a unit's new alarm;
+        /// Clear All clears it and, with Show Cleared off, the cleared row is hidden.
+        /// </summary>
+        [Fact]
+        public void AlarmsPaneShowsANewAlarmAndClearAllClearsIt()
+        {
+            RunOnStaThread(() =>
+            {
+                var networks = new NetworkCollection();
+                var network = new SnmpNetwork();
+                networks.Add(network);
+                SnmpUnit unit = AddDevice(network, 1);
+                using (var form = new Form())
+                {
+                    var grid = (Control)Create("ValreVex.AutoPilot.AlarmGrid");
+                    grid.Dock = DockStyle.Fill;
+                    form.Controls.Add(grid);
+                    Call(grid, "SetAlarmSource", networks);
+                    form.Show();
+                    UltraGrid rows = Field<UltraGrid>(grid, "grdAlarms");
+
+                    unit.HandleTrap("1.3.6.1.4.1.99.1");
+                    Assert.True(WaitFor(() => Messages(rows, true).Length == 1));
+                    Assert.False((bool)rows.Rows[0].Cells["Cleared"].Value);
+
+                    grid.GetType().GetProperty("ShowClearedAlarms").SetValue(grid, false, null);
+                    Call(grid, "ClearAll");
+                    Assert.True(unit.AlarmList[0].Cleared);
+                    Assert.True(WaitFor(() => rows.Rows.Count == 1 && (bool)rows.Rows[0].Cells["Cleared"].Value));
+                    Assert.Empty(Messages(rows, true));
+                }
+            });
+        }
+
+        /// <summary>
+        /// Job 18: View Network Alarms opens the alarm list of that network with the alarms its
+        /// units already hold, and not those of other networks.
+        /// </summary>
+        [Fact]
+        public void NetworkAlarmListShowsTheAlarmsTheNetworkAlreadyHolds()
+        {
+            RunOnStaThread(() =>
+            {
+                var network = new SnmpNetwork();
+                SnmpUnit unit = AddDevice(network, 2);
+                unit.HandleTrap("1.3.6.1.4.1.99.2");
+                var other = new SnmpNetwork();
+                AddDevice(other, 3).HandleTrap("1.3.6.1.4.1.99.3");
+
+                using (var dialog = (Form)Create("ValreVex.AutoPilot.Dialogs.AlarmListDialog", (INetwork)network))
+                {
+                    dialog.Show();
+                    var grid = dialog.Controls.Cast<Control>().Single(c => c.GetType().Name == "AlarmGrid");
+                    UltraGrid rows = Field<UltraGrid>(grid, "grdAlarms");
+                    Assert.True(WaitFor(() => rows.Rows.Count == 1));
+                    Assert.Equal(unit.AlarmList[0].Message, Messages(rows, true).Single());
+                }
+            });
+        }
+            /// <summary>
+        /// Job 19: Tools > Alarm Relationships opens the saved relationships; a subordinate alarm
+        /// added under a root is saved with its windows in milliseconds, and the file reads back.
+        /// </summary>
+        [Fact]
+        public void AlarmRelationshipEditorSavesANewSubordinateUnderItsRoot()
+        {
+            // MainForm has loaded the networks before the editor lists them.
+            if (SiteManager.Networks == null) SiteManager.Initialize();
+            string file = APPaths.UserFiles[AutoPilotUserFile.SubordinateAlarms];
+            string saved = File.Exists(file) ? File.ReadAllText(file) : null;
+            try
+            {
+                var definitions = new SubordinateAlarmCollection();
+                var root = new SubordinateAlarm { Network = "Plant", Alias = 3, AlarmClass = 32, AlarmSourceIndex = 4 };
+                root.SubordinateAlarms.Add(new SubordinateAlarm { Network = "Plant", Alias = 5, AlarmClass = 16, AlarmSourceIndex = 1, PreAlarmWindow = 10000, PostAlarmWindow = 20000 });
+                definitions.Add(root);
+                definitions.SaveToFile(file);
+
+                RunOnStaThread(() =>
+                {
+                    using (var editor = (Form)Create("ValreVex.AutoPilot.Dialogs.AlarmRelationshipEditor"))
+                    {
+                        editor.Show();
+                        var data = Field<Infragistics.Win.UltraWinDataSource.UltraDataSource>(editor, "dsAlarms");
+                        UltraGrid grid = Field<UltraGrid>(editor, "grdAlarms");
+                        Assert.Equal(1, data.Rows.Count);
+                        Assert.Equal(1, data.Rows[0].GetChildRows(0).Count);
+                        Assert.Equal(10, data.Rows[0].GetChildRows(0)[0]["PreAlarmWindow"]);
+
+                        grid.Rows[0].Activate();
+                        Call(editor, "AddSubordinateAlarm");
+                        var added = data.Rows[0].GetChildRows(0)[1];
+                        added["Network"] = "Plant";
+                        added["Alias"] = 6;
+                        added["AlarmClass"] = (ushort)32;
+                        added["SourceIndex"] = (ushort)2;
+                        added["PreAlarmWindow"] = 5;
+                        added["PostAlarmWindow"] = 7;
+                        Assert.True((bool)Call(editor, "Save"));
+                    }
+                });
+
+                SubordinateAlarmCollection reread = SubordinateAlarmCollection.CreateSubordinateAlarms(file);
+                ISubordinateAlarm rereadRoot = Assert.Single(reread);
+                Assert.Equal(new[] { 5, 6 }, rereadRoot.SubordinateAlarms.Select(a => a.Alias).ToArray());
+                ISubordinateAlarm second = rereadRoot.SubordinateAlarms.Last();
+                Assert.Equal(new[] { 5000, 7000 }, new[] { second.PreAlarmWindow, second.PostAlarmWindow });
+                Assert.Equal(2, (int)((SubordinateAlarm)second).AlarmSourceIndex);
+            }
+            finally
+            {
+                if (saved == null) File.Delete(file); else File.WriteAllText(file, saved);
+            }
+        }
+            private static string TempFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "jobs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        /// <summary>A network device whose unit is due to be logged, in its own network.</summary>
+        private static SnmpUnit LoggableDevice(string networkName, int id, out SnmpNetwork network)
+        {
+            network = new SnmpNetwork { NetworkName = networkName };
+            SnmpUnit unit = AddDevice(network, id);
+            unit.MySite.NetworkName = networkName;
+            unit.LoggingEnabled = true;
+            unit.LoggingInterval = 60;
+            unit.NextLog = DateTime.Now.AddMinutes(-1);
+            return unit;
+        }
+
+        private static DateTime WaitForTelemetry(LoggingDatabaseBase database, IUnit unit, Action whileWaiting)
+        {
+            DateTime latest = DateTime.MinValue;
+            for (int i = 0; i < 150 && latest == DateTime.MinValue; i++)
+            {
+                whileWaiting?.Invoke();
+                Thread.Sleep(100);
+                latest = database.FindMostRecentEntryDate("Telemetry", unit);
+            }
+            return latest;
+        }
+
+        /// <summary>
+        /// Job 21: with logging enabled (Tools > Enable Logging) the logger that MainForm starts
+        /// logs a unit when it is due, into the SQLite log database and the text log, and
+        /// schedules its next log.
+        /// </summary>
+        [Fact]
+        public void AutomaticLoggingLogsADueUnitIntoTheDatabaseAndTheTextLog()
+        {
+            if (SiteManager.Networks == null) SiteManager.Initialize();
+            string folder = TempFolder();
+            string name = "AutoLog " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            SnmpUnit unit = LoggableDevice(name, 21, out SnmpNetwork network);
+            var database = new SqliteDatabase(Path.Combine(folder, "Log.db"));
+            Logger logger = Logger.Instance;
+            bool wasEnabled = logger.LoggingEnabled;
+            bool wasRunning = logger.Running;
+            // The text log is named by the unit's network, its name and its id.
+            string textLog = Path.Combine(APPaths.UserFolders[AutoPilotUserFolder.LogDatabase], unit.NetworkName + " - " + unit.UnitName + " (21).txt");
+            File.Delete(textLog);
+            try
+            {
+                SiteManager.Networks.Add(network);
+                logger.Databases.Add(database);
+                logger.ToggleTextLogging(true);
+                logger.LoggingEnabled = true;
+                logger.Start();
+                DateTime latest = WaitForTelemetry(database, unit, () =>
+                {
+                    // Other tests start the site manager afresh; the network stays loaded as in the program.
+                    if (SiteManager.Networks.FindNetwork(unit.MySite) == null) SiteManager.Networks.Add(network);
+                });
+                Assert.NotEqual(DateTime.MinValue, latest);
+                Assert.True(unit.NextLog > DateTime.Now);
+                Assert.Equal(2, File.ReadAllLines(textLog).Length);
+            }
+            finally
+            {
+                if (!wasRunning) logger.Stop();
+                logger.LoggingEnabled = wasEnabled;
+                logger.ToggleTextLogging(false);
+                logger.Databases.Remove(database);
+                if (SiteManager.Networks.Contains(name)) SiteManager.Networks.Remove(name);
+                File.Delete(textLog);
+                foreach (string file in Directory.GetFiles(APPaths.UserFolders[AutoPilotUserFolder.Networks], name + ".xml*")) File.Delete(file);
+                // The folder stays: the databases' timers keep using their files.
+            }
+        }
+            /// <summary>
+        /// Job 22: Log Now (QuickLog) logs the selected unit at once; Configure Logging's dialog
+        /// writes the unit's schedule back on OK.
+        /// </summary>
+        [Fact]
+        public void LogNowLogsTheUnitAndTheLoggingDialogSetsItsSchedule()
+        {
+            string folder = TempFolder();
+            SnmpUnit unit = LoggableDevice("LogNow " + Guid.NewGuid().ToString("N").Substring(0, 8), 22, out SnmpNetwork network);
+            unit.LoggingEnabled = false;
+            var database = new SqliteDatabase(Path.Combine(folder, "Log.db"));
+            Logger.Instance.Databases.Add(database);
+            try
+            {
+                Call(Create("ValreVex.AutoPilot.QuickLog"), "TakeQuickLog", unit);
+                Assert.NotEqual(DateTime.MinValue, WaitForTelemetry(database, unit, null));
+
+                RunOnStaThread(() =>
+                {
+                    using (var dialog = (Form)Create("ValreVex.AutoPilot.Dialogs.EditLoggingDialog", (ILoggable)unit))
+                    {
+                        Field<CheckBox>(dialog, "chkLoggingEnabled").Checked = true;
+                        Field<NumericUpDown>(dialog, "nudInterval").Value = 15;
+                        DateTime next = DateTime.Today.AddDays(1).AddHours(6);
+                        Field<DateTimePicker>(dialog, "dtpNextLog").Value = next;
+                        Call(dialog, "btnOK_Click", dialog, EventArgs.Empty);
+                        Assert.Equal(next, unit.NextLog);
+                    }
+                });
+                Assert.True(unit.LoggingEnabled);
+                Assert.Equal(15, unit.LoggingInterval);
+            }
+            finally
+            {
+                Logger.Instance.Databases.Remove(database);
+                // The folder stays: the databases' timers keep using their files.
+            }
+        }
+
+        private static void WriteStatus(SqliteDatabase database, IUnit unit, params DateTime[] times)
+        {
+            foreach (DateTime time in times)
+            {
+                database.Log(new LogItemCollection { new StatusLog { Unit = unit, Timestamp = time, ChannelNumber = 1, StatusValue = true, StatusMessage = "Open" } });
+            }
+            DateTime last = times.Max();
+            for (int i = 0; i < 100 && database.FindMostRecentEntryDate("StatusChanges", unit) != last; i++)
+            {
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>
+        /// Job 23: Tools > Archive moves the logged data older than the chosen date from the live
+        /// log database to the archive file, and keeps the newer data live.
+        /// </summary>
+        [Fact]
+        public void ArchiveMovesTheOlderLogDataToTheArchiveFile()
+        {
+            string folder = TempFolder();
+            string primary = Logger.Instance.PrimaryDatabase.FileName;
+            SnmpUnit unit = LoggableDevice("Archive " + Guid.NewGuid().ToString("N").Substring(0, 8), 23, out SnmpNetwork network);
+            DateTime old = new DateTime(2024, 1, 10, 12, 0, 0, DateTimeKind.Utc);
+            DateTime recent = DateTime.UtcNow.AddHours(-1);
+            recent = recent.AddTicks(-(recent.Ticks % TimeSpan.TicksPerSecond));
+            try
+            {
+                string live = Path.Combine(folder, "Log.db");
+                WriteStatus(new SqliteDatabase(live), unit, old, recent);
+                Logger.Instance.ReassignPrimaryDatabase(live);
+                string archive = Path.Combine(folder, "Archive 2024.db");
+
+                RunOnStaThread(() =>
+                {
+                    using (var dialog = (Form)Create("ValreVex.AutoPilot.Dialogs.ArchiveDialog"))
+                    {
+                        dialog.Show();
+                        Field<TextBox>(dialog, "txtFile").Text = archive;
+                        Field<DateTimePicker>(dialog, "dtpOldest").Value = new DateTime(2025, 1, 1);
+                        Call(dialog, "btnArchive_Click", dialog, EventArgs.Empty);
+                        // Under Mono the worker's progress and completion reach only the first UI
+                        // thread of the process, so the test waits for the moved data itself.
+                        Assert.True(WaitFor(() => File.Exists(archive) && new SqliteDatabase(live).CreateDataSet("SELECT * FROM StatusChanges").Tables[0].Rows.Count == 1));
+                    }
+                });
+
+                Assert.Equal(old.Ticks, new SqliteDatabase(archive).FindMostRecentEntryDate("StatusChanges", unit).Ticks);
+                var liveDatabase = new SqliteDatabase(live);
+                Assert.Equal(recent.Ticks, liveDatabase.FindMostRecentEntryDate("StatusChanges", unit).Ticks);
+                Assert.Equal(1, liveDatabase.CreateDataSet("SELECT * FROM StatusChanges").Tables[0].Rows.Count);
+            }
+            finally
+            {
+                Logger.Instance.ReassignPrimaryDatabase(primary);
+                // The folder stays: the databases' timers keep using their files.
+            }
+        }
+            private static string SaveReport(string folder, string name)
+        {
+            IReport report = ReportFactory.CreateReport();
+            report.Title = "Daily Levels";
+            report.DateFilterMode = ReportDateFilter.RecentData;
+            report.DateFilterUnits = ReportTimeUnits.Hours;
+            report.DateFilterValue = 6;
+            string path = Path.Combine(folder, name + ".report");
+            report.Save(path);
+            return path;
+        }
+
+        /// <summary>
+        /// Job 25: Edit Report opens the report's file in the wizard; Finish saves what the pages
+        /// show back to that file.
+        /// </summary>
+        [Fact]
+        public void ReportWizardSavesTheEditedReportToItsFile()
+        {
+            if (SiteManager.Networks == null) SiteManager.Initialize();
+            string folder = TempFolder();
+            try
+            {
+                string path = SaveReport(folder, "Levels");
+                RunOnStaThread(() =>
+                {
+                    using (var wizard = (Form)Create("ValreVex.AutoPilot.Wizards.ReportWizard", path))
+                    {
+                        wizard.Show();
+                        TextBox title = Field<TextBox>(wizard, "txtReportTitle");
+                        Assert.Equal("Daily Levels", title.Text);
+                        title.Text = "Tank Levels";
+                        Field<RadioButton>(wizard, "optLandscape").Checked = true;
+                        wizard.DialogResult = DialogResult.OK;
+                        wizard.Close();
+                    }
+                });
+                IReport saved = ReportFactory.CreateReport(path);
+                Assert.Equal("Tank Levels", saved.Title);
+                Assert.Equal(ReportOrientation.Landscape, saved.Orientation);
+                Assert.Equal(ReportDateFilter.RecentData, saved.DateFilterMode);
+                Assert.Equal(6, saved.DateFilterValue);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
