@@ -95,7 +95,8 @@ namespace ValreVex.AutoPilot.CustomViews.UI
     {
       get
       {
-        return Caption;
+        // Empty, as Control.Text gives, while no caption is set: the handle is made in the base constructor, and Mono refuses a null window text.
+        return Caption ?? "";
       }
 
       set
