@@ -76,8 +76,12 @@ namespace Infragistics.Win.UltraWinListView
 	public class UltraListViewListSettings { public bool MultiColumn { get; set; } = true; }
 
 	/// <summary>A list of items over a ListView; a double click on an item raises ItemDoubleClick with it.</summary>
-	public class UltraListView : UserControl
+	public class UltraListView : UserControl, System.ComponentModel.ISupportInitialize
 	{
+		// The designer code brackets its settings with these; nothing waits on them here.
+		public void BeginInit() { }
+		public void EndInit() { }
+
 		private readonly ListView m_view = new ListView { Dock = DockStyle.Fill, View = System.Windows.Forms.View.List, HideSelection = false, MultiSelect = false, SmallImageList = new ImageList() };
 		private bool m_syncing;
 		private UltraListViewStyle m_style = UltraListViewStyle.List;
