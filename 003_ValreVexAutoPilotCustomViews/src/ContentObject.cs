@@ -1017,6 +1017,9 @@ namespace ValreVex.AutoPilot.CustomViews
 			}
 			if (!hasExtentsObject)
 			{
+				// A view saved before extents were stored gets them here, so its file is out of
+				// date: Dirty tells the editor to write it again in the current form.
+				Dirty = true;
 				// The default extents take the next counter value, e.g. "CustomViewExtents_3"
 				// after three controls.
 				results.Add(CreateCustomViewExtentsObject("CustomViewExtents_" + nameIncrement++));
