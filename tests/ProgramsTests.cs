@@ -1,0 +1,121 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using ValreVex.AutoPilot.CustomViews;
+using ValreVex.AutoPilot.CustomViews.UI;
+using Xunit;
+
+namespace ValreVex.Tests
+{
+    // The viewer's window loads the site networks and stops SNMP management on closing, which
+    // other tests share, so it runs alone.
+    [CollectionDefinition("Programs", DisableParallelization = true)]
+    public class ProgramsCollection { }
+
+    [Collection("Programs")]
+    public class ProgramsTests
+    {
+        // A view as the editor stores it (ContentObject's JSON through the default storage),
+        // without the extents that views of the current form hold.
+        private static string WriteView(string folder, string name, string caption)
+        {
+            var label = new ValreVex.AutoPilot.CustomViews.UI.Label { Location = new Point(10, 10), Size = new Size(200, 20), Caption = caption };
+            var content = new ContentObject();
+            content.EncodeComponents(new IComponent[] { label });
+            var document = new XmlDocument();
+            document.LoadXml("<form version='1' />");
+            content.SaveToXml(document.DocumentElement);
+            Directory.CreateDirectory(folder);
+            string path = Path.Combine(folder, name + ".cv");
+            CustomViewStorage.DefaultStorage.Write(document, path);
+            return path;
+        }
+
+        private static string TempFolder()
+        {
+            return Path.Combine(Path.GetTempPath(), "programs-" + Guid.NewGuid().ToString("N"));
+        }
+
+        // 044 as a user runs it: every view under the user's views folder (subfolders too) is
+        // opened in the editor and, being of an older form, written again with a backup beside it.
+        [Fact]
+        public void UpdateCustomViewFormatWritesEveryViewOfTheViewsFolderAgain()
+        {
+            string home = TempFolder();
+            try
+            {
+                string views = Path.Combine(home, ".config", "ValreVex", "AutoPilot", "Custom Views");
+                string plant = WriteView(views, "Plant", "Pump House");
+                string pumps = WriteView(Path.Combine(views, "Sub"), "Pumps", "Pumps");
+                string before = File.ReadAllText(plant);
+
+                var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateCustomViewFormat.exe") + "\"")
+                {
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                };
+                start.EnvironmentVariables["HOME"] = home;
+                start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
+                string output;
+                using (Process process = Process.Start(start))
+                {
+                    var read = process.StandardOutput.ReadToEndAsync();
+                    if (!process.WaitForExit(120000))
+                    {
+                        process.Kill();
+                    }
+                    output = read.Result;
+                }
+
+                Assert.Contains("Updating " + plant + "...", output);
+                Assert.Contains("Updating " + pumps + "...", output);
+                Assert.Contains("All files upgraded.", output);
+                Assert.Equal(before, File.ReadAllText(plant + ".bak"));
+                Assert.True(File.Exists(pumps + ".bak"));
+                Assert.Contains(CustomViewStorage.LoadComponents(CustomViewStorage.Load(plant)), c => c is CustomViewExtents);
+            }
+            finally
+            {
+                Directory.Delete(home, true);
+            }
+        }
+
+        // 023's window opens the view named on its command line once the networks are loaded.
+        [Fact]
+        public void ViewerWindowShowsTheViewFileItWasGiven()
+        {
+            string folder = TempFolder();
+            try
+            {
+                string path = WriteView(folder, "Pump House", "Tank level");
+                using (var form = new ValreVex.AutoPilot.Viewer.MainForm(path))
+                {
+                    form.Show();
+                    Viewer viewer = null;
+                    for (int i = 0; i < 600 && viewer == null; i++)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(50);
+                        viewer = form.Controls[0].Controls.OfType<Viewer>().FirstOrDefault();
+                    }
+
+                    Assert.NotNull(viewer);
+                    Assert.Equal("AutoPilot Viewer - Pump House", form.Text);
+                    var label = Assert.Single(viewer.Controls.OfType<ValreVex.AutoPilot.CustomViews.UI.Label>());
+                    Assert.Equal("Tank level", label.Caption);
+                    form.Close();
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
