@@ -73,9 +73,10 @@ namespace ValreVex.Tests
                     output = read.Result;
                 }
 
+                // The program's own output is the message when it did not finish.
+                Assert.True(output.Contains("All files upgraded."), output);
                 Assert.Contains("Updating " + plant + "...", output);
                 Assert.Contains("Updating " + pumps + "...", output);
-                Assert.Contains("All files upgraded.", output);
                 Assert.Equal(before, File.ReadAllText(plant + ".bak"));
                 Assert.True(File.Exists(pumps + ".bak"));
                 Assert.Contains(CustomViewStorage.LoadComponents(CustomViewStorage.Load(plant)), c => c is CustomViewExtents);
