@@ -98,6 +98,13 @@ namespace ValreVex.Tests
                 using (var form = new ValreVex.AutoPilot.Viewer.MainForm(path))
                 {
                     form.Show();
+                    // A message box the window shows when the view fails (modal) is closed after a
+                    // while, so the test fails instead of waiting on it.
+                    var watchdog = new System.Threading.Timer(_ => form.BeginInvoke((MethodInvoker)delegate
+                    {
+                        foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != form).ToArray())
+                            open.Close();
+                    }), null, 40000, Timeout.Infinite);
                     Viewer viewer = null;
                     for (int i = 0; i < 600 && viewer == null; i++)
                     {
@@ -110,6 +117,7 @@ namespace ValreVex.Tests
                     Assert.Equal("AutoPilot Viewer - Pump House", form.Text);
                     var label = Assert.Single(viewer.Controls.OfType<ValreVex.AutoPilot.CustomViews.UI.Label>());
                     Assert.Equal("Tank level", label.Caption);
+                    watchdog.Dispose();
                     form.Close();
                 }
             }
