@@ -11,6 +11,7 @@ using Xunit;
 
 namespace ValreVex.Tests
 {
+    [Collection("Smtp")]
     public class SmtpTests
     {
         [Fact]

@@ -457,6 +457,7 @@ namespace ValreVex.AutoPilot.Dialogs
             Settings.Default.MaxLogSizeMB = nudMaxLogSize.Value;
 
             Logger.Instance.PrimaryDatabase.MaxFileSizeMB = (int)nudMaxLogSize.Value;
+            Logger.Instance.LogHiddenChannels = Settings.Default.LogHiddenChannels;
 
             // The log database is re-initialised and reassigned when the path changed or the file
             // is missing. An unchanged path to an existing file keeps the current database.

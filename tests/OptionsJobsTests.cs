@@ -1,0 +1,455 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Runtime.Serialization;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinToolbars;
+using ValreVex.AutoPilot;
+using ValreVex.AutoPilot.EmailAlerts;
+using ValreVex.AutoPilot.Framework;
+using ValreVex.AutoPilot.Framework.Smtp;
+using ValreVex.AutoPilot.Jet.Engine;
+using ValreVex.AutoPilot.Logging;
+using ValreVex.Core.ApplicationEvents;
+using ValreVex.RemoteControls.ObjectModel;
+using ValreVex.RemoteControls.Snmp;
+using Xunit;
+
+namespace ValreVex.Tests
+{
+    /// <summary>
+    /// Jobs 34-40 (virtual channels, e-mail alerts, options and the rest) driven through the main
+    /// program's own classes. Job 39 (application event list) is
+    /// MainProgramTests.ApplicationEventListShowsLoggedAndNewEvents; the virtual channel formula of
+    /// job 34 is FrameworkTests.VirtualChannelFormulaReadsALiveMeterAndFailsWhenTheSiteIsDown.
+    /// The SMTP manager and the program settings are shared, so SmtpTests runs apart from these.
+    /// </summary>
+    [Collection("Smtp")]
+    public class OptionsJobsTests
+    {
+        private static readonly Assembly Program = typeof(ApplicationLog).Assembly;
+        private const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        private static readonly object s_alarmManagerLock = new object();
+
+        private static Type ProgramType(string name)
+        {
+            return Program.GetType(name, true);
+        }
+
+        private static object Invoke(Type type, object target, string method, params object[] args)
+        {
+            MethodInfo info = type.GetMethods(All).First(m => m.Name == method && m.GetParameters().Length == args.Length
+                && m.GetParameters().Select((p, i) => args[i] == null || p.ParameterType.IsInstanceOfType(args[i])).All(ok => ok));
+            try
+            {
+                return info.Invoke(target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw new Exception(e.InnerException.ToString(), e.InnerException);
+            }
+        }
+
+        private static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, All).GetValue(target);
+        }
+
+        private static bool WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(15);
+            while (!condition())
+            {
+                if (DateTime.Now > end) return false;
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+
+        /// <summary>MainForm's status bar as AlarmManager uses it: on this thread, panels ignored.</summary>
+        private sealed class StatusbarHost : RealProxy
+        {
+            public StatusbarHost(Type type) : base(type) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                object result = call.MethodName == "get_InvokeRequired" ? (object)false : null;
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        /// <summary>MainForm initializes the alarm manager once at start; so do the tests.</summary>
+        private static void InitializeAlarmManager()
+        {
+            lock (s_alarmManagerLock)
+            {
+                if (AlarmManager.EmailAlarmSettings == null)
+                {
+                    object host = new StatusbarHost(ProgramType("ValreVex.AutoPilot.IStatusbarHost")).GetTransparentProxy();
+                    Invoke(AlarmManager.Instance.GetType(), AlarmManager.Instance, "Initialize", host);
+                }
+            }
+        }
+
+        private static class AlarmManager
+        {
+            public static object Instance
+            {
+                get { return ProgramType("ValreVex.AutoPilot.AlarmManager").GetProperty("Instance", All).GetValue(null, null); }
+            }
+
+            public static Settings EmailAlarmSettings
+            {
+                get { return (Settings)Instance.GetType().GetProperty("EmailAlarmSettings").GetValue(Instance, null); }
+            }
+        }
+
+        private static ApplicationSettingsBase ProgramSettings
+        {
+            get { return (ApplicationSettingsBase)ProgramType("ValreVex.AutoPilot.Properties.Settings").GetProperty("Default").GetValue(null, null); }
+        }
+
+        /// <summary>Runs the body, then puts every program setting back as it was and saves it.</summary>
+        private static void KeepingSettings(Action body)
+        {
+            ApplicationSettingsBase settings = ProgramSettings;
+            var saved = settings.Properties.Cast<SettingsProperty>().ToDictionary(p => p.Name, p => settings[p.Name]);
+            try
+            {
+                body();
+            }
+            finally
+            {
+                foreach (KeyValuePair<string, object> value in saved)
+                {
+                    settings[value.Key] = value.Value;
+                }
+                settings.Save();
+            }
+        }
+
+        /// <summary>Tools > Options as MainForm opens it: shown, edited, then OK.</summary>
+        private static void RunOptions(Action<Form> edit)
+        {
+            InitializeAlarmManager();
+            using (var options = (Form)Activator.CreateInstance(ProgramType("ValreVex.AutoPilot.Dialogs.Options")))
+            {
+                options.Show();
+                Application.DoEvents();
+                edit(options);
+                Invoke(options.GetType(), options, "btnOK_Click", options, EventArgs.Empty);
+                Assert.Equal(DialogResult.OK, options.DialogResult);
+                options.Close();
+            }
+        }
+
+        private static bool CheckPassword(string guess)
+        {
+            return (bool)Invoke(ProgramType("ValreVex.AutoPilot.ConfigSecurity"), null, "CheckPassword", guess);
+        }
+
+        private static bool PasswordEnabled
+        {
+            get { return (bool)ProgramType("ValreVex.AutoPilot.ConfigSecurity").GetProperty("PasswordEnabled", All).GetValue(null, null); }
+        }
+
+        /// <summary>Keeps a user file as it was around the body.</summary>
+        private static void KeepingFile(string path, Action body)
+        {
+            byte[] old = File.Exists(path) ? File.ReadAllBytes(path) : null;
+            try
+            {
+                body();
+            }
+            finally
+            {
+                if (old != null) File.WriteAllBytes(path, old);
+                else if (File.Exists(path)) File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// Job 34: the Virtual Channels pane's tools follow the AutoPilot licence: with no licence
+        /// New, Edit, Rename and Logging stay off and only Delete is offered; a locked
+        /// configuration turns Delete off too.
+        /// </summary>
+        [Fact]
+        public void VirtualChannelToolsStayGatedWithoutALicence()
+        {
+            object licences = ProgramType("ValreVex.AutoPilot.AutoPilotLicenseManager").GetProperty("Instance").GetValue(null, null);
+            foreach (string type in new[] { "Jet", "Demo", "SiteLicense" })
+            {
+                Assert.False((bool)Invoke(licences.GetType(), licences, "ValidLicenseExists", Enum.Parse(ProgramType("ValreVex.AutoPilot.AutoPilotLicenseType"), type)));
+            }
+
+            // Only the form's lock state is read by the handler; the form itself is not started.
+            Type mainFormType = ProgramType("ValreVex.AutoPilot.MainForm");
+            object mainForm = FormatterServices.GetUninitializedObject(mainFormType);
+            var toolbar = new UltraToolbarsManager();
+            foreach (string key in new[] { "New", "Edit", "Delete", "Rename", "Logging" })
+            {
+                toolbar.Tools.Add(new ButtonTool(key));
+            }
+            using (var list = (UserControl)Activator.CreateInstance(ProgramType("ValreVex.AutoPilot.Controls.VirtualChannelList"), true))
+            {
+                object handler = Activator.CreateInstance(ProgramType("ValreVex.AutoPilot.ToolbarHandlers.VirtualChannelToolbarHandler"), mainForm, toolbar, list);
+                Invoke(handler.GetType(), handler, "Toggle");
+                Assert.False(toolbar.Tools["New"].SharedProps.Enabled);
+                Assert.False(toolbar.Tools["Edit"].SharedProps.Enabled);
+                Assert.False(toolbar.Tools["Rename"].SharedProps.Enabled);
+                Assert.False(toolbar.Tools["Logging"].SharedProps.Enabled);
+                Assert.True(toolbar.Tools["Delete"].SharedProps.Enabled);
+
+                mainFormType.GetProperty("ConfigurationLocked").SetValue(mainForm, true, null);
+                Invoke(handler.GetType(), handler, "Toggle");
+                Assert.False(toolbar.Tools["Delete"].SharedProps.Enabled);
+            }
+        }
+
+        /// <summary>
+        /// Job 35: with the SMTP server of Options > Email, a unit's new alarm is e-mailed to the
+        /// global recipients and to the selective list whose channel definition names that unit.
+        /// </summary>
+        [Fact]
+        public void NewAlarmIsEmailedToGlobalAndSelectiveRecipients()
+        {
+            InitializeAlarmManager();
+            Settings email = AlarmManager.EmailAlarmSettings;
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            Task<string> received = Task.Run(() => ReceiveOneMessage(listener));
+            var network = new SnmpNetwork { NetworkName = "OptJobs" + Guid.NewGuid().ToString("N").Substring(0, 8) };
+            KeepingSettings(() =>
+            {
+                try
+                {
+                    ApplicationSettingsBase settings = ProgramSettings;
+                    settings["SmtpServer"] = "127.0.0.1";
+                    settings["SmtpPort"] = (decimal)port;
+                    settings["SmtpFromAddress"] = "autopilot@example.com";
+                    settings["SmtpUseSecurity"] = false;
+                    settings["ShowNewAlarmMessage"] = false;
+                    settings["AlarmSoundEnabled"] = false;
+                    Invoke(ProgramType("ValreVex.AutoPilot.SettingsManager"), null, "LoadSmtpSettings");
+
+                    var site = new SnmpSite();
+                    var unit = new SnmpUnit(site) { UnitId = 4242, UnitName = "Tower 9", PingRate = 0 };
+                    site.Units.Add(unit);
+                    network.Sites.Add(site);
+                    SiteManager.Networks.Add(network);
+
+                    email.Enabled = true;
+                    email.CriticalOnly = false;
+                    email.SetGlobalList("ops@example.com");
+                    var selective = new AddressList { Name = "Tower crew" };
+                    selective.SetEmailAddresses("tower@example.com");
+                    selective.ChannelDefinitions.Add(new ChannelDefinition { NetworkName = site.NetworkName, UnitID = 4242, AnyChannel = true, EmailAlarmType = EmailAlarmType.None });
+                    email.CopyAddressLists(new List<AddressList> { selective });
+
+                    unit.HandleTrap("1.3.6.1.4.1.99.7");
+
+                    Assert.True(received.Wait(TimeSpan.FromSeconds(20)));
+                    Assert.Contains("RCPT TO:<ops@example.com>", received.Result);
+                    Assert.Contains("RCPT TO:<tower@example.com>", received.Result);
+                    Assert.Contains("Subject: Alarm: ", received.Result);
+                    Assert.Contains("Tower 9", received.Result);
+                }
+                finally
+                {
+                    listener.Stop();
+                    SiteManager.Networks.Remove(network);
+                    email.Enabled = false;
+                    email.SetGlobalList("");
+                    email.CopyAddressLists(new List<AddressList>());
+                }
+            });
+        }
+
+        /// <summary>Answers one SMTP session and returns what the client sent.</summary>
+        private static string ReceiveOneMessage(TcpListener listener)
+        {
+            var log = new StringBuilder();
+            using (TcpClient client = listener.AcceptTcpClient())
+            using (NetworkStream stream = client.GetStream())
+            using (var reader = new StreamReader(stream, Encoding.ASCII))
+            using (var writer = new StreamWriter(stream, Encoding.ASCII) { NewLine = "\r\n", AutoFlush = true })
+            {
+                writer.WriteLine("220 localhost ready");
+                string line;
+                while ((line = reader.ReadLine()) != null)
+                {
+                    log.AppendLine(line);
+                    string command = line.ToUpperInvariant();
+                    if (command.StartsWith("DATA"))
+                    {
+                        writer.WriteLine("354 go ahead");
+                        while ((line = reader.ReadLine()) != null && line != ".")
+                        {
+                            log.AppendLine(line);
+                        }
+                        writer.WriteLine("250 queued");
+                    }
+                    else if (command.StartsWith("QUIT"))
+                    {
+                        writer.WriteLine("221 bye");
+                        break;
+                    }
+                    else
+                    {
+                        writer.WriteLine("250 ok");
+                    }
+                }
+            }
+            return log.ToString();
+        }
+
+        /// <summary>
+        /// Job 36: values edited on the Options tabs reach the settings and, on OK, the parts that
+        /// read them: the logger (hidden channels), the Jet engine, the SMTP manager and the text log.
+        /// </summary>
+        [Fact]
+        public void OptionsSaveEachTabToTheSettingsAndThePartsThatReadThem()
+        {
+            KeepingSettings(() =>
+            {
+                ApplicationSettingsBase settings = ProgramSettings;
+                bool hidden = Logger.Instance.LogHiddenChannels;
+                try
+                {
+                    RunOptions(options =>
+                    {
+                        Field<CheckBox>(options, "chkLogHiddenChannels").Checked = true;
+                        Field<NumericUpDown>(options, "nudJetStartupDelay").Value = 17;
+                        Field<TextBox>(options, "txtSmtpServer").Text = "127.0.0.1";
+                        Field<NumericUpDown>(options, "numSmtpPort").Value = 2525;
+                        Field<TextBox>(options, "txtFromAddress").Text = "autopilot@example.com";
+                        Field<RadioButton>(options, "optTsv").Checked = true;
+                    });
+                    Assert.True((bool)settings["LogHiddenChannels"]);
+                    Assert.True(Logger.Instance.LogHiddenChannels);
+                    Assert.Equal(17m, (decimal)settings["JetStartupDelay"]);
+                    Assert.Equal(17, JetEngine.Instance.StartupDelay);
+                    Assert.Equal(2525m, (decimal)settings["SmtpPort"]);
+                    Assert.True(SmtpManager.IsReady());
+                    Assert.Equal(ValueSeparator.Tab, TextDatabase.Separator);
+                }
+                finally
+                {
+                    Logger.Instance.LogHiddenChannels = hidden;
+                }
+            });
+            Invoke(ProgramType("ValreVex.AutoPilot.SettingsManager"), null, "LoadJetSettings");
+        }
+
+        /// <summary>
+        /// Job 37: a password set on the Security tab locks the configuration; reopening the tab
+        /// keeps it (the placeholder is never saved as a password); clearing the box removes it.
+        /// </summary>
+        [Fact]
+        public void SecurityTabSetsKeepsAndClearsTheConfigurationPassword()
+        {
+            string file = APPaths.UserFiles[AutoPilotUserFile.ConfigurePasswordFile];
+            KeepingFile(file, () => KeepingSettings(() =>
+            {
+                RunOptions(options =>
+                {
+                    Field<CheckBox>(options, "chkConfigPassword").Checked = true;
+                    Field<TextBox>(options, "txtPassword").Text = "tower key";
+                    Field<TextBox>(options, "txtConfirmPassword").Text = "tower key";
+                });
+                Assert.True(PasswordEnabled);
+                Assert.True(CheckPassword("tower key"));
+                Assert.False(CheckPassword("Tower key"));
+
+                RunOptions(options =>
+                {
+                    Assert.True(Field<CheckBox>(options, "chkConfigPassword").Checked);
+                    Assert.NotEqual("tower key", Field<TextBox>(options, "txtPassword").Text);
+                });
+                Assert.True(CheckPassword("tower key"));
+                Assert.False(CheckPassword("[NOPASS]"));
+
+                RunOptions(options => Field<CheckBox>(options, "chkConfigPassword").Checked = false);
+                Assert.False(PasswordEnabled);
+                Assert.False(CheckPassword("tower key"));
+            }));
+        }
+
+        /// <summary>
+        /// Job 38: the alarm grid's layout, saved as MainForm saves it on close, comes back into a
+        /// new grid on start; a layout saved for the other grid is ignored.
+        /// </summary>
+        [Fact]
+        public void SavedAlarmGridLayoutIsRestoredOnlyForItsOwnGrid()
+        {
+            Type gridLayout = ProgramType("ValreVex.AutoPilot.GridLayout");
+            Type alarmGrid = ProgramType("ValreVex.AutoPilot.AlarmGrid");
+            int alarms = (int)gridLayout.GetNestedType("Types").GetField("Alarms").GetValue(null);
+            int events = (int)gridLayout.GetNestedType("Types").GetField("Events").GetValue(null);
+            PropertyInfo showNetwork = alarmGrid.GetProperty("ShowNetworkColumn");
+            using (var form = new Form())
+            {
+                var first = (Control)Activator.CreateInstance(alarmGrid, true);
+                var second = (Control)Activator.CreateInstance(alarmGrid, true);
+                var third = (Control)Activator.CreateInstance(alarmGrid, true);
+                form.Controls.AddRange(new[] { first, second, third });
+                form.Show();
+
+                showNetwork.SetValue(first, false, null);
+                var saved = (string)Invoke(gridLayout, null, "Save", first, alarms);
+
+                Invoke(gridLayout, null, "Load", second, alarms, saved);
+                Assert.False((bool)showNetwork.GetValue(second, null));
+
+                Invoke(gridLayout, null, "Load", third, events, saved);
+                Assert.True((bool)showNetwork.GetValue(third, null));
+            }
+        }
+
+        /// <summary>
+        /// Job 40: a licence file whose key is not valid grants nothing, and a key typed in Help >
+        /// Licensing that is not valid for the company is refused; a licence of another company is
+        /// not added.
+        /// </summary>
+        [Fact]
+        public void LicenceThatIsNotValidGrantsNothing()
+        {
+            Type managerType = ProgramType("ValreVex.AutoPilot.AutoPilotLicenseManager");
+            Type licenceType = ProgramType("ValreVex.AutoPilot.AutoPilotLicense");
+            Type kind = ProgramType("ValreVex.AutoPilot.AutoPilotLicenseType");
+            string file = APPaths.UserFiles[AutoPilotUserFile.LicenseInformation];
+            KeepingFile(file, () =>
+            {
+                File.WriteAllText(file, "<AutoPilotLicensing><CompanyName>Valley Radio</CompanyName><Keys><Key>4K2A-9C7E-1B3F-8H5J</Key></Keys></AutoPilotLicensing>");
+                object manager = Activator.CreateInstance(managerType, true);
+
+                Assert.Equal(0, ((System.Collections.ICollection)Invoke(managerType, manager, "GetLicenses")).Count);
+                foreach (object type in Enum.GetValues(kind))
+                {
+                    Assert.False((bool)Invoke(managerType, manager, "ValidLicenseExists", type));
+                }
+
+                object typed = Invoke(licenceType, null, "CreateLicense", "4K2A-9C7E-1B3F-8H5J", "Valley Radio");
+                Assert.Equal("Invalid", licenceType.GetProperty("LicenseType").GetValue(typed, null).ToString());
+
+                object other = Invoke(licenceType, null, "CreateLicense", "4K2A-9C7E-1B3F-8H5J", "Hill Radio");
+                Exception refused = Assert.ThrowsAny<Exception>(() => Invoke(managerType, manager, "Add", other));
+                Assert.Contains("company", refused.Message);
+                Assert.Equal(0, ((System.Collections.ICollection)Invoke(managerType, manager, "GetLicenses")).Count);
+            });
+        }
+    }
+}
