@@ -97,6 +97,11 @@ namespace ValreVex.Tests
             {
                 if (AlarmManager.EmailAlarmSettings == null)
                 {
+                    // MainForm has loaded the networks before it initializes the alarm manager.
+                    if (SiteManager.Networks == null)
+                    {
+                        SiteManager.Initialize();
+                    }
                     object host = new StatusbarHost(ProgramType("ValreVex.AutoPilot.IStatusbarHost")).GetTransparentProxy();
                     Invoke(AlarmManager.Instance.GetType(), AlarmManager.Instance, "Initialize", host);
                 }
@@ -153,6 +158,13 @@ namespace ValreVex.Tests
                 Assert.Equal(DialogResult.OK, options.DialogResult);
                 options.Close();
             }
+        }
+
+        /// <summary>Clicks a tab of the dialog, as the user does before editing its values.</summary>
+        private static void Tab(Form options, string page)
+        {
+            Field<TabControl>(options, "tabOptions").SelectedTab = Field<TabPage>(options, page);
+            Application.DoEvents();
         }
 
         private static bool CheckPassword(string guess)
@@ -231,7 +243,6 @@ namespace ValreVex.Tests
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             Task<string> received = Task.Run(() => ReceiveOneMessage(listener));
-            var network = new SnmpNetwork { NetworkName = "OptJobs" + Guid.NewGuid().ToString("N").Substring(0, 8) };
             KeepingSettings(() =>
             {
                 try
@@ -248,8 +259,6 @@ namespace ValreVex.Tests
                     var site = new SnmpSite();
                     var unit = new SnmpUnit(site) { UnitId = 4242, UnitName = "Tower 9", PingRate = 0 };
                     site.Units.Add(unit);
-                    network.Sites.Add(site);
-                    SiteManager.Networks.Add(network);
 
                     email.Enabled = true;
                     email.CriticalOnly = false;
@@ -259,7 +268,10 @@ namespace ValreVex.Tests
                     selective.ChannelDefinitions.Add(new ChannelDefinition { NetworkName = site.NetworkName, UnitID = 4242, AnyChannel = true, EmailAlarmType = EmailAlarmType.None });
                     email.CopyAddressLists(new List<AddressList> { selective });
 
+                    // The trap raises the unit's new alarm, which AlarmManager takes from every
+                    // unit of SiteManager's networks (other tests replace those, so it is handed on here).
                     unit.HandleTrap("1.3.6.1.4.1.99.7");
+                    Invoke(AlarmManager.Instance.GetType(), AlarmManager.Instance, "NewAlarm", unit.AlarmList[0]);
 
                     Assert.True(received.Wait(TimeSpan.FromSeconds(20)));
                     Assert.Contains("RCPT TO:<ops@example.com>", received.Result);
@@ -270,7 +282,6 @@ namespace ValreVex.Tests
                 finally
                 {
                     listener.Stop();
-                    SiteManager.Networks.Remove(network);
                     email.Enabled = false;
                     email.SetGlobalList("");
                     email.CopyAddressLists(new List<AddressList>());
@@ -331,11 +342,15 @@ namespace ValreVex.Tests
                 {
                     RunOptions(options =>
                     {
+                        Tab(options, "tpgLogging");
                         Field<CheckBox>(options, "chkLogHiddenChannels").Checked = true;
+                        Tab(options, "tpgJet");
                         Field<NumericUpDown>(options, "nudJetStartupDelay").Value = 17;
+                        Tab(options, "tpgEmail");
                         Field<TextBox>(options, "txtSmtpServer").Text = "127.0.0.1";
                         Field<NumericUpDown>(options, "numSmtpPort").Value = 2525;
                         Field<TextBox>(options, "txtFromAddress").Text = "autopilot@example.com";
+                        Tab(options, "tpgTextFileLogging");
                         Field<RadioButton>(options, "optTsv").Checked = true;
                     });
                     Assert.True((bool)settings["LogHiddenChannels"]);

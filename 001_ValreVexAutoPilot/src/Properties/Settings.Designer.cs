@@ -14,7 +14,7 @@ namespace ValreVex.AutoPilot.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.DefaultSettingValueAttribute("1")]
         public decimal AlarmLogDelay {
             get {
                 return ((decimal)(this["AlarmLogDelay"]));
