@@ -209,6 +209,8 @@ namespace ValreVex.Tests
             // Only the form's lock state is read by the handler; the form itself is not started.
             Type mainFormType = ProgramType("ValreVex.AutoPilot.MainForm");
             object mainForm = FormatterServices.GetUninitializedObject(mainFormType);
+            // Never constructed, so never disposed either.
+            GC.SuppressFinalize(mainForm);
             var toolbar = new UltraToolbarsManager();
             foreach (string key in new[] { "New", "Edit", "Delete", "Rename", "Logging" })
             {
