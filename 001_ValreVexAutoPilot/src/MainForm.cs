@@ -452,6 +452,7 @@ namespace ValreVex.AutoPilot
 					ValreVex.AutoPilot.Logging.Logger.Instance.ConnectionManager = ConnectionManager.Instance;
 
 					ValreVex.AutoPilot.Logging.Logger.Instance.LoggingDelay = (int) (Settings.Default.LoggingRetryDelay);
+					ValreVex.AutoPilot.Logging.Logger.Instance.LogHiddenChannels = Settings.Default.LogHiddenChannels;
 					// The retry delay and connection manager are assigned before Start.
 					// LoggingEnabled is applied after Start.
 					ValreVex.AutoPilot.Logging.Logger.Instance.Start();
