@@ -182,5 +182,34 @@ namespace ValreVex.Tests
             Assert.Equal(47130, daily.Interval);
 
         }
-    }
+    
+        /// <summary>Job 32: the Jet designer window opens with its panes and closes, on an STA thread as the program's Main runs it.</summary>
+        [Fact]
+        public void DesignerWindowOpensAndCloses()
+        {
+            Exception failure = null;
+            bool shown = false;
+            var thread = new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    using (var designer = new JetDesignerForm(false))
+                    {
+                        designer.Shown += delegate { shown = true; };
+                        designer.Show();
+                        for (int i = 0; i < 20; i++) Application.DoEvents();
+                        designer.Close();
+                        Application.DoEvents();
+                    }
+                }
+                catch (Exception e) { failure = e; }
+            });
+            thread.SetApartmentState(System.Threading.ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the designer window hangs");
+            if (failure != null) throw new Exception(failure.Message, failure);
+            Assert.True(shown);
+        }
+}
 }
