@@ -183,6 +183,11 @@ namespace ValreVex.Tests
 
         }
     
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
         /// <summary>Job 32: the Jet designer window opens with its panes and closes, on an STA thread as the program's Main runs it.</summary>
         [Fact]
         public void DesignerWindowOpensAndCloses()
@@ -198,6 +203,16 @@ namespace ValreVex.Tests
                         designer.Shown += delegate { shown = true; };
                         designer.Show();
                         for (int i = 0; i < 20; i++) Application.DoEvents();
+                        // OnLoad ran: the diagnostics pane is closed (diagnostics off), the toolbox and
+                        // settings panes show, and with no flowchart open the save tools are off.
+                        var dock = (Infragistics.Win.UltraWinDock.UltraDockManager)Field(designer, "udmMain");
+                        Assert.True(dock.ControlPanes["Diagnostics"].Closed);
+                        Assert.True(dock.ControlPanes["Toolbox"].Control.Visible);
+                        Assert.True(dock.ControlPanes["Properties"].Control.Visible);
+                        var toolbars = (Infragistics.Win.UltraWinToolbars.UltraToolbarsManager)Field(designer, "utbMain");
+                        Assert.False(toolbars.Tools["FileSave"].SharedProps.Enabled);
+                        Assert.True(toolbars.Tools["FileNew"].SharedProps.Enabled);
+                        Assert.Null(designer.ActiveEditor);
                         designer.Close();
                         Application.DoEvents();
                     }
