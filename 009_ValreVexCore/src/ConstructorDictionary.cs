@@ -82,12 +82,17 @@ namespace ValreVex.Core
             }
             //Grab each assembly, and then all the types of that assembly.
             TypeDictionary = new Dictionary<Type, IList<TKey>>();
-            foreach (Assembly assembly in assemblies)
+            // Callers name an assembly for each type they list; the parts that were separate
+            // assemblies now build as one, so each assembly is read once.
+            foreach (Assembly assembly in assemblies.Distinct())
             {
                 // GetTypes throws ReflectionTypeLoadException if any type in the assembly fails to
                 // load.
                 foreach (var t in assembly.GetTypes())
                 {
+                    // In one assembly other kinds of types carry keys too (a flex node and a network
+                    // both named "Archer"): only the types this dictionary makes count.
+                    if (!typeof(TClass).IsAssignableFrom(t)) continue;
                     //Iterate over the attributes and find one that implements our interface.
                     foreach (Attribute a in t.GetCustomAttributes(false))
                     {
