@@ -1,0 +1,738 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using ValreVex.Core.ApplicationEvents;
+using ValreVex.RemoteControls.ArcPlus;
+using ConnectionMethod = ValreVex.RemoteControls.ArcPlus.ConnectionMethod;
+using ConnectionSettings = ValreVex.RemoteControls.ArcPlus.ConnectionSettings;
+using Xunit;
+
+namespace ValreVex.Tests
+{
+    /// <summary>
+    /// The navigator and connection jobs (JOBS.md A and B) as the commands run them: the node,
+    /// wizard or dialog the command creates and the method its handler calls. Modal dialogs are
+    /// answered by a timer on the same thread, as a user would click them.
+    /// </summary>
+    [Collection("ApplicationLog")]
+    public class NavigatorJobsTests
+    {
+        private static readonly Assembly Program = typeof(ApplicationLog).Assembly;
+        private const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        internal static void OnSta(Action action)
+        {
+            Exception failure = null;
+            var thread = new Thread(() =>
+            {
+                try { action(); }
+                catch (Exception e) { failure = e; }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the job did not finish");
+            if (failure != null)
+            {
+                throw new Exception(failure.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Answers each modal window that opens while <paramref name="run"/> runs: the answer
+        /// fills it in and closes it. Gives the texts each window showed.
+        /// </summary>
+        internal static List<string> Answering(Action<Form> answer, Action run)
+        {
+            var seen = new List<string>();
+            var handled = new HashSet<Form>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (form.Modal && form.Visible && handled.Add(form))
+                        {
+                            seen.Add(form.Text + "\n" + string.Join("\n", Texts(form)));
+                            answer(form);
+                        }
+                    }
+                };
+                timer.Start();
+                run();
+            }
+            return seen;
+        }
+
+        private static IEnumerable<string> Texts(Control control)
+        {
+            // Mono's message box draws its text itself: it is in a field.
+            FieldInfo message = control.GetType().GetField("msgbox_text", All);
+            if (message != null) yield return (string)message.GetValue(control);
+            foreach (Control child in control.Controls)
+            {
+                yield return child.Text;
+                foreach (string text in Texts(child)) yield return text;
+            }
+        }
+
+        internal static void Close(Form form)
+        {
+            form.DialogResult = DialogResult.OK;
+        }
+
+        internal static object Create(string type, params object[] args)
+        {
+            return Activator.CreateInstance(Program.GetType(type, true), All, null, args, null);
+        }
+
+        internal static object Call(object target, string method, params object[] args)
+        {
+            Type type = target as Type ?? target.GetType();
+            MethodInfo info = type.GetMethods(All).Single(m => m.Name == method && m.GetParameters().Length == args.Length
+                && m.GetParameters().Zip(args, (p, a) => a == null || p.ParameterType.IsInstanceOfType(a)).All(fits => fits));
+            try
+            {
+                return info.Invoke(target is Type ? null : target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        internal static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, All).GetValue(target);
+        }
+
+        private static ArcPlusUnit ArcPlusSite(int port)
+        {
+            var site = new ArcSite();
+            var unit = new ArcPlusUnit(site);
+            site.Units.Add(unit);
+            unit.CreateDefaultUnit("Plant", 12, "");
+            site.PrimaryConnection = new ConnectionSettings { HostName = "127.0.0.1", Port = port, ConnectionMethod = ConnectionMethod.Tcp };
+            return unit;
+        }
+
+        /// <summary>Job 1: OpenDefaultViewNewWindow on a unit node shows the unit's default view.</summary>
+        [Fact]
+        public void UnitNodeOpensTheUnitsDefaultViewInANewWindow()
+        {
+            OnSta(() =>
+            {
+                ArcPlusUnit unit = ArcPlusSite(2000);
+                object node = Create("ValreVex.AutoPilot.Navigator.ArcPlusNode", unit);
+                Call(node, "DisplayInNewWindow", null, true);
+
+                Form window = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "DefaultViewWindow");
+                try
+                {
+                    Assert.Equal(unit.ToString(), window.Text);
+                    Control container = window.Controls[0];
+                    Assert.Contains(Descendants(container), c => c.GetType().Name == "ArcDefaultView");
+                }
+                finally
+                {
+                    window.Close();
+                }
+            });
+        }
+
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control c in Descendants(child)) yield return c;
+            }
+        }
+
+        /// <summary>
+        /// Job 9: Connect on a unit node goes through ConnectionManager to the site, and the
+        /// component licence's refusal reaches the user in a message and the application log.
+        /// </summary>
+        [Fact]
+        public void ConnectReachesTheComponentLicenceAndShowsItsRefusal()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "ApplicationLog-" + Guid.NewGuid().ToString("N") + ".xml");
+            string oldPath = ApplicationLog.LogPath;
+            ApplicationLog.LogPath = path;
+            try
+            {
+                List<string> shown = null;
+                ArcPlusUnit unit = ArcPlusSite(1);
+                OnSta(() =>
+                {
+                    object node = Create("ValreVex.AutoPilot.Navigator.ArcPlusNode", unit);
+                    Assert.True((bool)Call(node, "CanConnect"));
+                    shown = Answering(Close, () => Call(node, "Connect"));
+                });
+                string message = Assert.Single(shown);
+                Assert.Contains("Unable to connect", message);
+                Assert.Contains("licen", message.ToLowerInvariant());
+                Assert.NotEqual(ValreVex.RemoteControls.ObjectModel.SiteConnectionState.Connected, unit.MySite.SiteConnectionState);
+                DateTime end = DateTime.Now.AddSeconds(10);
+                while (!ApplicationLog.ReadEvents().Any(e => e.Message.Contains("Unable to connect")) && DateTime.Now < end) Thread.Sleep(50);
+                Assert.Contains(ApplicationLog.ReadEvents(), e => e.Message.Contains("Unable to connect"));
+            }
+            finally
+            {
+                ApplicationLog.LogPath = oldPath;
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// Job 11: Poll Channels on an ARC Plus node: the channels ticked in SelectPollChannels
+        /// become the unit's polled channels.
+        /// </summary>
+        [Fact]
+        public void PollChannelsDialogSetsTheUnitsPolledChannels()
+        {
+            ArcPlusUnit unit = ArcPlusSite(2000);
+            OnSta(() =>
+            {
+                object node = Create("ValreVex.AutoPilot.Navigator.ArcPlusNode", unit);
+                Answering(form =>
+                {
+                    Field<CheckBox>(form, "chkPollEnabled").Checked = true;
+                    Field<NumericUpDown>(form, "nudPollRate").Value = 30;
+                    Field<CheckedListBox>(form, "clbMeters").SetItemChecked(2, true);
+                    Field<CheckedListBox>(form, "clbStatus").SetItemChecked(0, true);
+                    Close(form);
+                }, () => Call(node, "ConfigurePolling"));
+            });
+            Assert.True(unit.PollEnabled);
+            Assert.Equal(TimeSpan.FromSeconds(30), unit.PollRate);
+            Assert.Equal(new[] { unit.MeterChannels[2].ChannelNumber }, unit.MeterChannelsToPoll.Cast<int>().ToArray());
+            Assert.Equal(new[] { unit.StatusChannels[0].ChannelNumber }, unit.StatusChannelsToPoll.Cast<int>().ToArray());
+        }
+
+        /// <summary>
+        /// Shows a wizard as its command does and clicks Next, filling each page first, until it
+        /// closes or stays on a page. Gives the messages it showed.
+        /// </summary>
+        internal static List<string> RunWizard(Form form, Action<string> fill)
+        {
+            var wizard = Descendants(form).OfType<ValreVex.Core.UI.Wizard.Wizard>().Single();
+            return Answering(Close, () =>
+            {
+                form.Show();
+                Application.DoEvents();
+                for (int i = 0; i < 20 && form.Visible; i++)
+                {
+                    var page = wizard.Page;
+                    fill(page.Name);
+                    wizard.Next();
+                    Application.DoEvents();
+                    if (form.Visible && wizard.Page == page)
+                    {
+                        break;
+                    }
+                }
+            });
+        }
+
+        /// <summary>
+        /// Points the user files at files of this test alone (every run on this machine shares
+        /// the user's folder), then back.
+        /// </summary>
+        internal static void WithOwnFiles(Action run, params ValreVex.AutoPilot.Framework.AutoPilotUserFile[] files)
+        {
+            var paths = ValreVex.AutoPilot.Framework.APPaths.UserFiles;
+            var old = files.ToDictionary(f => f, f => paths[f]);
+            string dir = Path.Combine(Path.GetTempPath(), "navjobs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                foreach (var f in files) paths[f] = Path.Combine(dir, Path.GetFileName(old[f]));
+                run();
+            }
+            finally
+            {
+                Thread.Sleep(300);
+                foreach (var f in files) paths[f] = old[f];
+                Directory.Delete(dir, true);
+            }
+        }
+
+        internal static string NewName(string kind)
+        {
+            if (ValreVex.AutoPilot.Framework.SiteManager.Networks == null)
+            {
+                ValreVex.AutoPilot.Framework.SiteManager.Initialize();
+            }
+            return "Nav" + kind + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        /// <summary>Saving networks writes the user's network files: these go again.</summary>
+        internal static void Forget(params string[] names)
+        {
+            foreach (string name in names)
+            {
+                if (ValreVex.AutoPilot.Framework.SiteManager.Networks.NameExists(name))
+                {
+                    ValreVex.AutoPilot.Framework.SiteManager.Networks.Remove(name);
+                }
+            }
+            Thread.Sleep(300);
+            ValreVex.AutoPilot.Framework.SiteManager.Save();
+            string folder = ValreVex.AutoPilot.Framework.APPaths.UserFolders[ValreVex.AutoPilot.Framework.AutoPilotUserFolder.Networks];
+            foreach (string name in names)
+            {
+                foreach (string file in Directory.GetFiles(folder, name + "*"))
+                {
+                    File.Delete(file);
+                }
+            }
+        }
+
+        /// <summary>Job 3: Edit Network renames an ARC Plus network through its wizard.</summary>
+        [Fact]
+        public void ArcPlusNetworkWizardRenamesTheEditedNetwork()
+        {
+            string name = NewName("Plus"), renamed = NewName("Plus");
+            ArcPlusUnit unit = ArcPlusSite(2000);
+            var network = new ArcPlusNetwork(name);
+            network.Sites.Add(unit.MySite);
+            ValreVex.AutoPilot.Framework.SiteManager.Networks.Add(network);
+            try
+            {
+                List<string> shown = null;
+                OnSta(() =>
+                {
+                    var wizard = (Form)Create("ValreVex.AutoPilot.Wizards.ArcPlusNetworkWizard", name);
+                    shown = RunWizard(wizard, page =>
+                    {
+                        if (page == "wpgNetName")
+                        {
+                            Field<TextBox>(wizard, "txtNetworkName").Text = renamed;
+                            Field<TextBox>(wizard, "txtUserName").Text = "user";
+                            Field<TextBox>(wizard, "txtPassword").Text = "secret";
+                            Field<CheckBox>(wizard, "chkPromptForPassword").Checked = false;
+                        }
+                        if (page == "wpgFinish")
+                        {
+                            Field<CheckBox>(wizard, "chkUpdateOtherData").Checked = false;
+                        }
+                    });
+                    Assert.False(wizard.Visible, string.Join(" | ", shown));
+                    Assert.Equal(DialogResult.OK, wizard.DialogResult);
+                    Assert.Equal(renamed, wizard.GetType().GetProperty("ChangedNetworkName").GetValue(wizard));
+                });
+                Assert.Same(network, ValreVex.AutoPilot.Framework.SiteManager.Networks[renamed]);
+                Assert.False(ValreVex.AutoPilot.Framework.SiteManager.Networks.NameExists(name));
+                Assert.Same(unit, Assert.Single(network.Sites).Units[0]);
+            }
+            finally
+            {
+                Forget(name, renamed);
+            }
+        }
+
+        /// <summary>Job 4: New ARC-16 Network adds the network with the connection given.</summary>
+        [Fact]
+        public void Arc16NetworkWizardAddsTheNetwork()
+        {
+            string name = NewName("Arc16");
+            try
+            {
+                OnSta(() =>
+                {
+                    var wizard = (Form)Create("ValreVex.AutoPilot.Wizards.Arc16NetworkWizard");
+                    List<string> shown = RunWizard(wizard, page =>
+                    {
+                        if (page == "wpgNetwork")
+                        {
+                            Field<TextBox>(wizard, "txtNetworkName").Text = name;
+                            Field<TextBox>(wizard, "txtPassword").Text = "secret";
+                            Field<TextBox>(wizard, "txtAuthCode").Text = "abc";
+                        }
+                        if (page == "wpgConnection")
+                        {
+                            object primary = Field<object>(wizard, "ctrlPrimary");
+                            Field<ComboBox>(primary, "cboConnectionMethod").SelectedIndex = 1;
+                            Field<TextBox>(primary, "txtHostname").Text = "127.0.0.1";
+                            Field<NumericUpDown>(primary, "nudPort").Value = 4001;
+                        }
+                    });
+                    Assert.False(wizard.Visible, string.Join(" | ", shown));
+                });
+                var network = (ValreVex.RemoteControls.Arc16.Arc16Network)ValreVex.AutoPilot.Framework.SiteManager.Networks[name];
+                var site = (ValreVex.RemoteControls.Arc16.Arc16Site)Assert.Single(network.Sites);
+                Assert.Equal(ValreVex.RemoteControls.Arc16.ConnectionMethod.RawTcp, site.PrimaryConnection.ConnectionType);
+                Assert.Equal("127.0.0.1", site.PrimaryConnection.HostName);
+                Assert.Equal(4001, site.PrimaryConnection.Port);
+                Assert.Equal("ABC", site.AuthCode);
+            }
+            finally
+            {
+                Forget(name);
+            }
+        }
+
+        /// <summary>Job 5: New GSC Site adds the site as its own network, over TCP.</summary>
+        [Fact]
+        public void GscWizardAddsTheSite()
+        {
+            string name = NewName("Gsc");
+            try
+            {
+                OnSta(() =>
+                {
+                    var wizard = (Form)Create("ValreVex.AutoPilot.Wizards.GscWizard");
+                    List<string> shown = RunWizard(wizard, page =>
+                    {
+                        if (page == "wpgSiteInformation")
+                        {
+                            Field<TextBox>(wizard, "txtSiteName").Text = name;
+                            Field<TextBox>(wizard, "txtPrimaryPassword").Text = "secret";
+                            Field<TextBox>(wizard, "txtAuthCode").Text = "abc";
+                            Field<CheckBox>(wizard, "chkPromptForPassword").Checked = false;
+                        }
+                        if (page == "wpgPrimaryConnection")
+                        {
+                            object primary = Field<object>(wizard, "gscPrimary");
+                            Field<ComboBox>(primary, "cboConnectionMethod").SelectedIndex = 2;
+                            Field<TextBox>(primary, "txtHostname").Text = "127.0.0.1";
+                            Field<NumericUpDown>(primary, "nudPort").Value = 4001;
+                        }
+                    });
+                    Assert.False(wizard.Visible, string.Join(" | ", shown));
+                });
+                var network = (ValreVex.RemoteControls.Gsc.GscNetwork)ValreVex.AutoPilot.Framework.SiteManager.Networks[name];
+                var site = (ValreVex.RemoteControls.Gsc.GscSite)Assert.Single(network.Sites);
+                Assert.Equal(name, site.NetworkName);
+                Assert.Equal(ValreVex.RemoteControls.Gsc.ConnectionMethod.Tcp, site.PrimaryConnection.Method);
+                Assert.Equal("127.0.0.1", site.PrimaryConnection.HostName);
+                Assert.Equal("ABC", site.AuthCode);
+            }
+            finally
+            {
+                Forget(name);
+            }
+        }
+
+        /// <summary>Job 6: New ARC Solo Network adds the network, its site and unit.</summary>
+        [Fact]
+        public void ArcSoloNetworkWizardAddsTheNetwork()
+        {
+            string name = NewName("Solo");
+            try
+            {
+                OnSta(() =>
+                {
+                    var wizard = (Form)Activator.CreateInstance(
+                        Program.GetType("ValreVex.AutoPilot.Wizards.ArcSoloNetworkWizard`3", true).MakeGenericType(
+                            typeof(ValreVex.RemoteControls.ArcSolo.ArcSoloNetwork), typeof(ValreVex.RemoteControls.ArcSolo.ArcSoloSite), typeof(ValreVex.RemoteControls.ArcSolo.ArcSoloUnit)),
+                        All, null, new object[] { "ARC Solo", new System.Drawing.Bitmap(1, 1) }, null);
+                    List<string> shown = RunWizard(wizard, page =>
+                    {
+                        if (page == "wpzNetName")
+                        {
+                            Field<TextBox>(wizard, "txtNetworkName").Text = name;
+                            Field<TextBox>(wizard, "txtUserName").Text = "admin";
+                            Field<TextBox>(wizard, "txtPassword").Text = "secret";
+                            Field<CheckBox>(wizard, "chkPromptForPassword").Checked = false;
+                        }
+                        if (page == "wpgConnection")
+                        {
+                            Field<TextBox>(wizard, "txtHostName").Text = "127.0.0.1";
+                            Field<NumericUpDown>(wizard, "updPort").Value = 8080;
+                        }
+                    });
+                    Assert.False(wizard.Visible, string.Join(" | ", shown));
+                });
+                var network = (ValreVex.RemoteControls.ArcSolo.ArcSoloNetwork)ValreVex.AutoPilot.Framework.SiteManager.Networks[name];
+                var site = (ValreVex.RemoteControls.ArcSolo.ArcSoloSite)Assert.Single(network.Sites);
+                Assert.IsType<ValreVex.RemoteControls.ArcSolo.ArcSoloUnit>(Assert.Single(site.Units));
+                Assert.Equal("127.0.0.1", site.PrimaryConnection.HostName);
+                Assert.Equal(8080, site.PrimaryConnection.Port);
+                Assert.Equal("admin", site.PrimaryConnection.Username);
+            }
+            finally
+            {
+                Forget(name);
+            }
+        }
+
+        /// <summary>
+        /// Job 7: New Network Device (pinging only) adds the device to the SNMP network and
+        /// writes the network devices file the program loads.
+        /// </summary>
+        [Fact]
+        public void NetworkDeviceWizardAddsAPingedDevice()
+        {
+            var manager = ValreVex.RemoteControls.Snmp.NetworkManager.Instance;
+            if (manager.MyNetwork == null)
+            {
+                manager.Initialize(new ValreVex.RemoteControls.Snmp.SnmpNetwork());
+            }
+            string name = NewName("Device");
+            WithOwnFiles(() =>
+            {
+                string file = ValreVex.AutoPilot.Framework.APPaths.UserFiles[ValreVex.AutoPilot.Framework.AutoPilotUserFile.NetworkDevices];
+                OnSta(() =>
+                {
+                    var wizard = (Form)Create("ValreVex.AutoPilot.Wizards.NetworkDeviceWizard");
+                    List<string> shown = RunWizard(wizard, page =>
+                    {
+                        if (page == "wpgDeviceSettings")
+                        {
+                            Field<TextBox>(wizard, "txtUnitName").Text = name;
+                            Field<Control>(wizard, "ipIPAddress").Text = "127.0.0.1";
+                            Field<CheckBox>(wizard, "chkPinging").Checked = true;
+                            Field<CheckBox>(wizard, "chkSnmp").Checked = false;
+                        }
+                    });
+                    Assert.False(wizard.Visible, string.Join(" | ", shown));
+                });
+                var unit = manager.MyNetwork.Sites.Cast<ValreVex.RemoteControls.ObjectModel.IRemoteControlSite>()
+                    .SelectMany(s => s.Units.Cast<ValreVex.RemoteControls.Snmp.SnmpUnit>()).Single(u => u.UnitName == name);
+                Assert.Equal(System.Net.IPAddress.Loopback, unit.IPAddress);
+                Assert.Equal(-1, unit.Port);
+                Assert.True(unit.PingRate > 0);
+                Assert.Contains(name, File.ReadAllText(file));
+                manager.MyNetwork.Sites.Remove(unit.MySite);
+            }, ValreVex.AutoPilot.Framework.AutoPilotUserFile.NetworkDevices);
+        }
+
+        private static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < end) Thread.Sleep(50);
+        }
+
+        /// <summary>
+        /// Job 10: the incoming-call settings Options saves start a listener on each modem; a
+        /// modem this machine lacks is logged, and the disconnect period is taken.
+        /// </summary>
+        [Fact]
+        public void ModemListenersFollowTheIncomingCallSettings()
+        {
+            WithOwnFiles(() =>
+            {
+            string file = ValreVex.AutoPilot.Framework.APPaths.UserFiles[ValreVex.AutoPilot.Framework.AutoPilotUserFile.IncomingMessageConfiguration];
+            string path = Path.Combine(Path.GetTempPath(), "ApplicationLog-" + Guid.NewGuid().ToString("N") + ".xml");
+            string oldPath = ApplicationLog.LogPath;
+            ApplicationLog.LogPath = path;
+            string modem = "NoSuchModem " + Guid.NewGuid().ToString("N");
+            try
+            {
+                File.WriteAllText(file, "<?xml version=\"1.0\"?><Modems DisconnectPeriod=\"15\"><Modem Name=\"" + modem + "\" NumberOfRings=\"3\" InitString=\"ATZ\" /></Modems>");
+                Call(Program.GetType("ValreVex.AutoPilot.ConnectionManager", true), "LoadModemListeners");
+
+                Assert.Equal(15, ValreVex.Core.IO.ModemManager.Instance.IncomingCallDisconnectPeriod);
+                WaitFor(() => ApplicationLog.ReadEvents().Any(e => e.Message.Contains(modem)));
+                Assert.Contains(ApplicationLog.ReadEvents(), e => e.Message.Contains("Unable to answer calls on the modem " + modem));
+            }
+            finally
+            {
+                ApplicationLog.LogPath = oldPath;
+                File.Delete(path);
+            }
+            }, ValreVex.AutoPilot.Framework.AutoPilotUserFile.IncomingMessageConfiguration);
+        }
+
+        private sealed class SyncSite : ValreVex.RemoteControls.ObjectModel.RemoteControlSiteBase, ValreVex.RemoteControls.ObjectModel.ISupportsTimeSync
+        {
+            public int Synchronized;
+            public DateTime LastTimeSync { get; set; }
+            public void SynchronizeTime() { Synchronized++; }
+        }
+
+        /// <summary>Stands in for the main window's status bar: records the icons shown.</summary>
+        private sealed class StatusBar : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            public readonly List<string> Shown = new List<string>();
+            public StatusBar(Type host) : base(host) { }
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+                lock (Shown) Shown.Add(call.MethodName + " " + call.GetArg(0));
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(null, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        /// <summary>
+        /// Job 14: with time sync on (Options > General), the timer MainForm starts syncs each
+        /// connected site that is due and stamps it; a site not connected is left alone.
+        /// </summary>
+        [Fact]
+        public void TimeSyncSynchronizesConnectedSitesThatAreDue()
+        {
+            var settings = (System.Configuration.ApplicationSettingsBase)Program.GetType("ValreVex.AutoPilot.Properties.Settings", true).GetProperty("Default", All).GetValue(null);
+            object enabled = settings["TimeSyncEnabled"];
+            string name = NewName("Sync");
+            var connected = new SyncSite { SiteConnectionState = ValreVex.RemoteControls.ObjectModel.SiteConnectionState.Connected };
+            var recent = new SyncSite { SiteConnectionState = ValreVex.RemoteControls.ObjectModel.SiteConnectionState.Connected, LastTimeSync = DateTime.Now };
+            var offline = new SyncSite { SiteConnectionState = ValreVex.RemoteControls.ObjectModel.SiteConnectionState.NotConnected };
+            var network = new FrameworkTests.SavedNetwork(name);
+            network.Sites.Add(connected);
+            network.Sites.Add(recent);
+            network.Sites.Add(offline);
+            ValreVex.AutoPilot.Framework.SiteManager.Networks.Add(network);
+            object timeSync = Program.GetType("ValreVex.AutoPilot.TimeSync", true).GetProperty("Instance", All).GetValue(null);
+            var bar = new StatusBar(Program.GetType("ValreVex.AutoPilot.IStatusbarHost", true));
+            try
+            {
+                settings["TimeSyncEnabled"] = true;
+                settings["TimeSyncFrequency"] = 24m;
+                Call(timeSync, "Initialize", bar.GetTransparentProxy());
+                WaitFor(() => connected.LastTimeSync != default(DateTime));
+                Call(timeSync, "Shutdown");
+
+                Assert.Equal(1, connected.Synchronized);
+                Assert.True(connected.LastTimeSync > DateTime.Now.AddMinutes(-1));
+                Assert.Equal(0, recent.Synchronized);
+                Assert.Equal(0, offline.Synchronized);
+                Assert.Contains("ShowStatusIcon TimeSync", bar.Shown);
+            }
+            finally
+            {
+                settings["TimeSyncEnabled"] = enabled;
+                ValreVex.AutoPilot.Framework.SiteManager.Networks.Remove(name);
+            }
+        }
+
+        /// <summary>
+        /// Job 15: Traffic Monitor on a unit node opens the site's monitor; a packet the
+        /// connection hands it shows as a row, and double-clicking the row opens PacketViewer
+        /// with its bytes.
+        /// </summary>
+        [Fact]
+        public void TrafficMonitorListsPacketsAndOpensThemInPacketViewer()
+        {
+            OnSta(() =>
+            {
+                ArcPlusUnit unit = ArcPlusSite(2000);
+                object node = Create("ValreVex.AutoPilot.Navigator.ArcPlusNode", unit);
+                Call(node, "ShowTrafficMonitor");
+                Form monitor = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "TrafficMonitor");
+                try
+                {
+                    Assert.Contains("Plant", monitor.Text);
+                    Type kind = monitor.GetType().GetNestedType("MonitorPacketType", All);
+                    Call(monitor, "Enqueue", DateTime.Now, "Poll request", Enum.Parse(kind, "Send"), new byte[] { 0x41, 0x01, 0xFF });
+                    var grid = Field<Infragistics.Win.UltraWinGrid.UltraGrid>(monitor, "grdTraffic");
+                    DateTime end = DateTime.Now.AddSeconds(10);
+                    while (grid.Rows.Count == 0 && DateTime.Now < end)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(20);
+                    }
+                    Assert.Equal(1, grid.Rows.Count);
+
+                    Call(monitor, "grdTraffic_DoubleClickRow", grid, new Infragistics.Win.UltraWinGrid.DoubleClickRowEventArgs(grid.Rows[0]));
+                    Form viewer = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "PacketViewer");
+                    Assert.Equal("Poll request", Field<TextBox>(viewer, "txtDescription").Text);
+                    Assert.StartsWith("0000  41 01 FF ", Field<TextBox>(viewer, "txtRaw").Text);
+                    Assert.Contains("A..", Field<TextBox>(viewer, "txtRaw").Text);
+                    viewer.Close();
+                }
+                finally
+                {
+                    monitor.Close();
+                }
+            });
+        }
+
+        /// <summary>
+        /// Job 8: renaming a network with "update logs, custom views and reports" moves the
+        /// network's report items to the new name (NetworkMigrator, as RenameNetwork calls it).
+        /// </summary>
+        [Fact]
+        public void RenamedNetworksReportsFollowTheNewName()
+        {
+            string old = NewName("Old"), renamed = NewName("New");
+            string report = Path.Combine(ValreVex.AutoPilot.Framework.APPaths.UserFolders[ValreVex.AutoPilot.Framework.AutoPilotUserFolder.Reports], old + ".report");
+            File.WriteAllText(report, "<Report><ReportItem networkName=\"" + old + "\" unitId=\"1\" /><ReportItem networkName=\"Other\" /></Report>");
+            try
+            {
+                List<string> shown = null;
+                OnSta(() => shown = Answering(Close, () => Call(Program.GetType("ValreVex.AutoPilot.NetworkMigrator", true), "RenameNetwork", old, renamed)));
+                Assert.Empty(shown);
+                var doc = new System.Xml.XmlDocument();
+                doc.Load(report);
+                Assert.Equal(new[] { renamed, "Other" }, doc.GetElementsByTagName("ReportItem").Cast<System.Xml.XmlElement>().Select(e => e.GetAttribute("networkName")).ToArray());
+            }
+            finally
+            {
+                File.Delete(report);
+            }
+        }
+
+        /// <summary>
+        /// Job 2: FlexNewFolder adds a folder to the custom navigator and saves it; the next
+        /// start loads it back as a folder node.
+        /// </summary>
+        [Fact]
+        public void CustomNavigatorFolderIsSavedAndLoadedBack()
+        {
+            WithOwnFiles(() =>
+            {
+                string backup = ValreVex.AutoPilot.Framework.APPaths.UserFiles[ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfigurationBackup];
+                OnSta(() =>
+                {
+                    Type mainForm = Program.GetType("ValreVex.AutoPilot.MainForm", true);
+                    Type managerType = Program.GetType("ValreVex.AutoPilot.Navigator.FlexManager", true);
+                    Type folderType = Program.GetType("ValreVex.AutoPilot.Navigator.FlexFolderNode", true);
+                    // The main window's own state is not read on this path but its lock.
+                    object form = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(mainForm);
+
+                    var flex = new Infragistics.Win.UltraWinTree.UltraTree();
+                    object manager = Activator.CreateInstance(managerType, form, flex, new Infragistics.Win.UltraWinTree.UltraTree());
+                    Call(manager, "Initialize", (IEnumerable<Type>)new[] { folderType });
+                    Call(manager, "Load");
+                    Call(manager, "AddFlexFolder", new object[] { null });
+                    Assert.Equal("New Folder", Assert.Single(flex.Nodes.Cast<Infragistics.Win.UltraWinTree.UltraTreeNode>()).Text);
+                    WaitFor(() => File.Exists(backup) && File.ReadAllText(backup).Contains("New Folder"));
+
+                    var next = new Infragistics.Win.UltraWinTree.UltraTree();
+                    object nextManager = Activator.CreateInstance(managerType, form, next, new Infragistics.Win.UltraWinTree.UltraTree());
+                    Call(nextManager, "Initialize", (IEnumerable<Type>)new[] { folderType });
+                    Call(nextManager, "Load");
+                    var loaded = Assert.Single(next.Nodes.Cast<Infragistics.Win.UltraWinTree.UltraTreeNode>());
+                    Assert.IsType(folderType, loaded);
+                    Assert.Equal("New Folder", loaded.Text);
+                });
+            }, ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfiguration, ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfigurationBackup);
+        }
+
+        /// <summary>
+        /// Job 12: Sync Configuration marks every configuration block of the site to be read
+        /// again, without the prompt a change reported by the unit brings, and starts the
+        /// synchronizer (which reads once the site is logged in).
+        /// </summary>
+        [Fact]
+        public void SyncConfigurationMarksEveryBlockWithoutPrompting()
+        {
+            ArcPlusUnit unit = ArcPlusSite(2000);
+            var site = (ArcSite)unit.MySite;
+            int detected = 0;
+            site.ConfigurationSynchronizer.ConfigurationChangeDetected += delegate { detected++; };
+            List<string> shown = null;
+            OnSta(() => shown = Answering(Close, () =>
+            {
+                site.ConfigurationSynchronizer.ResyncConfiguration();
+                for (int i = 0; i < 10; i++) { Application.DoEvents(); Thread.Sleep(20); }
+            }));
+
+            Assert.Empty(shown);
+            Assert.Equal(Enum.GetValues(typeof(ValreVex.RemoteControls.ObjectModel.PidBlockID)).Length, detected);
+            Assert.False(ConfigurationSynchronizer.SkipConfigurationSync);
+            var blocks = (System.Collections.IEnumerable)Field<object>(site.ConfigurationSynchronizer, "m_blocks");
+            foreach (ValreVex.RemoteControls.ObjectModel.PidBlockID id in Enum.GetValues(typeof(ValreVex.RemoteControls.ObjectModel.PidBlockID)))
+            {
+                object block = blocks.Cast<object>().Single(b => (ValreVex.RemoteControls.ObjectModel.PidBlockID)b.GetType().GetProperty("BlockID").GetValue(b) == id);
+                Assert.Equal("NotSynchronized", block.GetType().GetProperty("State").GetValue(block).ToString());
+            }
+        }
+    }
+}
