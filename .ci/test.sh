@@ -5,7 +5,9 @@ cd "$(dirname "$0")/.."
 export DEBIAN_FRONTEND=noninteractive DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 MONO_IOMAP=all
 # redis-server: the ArcSolo Redis tests start it on 127.0.0.1:6379 when none answers.
 # tftpd-hpa and python3-pyftpdlib: the ZaltaTra test starts both itself on 127.0.0.1 (free ports) and stops them.
-need="mono-complete libgdiplus xvfb xauth poppler-utils fontconfig fonts-dejavu-core tftpd-hpa python3-pyftpdlib snmpd redis-server"
+# cups and printer-driver-cups-pdf: Mono's PrintDocument prints through libcups; the report print and
+# e-mail tests need a default printer (the CUPS-PDF queue "PDF" set up below).
+need="cups printer-driver-cups-pdf mono-complete libgdiplus xvfb xauth poppler-utils fontconfig fonts-dejavu-core tftpd-hpa python3-pyftpdlib snmpd redis-server"
 missing=$(for p in $need; do dpkg -s "$p" >/dev/null 2>&1 || echo "$p"; done)
 if [ -n "$missing" ]; then
   apt-get update -qq && apt-get install -y -qq $missing >/dev/null
@@ -15,6 +17,11 @@ dotnet build ValreVex.sln -nologo -v:q -clp:ErrorsOnly
 snmpdir=$(mktemp -d)
 SNMP_PERSISTENT_DIR=$snmpdir /usr/sbin/snmpd -C -c tests/snmpd.conf -p $snmpdir/snmpd.pid -Lf /dev/null || echo "snmpd did not start (is 127.0.0.1:16161 taken?)"
 trap 'kill $(cat '$snmpdir'/snmpd.pid) 2>/dev/null || true' EXIT
+# CUPS with the CUPS-PDF queue "PDF" as the default printer (left running; set up once).
+pgrep -x cupsd >/dev/null || /usr/sbin/cupsd || echo "cupsd did not start"
+for i in $(seq 20); do lpstat -r 2>/dev/null | grep -q "is running" && break; sleep 0.5; done
+lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -E -v cups-pdf:/ -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd 2>/dev/null || echo "printer PDF not added"
+lpstat -d 2>/dev/null | grep -q ": PDF$" || lpadmin -d PDF 2>/dev/null || true
 log=$(mktemp)
 set +e
 xvfb-run -a dotnet test tests/ValreVex.Tests.csproj --no-build -nologo 2>&1 | tee "$log"

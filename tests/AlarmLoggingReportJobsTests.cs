@@ -19,9 +19,7 @@ namespace ValreVex.Tests
     /// <summary>
     /// Jobs 17-27 (alarms, logging, reports) driven the way the main program's commands drive
     /// them. Job 24 (the log viewer) is ViewsTests.LogViewerShowsTheUnitsLoggedEventsAndStatusChangesOfItsDays.
-    /// Jobs 26 and 27 print through System.Drawing's PrintDocument (the preview, and the PDF the
-    /// print service e-mails); Mono's PrintDocument.Print throws InvalidPrinterException ("No
-    /// printers are installed") on a machine without a printer, so they have no test here.
+    /// Jobs 26 and 27 (printing, and the e-mailed PDF) need a printer: ReportPrintJobsTests.
     /// </summary>
     // These jobs share the program's singletons (site manager, logger and its primary database,
     // SMTP queue) with other tests, so they run on their own, after the parallel ones.

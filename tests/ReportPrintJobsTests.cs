@@ -1,0 +1,118 @@
+using System;
+using System.Drawing.Printing;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using ValreVex.AutoPilot.Framework.Smtp;
+using ValreVex.AutoPilot.Reports;
+using Xunit;
+
+namespace ValreVex.Tests
+{
+    /// <summary>
+    /// Jobs 26 and 27: printing a report and e-mailing it as PDF. Mono's PrintDocument prints through
+    /// CUPS, so these need a default printer (.ci/test.sh sets up the CUPS-PDF queue "PDF").
+    /// </summary>
+    [Collection("Smtp")]
+    public class ReportPrintJobsTests
+    {
+        private static IReport NewReport()
+        {
+            IReport report = ReportFactory.CreateReport();
+            report.Title = "Daily Levels";
+            report.DateFilterMode = ReportDateFilter.RecentData;
+            report.DateFilterUnits = ReportTimeUnits.Hours;
+            report.DateFilterValue = 6;
+            string path = Path.Combine(Path.GetTempPath(), "Levels" + Guid.NewGuid().ToString("N") + ".report");
+            report.Save(path);
+            return ReportFactory.CreateReport(path);
+        }
+
+        /// <summary>Job 26: Print sends the report's pages to the default printer.</summary>
+        [Fact]
+        public void PrintSendsTheReportPagesToTheDefaultPrinter()
+        {
+            IReport report = NewReport();
+            int pages = 0;
+            using (var document = new PrintDocument())
+            {
+                Assert.True(document.PrinterSettings.IsValid, "no default printer");
+                Task print = Task.Run(() =>
+                {
+                    document.PrintPage += (s, e) => pages++;
+                    ReportPrintingService.Print(report, document);
+                });
+                Assert.True(print.Wait(TimeSpan.FromSeconds(60)), "printing did not finish");
+                print.GetAwaiter().GetResult();
+            }
+            Assert.True(pages >= 1);
+        }
+
+        /// <summary>Job 27: a scheduled e-mail sends the report as a PDF attachment through the SMTP queue.</summary>
+        [Fact]
+        public void EmailReportSendsThePdfToTheSmtpServer()
+        {
+            IReport report = NewReport();
+            report.AutoPrintSettings.EmailAddresses.Add("ops@example.com");
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            Task<string> received = Task.Run(() => ReceiveOneMessage(listener));
+            try
+            {
+                SmtpManager.Initialize(new SmtpSettings("127.0.0.1", port, "autopilot@example.com", false, false, "", ""));
+                Task email = Task.Run(() => ReportPrintingService.EmailReport(report));
+                Assert.True(email.Wait(TimeSpan.FromSeconds(60)), "writing the PDF did not finish");
+                email.GetAwaiter().GetResult();
+
+                Assert.True(received.Wait(TimeSpan.FromSeconds(30)), "no mail arrived");
+                Assert.Contains("RCPT TO:<ops@example.com>", received.Result);
+                Assert.Contains("Subject: AutoPilot Report: Daily Levels", received.Result);
+                Assert.Contains("application/pdf", received.Result);
+                Assert.Contains("JVBERi0", received.Result); // base64 of the attachment's "%PDF-" header
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        /// <summary>Answers one SMTP session and returns what the client sent.</summary>
+        private static string ReceiveOneMessage(TcpListener listener)
+        {
+            var log = new StringBuilder();
+            using (TcpClient client = listener.AcceptTcpClient())
+            using (NetworkStream stream = client.GetStream())
+            using (var reader = new StreamReader(stream, Encoding.ASCII))
+            using (var writer = new StreamWriter(stream, Encoding.ASCII) { NewLine = "\r\n", AutoFlush = true })
+            {
+                writer.WriteLine("220 localhost ready");
+                string line;
+                while ((line = reader.ReadLine()) != null)
+                {
+                    log.AppendLine(line);
+                    string command = line.ToUpperInvariant();
+                    if (command.StartsWith("EHLO") || command.StartsWith("HELO"))
+                        writer.WriteLine("250 localhost");
+                    else if (command.StartsWith("DATA"))
+                    {
+                        writer.WriteLine("354 go ahead");
+                        while ((line = reader.ReadLine()) != null && line != ".")
+                            log.AppendLine(line);
+                        writer.WriteLine("250 queued");
+                    }
+                    else if (command.StartsWith("QUIT"))
+                    {
+                        writer.WriteLine("221 bye");
+                        break;
+                    }
+                    else
+                        writer.WriteLine("250 ok");
+                }
+            }
+            return log.ToString();
+        }
+    }
+}
