@@ -734,5 +734,55 @@ namespace ValreVex.Tests
                 Assert.Equal("NotSynchronized", block.GetType().GetProperty("State").GetValue(block).ToString());
             }
         }
+
+        /// <summary>
+        /// Job 8: Rename on a custom view node asks the new name in RenameDialog and renames the
+        /// file and the custom navigator's node of it; Delete, confirmed, removes the file and
+        /// that node.
+        /// </summary>
+        [Fact]
+        public void CustomViewNodeRenamesAndDeletesItsFile()
+        {
+            WithOwnFiles(() =>
+            {
+                string dir = Path.GetDirectoryName(ValreVex.AutoPilot.Framework.APPaths.UserFiles[ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfiguration]);
+                string view = Path.Combine(dir, "View1.cv"), renamed = Path.Combine(dir, "View2.cv");
+                File.WriteAllText(view, "<CustomView />");
+                OnSta(() =>
+                {
+                    Type mainForm = Program.GetType("ValreVex.AutoPilot.MainForm", true);
+                    // The main window is the dialogs' owner and holds the custom navigator; nothing
+                    // else of it is read on these paths.
+                    var form = (Form)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(mainForm);
+                    typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(form, null);
+                    var flex = new Infragistics.Win.UltraWinTree.UltraTree();
+                    object manager = Create("ValreVex.AutoPilot.Navigator.FlexManager", form, flex, new Infragistics.Win.UltraWinTree.UltraTree());
+                    Call(manager, "Initialize", (IEnumerable<Type>)new[] { Program.GetType("ValreVex.AutoPilot.Navigator.CustomViewFlexNode", true) });
+                    Call(manager, "Load");
+                    mainForm.GetProperty("FlexManager").SetValue(form, manager);
+                    object node = Create("ValreVex.AutoPilot.Navigator.CustomViewNode", view);
+                    var flexNode = (Infragistics.Win.UltraWinTree.UltraTreeNode)Create("ValreVex.AutoPilot.Navigator.CustomViewFlexNode", node);
+                    flex.Nodes.Add(flexNode);
+
+                    List<string> shown = Answering(dialog =>
+                    {
+                        Field<TextBox>(dialog, "txtName").Text = "View2";
+                        Close(dialog);
+                    }, () => Call(node, "Rename", form));
+                    Assert.StartsWith("Rename\nNew name:\nView1", Assert.Single(shown));
+                    Assert.False(File.Exists(view));
+                    Assert.True(File.Exists(renamed));
+                    Assert.Equal("View2", flexNode.Text);
+                    Assert.Equal(renamed, flexNode.GetType().GetProperty("NodeData").GetValue(flexNode));
+
+                    // The navigator's watcher gives its node the new path.
+                    node = Create("ValreVex.AutoPilot.Navigator.CustomViewNode", renamed);
+                    shown = Answering(box => box.DialogResult = DialogResult.Yes, () => Call(node, "Delete", form));
+                    Assert.Contains("Delete Custom View", Assert.Single(shown));
+                    Assert.False(File.Exists(renamed));
+                    Assert.Empty(flex.Nodes.Cast<object>());
+                });
+            }, ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfiguration, ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfigurationBackup);
+        }
     }
 }
