@@ -90,12 +90,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 
         public PlusXDevice FindPlusXDevice()
         {
-            foreach (PlusXDevice device in PlusXDevices)
-            {
-                if (device.DeviceIndex == PlusXDeviceId)
-                    return device;
-            }
-            return null;
+            return ((ArcPlusUnit)MyUnit).FindPlusXDevice(PlusXDeviceId);
         }
 
         public void ClearPlusXBinding()

@@ -199,6 +199,17 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// </summary>
         /// <value>The plus X devices.</value>
         public ArcPlusSettingsCollection<PlusXDevice> PlusXDevices { get; private set; }
+
+        /// <summary>The PLUS-X device with that index, or null; channels find the device they are bound to.</summary>
+        public PlusXDevice FindPlusXDevice(byte deviceIndex)
+        {
+            foreach (PlusXDevice device in PlusXDevices)
+            {
+                if (device.DeviceIndex == deviceIndex)
+                    return device;
+            }
+            return null;
+        }
         #endregion
 
         #region Macro Calendar
