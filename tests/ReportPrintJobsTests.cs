@@ -59,7 +59,7 @@ namespace ValreVex.Tests
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            Task<string> received = Task.Run(() => ReceiveOneMessage(listener));
+            Task<string> received = Task.Run(() => SmtpTests.ReceiveOneMessage(listener));
             try
             {
                 SmtpManager.Initialize(new SmtpSettings("127.0.0.1", port, "autopilot@example.com", false, false, "", ""));
@@ -77,42 +77,6 @@ namespace ValreVex.Tests
             {
                 listener.Stop();
             }
-        }
-
-        /// <summary>Answers one SMTP session and returns what the client sent.</summary>
-        private static string ReceiveOneMessage(TcpListener listener)
-        {
-            var log = new StringBuilder();
-            using (TcpClient client = listener.AcceptTcpClient())
-            using (NetworkStream stream = client.GetStream())
-            using (var reader = new StreamReader(stream, Encoding.ASCII))
-            using (var writer = new StreamWriter(stream, Encoding.ASCII) { NewLine = "\r\n", AutoFlush = true })
-            {
-                writer.WriteLine("220 localhost ready");
-                string line;
-                while ((line = reader.ReadLine()) != null)
-                {
-                    log.AppendLine(line);
-                    string command = line.ToUpperInvariant();
-                    if (command.StartsWith("EHLO") || command.StartsWith("HELO"))
-                        writer.WriteLine("250 localhost");
-                    else if (command.StartsWith("DATA"))
-                    {
-                        writer.WriteLine("354 go ahead");
-                        while ((line = reader.ReadLine()) != null && line != ".")
-                            log.AppendLine(line);
-                        writer.WriteLine("250 queued");
-                    }
-                    else if (command.StartsWith("QUIT"))
-                    {
-                        writer.WriteLine("221 bye");
-                        break;
-                    }
-                    else
-                        writer.WriteLine("250 ok");
-                }
-            }
-            return log.ToString();
         }
     }
 }

@@ -52,8 +52,8 @@ namespace ValreVex.Tests
             }
         }
 
-        /// <summary>Answers one SMTP session as a plain server would and returns what the client sent.</summary>
-        private static string ReceiveOneMessage(TcpListener listener)
+        /// <summary>Answers one SMTP session as a plain server would and returns what the client sent (the e-mail job tests use it too).</summary>
+        internal static string ReceiveOneMessage(TcpListener listener)
         {
             var log = new StringBuilder();
             using (TcpClient client = listener.AcceptTcpClient())
