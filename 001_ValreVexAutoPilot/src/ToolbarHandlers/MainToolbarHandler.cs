@@ -779,6 +779,15 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
             }
         }
 
+        [ToolBarHandler("Export")]
+        public void Export(object sender, ToolClickEventArgs e)
+        {
+            using (var dialog = new ExportDialog())
+            {
+                dialog.ShowDialog(MyForm);
+            }
+        }
+
         [ToolBarHandler("ToolsJet")]
         [ToolBarHandler("NewFlowchart")]
         public void NewFlowchart(object sender, ToolClickEventArgs e)
