@@ -2,7 +2,9 @@
 # Installs what the build and the tests need, builds every project and runs the tests under Mono and Xvfb.
 set -euo pipefail
 cd "$(dirname "$0")/.."
-export DEBIAN_FRONTEND=noninteractive DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 MONO_IOMAP=all
+export DEBIAN_FRONTEND=noninteractive DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 MONO_IOMAP=all MONO_MANAGED_WATCHER=1
+# MONO_MANAGED_WATCHER=1: Mono's native (inotify) FileSystemWatcher aborts the runtime now and then ("implement me" in
+# class.c) when the Jet engine sets up its watcher; the managed one polls the folder instead.
 # redis-server: the ArcSolo Redis tests start it on 127.0.0.1:6379 when none answers.
 # tftpd-hpa and python3-pyftpdlib: the ZaltaTra test starts both itself on 127.0.0.1 (free ports) and stops them.
 # cups and printer-driver-cups-pdf: Mono's PrintDocument prints through libcups; the report print and
@@ -23,11 +25,21 @@ for i in $(seq 20); do lpstat -r 2>/dev/null | grep -q "is running" && break; sl
 lpstat -p PDF >/dev/null 2>&1 || lpadmin -p PDF -E -v cups-pdf:/ -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd 2>/dev/null || echo "printer PDF not added"
 lpstat -d 2>/dev/null | grep -q ": PDF$" || lpadmin -d PDF 2>/dev/null || true
 log=$(mktemp)
+# Each test class runs in its own Mono test host: in one long run the Mono runtime aborted now and then
+# (SIGSEGV or a type-loader assertion while compiling a method) after many classes had left their threads,
+# timers and native state behind.
+cat > "$log.sh" <<'RUN'
+rc=0
+for class in $(dotnet test tests/ValreVex.Tests.csproj --no-build -nologo --list-tests | grep -oE '^\s+ValreVex\.Tests\.[A-Za-z0-9_.]+' | sed 's/\.[^.]*$//' | sort -u); do
+  dotnet test tests/ValreVex.Tests.csproj --no-build -nologo --filter "FullyQualifiedName~$class." || rc=1
+done
+exit $rc
+RUN
 set +e
-xvfb-run -a dotnet test tests/ValreVex.Tests.csproj --no-build -nologo 2>&1 | tee "$log"
+xvfb-run -a bash "$log.sh" 2>&1 | tee "$log"
 rc=${PIPESTATUS[0]}
 set -e
-passed=$(grep -oE 'Passed: +[0-9]+' "$log" | grep -oE '[0-9]+' | tail -1)
-failed=$(grep -oE 'Failed: +[0-9]+' "$log" | grep -oE '[0-9]+' | tail -1)
+passed=$(grep -oE 'Passed: +[0-9]+' "$log" | grep -oE '[0-9]+' | paste -sd+ | bc)
+failed=$(grep -oE 'Failed: +[0-9]+' "$log" | grep -oE '[0-9]+' | paste -sd+ | bc)
 echo "${passed:-0} passed, ${failed:-0} failed"
 exit $rc
