@@ -3,8 +3,6 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 export DEBIAN_FRONTEND=noninteractive DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 MONO_IOMAP=all
-#: Mono's native (inotify) FileSystemWatcher aborts the runtime now and then ("implement me" in
-# class.c) when the Jet engine sets up its watcher; the managed one polls the folder instead.
 # redis-server: the ArcSolo Redis tests start it on 127.0.0.1:6379 when none answers.
 # tftpd-hpa and python3-pyftpdlib: the ZaltaTra test starts both itself on 127.0.0.1 (free ports) and stops them.
 # cups and printer-driver-cups-pdf: Mono's PrintDocument prints through libcups; the report print and
