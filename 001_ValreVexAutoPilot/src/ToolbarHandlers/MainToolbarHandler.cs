@@ -83,7 +83,9 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
                 {
                     return null;
                 }
-                var property = node.GetType().GetProperty("NodeData");
+                // Node types redeclare NodeData with their own type (new): GetProperty(name) finds
+                // two and throws; each reads the same value.
+                var property = Array.Find(node.GetType().GetProperties(), p => p.Name == "NodeData");
                 return property == null ? null : property.GetValue(node, null);
             }
         }
