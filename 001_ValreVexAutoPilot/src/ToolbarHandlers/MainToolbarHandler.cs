@@ -781,6 +781,32 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
             }
         }
 
+        /// <summary>
+        /// PlusBus Status: the PLUS bus units of the selected site's ARC Plus.
+        /// </summary>
+        [ToolBarHandler("PlusBusStatus")]
+        public void PlusBusStatus(object sender, ToolClickEventArgs e)
+        {
+            object data = SelectedData;
+            var site = data as ValreVex.RemoteControls.ArcPlus.ArcSite ?? (data is IUnit ? ((IUnit)data).MySite as ValreVex.RemoteControls.ArcPlus.ArcSite : null);
+            if (site == null || site.ArcPlus == null) return;
+            using (var dialog = new PlusBusStatusDialog(site.ArcPlus))
+            {
+                dialog.ShowDialog(MyForm);
+            }
+        }
+
+        [ToolBarHandler("GscUnitProperties")]
+        public void GscUnitProperties(object sender, ToolClickEventArgs e)
+        {
+            var unit = SelectedData as GscUnit;
+            if (unit == null) return;
+            using (var dialog = new GscUnitPropertiesDialog(unit))
+            {
+                dialog.ShowDialog(MyForm);
+            }
+        }
+
         [ToolBarHandler("ToolsJet")]
         [ToolBarHandler("NewFlowchart")]
         public void NewFlowchart(object sender, ToolClickEventArgs e)
