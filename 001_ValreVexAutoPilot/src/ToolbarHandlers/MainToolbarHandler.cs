@@ -83,7 +83,9 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
                 {
                     return null;
                 }
-                var property = node.GetType().GetProperty("NodeData");
+                // Node types redeclare NodeData with their own type (new): GetProperty(name) finds
+                // two and throws; each reads the same value.
+                var property = Array.Find(node.GetType().GetProperties(), p => p.Name == "NodeData");
                 return property == null ? null : property.GetValue(node, null);
             }
         }
@@ -783,6 +785,32 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
         public void Export(object sender, ToolClickEventArgs e)
         {
             using (var dialog = new ExportDialog())
+            {
+                dialog.ShowDialog(MyForm);
+            }
+        }
+
+        /// <summary>
+        /// PlusBus Status: the PLUS bus units of the selected site's ARC Plus.
+        /// </summary>
+        [ToolBarHandler("PlusBusStatus")]
+        public void PlusBusStatus(object sender, ToolClickEventArgs e)
+        {
+            object data = SelectedData;
+            var site = data as ValreVex.RemoteControls.ArcPlus.ArcSite ?? (data is IUnit ? ((IUnit)data).MySite as ValreVex.RemoteControls.ArcPlus.ArcSite : null);
+            if (site == null || site.ArcPlus == null) return;
+            using (var dialog = new PlusBusStatusDialog(site.ArcPlus))
+            {
+                dialog.ShowDialog(MyForm);
+            }
+        }
+
+        [ToolBarHandler("GscUnitProperties")]
+        public void GscUnitProperties(object sender, ToolClickEventArgs e)
+        {
+            var unit = SelectedData as GscUnit;
+            if (unit == null) return;
+            using (var dialog = new GscUnitPropertiesDialog(unit))
             {
                 dialog.ShowDialog(MyForm);
             }
