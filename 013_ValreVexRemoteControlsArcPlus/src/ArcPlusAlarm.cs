@@ -85,6 +85,9 @@ namespace ValreVex.RemoteControls.ArcPlus
                 case ArcPlusAlarmType.SpecialStatus:
                     AlarmType = ObjectModel.AlarmType.Status;
                     break;
+                case ArcPlusAlarmType.User:
+                    AlarmType = ObjectModel.AlarmType.User;
+                    break;
             }
             switch (ad.AlarmSeverity)
             {
@@ -173,6 +176,9 @@ namespace ValreVex.RemoteControls.ArcPlus
                     break;
                 case ObjectModel.AlarmType.Status:
                     ad.AlarmType = ArcPlusAlarmType.SpecialStatus;
+                    break;
+                case ObjectModel.AlarmType.User:
+                    ad.AlarmType = ArcPlusAlarmType.User;
                     break;
             }
             switch (Severity)

@@ -23,7 +23,7 @@ namespace ValreVex.RemoteControls.ArcPlus
     /// <summary>
     /// A running instance of an Arc Plus Remote Control.
     /// </summary>
-    public sealed class ArcPlusUnit : ArcUnit, ISupportsPolling, ICaptureable, ISupportsMacros
+    public sealed class ArcPlusUnit : ArcUnit, ISupportsPolling, ICaptureable, ISupportsMacros, ISupportsEvents
     {
         #region Variables
 

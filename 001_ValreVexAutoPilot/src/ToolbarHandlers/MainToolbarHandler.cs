@@ -779,6 +779,73 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
             }
         }
 
+        /// <summary>
+        /// Add Event Message on the selected unit, when its node allows it (an ARC Plus unit: the
+        /// user's AlarmHandle permission).
+        /// </summary>
+        [ToolBarHandler("AddEvent")]
+        public void AddEvent(object sender, ToolClickEventArgs e)
+        {
+            var node = Selected<UnitNodeBase>();
+            if (node == null) return;
+            if (!node.CanAddEvent)
+            {
+                NotAvailable("Adding an event message", node);
+                return;
+            }
+            using (var dialog = new AddEventDialog(((ISupportsEvents)node.NodeData).EventList))
+            {
+                dialog.ShowDialog(MyForm);
+            }
+        }
+
+        /// <summary>
+        /// Add Alarm Message on the selected unit, when its node allows it (only an ARC Plus unit,
+        /// with the user's AlarmHandle permission).
+        /// </summary>
+        [ToolBarHandler("AddAlarm")]
+        public void AddAlarm(object sender, ToolClickEventArgs e)
+        {
+            var node = Selected<UnitNodeBase>();
+            if (node == null) return;
+            var unit = node.NodeData as ValreVex.RemoteControls.ArcPlus.ArcPlusUnit;
+            if (unit == null || !node.CanAddAlarm)
+            {
+                NotAvailable("Adding an alarm message", node);
+                return;
+            }
+            using (var dialog = new AddAlarmDialog(unit))
+            {
+                dialog.ShowDialog(MyForm);
+            }
+        }
+
+        /// <summary>
+        /// Alarm Muting on the selected unit, when its node allows it (only an ARC Plus unit, with
+        /// the user's AlarmMute permission).
+        /// </summary>
+        [ToolBarHandler("AlarmMuting")]
+        public void AlarmMuting(object sender, ToolClickEventArgs e)
+        {
+            var node = Selected<UnitNodeBase>();
+            if (node == null) return;
+            var unit = node.NodeData as ValreVex.RemoteControls.ArcPlus.ArcPlusUnit;
+            if (unit == null || !node.CanMute)
+            {
+                NotAvailable("Alarm muting", node);
+                return;
+            }
+            using (var dialog = new AlarmMutingDialog(unit))
+            {
+                dialog.ShowDialog(MyForm);
+            }
+        }
+
+        private void NotAvailable(string what, UnitNodeBase node)
+        {
+            MessageBox.Show(MyForm, what + " is not available for " + node.NodeData + " (the unit does not support it, or the user logged in to it may not).", MyForm.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
         [ToolBarHandler("ToolsJet")]
         [ToolBarHandler("NewFlowchart")]
         public void NewFlowchart(object sender, ToolClickEventArgs e)
