@@ -399,6 +399,35 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
+        /// Job 38: Customize is refused while the configuration is locked, and opens the toolbar
+        /// list once it is unlocked.
+        /// </summary>
+        [Fact]
+        public void CustomizeIsRefusedWhileTheConfigurationIsLocked()
+        {
+            NavigatorJobsTests.OnSta(() =>
+            {
+                Type mainForm = ProgramType("ValreVex.AutoPilot.MainForm");
+                var form = (Form)FormatterServices.GetUninitializedObject(mainForm);
+                typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(form, null);
+                var toolbars = new UltraToolbarsManager();
+                toolbars.Toolbars.Add("View");
+                // As MainForm's designer code joins utbMain to the form.
+                toolbars.BeforeDisplayCustomizeDialog += (BeforeDisplayCustomizeDialogEventHandler)Delegate.CreateDelegate(typeof(BeforeDisplayCustomizeDialogEventHandler), form, "utbMain_BeforeDisplayCustomizeDialog");
+                object handler = Activator.CreateInstance(ProgramType("ValreVex.AutoPilot.ToolbarHandlers.MainToolbarHandler"), All, null, new object[] { form, toolbars }, null);
+                PropertyInfo locked = mainForm.GetProperty("ConfigurationLocked");
+
+                locked.SetValue(form, true, null);
+                List<string> shown = NavigatorJobsTests.Answering(f => f.Close(), () => Invoke(handler.GetType(), handler, "Customize", null, null));
+                Assert.Contains("Please unlock AutoPilot configuration", Assert.Single(shown));
+
+                locked.SetValue(form, false, null);
+                shown = NavigatorJobsTests.Answering(f => f.Close(), () => Invoke(handler.GetType(), handler, "Customize", null, null));
+                Assert.StartsWith("Customize", Assert.Single(shown));
+            });
+        }
+
+        /// <summary>
         /// Job 40: a licence file whose key is not valid grants nothing, and a key typed in Help >
         /// Licensing that is not valid for the company is refused; a licence of another company is
         /// not added.

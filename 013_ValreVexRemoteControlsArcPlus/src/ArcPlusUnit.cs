@@ -1287,7 +1287,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                 // Allow unencrypted commands flag
                 ArcData.WriteDirty( MySite.Connection, new Pid( PidParameter.CommunicationsAllowUnencrypted ), SiteLetter );
             }
-            ArcData.WriteDirty( MySite.Connection, PidParameter.MuteAlarmsOnStartup, SiteLetter );
+            ArcData.WriteDirty( MySite.Connection, PidParameter.ArcPlusMuteAlarmsOnStartup, SiteLetter );
             // Everything queued above goes out in one flush, so the unit receives the whole
             // network change together, as the remarks require.
             MySite.Connection.FlushQueue();

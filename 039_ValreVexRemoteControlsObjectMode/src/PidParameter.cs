@@ -964,7 +964,6 @@ namespace ValreVex.RemoteControls.ObjectModel
         MeterTimerStatus                    = 0x7079,
         MinimumValue                        = 0x707A,
         Mode                                = 0x707B,
-        MuteAlarmsOnStartup                 = 0x707C,
         Muted                               = 0x707D,
         Name                                = 0x707E,
         NetworkSettings                     = 0x707F,

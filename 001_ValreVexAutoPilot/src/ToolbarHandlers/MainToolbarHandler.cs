@@ -617,6 +617,12 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
             MyForm.ResetWindows();
         }
 
+        [ToolBarHandler("Customize")]
+        public void Customize(object sender, ToolClickEventArgs e)
+        {
+            MyToolBar.ShowCustomizeDialog();
+        }
+
         [ToolBarHandler("ViewApplicationEventLog")]
         public void ViewApplicationEventLog(object sender, ToolClickEventArgs e)
         {

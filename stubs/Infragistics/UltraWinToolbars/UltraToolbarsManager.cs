@@ -154,6 +154,31 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>The stand-in keeps no layout store; the toolbars stay as designed.</summary>
 		public void LoadComponentSettings() { }
 
+		/// <summary>
+		/// Raises BeforeDisplayCustomizeDialog and, unless a handler cancels, lists the toolbars (not the main menu
+		/// bar) with a check that shows or hides each.
+		/// </summary>
+		public void ShowCustomizeDialog()
+		{
+			var args = new BeforeDisplayCustomizeDialogEventArgs();
+			BeforeDisplayCustomizeDialog?.Invoke(this, args);
+			if (args.Cancel) return;
+			using (var form = new Form { Text = "Customize", FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false, ShowInTaskbar = false, StartPosition = FormStartPosition.CenterParent, ClientSize = new Size(240, 180) })
+			{
+				var list = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
+				var toolbars = new List<UltraToolbar>();
+				foreach (UltraToolbar toolbar in Toolbars)
+				{
+					if (toolbar.IsMainMenuBar || !toolbar.ShowInToolbarList) continue;
+					toolbars.Add(toolbar);
+					list.Items.Add(toolbar.Text, toolbar.Visible);
+				}
+				list.ItemCheck += (s, e) => toolbars[e.Index].Visible = e.NewValue == CheckState.Checked;
+				form.Controls.Add(list);
+				form.ShowDialog(m_container?.FindForm());
+			}
+		}
+
 		internal void RaiseToolClick(ToolBase tool) { if (Enabled) ToolClick?.Invoke(this, new ToolClickEventArgs(tool, null)); }
 		internal void RaiseToolValueChanged(ToolBase tool) { ToolValueChanged?.Invoke(this, new ToolEventArgs(tool)); }
 		internal void RaiseBeforeToolDropdown(ToolBase tool) { BeforeToolDropdown?.Invoke(this, new BeforeToolDropdownEventArgs(tool)); }
