@@ -58,7 +58,7 @@ namespace ValreVex.Tests
             {
                 var unit = new GscUnit(site, 2, new GscAlias(UnitType.GX128, 0x123456));
                 site.Units.Add(unit);
-                ShowAndAnswer("AddEventDialog", unit.EventList, form =>
+                ShowAndAnswer("AddMessageDialog", unit.EventList, form =>
                 {
                     Field<TextBox>(form, "txtMessage").Text = "Pump 2 serviced";
                     Field<ComboBox>(form, "cboSeverity").SelectedItem = EventSeverity.Warning;

@@ -801,7 +801,7 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
                 NotAvailable("Adding an event message", node);
                 return;
             }
-            using (var dialog = new AddEventDialog(((ISupportsEvents)node.NodeData).EventList))
+            using (var dialog = new AddMessageDialog(((ISupportsEvents)node.NodeData).EventList))
             {
                 dialog.ShowDialog(MyForm);
             }
@@ -822,7 +822,7 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
                 NotAvailable("Adding an alarm message", node);
                 return;
             }
-            using (var dialog = new AddAlarmDialog(unit))
+            using (var dialog = new AddMessageDialog(unit))
             {
                 dialog.ShowDialog(MyForm);
             }

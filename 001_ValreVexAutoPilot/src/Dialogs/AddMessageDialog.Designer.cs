@@ -1,6 +1,6 @@
 namespace ValreVex.AutoPilot.Dialogs
 {
-    partial class AddAlarmDialog
+    partial class AddMessageDialog
     {
         /// <summary>
         /// Required designer variable.
@@ -84,7 +84,7 @@ namespace ValreVex.AutoPilot.Dialogs
             this.btnCancel.TabIndex = 3;
             this.btnCancel.Text = "Cancel";
             // 
-            // AddAlarmDialog
+            // AddMessageDialog
             // 
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
@@ -98,10 +98,9 @@ namespace ValreVex.AutoPilot.Dialogs
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "AddAlarmDialog";
+            this.Name = "AddMessageDialog";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "Add Alarm Message";
             this.ResumeLayout(false);
             this.PerformLayout();
         }
