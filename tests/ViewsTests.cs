@@ -205,7 +205,7 @@ namespace ValreVex.Tests
                     view.Dock = DockStyle.Fill;
                     form.Controls.Add(view);
                     form.Show();
-                    Infragistics.Win.UltraWinGrid.UltraGrid grid = view.Controls.OfType<Infragistics.Win.UltraWinGrid.UltraGrid>().Single();
+                    var grid = (Infragistics.Win.UltraWinGrid.UltraGrid)view.GetType().GetField("grdLog", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(view);
                     List<string> messages = new List<string>();
                     for (int i = 0; i < 100 && messages.Count < 2; i++)
                     {
