@@ -1,10 +1,6 @@
 using System;
 using System.ComponentModel;
-using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
-using ValreVex.Core.ApplicationEvents;
 using ValreVex.RemoteControls.ArcPlus;
 using ValreVex.RemoteControls.Gsc;
 using ValreVex.RemoteControls.Gsc.Protocol;
@@ -12,6 +8,7 @@ using ValreVex.RemoteControls.ObjectModel;
 using ConnectionMethod = ValreVex.RemoteControls.ArcPlus.ConnectionMethod;
 using ConnectionSettings = ValreVex.RemoteControls.ArcPlus.ConnectionSettings;
 using Xunit;
+using static ValreVex.Tests.NavigatorJobsTests;
 
 namespace ValreVex.Tests
 {
@@ -21,34 +18,17 @@ namespace ValreVex.Tests
     /// </summary>
     public class AlarmEventJobsTests
     {
-        private const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-
         /// <summary>Shows the dialog modally, as its command does; the answer runs once it shows.</summary>
         private static void ShowAndAnswer(string dialog, object unit, Action<Form> answer)
         {
-            Exception failure = null;
-            var thread = new Thread(() =>
+            OnSta(() =>
             {
-                try
+                using (var form = (Form)Create("ValreVex.AutoPilot.Dialogs." + dialog, unit))
                 {
-                    var type = typeof(ApplicationLog).Assembly.GetType("ValreVex.AutoPilot.Dialogs." + dialog, true);
-                    using (var form = (Form)Activator.CreateInstance(type, All, null, new[] { unit }, null))
-                    {
-                        form.Shown += delegate { answer(form); form.Close(); };
-                        form.ShowDialog();
-                    }
+                    form.Shown += delegate { answer(form); form.Close(); };
+                    form.ShowDialog();
                 }
-                catch (Exception e) { failure = e; }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the dialog did not close");
-            if (failure != null) throw new Exception(failure.ToString(), failure);
-        }
-
-        private static T Field<T>(Form form, string name)
-        {
-            return (T)form.GetType().GetField(name, All).GetValue(form);
         }
 
         [Fact]

@@ -1,12 +1,10 @@
 using System;
 using System.IO;
-using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ValreVex.AutoPilot.Logging;
-using ValreVex.Core.ApplicationEvents;
 using Xunit;
+using static ValreVex.Tests.NavigatorJobsTests;
 
 namespace ValreVex.Tests
 {
@@ -14,16 +12,6 @@ namespace ValreVex.Tests
     [Collection("Alarm, logging and report jobs")]
     public class ExportJobsTests
     {
-        private static object Create(string type)
-        {
-            return Activator.CreateInstance(typeof(ApplicationLog).Assembly.GetType(type, true), true);
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-        }
-
         /// <summary>
         /// Export writes the chosen table's rows of the live log database, logged between the
         /// chosen dates, to the chosen file.
@@ -42,8 +30,7 @@ namespace ValreVex.Tests
             }
             for (int i = 0; i < 100 && (long)database.CreateDataSet("SELECT COUNT(*) FROM StatusChanges").Tables[0].Rows[0][0] < 3; i++) Thread.Sleep(100);
             string file = Path.Combine(folder, "Status.csv");
-            Exception failure = null;
-            var thread = new Thread(() =>
+            OnSta(() =>
             {
                 try
                 {
@@ -58,13 +45,8 @@ namespace ValreVex.Tests
                         Field<Button>(dialog, "btnExport").PerformClick();
                     }
                 }
-                catch (Exception e) { failure = e; }
                 finally { Logger.Instance.ReassignPrimaryDatabase(primary); }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            Assert.Null(failure);
 
             string[] lines = File.ReadAllLines(file);
             Assert.Equal(3, lines.Length);
