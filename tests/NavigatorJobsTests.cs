@@ -690,6 +690,9 @@ namespace ValreVex.Tests
                     object manager = Activator.CreateInstance(managerType, form, flex, new Infragistics.Win.UltraWinTree.UltraTree());
                     Call(manager, "Initialize", (IEnumerable<Type>)new[] { folderType });
                     Call(manager, "Load");
+                    // With no file Load saves the empty tree on a pool thread; it reads the static
+                    // tree, so it must be done before the second manager puts its own tree there.
+                    WaitFor(() => File.Exists(backup));
                     Call(manager, "AddFlexFolder", new object[] { null });
                     Assert.Equal("New Folder", Assert.Single(flex.Nodes.Cast<Infragistics.Win.UltraWinTree.UltraTreeNode>()).Text);
                     WaitFor(() => File.Exists(backup) && File.ReadAllText(backup).Contains("New Folder"));
