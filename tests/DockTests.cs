@@ -12,7 +12,7 @@ namespace ValreVex.Tests
         [Fact]
         public void DockManagerLaysOutDockedPaneWithItsControl()
         {
-            RunOnStaThread(LayOutDockedPane);
+            NavigatorJobsTests.OnSta(LayOutDockedPane);
         }
 
         // In a tab group only the selected pane's control shows; selecting another tab shows that
@@ -20,24 +20,7 @@ namespace ValreVex.Tests
         [Fact]
         public void SelectingTabShowsThatPanesControl()
         {
-            RunOnStaThread(SelectTab);
-        }
-
-        // Like the program's Main, on a single-threaded apartment thread (the dock manager
-        // checks it before it allows drag and drop).
-        private static void RunOnStaThread(System.Action body)
-        {
-            System.Exception failure = null;
-            System.Threading.Thread thread = new System.Threading.Thread(() =>
-            {
-                try { body(); }
-                catch (System.Exception e) { failure = e; }
-            });
-            thread.SetApartmentState(System.Threading.ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (failure != null)
-                throw new System.Exception(failure.Message, failure);
+            NavigatorJobsTests.OnSta(SelectTab);
         }
 
         private static void Pump(Form form)

@@ -35,20 +35,6 @@ namespace ValreVex.Tests
             return view.Items.Cast<ListViewItem>().Select(i => i.SubItems[3].Text).ToArray();
         }
 
-        private static void RunOnStaThread(Action body)
-        {
-            Exception failure = null;
-            var thread = new Thread(() =>
-            {
-                try { body(); }
-                catch (Exception e) { failure = e; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (failure != null) throw new Exception(failure.Message, failure);
-        }
-
         /// <summary>
         /// Start (issue 11): Program.Main's application object takes the command line into
         /// OnInitialize (/Diagnostics reaches it), shows the splash screen and creates the main
@@ -78,7 +64,7 @@ namespace ValreVex.Tests
             {
                 try
                 {
-                    RunOnStaThread(Start);
+                    NavigatorJobsTests.OnSta(Start);
                     return null;
                 }
                 catch (Exception e)

@@ -154,27 +154,13 @@ namespace ValreVex.Tests
                 Assert.Equal(new[] { "4", "14" }, rows[2].Values.Select(v => v.ToString()).ToArray());
             }
         }
-        private static void RunOnStaThread(Action body)
-        {
-            Exception failure = null;
-            var thread = new Thread(() =>
-            {
-                try { body(); }
-                catch (Exception e) { failure = e; }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (failure != null)
-                throw new Exception(failure.Message, failure);
-        }
 
         // The log viewer of a unit (the default view's Log mode) queries the primary log database
         // for that unit's events and status changes of the last days and shows them in time order.
         [Fact]
         public void LogViewerShowsTheUnitsLoggedEventsAndStatusChangesOfItsDays()
         {
-            RunOnStaThread(ShowLogViewer);
+            NavigatorJobsTests.OnSta(ShowLogViewer);
         }
 
         private static void ShowLogViewer()
