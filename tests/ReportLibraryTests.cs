@@ -15,7 +15,7 @@ namespace ValreVex.Tests
         /// <summary>
         /// The text a PDF reader extracts from the file, through poppler's pdftotext.
         /// </summary>
-        private static string ExtractText(string pdf)
+        internal static string ExtractText(string pdf)
         {
             ProcessStartInfo start = new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -");
             start.UseShellExecute = false;

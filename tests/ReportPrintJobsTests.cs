@@ -4,6 +4,8 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
 using ValreVex.AutoPilot.Framework.Smtp;
 using ValreVex.AutoPilot.Reports;
@@ -30,11 +32,14 @@ namespace ValreVex.Tests
             return ReportFactory.CreateReport(path);
         }
 
-        /// <summary>Job 26: Print sends the report's pages to the default printer.</summary>
+        /// <summary>Job 26: Print sends the report's pages, page footer included, to the default printer.</summary>
         [Fact]
         public void PrintSendsTheReportPagesToTheDefaultPrinter()
         {
             IReport report = NewReport();
+            report.Title = "Levels " + Guid.NewGuid().ToString("N").Substring(0, 8); // tells this job's PDF from others
+            report.PageFooterText = "Checked by the night shift";
+            DateTime started = DateTime.Now.AddSeconds(-2);
             int pages = 0;
             using (var document = new PrintDocument())
             {
@@ -48,6 +53,20 @@ namespace ValreVex.Tests
                 print.GetAwaiter().GetResult();
             }
             Assert.True(pages >= 1);
+
+            // CUPS-PDF writes the printed pages to ~/PDF.
+            string text = "";
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            for (int i = 0; i < 120 && !text.Contains(report.Title); i++, Thread.Sleep(500))
+                foreach (string pdf in Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf") : new string[0])
+                    try
+                    {
+                        if (File.GetLastWriteTime(pdf) > started && !text.Contains(report.Title))
+                            text = Regex.Replace(ReportLibraryTests.ExtractText(pdf), @"\s+", " ");
+                    }
+                    catch (Xunit.Sdk.XunitException) { } // a PDF still being written
+            Assert.Contains(report.Title, text);
+            Assert.Contains(DateTime.Today.ToLongDateString() + " Page 1 " + report.PageFooterText, text);
         }
 
         /// <summary>Job 27: a scheduled e-mail sends the report as a PDF attachment through the SMTP queue.</summary>

@@ -389,6 +389,14 @@ namespace ValreVex.AutoPilot.Reports
 
         private void document_PrintPage(object sender, PrintPageEventArgs e)
         {
+            // Mono prints through CUPS on one PostScript Graphics for all pages, with empty bounds, that places
+            // text in points whatever its page unit; the page bounds are in hundredths of an inch.
+            if (e.Graphics.VisibleClipBounds.IsEmpty)
+            {
+                e.Graphics.PageUnit = GraphicsUnit.Point;
+                e.Graphics.ResetTransform();
+                e.Graphics.ScaleTransform(ReportGraphics.DpiFactor, ReportGraphics.DpiFactor);
+            }
             ReportGraphics g = new ReportGraphics(e.Graphics);
             if (m_pdfReport != null)
             {
