@@ -213,6 +213,9 @@ namespace ValreVex.Tests
                         Assert.False(toolbars.Tools["FileSave"].SharedProps.Enabled);
                         Assert.True(toolbars.Tools["FileNew"].SharedProps.Enabled);
                         Assert.Null(designer.ActiveEditor);
+                        // Tools > Manage Calendars opens the calendar editor.
+                        Assert.Single(NavigatorJobsTests.Answering(NavigatorJobsTests.Close,
+                            () => NavigatorJobsTests.Call(Field(designer, "m_toolbarHandler"), "ToolsManageCalendars", null, null)));
                         designer.Close();
                         Application.DoEvents();
                     }

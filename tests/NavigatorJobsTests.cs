@@ -131,14 +131,18 @@ namespace ValreVex.Tests
                 Call(node, "DisplayInNewWindow", null, true);
 
                 Form window = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "DefaultViewWindow");
+                Control container = window.Controls[0];
                 try
                 {
                     Assert.Equal(unit.ToString(), window.Text);
-                    Control container = window.Controls[0];
                     Assert.Contains(Descendants(container), c => c.GetType().Name == "ArcDefaultView");
+                    // The view's Grid mode shows the unit in the grid view.
+                    Call(container, "SetViewMode", ValreVex.AutoPilot.DefaultViews.DefaultViewMode.Grid);
+                    Assert.Contains(Descendants(container), c => c.GetType().Name == "GridView");
                 }
                 finally
                 {
+                    Call(container, "SetViewMode", ValreVex.AutoPilot.DefaultViews.DefaultViewMode.Graphical);
                     window.Close();
                 }
             });
@@ -499,6 +503,14 @@ namespace ValreVex.Tests
                 Assert.Equal(-1, unit.Port);
                 Assert.True(unit.PingRate > 0);
                 Assert.Contains(name, File.ReadAllText(file));
+                // The device's node opens its view.
+                OnSta(() =>
+                {
+                    Call(Create("ValreVex.AutoPilot.Navigator.SnmpUnitNode", unit), "DisplayInNewWindow", null, true);
+                    Form window = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "DefaultViewWindow");
+                    try { Assert.Contains(Descendants(window), c => c.GetType().Name == "NetworkDeviceDefaultView"); }
+                    finally { window.Close(); }
+                });
                 manager.MyNetwork.Sites.Remove(unit.MySite);
             }, ValreVex.AutoPilot.Framework.AutoPilotUserFile.NetworkDevices);
         }

@@ -74,6 +74,17 @@ namespace ValreVex.Tests
 
                 // A view saved without extents gets the default ones on opening.
                 Assert.Single(loaded.OfType<CustomViewExtents>());
+
+                // Show View in New Window opens it in a window of its own, as MainForm.DisplayViewNewWindow does.
+                NavigatorJobsTests.OnSta(() =>
+                {
+                    using (var window = new CustomViewWindow(false, new Form()))
+                    {
+                        window.LoadView(path, new CustomViewReportPrinter(), null);
+                        window.Show();
+                        Assert.Equal("Plant", window.Text);
+                    }
+                });
             }
             finally
             {
