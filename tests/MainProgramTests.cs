@@ -85,7 +85,17 @@ namespace ValreVex.Tests
                 Assert.True((bool)appType.GetProperty("DiagnosticsEnabled").GetValue(app));
                 appType.GetMethod("OnCreateSplashScreen", all).Invoke(app, null);
 
-                appType.GetMethod("OnCreateMainForm", all).Invoke(app, null);
+                // A start with network devices logs no error: their file is not read as a network.
+                string devices = ValreVex.AutoPilot.Framework.APPaths.UserFiles[ValreVex.AutoPilot.Framework.AutoPilotUserFile.NetworkDevices];
+                bool made = !File.Exists(devices);
+                if (made) new ValreVex.RemoteControls.Snmp.SnmpNetwork().SaveToFile(devices);
+                var logged = new System.Collections.Concurrent.ConcurrentQueue<string>();
+                ApplicationLog.NewApplicationEvent += (s, e) => logged.Enqueue(e.ApplicationEvent.Message);
+                try { appType.GetMethod("OnCreateMainForm", all).Invoke(app, null); }
+                finally { if (made) File.Delete(devices); }
+                ApplicationLog.WriteEntry(EventLogEntryType.Information, "started");
+                Assert.True(WaitFor(() => logged.Contains("started")));
+                Assert.DoesNotContain(logged, m => m.Contains(devices));
                 var main = (Form)appType.GetProperty("MainForm", all).GetValue(app);
                 Assert.Equal("ValreVex.AutoPilot.MainForm", main.GetType().FullName);
                 // the constructor ran to its end: the sites were loaded and the navigators built

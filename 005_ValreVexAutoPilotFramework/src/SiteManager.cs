@@ -140,8 +140,8 @@ namespace ValreVex.AutoPilot.Framework
         }
 
         /// <summary>
-        /// Rebuilds Networks from every *.xml file in the networks folder; the file name without
-        /// extension becomes the network name.
+        /// Rebuilds Networks from every *.xml file in the networks folder but the SNMP devices' own
+        /// file; the file name without extension becomes the network name.
         /// </summary>
         private static void LoadNewFormat()
         {
@@ -151,7 +151,8 @@ namespace ValreVex.AutoPilot.Framework
                 s_networkFiles.Clear();
             }
 
-            var files = Directory.GetFiles(APPaths.UserFolders[AutoPilotUserFolder.Networks], "*.xml");
+            var files = Array.FindAll(Directory.GetFiles(APPaths.UserFolders[AutoPilotUserFolder.Networks], "*.xml"),
+                file => !string.Equals(file, APPaths.UserFiles[AutoPilotUserFile.NetworkDevices], StringComparison.OrdinalIgnoreCase));
 
             // Measure how long it takes to process startup
             // (how long from when files[] was obtained until the Task.WaitAll).
