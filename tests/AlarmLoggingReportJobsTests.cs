@@ -412,6 +412,12 @@ namespace ValreVex.Tests
                     using (var wizard = (Form)Create("ValreVex.AutoPilot.Wizards.ReportWizard", path))
                     {
                         wizard.Show();
+                        // No page's header covers the controls under it.
+                        foreach (Control page in Field<ValreVex.Core.UI.Wizard.Wizard>(wizard, "wizReport").Pages)
+                        {
+                            int bottom = page.Controls.OfType<ValreVex.Core.UI.Wizard.Header>().Single().Bottom;
+                            Assert.All(page.Controls.Cast<Control>().Where(c => !(c is ValreVex.Core.UI.Wizard.Header)), c => Assert.True(c.Top >= bottom, c.Text));
+                        }
                         TextBox title = Field<TextBox>(wizard, "txtReportTitle");
                         Assert.Equal("Daily Levels", title.Text);
                         title.Text = "Tank Levels";

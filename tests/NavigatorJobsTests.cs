@@ -317,6 +317,13 @@ namespace ValreVex.Tests
                             Field<TextBox>(wizard, "txtPassword").Text = "secret";
                             Field<CheckBox>(wizard, "chkPromptForPassword").Checked = false;
                         }
+                        if (page == "wpgConnections")
+                        {
+                            // Cancel sits inside the form, and the site's connection settings show.
+                            var cancel = Field<Button>(Descendants(wizard).OfType<ValreVex.Core.UI.Wizard.Wizard>().Single(), "m_cancel");
+                            Assert.True(wizard.ClientRectangle.Contains(wizard.RectangleToClient(cancel.RectangleToScreen(cancel.ClientRectangle))));
+                            Assert.NotEqual(0, Field<Control>(wizard, "ctrlPrimaryConnection").Width);
+                        }
                         if (page == "wpgFinish")
                         {
                             Field<CheckBox>(wizard, "chkUpdateOtherData").Checked = false;

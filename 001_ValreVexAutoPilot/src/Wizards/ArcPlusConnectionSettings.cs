@@ -42,7 +42,6 @@ namespace ValreVex.AutoPilot.Wizards
             tlpMain.AutoSize = true;
             tlpMain.AutoSizeMode = AutoSizeMode.GrowAndShrink;
             tlpMain.ColumnCount = 2;
-            tlpMain.Dock = DockStyle.Top;
 
             cboConnectionMethod.DropDownStyle = ComboBoxStyle.DropDownList;
             cboConnectionMethod.Items.AddRange(s_methods);

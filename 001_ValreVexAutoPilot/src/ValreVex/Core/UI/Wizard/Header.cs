@@ -15,6 +15,7 @@ namespace ValreVex.Core.UI.Wizard
         public Header()
         {
             BackColor = SystemColors.Window;
+            Height = 64;
             m_image.Dock = DockStyle.Right;
             m_image.Width = 64;
             m_image.SizeMode = PictureBoxSizeMode.CenterImage;

@@ -28,7 +28,7 @@ namespace ValreVex.Core.UI.Wizard
             m_buttons.Dock = DockStyle.Bottom;
             m_buttons.Height = 40;
             m_buttons.Controls.AddRange(new Control[] { m_back, m_next, m_cancel });
-            m_buttons.Resize += delegate { LayoutButtons(); };
+            m_buttons.Layout += delegate { LayoutButtons(); };
             m_back.Click += delegate { Back(); };
             m_next.Click += delegate { Next(); };
             m_cancel.Click += delegate { CloseForm(DialogResult.Cancel); };
