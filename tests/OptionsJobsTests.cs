@@ -306,6 +306,13 @@ namespace ValreVex.Tests
                 {
                     RunOptions(options =>
                     {
+                        // The Alarm Notification tab shows its lowest controls.
+                        Tab(options, "tpgAlarmNotification");
+                        Control page = Field<TabPage>(options, "tpgAlarmNotification");
+                        foreach (Control control in new[] { Field<Control>(options, "lnkSelectiveAlarmEmail"), Field<Control>(options, "chkShowDesktopAlert") })
+                        {
+                            Assert.True(page.RectangleToClient(control.RectangleToScreen(control.ClientRectangle)).Bottom <= page.ClientSize.Height, control.Name);
+                        }
                         Tab(options, "tpgLogging");
                         Field<CheckBox>(options, "chkLogHiddenChannels").Checked = true;
                         Tab(options, "tpgJet");

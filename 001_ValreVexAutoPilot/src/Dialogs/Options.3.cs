@@ -1488,7 +1488,7 @@ namespace ValreVex.AutoPilot.Dialogs
 			this.tabOptions.Controls.Add(this.tpgJet);
 			this.tabOptions.Dock = System.Windows.Forms.DockStyle.Top;
 			this.tabOptions.Location = new System.Drawing.Point(9, 9);
-			this.tabOptions.Multiline = true;
+			this.tabOptions.Multiline = false;
 			this.tabOptions.Name = "tabOptions";
 			this.tabOptions.SelectedIndex = 0;
 			this.tabOptions.Size = new System.Drawing.Size(415, 471);
@@ -2101,7 +2101,7 @@ namespace ValreVex.AutoPilot.Dialogs
 			this.tableLayoutPanel3.Controls.Add(this.optEmailAllAlarms, 0, 1);
 			this.tableLayoutPanel3.Controls.Add(this.optEmailCriticalAlarmsOnly, 0, 2);
 			this.tableLayoutPanel3.Controls.Add(this.lnkSelectiveAlarmEmail, 0, 4);
-			this.tableLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Top;
 			this.tableLayoutPanel3.Location = new System.Drawing.Point(3, 16);
 			this.tableLayoutPanel3.Name = "tableLayoutPanel3";
 			this.tableLayoutPanel3.Padding = new Padding(6);
