@@ -377,6 +377,13 @@ namespace ValreVex.Tests
                 Assert.Equal("127.0.0.1", site.PrimaryConnection.HostName);
                 Assert.Equal(4001, site.PrimaryConnection.Port);
                 Assert.Equal("ABC", site.AuthCode);
+
+                // Its navigator node's context menu offers Edit ARC-16 Network alone.
+                var toolbars = new Infragistics.Win.UltraWinToolbars.UltraToolbarsManager();
+                string[] edits = { "ContextEditNetwork", "EditARCSoloNetwork", "ContextEditArc16", "ContextEditGscSite" };
+                foreach (string key in edits) toolbars.Tools.Add(new Infragistics.Win.UltraWinToolbars.ButtonTool(key));
+                UnitStatusJobsTests.WithSelected(() => (Infragistics.Win.UltraWinTree.UltraTreeNode)Create("ValreVex.AutoPilot.Navigator.Arc16NetworkNode", network), toolbars, handler => Call(handler, "Toggle"));
+                Assert.Equal(new[] { "ContextEditArc16" }, edits.Where(key => toolbars.Tools[key].SharedProps.Visible));
             }
             finally
             {

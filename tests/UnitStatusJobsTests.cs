@@ -21,12 +21,11 @@ namespace ValreVex.Tests
     public class UnitStatusJobsTests
     {
         /// <summary>
-        /// Runs the handler's method of <paramref name="key"/> with <paramref name="node"/>
-        /// selected in the navigator; gives the rows of the list view the dialog showed.
+        /// Runs <paramref name="run"/> on the MainToolbarHandler of <paramref name="toolbars"/>
+        /// with <paramref name="node"/> selected in the navigator.
         /// </summary>
-        private static List<string> ClickWithSelected(string key, Func<UltraTreeNode> node)
+        internal static void WithSelected(Func<UltraTreeNode> node, UltraToolbarsManager toolbars, Action<object> run)
         {
-            var rows = new List<string>();
             OnSta(() =>
             {
                 Type mainForm = typeof(ValreVex.Core.ApplicationEvents.ApplicationLog).Assembly.GetType("ValreVex.AutoPilot.MainForm", true);
@@ -42,7 +41,19 @@ namespace ValreVex.Tests
                 tree.Nodes.Add(selected);
                 selected.Selected = true;
 
-                object handler = Create("ValreVex.AutoPilot.ToolbarHandlers.MainToolbarHandler", form, new UltraToolbarsManager());
+                run(Create("ValreVex.AutoPilot.ToolbarHandlers.MainToolbarHandler", form, toolbars));
+            });
+        }
+
+        /// <summary>
+        /// Runs the handler's method of <paramref name="key"/> with <paramref name="node"/>
+        /// selected in the navigator; gives the rows of the list view the dialog showed.
+        /// </summary>
+        private static List<string> ClickWithSelected(string key, Func<UltraTreeNode> node)
+        {
+            var rows = new List<string>();
+            WithSelected(node, new UltraToolbarsManager(), handler =>
+            {
                 List<string> shown = Answering(dialog =>
                 {
                     var list = dialog.Controls.OfType<ListView>().Single();

@@ -153,6 +153,10 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
             SetEnabled("Rename", node is IRenamableNode && !locked);
             SetEnabled("Delete", node is IDeletableNode && !locked);
             SetEnabled("DeleteFolder", node is IDeletableNode && !locked);
+            SetVisible("ContextEditNetwork", node is ArcPlusNetworkNode);
+            SetVisible("EditARCSoloNetwork", node is ArcSoloNetworkNode && !(node is ArcherNetworkNode));
+            SetVisible("ContextEditArc16", node is Arc16NetworkNode);
+            SetVisible("ContextEditGscSite", node is GscSiteNode);
             SetChecked("EnableLogging", Logger.Instance.LoggingEnabled);
             SetChecked("LockAutoPilotConfiguration", locked);
         }
@@ -162,6 +166,14 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
             if (MyToolBar.Tools.Exists(key))
             {
                 MyToolBar.Tools[key].SharedProps.Enabled = enabled;
+            }
+        }
+
+        private void SetVisible(string key, bool visible)
+        {
+            if (MyToolBar.Tools.Exists(key))
+            {
+                MyToolBar.Tools[key].SharedProps.Visible = visible;
             }
         }
 

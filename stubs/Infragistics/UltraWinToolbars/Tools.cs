@@ -324,7 +324,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			foreach (ToolBase tool in Tools)
 			{
-				if (tool.InstanceProps.IsFirstInGroup && items.Count > 0) items.Add(new ToolStripSeparator());
+				if (tool.InstanceProps.IsFirstInGroup && items.Count > 0 && tool.SharedProps.Visible) items.Add(new ToolStripSeparator());
 				items.Add(tool.CreateItem(true));
 			}
 		}
