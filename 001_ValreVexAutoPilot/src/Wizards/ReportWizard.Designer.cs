@@ -193,7 +193,7 @@ namespace ValreVex.AutoPilot.Wizards {
             // wpgSites
             //
             this.wpgSites = NewPage("Sites", "The sites whose logged data the report shows.");
-            this.lvwSites = Place(wpgSites, NewListView(true, "Site", "Network"), 20, 75, 440, null);
+            this.lvwSites = Place(wpgSites, NewListView(true, "", "Network", "Site"), 20, 75, 440, null);
             this.lvwSites.Height = 250;
             //
             // wpgChannels

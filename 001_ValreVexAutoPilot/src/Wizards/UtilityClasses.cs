@@ -226,7 +226,7 @@ namespace ValreVex.AutoPilot.Wizards
         public T Channel { get; private set; }
 
         public ChannelListViewItem(T channel)
-            : base(channel.ToString())
+            : base(channel.ToString() ?? "")
         {
             Channel = channel;
         }
