@@ -321,6 +321,13 @@ namespace ValreVex.Tests
                             Field<TextBox>(wizard, "txtPassword").Text = "secret";
                             Field<CheckBox>(wizard, "chkPromptForPassword").Checked = false;
                         }
+                        if (page == "wpgConnections")
+                        {
+                            // Cancel sits inside the form, and the site's connection settings show.
+                            var cancel = Field<Button>(Descendants(wizard).OfType<ValreVex.Core.UI.Wizard.Wizard>().Single(), "m_cancel");
+                            Assert.True(wizard.ClientRectangle.Contains(wizard.RectangleToClient(cancel.RectangleToScreen(cancel.ClientRectangle))));
+                            Assert.NotEqual(0, Field<Control>(wizard, "ctrlPrimaryConnection").Width);
+                        }
                         if (page == "wpgFinish")
                         {
                             Field<CheckBox>(wizard, "chkUpdateOtherData").Checked = false;
@@ -374,6 +381,13 @@ namespace ValreVex.Tests
                 Assert.Equal("127.0.0.1", site.PrimaryConnection.HostName);
                 Assert.Equal(4001, site.PrimaryConnection.Port);
                 Assert.Equal("ABC", site.AuthCode);
+
+                // Its navigator node's context menu offers Edit ARC-16 Network alone.
+                var toolbars = new Infragistics.Win.UltraWinToolbars.UltraToolbarsManager();
+                string[] edits = { "ContextEditNetwork", "EditARCSoloNetwork", "ContextEditArc16", "ContextEditGscSite" };
+                foreach (string key in edits) toolbars.Tools.Add(new Infragistics.Win.UltraWinToolbars.ButtonTool(key));
+                UnitStatusJobsTests.WithSelected(() => (Infragistics.Win.UltraWinTree.UltraTreeNode)Create("ValreVex.AutoPilot.Navigator.Arc16NetworkNode", network), toolbars, handler => Call(handler, "Toggle"));
+                Assert.Equal(new[] { "ContextEditArc16" }, edits.Where(key => toolbars.Tools[key].SharedProps.Visible));
             }
             finally
             {
