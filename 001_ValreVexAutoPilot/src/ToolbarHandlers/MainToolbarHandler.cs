@@ -17,6 +17,7 @@ using ValreVex.Core.ApplicationEvents;
 using ValreVex.Core.UI.Design;
 using ValreVex.Core.UI.Toolbars;
 using ValreVex.RemoteControls.Arc16;
+using ValreVex.RemoteControls.ArcPlus;
 using ValreVex.RemoteControls.ArcSolo;
 using ValreVex.RemoteControls.Gsc;
 using ValreVex.RemoteControls.ObjectModel;
@@ -424,7 +425,7 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
         public void EditNetwork(object sender, ToolClickEventArgs e)
         {
             if (Locked()) return;
-            INetwork network = SelectedNetwork;
+            INetwork network = SelectedNetwork as ArcPlusNetwork;
             if (network != null) MyForm.ShowEditNetworkWizard(network);
         }
 
