@@ -3,7 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using System.Xml;
 using StackExchange.Redis;
 using ValreVex.AutoPilot.Framework.Polling;
@@ -14,6 +16,7 @@ using ValreVex.RemoteControls.ArcSolo;
 using ValreVex.RemoteControls.ArcSolo.Macros;
 using ValreVex.RemoteControls.ObjectModel;
 using Xunit;
+using static ValreVex.Tests.NavigatorJobsTests;
 
 namespace ValreVex.Tests
 {
@@ -192,6 +195,72 @@ namespace ValreVex.Tests
             {
                 m_started.Kill();
                 m_started.WaitForExit(5000);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The stand-in ARC Solo unit of stubs/ArcSoloUnit on a free port of 127.0.0.1 (user admin,
+    /// password admin); meter 1 raises its alarm and event 4 s after it starts.
+    /// </summary>
+    public sealed class ArcSoloStandIn : IDisposable
+    {
+        public const string Location = "Pump Station 4";
+        private readonly Process m_process;
+
+        public ArcSoloStandIn()
+        {
+            m_process = Process.Start(new ProcessStartInfo("python3", "arcsolo_unit.py --port 0 --alarm-after 4 --location \"" + Location + "\"")
+                { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory });
+            Port = int.Parse(m_process.StandardOutput.ReadLine().Split(':').Last());
+        }
+
+        public int Port { get; }
+
+        /// <summary>A network, site and unit made as the ARC Solo wizard makes them (the unit has no name of its own), connected.</summary>
+        public ArcSoloSite Connect(string networkName)
+        {
+            var site = new ArcSoloSite(new ArcSoloNetwork(networkName));
+            site.PrimaryConnection = new ConnectionSettings { HostName = "127.0.0.1", Port = Port, Username = "admin" };
+            site.PrimaryConnection.SetPassword("admin");
+            site.Units.Add(new ArcSoloUnit { MySite = site });
+            ((ArcSoloNetwork)site.MyNetwork).Sites.Add(site);
+            site.Connect(site.PrimaryConnection);
+            ArcSoloNetworkFile.WaitFor(() => site.SiteConnectionState == SiteConnectionState.Connected, "the connection");
+            return site;
+        }
+
+        public void Dispose()
+        {
+            m_process.Kill();
+            m_process.WaitForExit(5000);
+            m_process.Dispose();
+        }
+    }
+
+    /// <summary>An ARC Solo over HTTP (job 9), against the stand-in unit.</summary>
+    public class ArcSoloHttpTests
+    {
+        /// <summary>
+        /// Connect As on the unit's node logs in with the user name and password typed at its
+        /// prompt; the saved settings keep their own (whose password the unit refuses).
+        /// </summary>
+        [Fact]
+        public void ConnectAsLogsInWithTheTypedCredentials()
+        {
+            using (var unit = new ArcSoloStandIn())
+            {
+                var site = ArcSoloNetworkFile.Load(unit.Port, 0, "AS1000010", 4095);
+                OnSta(() => Answering(form =>
+                {
+                    Field<TextBox>(form, "txtUserName").Text = "admin";
+                    Field<TextBox>(form, "txtPassword").Text = "admin";
+                    Close(form);
+                }, () => Call(Create("ValreVex.AutoPilot.Navigator.ArcSoloNode", site.Units[0]), "ConnectAs")));
+                ArcSoloNetworkFile.WaitFor(() => site.SiteConnectionState == SiteConnectionState.Connected, "the connection");
+                Assert.True(site.Connection.IsAdmin);
+                Assert.Equal("operator", site.PrimaryConnection.Username);
+                site.Disconnect();
             }
         }
     }

@@ -7,7 +7,7 @@ namespace ValreVex.RemoteControls.ArcSolo
     public class ConnectionSettings : ConnectionSettingsBase, ICloneable
     {
         public object Clone() {
-            return null;
+            return MemberwiseClone();
         }
 
         public override void SetPassword(string password) {
