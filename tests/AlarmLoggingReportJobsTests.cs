@@ -10,6 +10,7 @@ using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Logging;
 using ValreVex.AutoPilot.Reports;
 using ValreVex.Core.ApplicationEvents;
+using ValreVex.RemoteControls.ArcSolo;
 using ValreVex.RemoteControls.ObjectModel;
 using ValreVex.RemoteControls.Snmp;
 using Xunit;
@@ -241,7 +242,8 @@ namespace ValreVex.Tests
 
         /// <summary>
         /// Job 21: with logging enabled (Tools > Enable Logging) the logger that MainForm starts
-        /// logs a unit when it is due, into the SQLite log database and the text log, and
+        /// connects a unit when it is due (here one just made as the ARC Solo wizard makes it, on
+        /// the stand-in unit), logs it into the SQLite log database and the text log, and
         /// schedules its next log.
         /// </summary>
         [Fact]
@@ -250,17 +252,23 @@ namespace ValreVex.Tests
             if (SiteManager.Networks == null) SiteManager.Initialize();
             string folder = TempFolder();
             string name = "AutoLog " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            SnmpUnit unit = LoggableDevice(name, 21, out SnmpNetwork network);
+            var standIn = new ArcSoloStandIn();
+            ArcSoloSite site = standIn.Made(name);
+            var unit = (ArcSoloUnit)site.Units[0];
+            unit.LoggingEnabled = true;
+            unit.LoggingInterval = 60;
+            unit.NextLog = DateTime.Now.AddMinutes(-1);
             var database = new SqliteDatabase(Path.Combine(folder, "Log.db"));
             Logger logger = Logger.Instance;
             bool wasEnabled = logger.LoggingEnabled;
             bool wasRunning = logger.Running;
-            // The text log is named by the unit's network, its name and its id.
-            string textLog = Path.Combine(APPaths.UserFolders[AutoPilotUserFolder.LogDatabase], unit.NetworkName + " - " + unit.UnitName + " (21).txt");
+            // The text log is named by the unit's network, its name (the unit's location) and its id
+            // (none: the wizard sets no serial number).
+            string textLog = Path.Combine(APPaths.UserFolders[AutoPilotUserFolder.LogDatabase], name + " - " + ArcSoloStandIn.Location + " (0).txt");
             File.Delete(textLog);
             try
             {
-                SiteManager.Networks.Add(network);
+                SiteManager.Networks.Add(site.MyNetwork);
                 logger.Databases.Add(database);
                 logger.ToggleTextLogging(true);
                 logger.LoggingEnabled = true;
@@ -268,7 +276,7 @@ namespace ValreVex.Tests
                 DateTime latest = WaitForTelemetry(database, unit, () =>
                 {
                     // Other tests start the site manager afresh; the network stays loaded as in the program.
-                    if (SiteManager.Networks.FindNetwork(unit.MySite) == null) SiteManager.Networks.Add(network);
+                    if (SiteManager.Networks.FindNetwork(site) == null) SiteManager.Networks.Add(site.MyNetwork);
                 });
                 Assert.NotEqual(DateTime.MinValue, latest);
                 Assert.True(unit.NextLog > DateTime.Now);
@@ -281,21 +289,25 @@ namespace ValreVex.Tests
                 logger.ToggleTextLogging(false);
                 logger.Databases.Remove(database);
                 if (SiteManager.Networks.Contains(name)) SiteManager.Networks.Remove(name);
+                site.Disconnect();
+                standIn.Dispose();
                 File.Delete(textLog);
                 foreach (string file in Directory.GetFiles(APPaths.UserFolders[AutoPilotUserFolder.Networks], name + ".xml*")) File.Delete(file);
                 // The folder stays: the databases' timers keep using their files.
             }
         }
             /// <summary>
-        /// Job 22: Log Now (QuickLog) logs the selected unit at once; Configure Logging's dialog
-        /// writes the unit's schedule back on OK.
+        /// Job 22: Log Now (QuickLog) logs the selected unit at once (here one made as the ARC Solo
+        /// wizard makes it, connected to the stand-in unit); Configure Logging's dialog writes the
+        /// unit's schedule back on OK.
         /// </summary>
         [Fact]
         public void LogNowLogsTheUnitAndTheLoggingDialogSetsItsSchedule()
         {
             string folder = TempFolder();
-            SnmpUnit unit = LoggableDevice("LogNow " + Guid.NewGuid().ToString("N").Substring(0, 8), 22, out SnmpNetwork network);
-            unit.LoggingEnabled = false;
+            var standIn = new ArcSoloStandIn();
+            ArcSoloSite site = standIn.Connect("LogNow " + Guid.NewGuid().ToString("N").Substring(0, 8));
+            var unit = (ArcSoloUnit)site.Units[0];
             var database = new SqliteDatabase(Path.Combine(folder, "Log.db"));
             Logger.Instance.Databases.Add(database);
             try
@@ -320,6 +332,8 @@ namespace ValreVex.Tests
             }
             finally
             {
+                site.Disconnect();
+                standIn.Dispose();
                 Logger.Instance.Databases.Remove(database);
                 // The folder stays: the databases' timers keep using their files.
             }

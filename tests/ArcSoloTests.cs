@@ -217,14 +217,23 @@ namespace ValreVex.Tests
 
         public int Port { get; }
 
-        /// <summary>A network, site and unit made as the ARC Solo wizard makes them (the unit has no name of its own), connected.</summary>
-        public ArcSoloSite Connect(string networkName)
+        /// <summary>A network, site and unit made as the ARC Solo wizard makes them (the unit has no name of its own).</summary>
+        public ArcSoloSite Made(string networkName)
         {
             var site = new ArcSoloSite(new ArcSoloNetwork(networkName));
             site.PrimaryConnection = new ConnectionSettings { HostName = "127.0.0.1", Port = Port, Username = "admin" };
             site.PrimaryConnection.SetPassword("admin");
-            site.Units.Add(new ArcSoloUnit { MySite = site });
+            var unit = new ArcSoloUnit { MySite = site };
+            ((UnitBase)unit).MySite = site;
+            site.Units.Add(unit);
             ((ArcSoloNetwork)site.MyNetwork).Sites.Add(site);
+            return site;
+        }
+
+        /// <summary>Such a site, connected.</summary>
+        public ArcSoloSite Connect(string networkName)
+        {
+            ArcSoloSite site = Made(networkName);
             site.Connect(site.PrimaryConnection);
             ArcSoloNetworkFile.WaitFor(() => site.SiteConnectionState == SiteConnectionState.Connected, "the connection");
             return site;

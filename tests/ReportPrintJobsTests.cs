@@ -5,8 +5,10 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Framework.Smtp;
 using ValreVex.AutoPilot.Reports;
+using ValreVex.RemoteControls.ArcSolo;
 using Xunit;
 
 namespace ValreVex.Tests
@@ -50,11 +52,20 @@ namespace ValreVex.Tests
             Assert.True(pages >= 1);
         }
 
-        /// <summary>Job 27: a scheduled e-mail sends the report as a PDF attachment through the SMTP queue.</summary>
+        /// <summary>
+        /// Job 27: a scheduled e-mail sends the report as a PDF attachment through the SMTP queue;
+        /// the report shows a meter of a unit made as the ARC Solo wizard makes it, once connected
+        /// to the stand-in unit.
+        /// </summary>
         [Fact]
         public void EmailReportSendsThePdfToTheSmtpServer()
         {
+            if (SiteManager.Networks == null) SiteManager.Initialize();
+            var standIn = new ArcSoloStandIn();
+            ArcSoloSite site = standIn.Connect("Report " + Guid.NewGuid().ToString("N").Substring(0, 8));
+            SiteManager.Networks.Add(site.MyNetwork);
             IReport report = NewReport();
+            report.TelemetryChannels.Add(new OrderedReportChannel(site.Units[0].MeterChannels[0], 0));
             report.AutoPrintSettings.EmailAddresses.Add("ops@example.com");
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -76,6 +87,9 @@ namespace ValreVex.Tests
             finally
             {
                 listener.Stop();
+                site.Disconnect();
+                standIn.Dispose();
+                SiteManager.Networks.Remove(site.NetworkName);
             }
         }
     }

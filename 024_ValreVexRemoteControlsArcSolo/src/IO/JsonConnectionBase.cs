@@ -311,9 +311,18 @@ namespace ValreVex.RemoteControls.ArcSolo.IO
             return true;
         }
 
+        /// <summary>
+        /// The unit's location names it (saved as the unit's SiteName).
+        /// </summary>
         public bool GetInfo()
         {
-            return GetJson<InfoJson>("Info.json") != null;
+            InfoJson info = GetJson<InfoJson>("Info.json");
+            if (info == null)
+            {
+                return false;
+            }
+            m_Site.Units[0].UnitName = info.Location;
+            return true;
         }
 
         public bool GetValues()
