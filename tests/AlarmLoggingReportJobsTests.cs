@@ -95,38 +95,55 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 17: the Alarms pane (MainForm binds it to every network) shows a unit's new alarm;
-        /// Clear All clears it and, with Show Cleared off, the cleared row is hidden.
+        /// Job 17: the Alarms pane (MainForm binds it to every network) shows the new alarm that a
+        /// connected ARC Solo unit reports, under the unit's name, and the Events pane its event;
+        /// Clear All clears the alarm on the unit and, with Show Cleared off, the cleared row is hidden.
         /// </summary>
         [Fact]
         public void AlarmsPaneShowsANewAlarmAndClearAllClearsIt()
         {
-            RunOnStaThread(() =>
+            if (SiteManager.Networks == null) SiteManager.Initialize();
+            string name = "Alarms " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            using (var standIn = new ArcSoloStandIn())
             {
+                ArcSoloSite site = standIn.Connect(name);
                 var networks = new NetworkCollection();
-                var network = new SnmpNetwork();
-                networks.Add(network);
-                SnmpUnit unit = AddDevice(network, 1);
-                using (var form = new Form())
+                networks.Add(site.MyNetwork);
+                SiteManager.Networks.Add(site.MyNetwork);
+                try
                 {
-                    var grid = (Control)Create("ValreVex.AutoPilot.AlarmGrid");
-                    grid.Dock = DockStyle.Fill;
-                    form.Controls.Add(grid);
-                    Call(grid, "SetAlarmSource", networks);
-                    form.Show();
-                    UltraGrid rows = Field<UltraGrid>(grid, "grdAlarms");
+                    RunOnStaThread(() =>
+                    {
+                        using (var form = new Form())
+                        {
+                            var grid = (Control)Create("ValreVex.AutoPilot.AlarmGrid");
+                            var events = (Control)Create("ValreVex.AutoPilot.EventGrid");
+                            form.Controls.Add(grid);
+                            form.Controls.Add(events);
+                            Call(grid, "SetAlarmSource", networks);
+                            Call(events, "BindNetwork");
+                            form.Show();
+                            UltraGrid rows = Field<UltraGrid>(grid, "grdAlarms");
 
-                    unit.HandleTrap("1.3.6.1.4.1.99.1");
-                    Assert.True(WaitFor(() => Messages(rows, true).Length == 1));
-                    Assert.False((bool)rows.Rows[0].Cells["Cleared"].Value);
+                            Assert.True(WaitFor(() => Messages(rows, true).Length == 1));
+                            Assert.Equal("Meter 1 high critical", Messages(rows, true)[0]);
+                            Assert.True((bool)rows.Rows[0].Cells["IsNew"].Value);
+                            Assert.Equal(ArcSoloStandIn.Location, rows.Rows[0].Cells["Site"].Value);
+                            Assert.True(WaitFor(() => Messages(Field<UltraGrid>(events, "grdEvents"), true).Contains("Meter 1 high critical alarm")));
 
-                    grid.GetType().GetProperty("ShowClearedAlarms").SetValue(grid, false, null);
-                    Call(grid, "ClearAll");
-                    Assert.True(unit.AlarmList[0].Cleared);
-                    Assert.True(WaitFor(() => rows.Rows.Count == 1 && (bool)rows.Rows[0].Cells["Cleared"].Value));
-                    Assert.Empty(Messages(rows, true));
+                            grid.GetType().GetProperty("ShowClearedAlarms").SetValue(grid, false, null);
+                            Call(grid, "ClearAll");
+                            Assert.True(WaitFor(() => rows.Rows.Count == 1 && (bool)rows.Rows[0].Cells["Cleared"].Value));
+                            Assert.Empty(Messages(rows, true));
+                        }
+                    });
                 }
-            });
+                finally
+                {
+                    site.Disconnect();
+                    SiteManager.Networks.Remove(name);
+                }
+            }
         }
 
         /// <summary>

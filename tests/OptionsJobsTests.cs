@@ -21,6 +21,7 @@ using ValreVex.AutoPilot.Framework.Smtp;
 using ValreVex.AutoPilot.Jet.Engine;
 using ValreVex.AutoPilot.Logging;
 using ValreVex.Core.ApplicationEvents;
+using ValreVex.RemoteControls.ArcSolo;
 using ValreVex.RemoteControls.ObjectModel;
 using ValreVex.RemoteControls.Snmp;
 using Xunit;
@@ -233,8 +234,9 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 35: with the SMTP server of Options > Email, a unit's new alarm is e-mailed to the
-        /// global recipients and to the selective list whose channel definition names that unit.
+        /// Job 35: with the SMTP server of Options > Email, a unit's new alarm (one the stand-in ARC
+        /// Solo unit reports after connecting) is e-mailed to the global recipients and to the
+        /// selective list whose channel definition names that unit.
         /// </summary>
         [Fact]
         public void NewAlarmIsEmailedToGlobalAndSelectiveRecipients()
@@ -245,6 +247,7 @@ namespace ValreVex.Tests
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             Task<string> received = Task.Run(() => SmtpTests.ReceiveOneMessage(listener));
+            var standIn = new ArcSoloStandIn();
             KeepingSettings(() =>
             {
                 try
@@ -258,32 +261,32 @@ namespace ValreVex.Tests
                     settings["AlarmSoundEnabled"] = false;
                     Invoke(ProgramType("ValreVex.AutoPilot.SettingsManager"), null, "LoadSmtpSettings");
 
-                    var site = new SnmpSite();
-                    var unit = new SnmpUnit(site) { UnitId = 4242, UnitName = "Tower 9", PingRate = 0 };
-                    site.Units.Add(unit);
+                    ArcSoloSite site = standIn.Connect("Email " + Guid.NewGuid().ToString("N").Substring(0, 8));
+                    IUnit unit = site.Units[0];
 
                     email.Enabled = true;
                     email.CriticalOnly = false;
                     email.SetGlobalList("ops@example.com");
                     var selective = new AddressList { Name = "Tower crew" };
                     selective.SetEmailAddresses("tower@example.com");
-                    selective.ChannelDefinitions.Add(new ChannelDefinition { NetworkName = site.NetworkName, UnitID = 4242, AnyChannel = true, EmailAlarmType = EmailAlarmType.None });
+                    selective.ChannelDefinitions.Add(new ChannelDefinition { NetworkName = site.NetworkName, UnitID = unit.UnitId, AnyChannel = true, EmailAlarmType = EmailAlarmType.Meter });
                     email.CopyAddressLists(new List<AddressList> { selective });
 
-                    // The trap raises the unit's new alarm, which AlarmManager takes from every
-                    // unit of SiteManager's networks (other tests replace those, so it is handed on here).
-                    unit.HandleTrap("1.3.6.1.4.1.99.7");
-                    Invoke(AlarmManager.Instance.GetType(), AlarmManager.Instance, "NewAlarm", unit.AlarmList[0]);
+                    // AlarmManager takes the new alarms of every unit of SiteManager's networks
+                    // (other tests replace those, so the unit's is handed on here).
+                    unit.AlarmList.NewAlarm += (sender, e) => Invoke(AlarmManager.Instance.GetType(), AlarmManager.Instance, "NewAlarm", e.Alarm);
 
                     Assert.True(received.Wait(TimeSpan.FromSeconds(20)));
                     Assert.Contains("RCPT TO:<ops@example.com>", received.Result);
                     Assert.Contains("RCPT TO:<tower@example.com>", received.Result);
                     Assert.Contains("Subject: Alarm: ", received.Result);
-                    Assert.Contains("Tower 9", received.Result);
+                    Assert.Contains(ArcSoloStandIn.Location, received.Result);
+                    site.Disconnect();
                 }
                 finally
                 {
                     listener.Stop();
+                    standIn.Dispose();
                     email.Enabled = false;
                     email.SetGlobalList("");
                     email.CopyAddressLists(new List<AddressList>());

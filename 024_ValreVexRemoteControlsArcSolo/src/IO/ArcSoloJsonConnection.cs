@@ -354,7 +354,56 @@ namespace ValreVex.RemoteControls.ArcSolo.IO
 
         protected override void ProcessInfoData(ArcSoloAutoPilotData info)
         {
-            return;
+            ArcSoloUnit unit = m_Site.Units[0] as ArcSoloUnit;
+
+            // The first alarm time after connecting is only recorded (the connector has just read
+            // the alarms); after that, any change reads the unit's alarms again.
+            if (AlarmDateTime == 0)
+            {
+                AlarmDateTime = info.AlarmDateTime;
+            }
+            else if (AlarmDateTime != info.AlarmDateTime)
+            {
+                AlarmDateTime = info.AlarmDateTime;
+                PollAlarms();
+            }
+
+            unit.MaintenanceMode = info.Maint != 0;
+            int meterCount = BoundedCount(info.Meters.Count, unit.MeterChannels);
+            for (int i = 0; i < meterCount; i++)
+                (unit.MeterChannels[i] as ArcSoloMeterChannel).UpdateValue(info.Meters[i]);
+            int statusCount = BoundedCount(info.Status.Count, unit.StatusChannels);
+            for (int i = 0; i < statusCount; i++)
+                (unit.StatusChannels[i] as ArcSoloStatusChannel).UpdateStatus(info.Status[i]);
+            int commandCount = BoundedCount(info.Commands.Count, unit.CommandChannels);
+            for (int i = 0; i < commandCount; i++)
+            {
+                // "L" lowered, "R" raised; any other code is Off.
+                CommandRelayState state = info.Commands[i] == "L" ? CommandRelayState.Lower : info.Commands[i] == "R" ? CommandRelayState.Raise : CommandRelayState.Off;
+                (unit.CommandChannels[i] as ArcSoloCommandChannel).UpdateCommand(state);
+            }
+
+            // The configuration and the events are read again when their time differs from the
+            // last one seen, the first poll included.
+            if (ConfigDateTime != info.Config)
+            {
+                ConfigDateTime = info.Config;
+                PollChannelConfig();
+            }
+            if (EventDateTime != info.EventTime)
+            {
+                EventDateTime = info.EventTime;
+                PollEvents();
+            }
+
+            // Macro names and running states, at most 32; a unit may send none.
+            int jetCount = info.Jet == null ? 0 : Math.Min(32, BoundedCount(info.Jet.Count, unit.Macros));
+            for (int i = 0; i < jetCount; i++)
+            {
+                ArcSoloMacro macro = unit.Macros[i] as ArcSoloMacro;
+                macro.Name = info.Jet[i].Name;
+                macro.SetRunning(info.Jet[i].Status == "Running");
+            }
         }
     }
 }
