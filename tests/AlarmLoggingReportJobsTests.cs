@@ -102,47 +102,36 @@ namespace ValreVex.Tests
         [Fact]
         public void AlarmsPaneShowsANewAlarmAndClearAllClearsIt()
         {
-            if (SiteManager.Networks == null) SiteManager.Initialize();
-            string name = "Alarms " + Guid.NewGuid().ToString("N").Substring(0, 8);
             using (var standIn = new ArcSoloStandIn())
             {
-                ArcSoloSite site = standIn.Connect(name);
+                ArcSoloSite site = standIn.Connect(standIn.Made("Alarms " + Guid.NewGuid().ToString("N").Substring(0, 8)));
                 var networks = new NetworkCollection();
                 networks.Add(site.MyNetwork);
-                SiteManager.Networks.Add(site.MyNetwork);
-                try
+                RunOnStaThread(() =>
                 {
-                    RunOnStaThread(() =>
+                    using (var form = new Form())
                     {
-                        using (var form = new Form())
-                        {
-                            var grid = (Control)Create("ValreVex.AutoPilot.AlarmGrid");
-                            var events = (Control)Create("ValreVex.AutoPilot.EventGrid");
-                            form.Controls.Add(grid);
-                            form.Controls.Add(events);
-                            Call(grid, "SetAlarmSource", networks);
-                            Call(events, "BindNetwork");
-                            form.Show();
-                            UltraGrid rows = Field<UltraGrid>(grid, "grdAlarms");
+                        var grid = (Control)Create("ValreVex.AutoPilot.AlarmGrid");
+                        var events = (Control)Create("ValreVex.AutoPilot.EventGrid");
+                        form.Controls.Add(grid);
+                        form.Controls.Add(events);
+                        Call(grid, "SetAlarmSource", networks);
+                        Call(events, "BindNetwork");
+                        form.Show();
+                        UltraGrid rows = Field<UltraGrid>(grid, "grdAlarms");
 
-                            Assert.True(WaitFor(() => Messages(rows, true).Length == 1));
-                            Assert.Equal("Meter 1 high critical", Messages(rows, true)[0]);
-                            Assert.True((bool)rows.Rows[0].Cells["IsNew"].Value);
-                            Assert.Equal(ArcSoloStandIn.Location, rows.Rows[0].Cells["Site"].Value);
-                            Assert.True(WaitFor(() => Messages(Field<UltraGrid>(events, "grdEvents"), true).Contains("Meter 1 high critical alarm")));
+                        Assert.True(WaitFor(() => Messages(rows, true).Length == 1));
+                        Assert.Equal("Meter 1 high critical", Messages(rows, true)[0]);
+                        Assert.True((bool)rows.Rows[0].Cells["IsNew"].Value);
+                        Assert.Equal(ArcSoloStandIn.Location, rows.Rows[0].Cells["Site"].Value);
+                        Assert.True(WaitFor(() => Messages(Field<UltraGrid>(events, "grdEvents"), true).Contains("Meter 1 high critical alarm")));
 
-                            grid.GetType().GetProperty("ShowClearedAlarms").SetValue(grid, false, null);
-                            Call(grid, "ClearAll");
-                            Assert.True(WaitFor(() => rows.Rows.Count == 1 && (bool)rows.Rows[0].Cells["Cleared"].Value));
-                            Assert.Empty(Messages(rows, true));
-                        }
-                    });
-                }
-                finally
-                {
-                    site.Disconnect();
-                    SiteManager.Networks.Remove(name);
-                }
+                        grid.GetType().GetProperty("ShowClearedAlarms").SetValue(grid, false, null);
+                        Call(grid, "ClearAll");
+                        Assert.True(WaitFor(() => rows.Rows.Count == 1 && (bool)rows.Rows[0].Cells["Cleared"].Value));
+                        Assert.Empty(Messages(rows, true));
+                    }
+                });
             }
         }
 
@@ -285,7 +274,6 @@ namespace ValreVex.Tests
             File.Delete(textLog);
             try
             {
-                SiteManager.Networks.Add(site.MyNetwork);
                 logger.Databases.Add(database);
                 logger.ToggleTextLogging(true);
                 logger.LoggingEnabled = true;
@@ -296,6 +284,7 @@ namespace ValreVex.Tests
                     if (SiteManager.Networks.FindNetwork(site) == null) SiteManager.Networks.Add(site.MyNetwork);
                 });
                 Assert.NotEqual(DateTime.MinValue, latest);
+                Assert.IsType<double>(database.CreateDataSet("SELECT MeterValue FROM Telemetry").Tables[0].Rows[0][0]);
                 Assert.True(unit.NextLog > DateTime.Now);
                 Assert.Equal(2, File.ReadAllLines(textLog).Length);
             }
@@ -305,11 +294,8 @@ namespace ValreVex.Tests
                 logger.LoggingEnabled = wasEnabled;
                 logger.ToggleTextLogging(false);
                 logger.Databases.Remove(database);
-                if (SiteManager.Networks.Contains(name)) SiteManager.Networks.Remove(name);
-                site.Disconnect();
                 standIn.Dispose();
                 File.Delete(textLog);
-                foreach (string file in Directory.GetFiles(APPaths.UserFolders[AutoPilotUserFolder.Networks], name + ".xml*")) File.Delete(file);
                 // The folder stays: the databases' timers keep using their files.
             }
         }
@@ -323,7 +309,7 @@ namespace ValreVex.Tests
         {
             string folder = TempFolder();
             var standIn = new ArcSoloStandIn();
-            ArcSoloSite site = standIn.Connect("LogNow " + Guid.NewGuid().ToString("N").Substring(0, 8));
+            ArcSoloSite site = standIn.Connect(standIn.Made("LogNow " + Guid.NewGuid().ToString("N").Substring(0, 8)));
             var unit = (ArcSoloUnit)site.Units[0];
             var database = new SqliteDatabase(Path.Combine(folder, "Log.db"));
             Logger.Instance.Databases.Add(database);
@@ -349,7 +335,6 @@ namespace ValreVex.Tests
             }
             finally
             {
-                site.Disconnect();
                 standIn.Dispose();
                 Logger.Instance.Databases.Remove(database);
                 // The folder stays: the databases' timers keep using their files.

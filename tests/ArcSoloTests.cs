@@ -1,16 +1,20 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using StackExchange.Redis;
+using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Framework.Polling;
 using ValreVex.AutoPilot.Jet;
 using ValreVex.AutoPilot.Jet.ObjectSettings;
+using ValreVex.Core.ApplicationEvents;
 using ValreVex.Core.IO;
 using ValreVex.RemoteControls.ArcSolo;
 using ValreVex.RemoteControls.ArcSolo.Macros;
@@ -200,40 +204,59 @@ namespace ValreVex.Tests
     }
 
     /// <summary>
-    /// The stand-in ARC Solo unit of stubs/ArcSoloUnit on a free port of 127.0.0.1 (user admin,
-    /// password admin); meter 1 raises its alarm and event 4 s after it starts.
+    /// The stand-in ARC Solo unit of stubs/ArcSoloUnit on a free port of 127.0.0.1 (users admin,
+    /// password admin, and operator with none); meter 1 raises its alarm and event 4 s after it
+    /// starts. Disposing it disconnects the sites it connected and forgets the networks it made.
     /// </summary>
     public sealed class ArcSoloStandIn : IDisposable
     {
         public const string Location = "Pump Station 4";
         private readonly Process m_process;
+        private readonly List<ArcSoloSite> m_connected = new List<ArcSoloSite>();
+        private readonly List<string> m_made = new List<string>();
 
         public ArcSoloStandIn()
         {
-            m_process = Process.Start(new ProcessStartInfo("python3", "arcsolo_unit.py --port 0 --alarm-after 4 --location \"" + Location + "\"")
+            m_process = Process.Start(new ProcessStartInfo("python3", "arcsolo_unit.py --port 0 --alarm-after 4 --user admin:admin:2 --user operator::1 --location \"" + Location + "\"")
                 { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory });
             Port = int.Parse(m_process.StandardOutput.ReadLine().Split(':').Last());
         }
 
         public int Port { get; }
 
-        /// <summary>A network, site and unit made as the ARC Solo wizard makes them (the unit has no name of its own).</summary>
+        /// <summary>The network, site and unit that New ARC Solo Network's wizard makes for this unit (user admin).</summary>
         public ArcSoloSite Made(string networkName)
         {
-            var site = new ArcSoloSite(new ArcSoloNetwork(networkName));
-            site.PrimaryConnection = new ConnectionSettings { HostName = "127.0.0.1", Port = Port, Username = "admin" };
-            site.PrimaryConnection.SetPassword("admin");
-            var unit = new ArcSoloUnit { MySite = site };
-            ((UnitBase)unit).MySite = site;
-            site.Units.Add(unit);
-            ((ArcSoloNetwork)site.MyNetwork).Sites.Add(site);
-            return site;
+            if (SiteManager.Networks == null) SiteManager.Initialize();
+            m_made.Add(networkName);
+            Type wizardType = typeof(ApplicationLog).Assembly.GetType("ValreVex.AutoPilot.Wizards.ArcSoloNetworkWizard`3", true)
+                .MakeGenericType(typeof(ArcSoloNetwork), typeof(ArcSoloSite), typeof(ArcSoloUnit));
+            OnSta(() =>
+            {
+                var wizard = (Form)Activator.CreateInstance(wizardType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+                    null, new object[] { "ARC Solo", new System.Drawing.Bitmap(1, 1) }, null);
+                List<string> shown = RunWizard(wizard, page =>
+                {
+                    if (page == "wpzNetName")
+                    {
+                        Field<TextBox>(wizard, "txtNetworkName").Text = networkName;
+                        Field<TextBox>(wizard, "txtUserName").Text = "admin";
+                        Field<TextBox>(wizard, "txtPassword").Text = "admin";
+                    }
+                    if (page == "wpgConnection")
+                    {
+                        Field<TextBox>(wizard, "txtHostName").Text = "127.0.0.1";
+                        Field<NumericUpDown>(wizard, "updPort").Value = Port;
+                    }
+                });
+                Assert.False(wizard.Visible, string.Join(" | ", shown));
+            });
+            return (ArcSoloSite)SiteManager.Networks[networkName].Sites[0];
         }
 
-        /// <summary>Such a site, connected.</summary>
-        public ArcSoloSite Connect(string networkName)
+        public ArcSoloSite Connect(ArcSoloSite site)
         {
-            ArcSoloSite site = Made(networkName);
+            m_connected.Add(site);
             site.Connect(site.PrimaryConnection);
             ArcSoloNetworkFile.WaitFor(() => site.SiteConnectionState == SiteConnectionState.Connected, "the connection");
             return site;
@@ -241,6 +264,8 @@ namespace ValreVex.Tests
 
         public void Dispose()
         {
+            m_connected.ForEach(site => site.Disconnect());
+            if (m_made.Count > 0) Forget(m_made.ToArray());
             m_process.Kill();
             m_process.WaitForExit(5000);
             m_process.Dispose();

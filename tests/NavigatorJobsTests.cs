@@ -423,42 +423,13 @@ namespace ValreVex.Tests
         [Fact]
         public void ArcSoloNetworkWizardAddsTheNetwork()
         {
-            string name = NewName("Solo");
-            try
+            using (var unit = new ArcSoloStandIn())
             {
-                OnSta(() =>
-                {
-                    var wizard = (Form)Activator.CreateInstance(
-                        Program.GetType("ValreVex.AutoPilot.Wizards.ArcSoloNetworkWizard`3", true).MakeGenericType(
-                            typeof(ValreVex.RemoteControls.ArcSolo.ArcSoloNetwork), typeof(ValreVex.RemoteControls.ArcSolo.ArcSoloSite), typeof(ValreVex.RemoteControls.ArcSolo.ArcSoloUnit)),
-                        All, null, new object[] { "ARC Solo", new System.Drawing.Bitmap(1, 1) }, null);
-                    List<string> shown = RunWizard(wizard, page =>
-                    {
-                        if (page == "wpzNetName")
-                        {
-                            Field<TextBox>(wizard, "txtNetworkName").Text = name;
-                            Field<TextBox>(wizard, "txtUserName").Text = "admin";
-                            Field<TextBox>(wizard, "txtPassword").Text = "secret";
-                            Field<CheckBox>(wizard, "chkPromptForPassword").Checked = false;
-                        }
-                        if (page == "wpgConnection")
-                        {
-                            Field<TextBox>(wizard, "txtHostName").Text = "127.0.0.1";
-                            Field<NumericUpDown>(wizard, "updPort").Value = 8080;
-                        }
-                    });
-                    Assert.False(wizard.Visible, string.Join(" | ", shown));
-                });
-                var network = (ValreVex.RemoteControls.ArcSolo.ArcSoloNetwork)ValreVex.AutoPilot.Framework.SiteManager.Networks[name];
-                var site = (ValreVex.RemoteControls.ArcSolo.ArcSoloSite)Assert.Single(network.Sites);
+                var site = unit.Made(NewName("Solo"));
                 Assert.IsType<ValreVex.RemoteControls.ArcSolo.ArcSoloUnit>(Assert.Single(site.Units));
                 Assert.Equal("127.0.0.1", site.PrimaryConnection.HostName);
-                Assert.Equal(8080, site.PrimaryConnection.Port);
+                Assert.Equal(unit.Port, site.PrimaryConnection.Port);
                 Assert.Equal("admin", site.PrimaryConnection.Username);
-            }
-            finally
-            {
-                Forget(name);
             }
         }
 

@@ -261,7 +261,7 @@ namespace ValreVex.Tests
                     settings["AlarmSoundEnabled"] = false;
                     Invoke(ProgramType("ValreVex.AutoPilot.SettingsManager"), null, "LoadSmtpSettings");
 
-                    ArcSoloSite site = standIn.Connect("Email " + Guid.NewGuid().ToString("N").Substring(0, 8));
+                    ArcSoloSite site = standIn.Connect(ArcSoloNetworkFile.Load(standIn.Port, 0, "AS1000035", 4095));
                     IUnit unit = site.Units[0];
 
                     email.Enabled = true;
@@ -281,7 +281,6 @@ namespace ValreVex.Tests
                     Assert.Contains("RCPT TO:<tower@example.com>", received.Result);
                     Assert.Contains("Subject: Alarm: ", received.Result);
                     Assert.Contains(ArcSoloStandIn.Location, received.Result);
-                    site.Disconnect();
                 }
                 finally
                 {

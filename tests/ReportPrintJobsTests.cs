@@ -5,7 +5,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
-using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Framework.Smtp;
 using ValreVex.AutoPilot.Reports;
 using ValreVex.RemoteControls.ArcSolo;
@@ -60,10 +59,8 @@ namespace ValreVex.Tests
         [Fact]
         public void EmailReportSendsThePdfToTheSmtpServer()
         {
-            if (SiteManager.Networks == null) SiteManager.Initialize();
             var standIn = new ArcSoloStandIn();
-            ArcSoloSite site = standIn.Connect("Report " + Guid.NewGuid().ToString("N").Substring(0, 8));
-            SiteManager.Networks.Add(site.MyNetwork);
+            ArcSoloSite site = standIn.Connect(standIn.Made("Report " + Guid.NewGuid().ToString("N").Substring(0, 8)));
             IReport report = NewReport();
             report.TelemetryChannels.Add(new OrderedReportChannel(site.Units[0].MeterChannels[0], 0));
             report.AutoPrintSettings.EmailAddresses.Add("ops@example.com");
@@ -87,9 +84,7 @@ namespace ValreVex.Tests
             finally
             {
                 listener.Stop();
-                site.Disconnect();
                 standIn.Dispose();
-                SiteManager.Networks.Remove(site.NetworkName);
             }
         }
     }

@@ -310,6 +310,8 @@ namespace ValreVex.AutoPilot.Wizards {
 					MySite = site
 				};
 				((UnitBase)unit).MySite = site;
+				// Its channels were made before it had a site: they follow the site's connection from now.
+				unit.InitializeHandlers();
 				site.Units.Add(unit);
 			}
 		}
