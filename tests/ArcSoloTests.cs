@@ -277,7 +277,7 @@ namespace ValreVex.Tests
     {
         /// <summary>
         /// Connect As on the unit's node logs in with the user name and password typed at its
-        /// prompt; the saved settings keep their own (whose password the unit refuses).
+        /// prompt (an administrator's); the saved settings keep their own (an operator's).
         /// </summary>
         [Fact]
         public void ConnectAsLogsInWithTheTypedCredentials()
