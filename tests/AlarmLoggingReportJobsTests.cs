@@ -10,6 +10,7 @@ using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Logging;
 using ValreVex.AutoPilot.Reports;
 using ValreVex.Core.ApplicationEvents;
+using ValreVex.RemoteControls.ArcSolo;
 using ValreVex.RemoteControls.ObjectModel;
 using ValreVex.RemoteControls.Snmp;
 using Xunit;
@@ -94,38 +95,44 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 17: the Alarms pane (MainForm binds it to every network) shows a unit's new alarm;
-        /// Clear All clears it and, with Show Cleared off, the cleared row is hidden.
+        /// Job 17: the Alarms pane (MainForm binds it to every network) shows the new alarm that a
+        /// connected ARC Solo unit reports, under the unit's name, and the Events pane its event;
+        /// Clear All clears the alarm on the unit and, with Show Cleared off, the cleared row is hidden.
         /// </summary>
         [Fact]
         public void AlarmsPaneShowsANewAlarmAndClearAllClearsIt()
         {
-            RunOnStaThread(() =>
+            using (var standIn = new ArcSoloStandIn())
             {
+                ArcSoloSite site = standIn.Connect(standIn.Made("Alarms " + Guid.NewGuid().ToString("N").Substring(0, 8)));
                 var networks = new NetworkCollection();
-                var network = new SnmpNetwork();
-                networks.Add(network);
-                SnmpUnit unit = AddDevice(network, 1);
-                using (var form = new Form())
+                networks.Add(site.MyNetwork);
+                RunOnStaThread(() =>
                 {
-                    var grid = (Control)Create("ValreVex.AutoPilot.AlarmGrid");
-                    grid.Dock = DockStyle.Fill;
-                    form.Controls.Add(grid);
-                    Call(grid, "SetAlarmSource", networks);
-                    form.Show();
-                    UltraGrid rows = Field<UltraGrid>(grid, "grdAlarms");
+                    using (var form = new Form())
+                    {
+                        var grid = (Control)Create("ValreVex.AutoPilot.AlarmGrid");
+                        var events = (Control)Create("ValreVex.AutoPilot.EventGrid");
+                        form.Controls.Add(grid);
+                        form.Controls.Add(events);
+                        Call(grid, "SetAlarmSource", networks);
+                        Call(events, "BindNetwork");
+                        form.Show();
+                        UltraGrid rows = Field<UltraGrid>(grid, "grdAlarms");
 
-                    unit.HandleTrap("1.3.6.1.4.1.99.1");
-                    Assert.True(WaitFor(() => Messages(rows, true).Length == 1));
-                    Assert.False((bool)rows.Rows[0].Cells["Cleared"].Value);
+                        Assert.True(WaitFor(() => Messages(rows, true).Length == 1));
+                        Assert.Equal("Meter 1 high critical", Messages(rows, true)[0]);
+                        Assert.True((bool)rows.Rows[0].Cells["IsNew"].Value);
+                        Assert.Equal(ArcSoloStandIn.Location, rows.Rows[0].Cells["Site"].Value);
+                        Assert.True(WaitFor(() => Messages(Field<UltraGrid>(events, "grdEvents"), true).Contains("Meter 1 high critical alarm")));
 
-                    grid.GetType().GetProperty("ShowClearedAlarms").SetValue(grid, false, null);
-                    Call(grid, "ClearAll");
-                    Assert.True(unit.AlarmList[0].Cleared);
-                    Assert.True(WaitFor(() => rows.Rows.Count == 1 && (bool)rows.Rows[0].Cells["Cleared"].Value));
-                    Assert.Empty(Messages(rows, true));
-                }
-            });
+                        grid.GetType().GetProperty("ShowClearedAlarms").SetValue(grid, false, null);
+                        Call(grid, "ClearAll");
+                        Assert.True(WaitFor(() => rows.Rows.Count == 1 && (bool)rows.Rows[0].Cells["Cleared"].Value));
+                        Assert.Empty(Messages(rows, true));
+                    }
+                });
+            }
         }
 
         /// <summary>
@@ -241,7 +248,8 @@ namespace ValreVex.Tests
 
         /// <summary>
         /// Job 21: with logging enabled (Tools > Enable Logging) the logger that MainForm starts
-        /// logs a unit when it is due, into the SQLite log database and the text log, and
+        /// connects a unit when it is due (here one just made as the ARC Solo wizard makes it, on
+        /// the stand-in unit), logs it into the SQLite log database and the text log, and
         /// schedules its next log.
         /// </summary>
         [Fact]
@@ -250,17 +258,22 @@ namespace ValreVex.Tests
             if (SiteManager.Networks == null) SiteManager.Initialize();
             string folder = TempFolder();
             string name = "AutoLog " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            SnmpUnit unit = LoggableDevice(name, 21, out SnmpNetwork network);
+            var standIn = new ArcSoloStandIn();
+            ArcSoloSite site = standIn.Made(name);
+            var unit = (ArcSoloUnit)site.Units[0];
+            unit.LoggingEnabled = true;
+            unit.LoggingInterval = 60;
+            unit.NextLog = DateTime.Now.AddMinutes(-1);
             var database = new SqliteDatabase(Path.Combine(folder, "Log.db"));
             Logger logger = Logger.Instance;
             bool wasEnabled = logger.LoggingEnabled;
             bool wasRunning = logger.Running;
-            // The text log is named by the unit's network, its name and its id.
-            string textLog = Path.Combine(APPaths.UserFolders[AutoPilotUserFolder.LogDatabase], unit.NetworkName + " - " + unit.UnitName + " (21).txt");
+            // The text log is named by the unit's network, its name (the unit's location) and its id
+            // (none: the wizard sets no serial number).
+            string textLog = Path.Combine(APPaths.UserFolders[AutoPilotUserFolder.LogDatabase], name + " - " + ArcSoloStandIn.Location + " (0).txt");
             File.Delete(textLog);
             try
             {
-                SiteManager.Networks.Add(network);
                 logger.Databases.Add(database);
                 logger.ToggleTextLogging(true);
                 logger.LoggingEnabled = true;
@@ -268,9 +281,10 @@ namespace ValreVex.Tests
                 DateTime latest = WaitForTelemetry(database, unit, () =>
                 {
                     // Other tests start the site manager afresh; the network stays loaded as in the program.
-                    if (SiteManager.Networks.FindNetwork(unit.MySite) == null) SiteManager.Networks.Add(network);
+                    if (SiteManager.Networks.FindNetwork(site) == null) SiteManager.Networks.Add(site.MyNetwork);
                 });
                 Assert.NotEqual(DateTime.MinValue, latest);
+                Assert.IsType<double>(database.CreateDataSet("SELECT MeterValue FROM Telemetry").Tables[0].Rows[0][0]);
                 Assert.True(unit.NextLog > DateTime.Now);
                 Assert.Equal(2, File.ReadAllLines(textLog).Length);
             }
@@ -280,22 +294,23 @@ namespace ValreVex.Tests
                 logger.LoggingEnabled = wasEnabled;
                 logger.ToggleTextLogging(false);
                 logger.Databases.Remove(database);
-                if (SiteManager.Networks.Contains(name)) SiteManager.Networks.Remove(name);
+                standIn.Dispose();
                 File.Delete(textLog);
-                foreach (string file in Directory.GetFiles(APPaths.UserFolders[AutoPilotUserFolder.Networks], name + ".xml*")) File.Delete(file);
                 // The folder stays: the databases' timers keep using their files.
             }
         }
             /// <summary>
-        /// Job 22: Log Now (QuickLog) logs the selected unit at once; Configure Logging's dialog
-        /// writes the unit's schedule back on OK.
+        /// Job 22: Log Now (QuickLog) logs the selected unit at once (here one made as the ARC Solo
+        /// wizard makes it, connected to the stand-in unit); Configure Logging's dialog writes the
+        /// unit's schedule back on OK.
         /// </summary>
         [Fact]
         public void LogNowLogsTheUnitAndTheLoggingDialogSetsItsSchedule()
         {
             string folder = TempFolder();
-            SnmpUnit unit = LoggableDevice("LogNow " + Guid.NewGuid().ToString("N").Substring(0, 8), 22, out SnmpNetwork network);
-            unit.LoggingEnabled = false;
+            var standIn = new ArcSoloStandIn();
+            ArcSoloSite site = standIn.Connect(standIn.Made("LogNow " + Guid.NewGuid().ToString("N").Substring(0, 8)));
+            var unit = (ArcSoloUnit)site.Units[0];
             var database = new SqliteDatabase(Path.Combine(folder, "Log.db"));
             Logger.Instance.Databases.Add(database);
             try
@@ -320,6 +335,7 @@ namespace ValreVex.Tests
             }
             finally
             {
+                standIn.Dispose();
                 Logger.Instance.Databases.Remove(database);
                 // The folder stays: the databases' timers keep using their files.
             }

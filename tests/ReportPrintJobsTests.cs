@@ -9,6 +9,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using ValreVex.AutoPilot.Framework.Smtp;
 using ValreVex.AutoPilot.Reports;
+using ValreVex.RemoteControls.ArcSolo;
 using Xunit;
 
 namespace ValreVex.Tests
@@ -69,11 +70,18 @@ namespace ValreVex.Tests
             Assert.Contains(DateTime.Today.ToLongDateString() + " Page 1 " + report.PageFooterText, text);
         }
 
-        /// <summary>Job 27: a scheduled e-mail sends the report as a PDF attachment through the SMTP queue.</summary>
+        /// <summary>
+        /// Job 27: a scheduled e-mail sends the report as a PDF attachment through the SMTP queue;
+        /// the report shows a meter of a unit made as the ARC Solo wizard makes it, once connected
+        /// to the stand-in unit.
+        /// </summary>
         [Fact]
         public void EmailReportSendsThePdfToTheSmtpServer()
         {
+            var standIn = new ArcSoloStandIn();
+            ArcSoloSite site = standIn.Connect(standIn.Made("Report " + Guid.NewGuid().ToString("N").Substring(0, 8)));
             IReport report = NewReport();
+            report.TelemetryChannels.Add(new OrderedReportChannel(site.Units[0].MeterChannels[0], 0));
             report.AutoPrintSettings.EmailAddresses.Add("ops@example.com");
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -95,6 +103,7 @@ namespace ValreVex.Tests
             finally
             {
                 listener.Stop();
+                standIn.Dispose();
             }
         }
     }
