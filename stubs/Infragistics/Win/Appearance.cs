@@ -403,7 +403,7 @@ namespace Infragistics.Win
 			if (this.Has(AppearancePropFlags.BackGradientStyle)) info.AddValue("BackGradientStyle", this.data.BackGradientStyle);
 			if (this.Has(AppearancePropFlags.TextHAlign)) info.AddValue("TextHAlign", this.data.TextHAlign);
 			if (this.Has(AppearancePropFlags.TextVAlign)) info.AddValue("TextVAlign", this.data.TextVAlign);
-			if (this.Has(AppearancePropFlags.Image) && (this.data.Image is int || this.data.Image is string)) info.AddValue("Image", this.data.Image);
+			if (this.Has(AppearancePropFlags.Image)) info.AddValue("Image", this.data.Image);
 		}
 
 		private bool Has(AppearancePropFlags f) { return (this.set & f) != 0; }
