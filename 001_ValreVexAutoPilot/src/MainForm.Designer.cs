@@ -46,6 +46,7 @@ namespace ValreVex.AutoPilot
             udmDock.ControlPanes["Resources"].Dock(DockedSide.Left);
             udmDock.ControlPanes["Resources"].Pinned = true;
             udmDock.ControlPanes["Navigator"].Show();
+            udmDock.ControlPanes["Navigator"].Pinned = true;
             udmDock.ControlPanes["Navigator"].Dock(DockedSide.Bottom);
             udmDock.ControlPanes["Navigator"].RepositionToPane(udmDock.ControlPanes["Resources"], PanePosition.Tabbed);
             udmDock.ControlPanes["Macros"].Show();

@@ -2259,6 +2259,10 @@ namespace Infragistics.Win.UltraWinDock
 				case PanePosition.Last:
 					this.RepositionToGroup( newParent );
 					return;
+				case PanePosition.Tabbed:
+					newParent.ChildPaneStyle = ChildPaneStyle.TabGroup;
+					this.RepositionToGroup( newParent );
+					return;
 				case PanePosition.Next:
 				case PanePosition.Previous:
 					// For Next, the target index is shifted past the relative pane unless this
