@@ -435,7 +435,6 @@ namespace Infragistics.Win
 
 		protected override bool OnMouseUp(MouseEventArgs e)
 		{
-			this.leftButtonDown = false;
 			if (!this.isPressed)
 				return false;
 			this.isPressed = false;
@@ -445,6 +444,7 @@ namespace Infragistics.Win
 				if (!this.ButtonClick())
 					this.OnClick();
 			}
+			this.leftButtonDown = false;
 			return true;
 		}
 
@@ -575,11 +575,11 @@ namespace Infragistics.Win
 			if (this.verticalSplit)
 			{
 				int dx = pt.X - this.adjustStart.X;
-				dx = Math.Max(-this.range.maxDeltaLeft, Math.Min(this.range.maxDeltaRight, dx));
+				dx = Math.Max(this.range.maxDeltaLeft, Math.Min(this.range.maxDeltaRight, dx));
 				return new Point(dx, 0);
 			}
 			int dy = pt.Y - this.adjustStart.Y;
-			dy = Math.Max(-this.range.maxDeltaUp, Math.Min(this.range.maxDeltaDown, dy));
+			dy = Math.Max(this.range.maxDeltaUp, Math.Min(this.range.maxDeltaDown, dy));
 			return new Point(0, dy);
 		}
 

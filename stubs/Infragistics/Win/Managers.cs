@@ -75,7 +75,7 @@ namespace Infragistics.Win
 			for (int i = 0; i < controls.Count; i++)
 			{
 				desired[i] = controls[i];
-				if (controls[i] is IDockingArea)
+				if (IsSorted(controls[i]))
 					areas.Add(controls[i]);
 			}
 			if (areas.Count < 2)
@@ -86,7 +86,7 @@ namespace Infragistics.Win
 				keys[i] = GetPriorityLevel(sorted[i]);
 			StableSort(keys, sorted);
 			for (int i = 0, k = 0; i < desired.Length; i++)
-				if (desired[i] is IDockingArea)
+				if (IsSorted(desired[i]))
 					desired[i] = sorted[k++];
 			bool changed = false;
 			// Placing the controls in ascending order leaves each placed one where it is.
@@ -100,6 +100,12 @@ namespace Infragistics.Win
 			}
 			if (changed)
 				parent.PerformLayout();
+		}
+
+		/// <summary>Docking areas and the other controls docked to a side (those count as outermost).</summary>
+		private static bool IsSorted(Control control)
+		{
+			return control is IDockingArea || (control.Dock != DockStyle.Fill && control.Dock != DockStyle.None);
 		}
 
 		private static void StableSort(int[] keys, Control[] items)

@@ -48,7 +48,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	/// <summary>Limits of a splitter-like adjustment, in the coordinates of the element's control.</summary>
+	/// <summary>Limits of a splitter-like adjustment, in the coordinates of the element's control; maxDeltaLeft and maxDeltaUp are negative.</summary>
 	public struct UIElementAdjustmentRangeParams
 	{
 		public int maxDeltaLeft;

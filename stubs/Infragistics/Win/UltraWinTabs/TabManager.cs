@@ -533,6 +533,9 @@ namespace Infragistics.Win.UltraWinTabs
 				return;
 			bool vertical = this.manager.IsVerticalTab;
 			int pos = (vertical ? area.Top : area.Left) + this.manager.InternalSpaceBeforeTabs;
+			// Tabs that need more room than the strip has share it, each shortened alike.
+			int room = vertical ? area.Height : area.Width;
+			int need = vertical ? this.manager.GetRequiredSize().Height : this.manager.GetRequiredSize().Width;
 			Font font = this.manager.GetFont();
 			using (Bitmap bmp = new Bitmap(1, 1))
 			using (Graphics g = Graphics.FromImage(bmp))
@@ -542,6 +545,8 @@ namespace Infragistics.Win.UltraWinTabs
 					if (tab == null || !tab.Visible)
 						continue;
 					int length = this.manager.MeasureTab(tab, g, font);
+					if (need > room)
+						length = length * room / need;
 					UIElement reuse = null;
 					if (old != null)
 						foreach (UIElement e in old)
