@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -13,6 +14,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinToolbars;
 using ValreVex.AutoPilot;
 using ValreVex.AutoPilot.EmailAlerts;
@@ -367,13 +369,68 @@ namespace ValreVex.Tests
             }));
         }
 
+        /// <summary>The main window's panes as MainForm's constructor lays them out: the designed layout, then the saved one.</summary>
+        private static UltraDockManager MainWindowDock(out Form form)
+        {
+            Type mainForm = ProgramType("ValreVex.AutoPilot.MainForm");
+            form = (Form)FormatterServices.GetUninitializedObject(mainForm);
+            typeof(Form).GetConstructor(Type.EmptyTypes).Invoke(form, null);
+            Invoke(mainForm, form, "InitializeComponent");
+            var dock = Field<UltraDockManager>(form, "udmDock");
+            dock.SaveSettings = true;
+            dock.LoadComponentSettings();
+            form.Show();
+            Application.DoEvents();
+            return dock;
+        }
+
         /// <summary>
-        /// Job 38: the alarm grid's layout, saved as MainForm saves it on close, comes back into a
-        /// new grid on start; a layout saved for the other grid is ignored.
+        /// Job 38: the window layout the user changed (a pane closed, one unpinned, the alarms
+        /// taller) is saved as the main window saves it on exit and comes back in the next one, and
+        /// Reset Windows then gives the designed layout. The alarm grid's layout, saved as MainForm
+        /// saves it on close, comes back into a new grid on start; a layout saved for the other
+        /// grid is ignored.
         /// </summary>
         [Fact]
-        public void SavedAlarmGridLayoutIsRestoredOnlyForItsOwnGrid()
+        public void SavedLayoutsAreRestoredOnStart()
         {
+            NavigatorJobsTests.OnSta(() =>
+            {
+                Form form;
+                UltraDockManager dock = MainWindowDock(out form);
+                try
+                {
+                    dock.ControlPanes["Events"].Close();
+                    dock.ControlPanes["Navigator"].Pinned = false;
+                    dock.ControlPanes["Alarms"].DockAreaPane.Size = new Size(900, 250);
+                    form.Dispose();
+
+                    dock = MainWindowDock(out form);
+                    Assert.True(dock.ControlPanes["Events"].Closed);
+                    Assert.False(dock.ControlPanes["Navigator"].Pinned);
+                    Assert.Equal(DockedLocation.DockedBottom, dock.ControlPanes["Alarms"].DockAreaPane.DockedLocation);
+                    Assert.Equal(250, dock.ControlPanes["Alarms"].DockAreaPane.Size.Height);
+                    Assert.Equal(DockedLocation.DockedLeft, dock.ControlPanes["Resources"].DockAreaPane.DockedLocation);
+
+                    Invoke(form.GetType(), form, "ResetWindows");
+                    Assert.Same(dock.ControlPanes["Alarms"].Parent, dock.ControlPanes["Events"].Parent);
+                    Assert.Equal(ChildPaneStyle.TabGroup, dock.ControlPanes["Alarms"].Parent.ChildPaneStyle);
+                    Assert.Same(dock.ControlPanes["Resources"].Parent, dock.ControlPanes["Navigator"].Parent);
+                    Assert.Equal(DockedLocation.DockedLeft, dock.ControlPanes["Navigator"].DockAreaPane.DockedLocation);
+                    foreach (string key in new[] { "Macros", "Jet", "VirtualChannels" })
+                    {
+                        Assert.Same(dock.ControlPanes["Macros"].Parent, dock.ControlPanes[key].Parent);
+                        Assert.False(dock.ControlPanes[key].Pinned);
+                        Assert.Equal(DockedLocation.DockedRight, dock.ControlPanes[key].DockAreaPane.DockedLocation);
+                    }
+                    form.Dispose();
+                }
+                finally
+                {
+                    dock.ResetComponentSettings();
+                }
+            });
+
             Type gridLayout = ProgramType("ValreVex.AutoPilot.GridLayout");
             Type alarmGrid = ProgramType("ValreVex.AutoPilot.AlarmGrid");
             int alarms = (int)gridLayout.GetNestedType("Types").GetField("Alarms").GetValue(null);
