@@ -659,9 +659,25 @@ namespace Infragistics.Win
 		internal void FireMouseLeaveElement(UIElement element) { this.OnMouseLeaveElement(new UIElementEventArgs(element)); }
 	}
 
-	/// <summary>Application settings kept per component under a settings key.</summary>
+	/// <summary>
+	/// Application settings kept per component under a settings key. Mono's settings provider
+	/// ignores the key, so each value is kept under a name that begins with it.
+	/// </summary>
 	public abstract class UltraApplicationSettingsBase : System.Configuration.ApplicationSettingsBase
 	{
-		protected UltraApplicationSettingsBase(IComponent owner, string settingsKey) : base(owner, settingsKey) { }
+		private readonly string key;
+
+		protected UltraApplicationSettingsBase(IComponent owner, string settingsKey) : base(owner, settingsKey)
+		{
+			this.key = settingsKey + ".";
+			foreach (System.Configuration.SettingsProperty property in new System.Collections.ArrayList(this.Properties))
+				this.Properties.Add(new System.Configuration.SettingsProperty(property) { Name = this.key + property.Name });
+		}
+
+		public override object this[string propertyName]
+		{
+			get { return base[this.key + propertyName]; }
+			set { base[this.key + propertyName] = value; }
+		}
 	}
 }
