@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ValreVex.AutoPilot.Jet;
@@ -208,6 +209,9 @@ namespace ValreVex.Tests
                         var dock = (Infragistics.Win.UltraWinDock.UltraDockManager)Field(designer, "udmMain");
                         Assert.True(dock.ControlPanes["Diagnostics"].Closed);
                         Assert.True(dock.ControlPanes["Toolbox"].Control.Visible);
+                        // The toolbox lists the flowchart blocks alone.
+                        var toolbox = (ValreVex.Core.UI.Design.Toolbox)Field(designer, "ctrlToolbox");
+                        Assert.Equal(new[] { "Action", "Conditional", "End", "Start" }, toolbox.GetToolboxItems().Cast<System.Drawing.Design.ToolboxItem>().Select(i => i.DisplayName).Distinct().OrderBy(n => n));
                         Assert.True(dock.ControlPanes["Properties"].Control.Visible);
                         var toolbars = (Infragistics.Win.UltraWinToolbars.UltraToolbarsManager)Field(designer, "utbMain");
                         Assert.False(toolbars.Tools["FileSave"].SharedProps.Enabled);

@@ -85,7 +85,7 @@ namespace ValreVex.AutoPilot.Jet.Design {
             //Show/Hide the toolbar
             m_toolbarHandler.Toggle();
             //Load the toolbox
-            ctrlToolbox.LoadControls(Assembly.GetExecutingAssembly());
+            ctrlToolbox.LoadControls(Assembly.GetExecutingAssembly(), "ValreVex.AutoPilot.Jet.Design.Controls");
             //Hide diagnostics, if not enabled
             if(!DiagnosticsEnabled) {
                 // The key must match the Key given to the diagnostics pane in InitializeComponent.

@@ -61,8 +61,9 @@ namespace ValreVex.Core.UI.Design
         /// Loads the control main assembly into the toolbox.
         /// </summary>
         /// <param name="controlAssembly">The control assembly.</param>
+        /// <param name="controlNamespace">When given, only the types of this namespace are listed.</param>
         /// <exception cref="System.ArgumentNullException">controlAssembly</exception>
-        public void LoadControls(Assembly controlAssembly)
+        public void LoadControls(Assembly controlAssembly, String controlNamespace = null)
         {
             if (controlAssembly == null)
             {
@@ -91,7 +92,7 @@ namespace ValreVex.Core.UI.Design
             // skipped, but those already added stay.
             try
             {
-                foreach (Type type in controlAssembly.GetTypes())
+                foreach (Type type in controlAssembly.GetTypes().Where(t => controlNamespace == null || t.Namespace == controlNamespace))
                 {
                     LoadControlType(type);
                 }

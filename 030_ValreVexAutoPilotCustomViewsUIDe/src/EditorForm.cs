@@ -1560,7 +1560,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI.Design
 			base.OnLoad(e);
 
 			// Refresh toolbox to show all registered controls
-			ctrlToolbox.LoadControls("ValreVex.AutoPilot.CustomViews.UI.dll");
+			ctrlToolbox.LoadControls(Assembly.GetExecutingAssembly(), "ValreVex.AutoPilot.CustomViews.UI");
 			LoadPreferences();
 		}
 
