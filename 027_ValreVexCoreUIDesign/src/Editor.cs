@@ -112,7 +112,7 @@ namespace ValreVex.Core.UI.Design
 
         private static bool IsControlKeyPressed()
         {
-            return (User32.GetKeyState(VK_CONTROL) < 0);
+            return (Control.ModifierKeys & Keys.Control) == Keys.Control;
         }
 
         /// <summary>
@@ -170,19 +170,16 @@ namespace ValreVex.Core.UI.Design
                 selectedControls.Insert(0, c);
             }
 
+            // The glass releases capture first, so the selection box created by
+            // SetSelectedComponents can track the drag (under Mono, releasing it afterwards would
+            // free the box's capture too). An empty spot or an immovable object starts area
+            // tracking on the glass.
+            ctrlGlass.Capture = false;
             SetSelectedComponents(selectedControls, SelectionTypes.Click);
 
-            // An empty spot or an immovable object starts area tracking on the glass. Otherwise
-            // the glass releases capture so the selection box created by SetSelectedComponents can
-            // track the drag.
             if (c == null || c is IImmovableObject)
             {
                 ctrlGlass.StartMouseTracking();
-            }
-            else
-            {
-                // Need to capture mouse the selection box when clicked.
-                ctrlGlass.Capture = false;
             }
         }
 
@@ -517,8 +514,6 @@ namespace ValreVex.Core.UI.Design
                 SetSelectedComponents(selectedControls as ICollection, SelectionTypes.Click);
             }
         }
-
-        private const int VK_CONTROL = 17;
 
         public void Clear()
         {
