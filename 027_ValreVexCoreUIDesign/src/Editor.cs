@@ -97,6 +97,7 @@ namespace ValreVex.Core.UI.Design
             ctrlSurface.BringToFront();
             ctrlSurface.ControlAdded += new ControlEventHandler(ctrlSurface_ControlAdded);
             ctrlSurface.ControlRemoved += new ControlEventHandler(ctrlSurface_ControlRemoved);
+            ctrlSurface.Invalidated += new InvalidateEventHandler(Control_Invalidated);
 
             // 
             // ctrlGlass
@@ -770,12 +771,24 @@ namespace ValreVex.Core.UI.Design
             // Each surface child is watched so the scroll extent follows moves and resizes.
             e.Control.LocationChanged += new EventHandler(Control_LocationChanged);
             e.Control.SizeChanged += new EventHandler(Control_SizeChanged);
+            e.Control.Invalidated += new InvalidateEventHandler(Control_Invalidated);
         }
 
         private void ctrlSurface_ControlRemoved(object sender, ControlEventArgs e)
         {
             e.Control.LocationChanged -= new EventHandler(Control_LocationChanged);
             e.Control.SizeChanged -= new EventHandler(Control_SizeChanged);
+            e.Control.Invalidated -= new InvalidateEventHandler(Control_Invalidated);
+        }
+
+        /// <summary>
+        /// Under Mono the glass is an opaque window that draws the surface beneath it
+        /// (TransparentControl), so the transparent layers are redrawn whenever the surface or a
+        /// control on it is.
+        /// </summary>
+        private void Control_Invalidated(object sender, InvalidateEventArgs e)
+        {
+            pnlDesigner.Invalidate();
         }
 
         void pnlScrollContainer_Layout(object sender, LayoutEventArgs e)
