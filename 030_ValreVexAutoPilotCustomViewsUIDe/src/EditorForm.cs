@@ -95,6 +95,9 @@ namespace ValreVex.AutoPilot.CustomViews.UI.Design
 			// Configure the rest of the UI
 			//
 			InitializeComponent();
+			// The window keeps its saved size and an opened view's controls their pixels: scaling
+			// to a font wider than the 5x13 one of AutoScaleBaseSize (Mono's) grew both on each open.
+			AutoScale = false;
 			// These handlers can only be attached after InitializeComponent has created
 			// ctrlEditor.
 			ctrlEditor.CommandLogicUpdateRequired += new EventHandler(ctrlEditor_CommandLogicUpdateRequired);
