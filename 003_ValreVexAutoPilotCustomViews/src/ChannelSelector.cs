@@ -215,8 +215,9 @@ namespace ValreVex.AutoPilot.CustomViews
 			{
 				throw new ArgumentNullException("channel");
 			}
-			// Channels whose text is empty are never listed, so SetSource cannot select them.
-			if (channel.ToString().Length > 0)
+			// Channels whose text is empty (or not yet named, as a new unit's) are never listed, so
+			// SetSource cannot select them.
+			if (!String.IsNullOrEmpty(channel.ToString()))
 			{
 				this.cboChannel.Items.Add(channel);
 			}
