@@ -2,19 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Drawing.Design;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using System.Xml;
 using ValreVex.AutoPilot.CustomViews;
 using ValreVex.AutoPilot.CustomViews.UI;
+using ValreVex.AutoPilot.CustomViews.UI.Design;
 using ValreVex.AutoPilot.DefaultViews;
 using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Logging;
 using ValreVex.AutoPilot.Reports;
 using ValreVex.RemoteControls.ObjectModel;
+using ValreVex.Core.UI.Design;
 using ValreVex.RemoteControls.Snmp;
 using Xunit;
 
@@ -32,29 +34,53 @@ namespace ValreVex.Tests
             return folder;
         }
 
-        // The editor's save (ContentObject into the view's XML, written by the default storage)
-        // and the viewer's open (CustomViewStorage.Load, LoadComponents) give back each control
-        // with its settings and the channel its adaptor names.
+        // The editor places a meter as the user does (dragged from its toolbox onto the surface,
+        // then clicked), shows it on the surface, and saves the view (ContentObject into the view's
+        // XML, written by the default storage); the viewer's open (CustomViewStorage.Load,
+        // LoadComponents) gives back each control with its settings and the channel its adaptor names.
         [Fact]
         public void CustomViewSavedAndOpenedAgainKeepsItsControlsAndAdaptors()
         {
             string folder = TempFolder();
             try
             {
-                var meter = new LinearMeter { Location = new Point(10, 20), PointerStyle = MeterPointerStyle.Triangle };
-                meter.ChannelAdaptor = new MeterChannelAdaptor("Plant", 3, 5, true);
-                var led = new RoundLed { Location = new Point(200, 20), OnColor = Color.Lime };
-                led.ChannelAdaptor = new StatusChannelAdaptor("Plant", 3, 2, false);
-                var timer = new TimerChannel { Location = new Point(10, 120), Format = TimerFormat.HHH_MM };
-                timer.ChannelAdaptor = new TimerChannelAdaptor("Plant", 1, 7, false);
-
-                var content = new ContentObject();
-                content.EncodeComponents(new IComponent[] { meter, led, timer });
-                var document = new XmlDocument();
-                document.LoadXml("<form version='1' />");
-                content.SaveToXml(document.DocumentElement);
                 string path = Path.Combine(folder, "Plant.cv");
-                CustomViewStorage.DefaultStorage.Write(document, path);
+                NavigatorJobsTests.OnSta(() =>
+                {
+                    // The view service UpdateCustomViewFormat hands its editors, which shows nothing.
+                    var views = (IDefaultViewService)Activator.CreateInstance(Type.GetType("UpdateCustomViewFormat.DefaultViewService, UpdateCustomViewFormat", true), true);
+                    using (var form = new EditorForm(new CustomViewReportPrinter(), views))
+                    {
+                        form.Show();
+                        var editor = NavigatorJobsTests.Field<CustomViewEditor>(form, "ctrlEditor");
+                        var designer = NavigatorJobsTests.Field<Panel>(editor, "pnlDesigner");
+                        ToolboxItem item = NavigatorJobsTests.Field<Toolbox>(form, "ctrlToolbox").GetToolboxItems().Cast<ToolboxItem>().First(i => i.DisplayName == "Linear Meter");
+                        Cursor.Position = designer.PointToScreen(new Point(20, 30));
+                        NavigatorJobsTests.Call(designer, "OnDragDrop", new DragEventArgs(new DataObject(item), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                        var meter = Assert.Single(editor.Components.OfType<LinearMeter>());
+                        editor.ProcessScreenClick(meter.PointToScreen(new Point(5, 5)));
+                        Assert.Same(meter, editor.PrimarySelection);
+                        // Under Mono the glass over the surface is a window of its own: it draws the surface's controls.
+                        var glass = NavigatorJobsTests.Field<Control>(editor, "ctrlGlass");
+                        using (var seen = new Bitmap(glass.Width, glass.Height))
+                        using (var drawn = new Bitmap(meter.Width, meter.Height))
+                        {
+                            glass.DrawToBitmap(seen, glass.ClientRectangle);
+                            meter.DrawToBitmap(drawn, meter.ClientRectangle);
+                            Assert.Equal(drawn.GetPixel(8, 8), seen.GetPixel(meter.Left + 8, meter.Top + 8));
+                        }
+                        meter.Location = new Point(10, 20);
+                        meter.PointerStyle = MeterPointerStyle.Triangle;
+                        meter.ChannelAdaptor = new MeterChannelAdaptor("Plant", 3, 5, true);
+                        var led = new RoundLed { Location = new Point(200, 20), OnColor = Color.Lime };
+                        led.ChannelAdaptor = new StatusChannelAdaptor("Plant", 3, 2, false);
+                        var timer = new TimerChannel { Location = new Point(10, 120), Format = TimerFormat.HHH_MM };
+                        timer.ChannelAdaptor = new TimerChannelAdaptor("Plant", 1, 7, false);
+                        editor.Add(led);
+                        editor.Add(timer);
+                        CustomViewStorage.DefaultStorage.Write(editor.Save(), path);
+                    }
+                });
 
                 List<IComponent> loaded = CustomViewStorage.LoadComponents(CustomViewStorage.Load(path)).ToList();
 
