@@ -155,9 +155,10 @@ namespace Infragistics.Shared.Serialization
 	/// <summary>Writes and reads properties of serialized objects.</summary>
 	public static class Utils
 	{
+		/// <summary>An enum goes by its name: Mono's SOAP formatter reads an enum entry back as the enum's first value.</summary>
 		public static void SerializeProperty(SerializationInfo info, string name, object value)
 		{
-			info.AddValue(name, value);
+			info.AddValue(name, value is Enum ? value.ToString() : value);
 		}
 
 		/// <summary>Value of the entry as the given type; the default when it can't be had.</summary>
