@@ -97,6 +97,7 @@ namespace ValreVex.Core.UI.Design
             ctrlSurface.BringToFront();
             ctrlSurface.ControlAdded += new ControlEventHandler(ctrlSurface_ControlAdded);
             ctrlSurface.ControlRemoved += new ControlEventHandler(ctrlSurface_ControlRemoved);
+            ctrlSurface.Invalidated += new InvalidateEventHandler(Control_Invalidated);
 
             // 
             // ctrlGlass
@@ -112,7 +113,7 @@ namespace ValreVex.Core.UI.Design
 
         private static bool IsControlKeyPressed()
         {
-            return (User32.GetKeyState(VK_CONTROL) < 0);
+            return (Control.ModifierKeys & Keys.Control) == Keys.Control;
         }
 
         /// <summary>
@@ -170,19 +171,16 @@ namespace ValreVex.Core.UI.Design
                 selectedControls.Insert(0, c);
             }
 
+            // The glass releases capture first, so the selection box created by
+            // SetSelectedComponents can track the drag (under Mono, releasing it afterwards would
+            // free the box's capture too). An empty spot or an immovable object starts area
+            // tracking on the glass.
+            ctrlGlass.Capture = false;
             SetSelectedComponents(selectedControls, SelectionTypes.Click);
 
-            // An empty spot or an immovable object starts area tracking on the glass. Otherwise
-            // the glass releases capture so the selection box created by SetSelectedComponents can
-            // track the drag.
             if (c == null || c is IImmovableObject)
             {
                 ctrlGlass.StartMouseTracking();
-            }
-            else
-            {
-                // Need to capture mouse the selection box when clicked.
-                ctrlGlass.Capture = false;
             }
         }
 
@@ -518,8 +516,6 @@ namespace ValreVex.Core.UI.Design
             }
         }
 
-        private const int VK_CONTROL = 17;
-
         public void Clear()
         {
             SetSelectedComponents(null);
@@ -775,12 +771,24 @@ namespace ValreVex.Core.UI.Design
             // Each surface child is watched so the scroll extent follows moves and resizes.
             e.Control.LocationChanged += new EventHandler(Control_LocationChanged);
             e.Control.SizeChanged += new EventHandler(Control_SizeChanged);
+            e.Control.Invalidated += new InvalidateEventHandler(Control_Invalidated);
         }
 
         private void ctrlSurface_ControlRemoved(object sender, ControlEventArgs e)
         {
             e.Control.LocationChanged -= new EventHandler(Control_LocationChanged);
             e.Control.SizeChanged -= new EventHandler(Control_SizeChanged);
+            e.Control.Invalidated -= new InvalidateEventHandler(Control_Invalidated);
+        }
+
+        /// <summary>
+        /// Under Mono the glass is an opaque window that draws the surface beneath it
+        /// (TransparentControl), so the transparent layers are redrawn whenever the surface or a
+        /// control on it is.
+        /// </summary>
+        private void Control_Invalidated(object sender, InvalidateEventArgs e)
+        {
+            pnlDesigner.Invalidate();
         }
 
         void pnlScrollContainer_Layout(object sender, LayoutEventArgs e)
