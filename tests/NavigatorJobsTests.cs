@@ -670,7 +670,9 @@ namespace ValreVex.Tests
 
         /// <summary>
         /// Job 2: FlexNewFolder adds a folder to the custom navigator and saves it; the next
-        /// start loads it back as a folder node.
+        /// start loads it back as a folder node. A Resources node dragged without a click first
+        /// is selected before the manager's drag start reads the selection; a custom view dropped
+        /// on the navigator's empty space is added after the folder and saved.
         /// </summary>
         [Fact]
         public void CustomNavigatorFolderIsSavedAndLoadedBack()
@@ -683,12 +685,17 @@ namespace ValreVex.Tests
                     Type mainForm = Program.GetType("ValreVex.AutoPilot.MainForm", true);
                     Type managerType = Program.GetType("ValreVex.AutoPilot.Navigator.FlexManager", true);
                     Type folderType = Program.GetType("ValreVex.AutoPilot.Navigator.FlexFolderNode", true);
+                    var types = (IEnumerable<Type>)new[] { folderType, Program.GetType("ValreVex.AutoPilot.Navigator.CustomViewFlexNode", true) };
                     // The main window's own state is not read on this path but its lock.
                     object form = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(mainForm);
 
                     var flex = new Infragistics.Win.UltraWinTree.UltraTree();
-                    object manager = Activator.CreateInstance(managerType, form, flex, new Infragistics.Win.UltraWinTree.UltraTree());
-                    Call(manager, "Initialize", (IEnumerable<Type>)new[] { folderType });
+                    var resources = new Infragistics.Win.UltraWinTree.UltraTree();
+                    object manager = Activator.CreateInstance(managerType, form, flex, resources);
+                    var dragged = resources.Nodes.Add("Sites", "Sites");
+                    resources.GetType().GetMethod("OnItemDrag", All).Invoke(resources, new object[] { new ItemDragEventArgs(MouseButtons.Left, ((TreeView)resources).Nodes[0]) });
+                    Assert.Same(dragged, resources.SelectedNodes[0]);
+                    Call(manager, "Initialize", types);
                     Call(manager, "Load");
                     // With no file Load saves the empty tree on a pool thread; it reads the static
                     // tree, so it must be done before the second manager puts its own tree there.
@@ -696,14 +703,21 @@ namespace ValreVex.Tests
                     Call(manager, "AddFlexFolder", new object[] { null });
                     Assert.Equal("New Folder", Assert.Single(flex.Nodes.Cast<Infragistics.Win.UltraWinTree.UltraTreeNode>()).Text);
                     WaitFor(() => File.Exists(backup) && File.ReadAllText(backup).Contains("New Folder"));
+                    string view = Path.Combine(Path.GetDirectoryName(backup), "View1.cv");
+                    File.WriteAllText(view, "<CustomView />");
+                    var viewNode = (Infragistics.Win.UltraWinTree.UltraTreeNode)Create("ValreVex.AutoPilot.Navigator.CustomViewNode", view);
+                    resources.Nodes.Add(viewNode);
+                    viewNode.Selected = true;
+                    Call(manager, "SiteManager_FlexTree_DragDrop", flex, new DragEventArgs(new DataObject(resources.SelectedNodes), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                    WaitFor(() => File.ReadAllText(backup).Contains("View1"));
 
                     var next = new Infragistics.Win.UltraWinTree.UltraTree();
                     object nextManager = Activator.CreateInstance(managerType, form, next, new Infragistics.Win.UltraWinTree.UltraTree());
-                    Call(nextManager, "Initialize", (IEnumerable<Type>)new[] { folderType });
+                    Call(nextManager, "Initialize", types);
                     Call(nextManager, "Load");
-                    var loaded = Assert.Single(next.Nodes.Cast<Infragistics.Win.UltraWinTree.UltraTreeNode>());
-                    Assert.IsType(folderType, loaded);
-                    Assert.Equal("New Folder", loaded.Text);
+                    var loaded = next.Nodes.Cast<Infragistics.Win.UltraWinTree.UltraTreeNode>().ToList();
+                    Assert.IsType(folderType, loaded[0]);
+                    Assert.Equal(new[] { "New Folder", "View1" }, loaded.Select(n => n.Text));
                 });
             }, ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfiguration, ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfigurationBackup);
         }

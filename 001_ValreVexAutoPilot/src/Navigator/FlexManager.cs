@@ -922,12 +922,6 @@ namespace ValreVex.AutoPilot.Navigator
                     {
                         (NodeToDrop as UltraTreeNode).Reposition(DropNode, pos);
                     }
-                    else
-                    {
-                        // Here the copy was already added to the root above, so this adds it a
-                        // second time.
-                        SiteManager.FlexTree.Nodes.Add(NodeToDrop);
-                    }
                     NodeToDrop.ExpandAll();
                 }
                 else
@@ -951,10 +945,6 @@ namespace ValreVex.AutoPilot.Navigator
                 if (DropNode != null)
                 {
                     ((NodeToDrop as UltraTreeNode)).Reposition(DropNode, pos);
-                }
-                else
-                {
-                    SiteManager.FlexTree.Nodes.Add(NodeToDrop);
                 }
             }
         }

@@ -465,9 +465,11 @@ namespace Infragistics.Win.UltraWinTree
 			AfterCollapse?.Invoke(this, new NodeEventArgs(node));
 		}
 
+		/// <summary>The node dragged is selected first (Mono's TreeView selects it only on mouse up).</summary>
 		protected override void OnItemDrag(ItemDragEventArgs e)
 		{
 			base.OnItemDrag(e);
+			if ((e.Item as TreeNode)?.Tag is UltraTreeNode node && !node.Selected) node.Selected = true;
 			SelectionDragStart?.Invoke(this, EventArgs.Empty);
 		}
 
