@@ -155,7 +155,8 @@ namespace ValreVex.Tests
         }
             /// <summary>
         /// Job 19: Tools > Alarm Relationships opens the saved relationships; a subordinate alarm
-        /// added under a root is saved with its windows in milliseconds, and the file reads back.
+        /// added under a root shows under it, takes its network, site, alarm type and channel from
+        /// the lists, and is saved with its windows in milliseconds; the file reads back.
         /// </summary>
         [Fact]
         public void AlarmRelationshipEditorSavesANewSubordinateUnderItsRoot()
@@ -164,6 +165,13 @@ namespace ValreVex.Tests
             if (SiteManager.Networks == null) SiteManager.Initialize();
             string file = APPaths.UserFiles[AutoPilotUserFile.SubordinateAlarms];
             string saved = File.Exists(file) ? File.ReadAllText(file) : null;
+            var network = new ValreVex.RemoteControls.ArcPlus.ArcPlusNetwork("Relations " + Guid.NewGuid().ToString("N").Substring(0, 8));
+            var site = new ValreVex.RemoteControls.ArcPlus.ArcSite();
+            var unit = new ValreVex.RemoteControls.ArcPlus.ArcPlusUnit(site);
+            site.Units.Add(unit);
+            unit.CreateDefaultUnit("Tank", 6, "");
+            network.Sites.Add(site);
+            SiteManager.Networks.Add(network);
             try
             {
                 var definitions = new SubordinateAlarmCollection();
@@ -185,13 +193,17 @@ namespace ValreVex.Tests
 
                         grid.Rows[0].Activate();
                         Call(editor, "AddSubordinateAlarm");
-                        var added = data.Rows[0].GetChildRows(0)[1];
-                        added["Network"] = "Plant";
-                        added["Alias"] = 6;
-                        added["AlarmClass"] = (ushort)32;
-                        added["SourceIndex"] = (ushort)2;
-                        added["PreAlarmWindow"] = 5;
-                        added["PostAlarmWindow"] = 7;
+                        // The grid shows the root with both subordinates; a click on the new one makes it the active row.
+                        var view = grid.Controls.OfType<DataGridView>().Single();
+                        Assert.True(WaitFor(() => view.Rows.Count == 3));
+                        view.CurrentCell = view.Rows[2].Cells[1];
+                        Assert.Same(data.Rows[0].GetChildRows(0)[1], grid.ActiveRow.ListObject);
+                        Pick(view, 1, network.NetworkName);
+                        Pick(view, 2, "Tank");
+                        Pick(view, 3, "Meter High Critical");
+                        Pick(view, 4, "2"); // a channel without a label shows its number
+                        view.Rows[2].Cells[5].Value = "5";
+                        view.Rows[2].Cells[6].Value = "7";
                         Assert.True((bool)Call(editor, "Save"));
                     }
                 });
@@ -199,14 +211,24 @@ namespace ValreVex.Tests
                 SubordinateAlarmCollection reread = SubordinateAlarmCollection.CreateSubordinateAlarms(file);
                 ISubordinateAlarm rereadRoot = Assert.Single(reread);
                 Assert.Equal(new[] { 5, 6 }, rereadRoot.SubordinateAlarms.Select(a => a.Alias).ToArray());
-                ISubordinateAlarm second = rereadRoot.SubordinateAlarms.Last();
-                Assert.Equal(new[] { 5000, 7000 }, new[] { second.PreAlarmWindow, second.PostAlarmWindow });
-                Assert.Equal(2, (int)((SubordinateAlarm)second).AlarmSourceIndex);
+                var second = (SubordinateAlarm)rereadRoot.SubordinateAlarms.Last();
+                Assert.Equal(new object[] { network.NetworkName, 16u, 2, 5000, 7000 }, new object[] { second.Network, second.AlarmClass, (int)second.AlarmSourceIndex, second.PreAlarmWindow, second.PostAlarmWindow });
             }
             finally
             {
+                SiteManager.Networks.Remove(network.NetworkName);
                 if (saved == null) File.Delete(file); else File.WriteAllText(file, saved);
             }
+        }
+
+        /// <summary>Picks an item of the list that a click on a cell of the grid's last row drops down.</summary>
+        private static void Pick(DataGridView view, int column, string item)
+        {
+            BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            typeof(DataGridView).GetMethod("OnCellClick", flags).Invoke(view, new object[] { new DataGridViewCellEventArgs(column, view.Rows.Count - 1) });
+            ComboBox list = view.Controls.OfType<ComboBox>().Last();
+            list.SelectedIndex = list.Items.IndexOf(item);
+            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", flags).Invoke(list, new object[] { EventArgs.Empty });
         }
             private static string TempFolder()
         {

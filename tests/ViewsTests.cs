@@ -192,8 +192,10 @@ namespace ValreVex.Tests
                     form.Controls.Add(view);
                     form.Show();
                     var grid = (Infragistics.Win.UltraWinGrid.UltraGrid)view.GetType().GetField("grdLog", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(view);
+                    // What the grid shows: the child rows under their (column-less) Main rows.
+                    var shown = grid.Controls.OfType<DataGridView>().Single();
                     List<string> messages = new List<string>();
-                    for (int i = 0; i < 100 && messages.Count < 2; i++)
+                    for (int i = 0; i < 100 && (messages.Count < 2 || shown.Rows.Count < 2); i++)
                     {
                         Application.DoEvents();
                         Thread.Sleep(50);
@@ -201,6 +203,8 @@ namespace ValreVex.Tests
                             .Select(r => (string)r.Cells["Message"].Value).ToList();
                     }
                     Assert.Equal(new[] { "Door opened", StatusLog.GetLogString(1, "Generator running") }, messages);
+                    Assert.Equal("Date / Time", shown.Columns[0].HeaderText);
+                    Assert.Equal(messages, shown.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value).ToList());
                 }
             }
             finally

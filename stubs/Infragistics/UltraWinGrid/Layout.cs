@@ -130,9 +130,10 @@ namespace Infragistics.Win.UltraWinGrid
 
 		public UltraGridColumn(string key) { Key = key; Header = new ColumnHeader(this); CellAppearance = new Appearance(); }
 		public UltraGridColumn(string key, int groupIndex) : this(key) { }
-		public UltraGridColumn(string key, int groupIndex, object valueList) : this(key) { }
-		public UltraGridColumn(string key, int groupIndex, object valueList, string bandKey) : this(key) { }
-		public UltraGridColumn(string key, int groupIndex, object valueList, int sortIndex, SortIndicator sortIndicator, bool hidden) : this(key) { m_sort = sortIndicator; m_hidden = hidden; }
+		/// <summary>A column whose value list is the layout's list of that number (ValueList(int)), or the list given.</summary>
+		public UltraGridColumn(string key, int groupIndex, object valueList) : this(key) { ValueList = valueList; }
+		public UltraGridColumn(string key, int groupIndex, object valueList, string bandKey) : this(key) { ValueList = valueList; }
+		public UltraGridColumn(string key, int groupIndex, object valueList, int sortIndex, SortIndicator sortIndicator, bool hidden) : this(key) { ValueList = valueList; m_sort = sortIndicator; m_hidden = hidden; }
 
 		public string Key { get; }
 		public object Tag { get; set; }
@@ -291,11 +292,11 @@ namespace Infragistics.Win.UltraWinGrid
 		public int ColHeaderLines { get; set; } = 1;
 		public string Caption { get; set; }
 
-		/// <summary>The shown columns, in header order.</summary>
+		/// <summary>The shown columns, in header order (not those standing for a child band: its rows show below).</summary>
 		internal List<UltraGridColumn> GetVisibleColumns()
 		{
 			var list = new List<UltraGridColumn>();
-			foreach (UltraGridColumn c in Columns) if (!c.Hidden) list.Add(c);
+			foreach (UltraGridColumn c in Columns) if (!c.Hidden && Layout?.Bands.Find(c.Key)?.ParentBand != this) list.Add(c);
 			list.Sort((a, b) => a.Header.VisiblePosition != b.Header.VisiblePosition ? a.Header.VisiblePosition.CompareTo(b.Header.VisiblePosition) : a.Index.CompareTo(b.Index));
 			return list;
 		}
@@ -334,6 +335,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public ValueList this[int index] { get { return m_list[index]; } }
 		public ValueList this[string key] { get { return m_list.Find(v => v.Key == key) ?? throw new KeyNotFoundException(key); } }
 		public bool Exists(string key) { return m_list.Exists(v => v.Key == key); }
+		internal ValueList Find(int id) { return m_list.Find(v => v.Id == id); }
 		public ValueList Add(string key) { var v = new ValueList { Key = key }; m_list.Add(v); return v; }
 		public void AddRange(ValueList[] lists) { m_list.AddRange(lists); }
 		public void AddRange(object[] lists) { foreach (object o in lists) m_list.Add((ValueList)o); }

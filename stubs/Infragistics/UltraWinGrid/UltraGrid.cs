@@ -57,8 +57,10 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridColumn Column { get; }
 		public UltraGridBand Band { get { return Row.Band; } }
 		public object Value { get { return Row.GetCellValue(Column); } set { Row.SetCellValue(Column, value); } }
-		public string Text { get { return Row.Grid.FormatCell(Column, Value); } }
-		public object ValueList { get; set; }
+		public string Text { get { return Row.Grid.FormatCell(Row, Column); } }
+		private object m_valueList;
+		/// <summary>The cell's own value list, in place of the column's.</summary>
+		public object ValueList { get { return m_valueList; } set { m_valueList = value; Row.Grid.InvalidateView(); } }
 		public Activation Activation { get; set; }
 		public Appearance Appearance { get; } = new Appearance();
 		public Appearance ButtonAppearance { get; } = new Appearance();
@@ -85,6 +87,7 @@ namespace Infragistics.Win.UltraWinGrid
 		public UltraGridCell this[string key] { get { return this[m_row.Band.Columns[key]]; } }
 		public UltraGridCell this[int index] { get { return this[m_row.Band.Columns[index]]; } }
 		public bool Exists(string key) { return m_row.Band.Columns.Exists(key); }
+		internal object ValueListOf(UltraGridColumn column) { UltraGridCell cell; return m_cells.TryGetValue(column, out cell) ? cell.ValueList : null; }
 		public IEnumerator<UltraGridCell> GetEnumerator() { foreach (UltraGridColumn c in m_row.Band.Columns) yield return this[c]; }
 		IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
 	}
@@ -139,7 +142,9 @@ namespace Infragistics.Win.UltraWinGrid
 		public Appearance Appearance { get; } = new Appearance();
 		public object Tag { get; set; }
 		public int Height { get; set; }
-		public bool Expanded { get; set; }
+		private bool m_expanded;
+		/// <summary>An expanded row shows its child rows below it.</summary>
+		public bool Expanded { get { return m_expanded; } set { m_expanded = value; Grid.InvalidateView(); } }
 
 		private bool m_hidden;
 		public bool Hidden { get { return m_hidden; } set { m_hidden = value; Grid.InvalidateView(); } }
@@ -161,7 +166,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (dc == null) return;
 			ListObject.SetCellValue(dc, value);
 		}
-		private UltraDataColumn DataColumn(UltraGridColumn column)
+		internal UltraDataColumn DataColumn(UltraGridColumn column)
 		{
 			return ListObject.Band.Columns.Exists(column.Key) ? ListObject.Band.Columns[column.Key] : null;
 		}
@@ -276,6 +281,9 @@ namespace Infragistics.Win.UltraWinGrid
 			m_view.ColumnHeaderMouseClick += View_ColumnHeaderMouseClick;
 			m_view.CellValueChanged += View_CellValueChanged;
 			m_view.CellContentClick += View_CellContentClick;
+			m_view.CellClick += View_CellClick;
+			m_view.CellPainting += View_CellPainting;
+			m_view.MouseClick += View_MouseClick;
 			m_view.CellMouseUp += (s, e) => OnMouseUp(new MouseEventArgs(e.Button, e.Clicks, e.X + CellOrigin(e).X, e.Y + CellOrigin(e).Y, e.Delta));
 			m_view.DataError += (s, e) => e.ThrowException = false;
 			m_view.ColumnWidthChanged += View_ColumnWidthChanged;
@@ -442,10 +450,18 @@ namespace Infragistics.Win.UltraWinGrid
 			AfterSelectChange?.Invoke(this, new AfterSelectChangeEventArgs(typeof(UltraGridRow)));
 		}
 
-		internal string FormatCell(UltraGridColumn column, object value)
+		/// <summary>The cell's value list, else the column's (a number names one of the layout's lists).</summary>
+		internal ValueList ListOf(UltraGridRow row, UltraGridColumn column)
 		{
+			object list = row.Cells.ValueListOf(column) ?? column.ValueList;
+			return list as ValueList ?? (list is int id ? m_layout.ValueLists.Find(id) : null);
+		}
+
+		internal string FormatCell(UltraGridRow row, UltraGridColumn column)
+		{
+			object value = row.GetCellValue(column);
 			if (value == null || value is DBNull) return column.NullText ?? "";
-			var vl = column.ValueList as ValueList;
+			var vl = ListOf(row, column);
 			if (vl != null) return ValueLists.TextFor(vl, value);
 			if (!string.IsNullOrEmpty(column.Format) && value is IFormattable f) return f.ToString(column.Format, column.FormatInfo);
 			return value.ToString();
@@ -473,8 +489,13 @@ namespace Infragistics.Win.UltraWinGrid
 		public override void Refresh() { RefreshView(); base.Refresh(); }
 
 		private List<UltraGridColumn> m_viewColumns = new List<UltraGridColumn>();
+		private readonly Dictionary<UltraGridBand, List<UltraGridColumn>> m_slots = new Dictionary<UltraGridBand, List<UltraGridColumn>>();
+		private UltraGridBand m_head;
 
-		/// <summary>Shows the root rows of band 0 in the DataGridView.</summary>
+		/// <summary>
+		/// Shows the rows in the DataGridView: the root rows and, under each expanded row, its child rows. The view's
+		/// columns are those of the first band that shows headers.
+		/// </summary>
 		private void RefreshView()
 		{
 			if (IsDisposed) return;
@@ -482,20 +503,17 @@ namespace Infragistics.Win.UltraWinGrid
 			m_syncing = true;
 			try
 			{
-				UltraGridBand band = m_layout.Bands.Count > 0 ? m_layout.Bands.At(0) : null;
-				List<UltraGridColumn> cols = band == null ? new List<UltraGridColumn>() : band.GetVisibleColumns();
+				List<UltraGridColumn> cols = MakeSlots();
+				UltraGridBand band = m_head;
 				if (!SameColumns(cols))
 				{
 					m_view.Rows.Clear();
 					m_view.Columns.Clear();
 					foreach (UltraGridColumn c in cols)
 					{
-						DataGridViewColumn vc = c.Style == ColumnStyle.Button ? (DataGridViewColumn)new DataGridViewButtonColumn() : c.DataType == typeof(bool) ? new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
-						vc.Name = c.Key;
-						vc.HeaderText = c.Header.Caption;
-						vc.Width = Math.Max(c.Width, 5);
+						DataGridViewColumn vc = c?.Style == ColumnStyle.Button ? (DataGridViewColumn)new DataGridViewButtonColumn() : c?.DataType == typeof(bool) ? new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
+						vc.Name = c?.Key;
 						vc.SortMode = DataGridViewColumnSortMode.Programmatic;
-						vc.ReadOnly = !CanEdit(c);
 						m_view.Columns.Add(vc);
 					}
 					m_viewColumns = cols;
@@ -504,15 +522,20 @@ namespace Infragistics.Win.UltraWinGrid
 				m_view.AllowUserToOrderColumns = moving != AllowColMoving.NotAllowed;
 				for (int i = 0; i < cols.Count; i++)
 				{
-					m_view.Columns[i].HeaderText = cols[i].Header.Caption;
-					if (m_layout.AutoFitStyle != AutoFitStyle.ResizeAllColumns && m_view.Columns[i].Width != Math.Max(cols[i].Width, 5)) m_view.Columns[i].Width = Math.Max(cols[i].Width, 5);
-					m_view.Columns[i].HeaderCell.SortGlyphDirection = !band.SortedColumns.Contains(cols[i]) ? SortOrder.None : cols[i].SortIndicator == SortIndicator.Descending ? SortOrder.Descending : SortOrder.Ascending;
+					// a column is as wide as the widest least width of the bands' columns shown in it
+					int width = cols[i]?.Width ?? 0;
+					foreach (List<UltraGridColumn> slots in m_slots.Values) if (i < slots.Count && slots[i] != null) width = Math.Max(width, slots[i].MinWidth);
+					m_view.Columns[i].HeaderText = cols[i]?.Header.Caption ?? "";
+					if (m_layout.AutoFitStyle != AutoFitStyle.ResizeAllColumns && m_view.Columns[i].Width != Math.Max(width, 5)) m_view.Columns[i].Width = Math.Max(width, 5);
+					m_view.Columns[i].HeaderCell.SortGlyphDirection = cols[i] == null || !band.SortedColumns.Contains(cols[i]) ? SortOrder.None : cols[i].SortIndicator == SortIndicator.Descending ? SortOrder.Descending : SortOrder.Ascending;
 				}
 				m_view.AutoSizeColumnsMode = m_layout.AutoFitStyle == AutoFitStyle.ResizeAllColumns ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
 				m_view.MultiSelect = band == null || RowSelectType(band) == SelectType.Extended;
 				m_view.ColumnHeadersVisible = band == null || band.ColHeadersVisible;
 
-				var shown = m_rootRows.FindAll(r => !r.Hidden);
+				var shown = new List<UltraGridRow>();
+				AddShown(shown, m_rootRows);
+				m_view.RowHeadersVisible = shown.Exists(HasChildren);
 				if (m_view.Rows.Count > shown.Count) { while (m_view.Rows.Count > shown.Count) m_view.Rows.RemoveAt(m_view.Rows.Count - 1); }
 				else if (m_view.Rows.Count < shown.Count && cols.Count > 0) m_view.Rows.Add(shown.Count - m_view.Rows.Count);
 				if (cols.Count == 0) return;
@@ -523,17 +546,73 @@ namespace Infragistics.Win.UltraWinGrid
 					vr.Tag = r;
 					for (int c = 0; c < cols.Count; c++)
 					{
-						object v = r.GetCellValue(cols[c]);
-						object display = vr.Cells[c] is DataGridViewCheckBoxCell ? (v is bool ? v : false) : (object)FormatCell(cols[c], v);
+						UltraGridColumn col = SlotColumn(r, c);
+						object v = col == null ? null : r.GetCellValue(col);
+						object display = vr.Cells[c] is DataGridViewCheckBoxCell ? (v is bool ? v : false) : (object)(col == null ? "" : FormatCell(r, col));
 						if (!Equals(vr.Cells[c].Value, display)) vr.Cells[c].Value = display;
+						// a cell with a value list takes its value from the list (a click shows it)
+						bool readOnly = col == null || !CanEdit(r, col) || ListOf(r, col) != null;
+						if (vr.Cells[c].ReadOnly != readOnly) vr.Cells[c].ReadOnly = readOnly;
 					}
 					Color fore = r.Appearance.ForeColor, back = r.Appearance.BackColor;
+					if (back.IsEmpty && r.Band.Override.RowAppearance != null) back = r.Band.Override.RowAppearance.BackColor;
 					vr.DefaultCellStyle.ForeColor = fore;
 					vr.DefaultCellStyle.BackColor = back;
 				}
 				SyncViewSelectionCore();
 			}
 			finally { m_syncing = false; }
+		}
+
+		/// <summary>
+		/// Gives each shown band its column under each column of the view: the column of the header band's key, else
+		/// (where the header band has no column of its key) its own column of that place. Gives the header columns.
+		/// </summary>
+		private List<UltraGridColumn> MakeSlots()
+		{
+			m_slots.Clear();
+			var bands = new List<UltraGridBand>();
+			foreach (UltraGridBand b in m_layout.Bands) if (!b.Hidden && (b.ParentBand != null || b.Index == 0)) bands.Add(b);
+			m_head = bands.Find(b => b.ColHeadersVisible && b.GetVisibleColumns().Count > 0) ?? (bands.Count > 0 ? bands[0] : null);
+			List<UltraGridColumn> cols = m_head == null ? new List<UltraGridColumn>() : m_head.GetVisibleColumns();
+			int n = cols.Count;
+			foreach (UltraGridBand b in bands)
+			{
+				List<UltraGridColumn> own = b.GetVisibleColumns(), slots = new List<UltraGridColumn>();
+				for (int i = 0; i < Math.Max(own.Count, cols.Count); i++)
+				{
+					UltraGridColumn same = i < cols.Count ? own.Find(c => c.Key == cols[i].Key) : null;
+					slots.Add(same ?? (i < own.Count && !cols.Exists(c => c.Key == own[i].Key) ? own[i] : null));
+				}
+				m_slots[b] = slots;
+				n = Math.Max(n, slots.Count);
+			}
+			while (cols.Count < n) cols.Add(null);
+			return cols;
+		}
+
+		private UltraGridColumn SlotColumn(UltraGridRow row, int slot)
+		{
+			List<UltraGridColumn> slots;
+			return row != null && m_slots.TryGetValue(row.Band, out slots) && slot >= 0 && slot < slots.Count ? slots[slot] : null;
+		}
+
+		/// <summary>Adds the rows to show (those of a band that shows a column), each expanded one followed by its child rows.</summary>
+		private void AddShown(List<UltraGridRow> shown, List<UltraGridRow> rows)
+		{
+			foreach (UltraGridRow r in rows)
+			{
+				List<UltraGridColumn> slots;
+				if (r.Hidden || !m_slots.TryGetValue(r.Band, out slots)) continue;
+				if (slots.Exists(c => c != null)) shown.Add(r);
+				if (r.Expanded) foreach (List<UltraGridRow> children in m_childRows[r].Values) AddShown(shown, children);
+			}
+		}
+
+		private bool HasChildren(UltraGridRow row)
+		{
+			foreach (List<UltraGridRow> children in m_childRows[row].Values) if (children.Count > 0) return true;
+			return false;
 		}
 
 		private bool SameColumns(List<UltraGridColumn> cols)
@@ -543,9 +622,10 @@ namespace Infragistics.Win.UltraWinGrid
 			return true;
 		}
 
-		private bool CanEdit(UltraGridColumn c)
+		private bool CanEdit(UltraGridRow r, UltraGridColumn c)
 		{
 			if (c.CellActivation == Activation.NoEdit || c.CellActivation == Activation.Disabled || c.CellActivation == Activation.ActivateOnly) return false;
+			if (r.DataColumn(c)?.ReadOnly == DefaultableBoolean.True) return false;
 			DefaultableBoolean allow = c.Band.Override.AllowUpdate != DefaultableBoolean.Default ? c.Band.Override.AllowUpdate : m_layout.Override.AllowUpdate;
 			CellClickAction click = c.CellClickAction != CellClickAction.Default ? c.CellClickAction : m_layout.Override.CellClickAction;
 			return allow != DefaultableBoolean.False && click != CellClickAction.RowSelect;
@@ -558,36 +638,42 @@ namespace Infragistics.Win.UltraWinGrid
 			try { SyncViewSelectionCore(); } finally { m_syncing = false; }
 		}
 
+		/// <summary>Selects the selected rows in the view; the active row is the view's current row, and shows selected.</summary>
 		private void SyncViewSelectionCore()
 		{
 			foreach (DataGridViewRow vr in m_view.Rows)
+				if (vr.Tag == m_activeRow && m_activeRow != null && m_view.CurrentCell?.RowIndex != vr.Index)
+					m_view.CurrentCell = vr.Cells[Math.Max(0, m_view.CurrentCell?.ColumnIndex ?? 0)];
+			foreach (DataGridViewRow vr in m_view.Rows)
 			{
 				var r = vr.Tag as UltraGridRow;
-				bool sel = r != null && Selected.Rows.Contains(r);
+				bool sel = r != null && (Selected.Rows.Contains(r) || r == m_activeRow);
 				if (vr.Selected != sel) vr.Selected = sel;
 			}
 		}
 
 		private void View_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
 		{
-			if (m_syncing || e.Column.Index >= m_viewColumns.Count) return;
+			UltraGridColumn col = e.Column.Index < m_viewColumns.Count ? m_viewColumns[e.Column.Index] : null;
+			if (m_syncing || col == null) return;
 			m_syncing = true;
-			try { m_viewColumns[e.Column.Index].Width = e.Column.Width; } finally { m_syncing = false; }
-			AfterColPosChanged?.Invoke(this, new AfterColPosChangedEventArgs(PosChanged.Sized, new[] { m_viewColumns[e.Column.Index].Header }));
+			try { col.Width = e.Column.Width; } finally { m_syncing = false; }
+			AfterColPosChanged?.Invoke(this, new AfterColPosChangedEventArgs(PosChanged.Sized, new[] { col.Header }));
 		}
 
 		/// <summary>A column dragged to another place of the view takes that place among the band's headers.</summary>
 		private void View_ColumnDisplayIndexChanged(object sender, DataGridViewColumnEventArgs e)
 		{
-			if (m_syncing || e.Column.Index >= m_viewColumns.Count) return;
+			UltraGridColumn col = e.Column.Index < m_viewColumns.Count ? m_viewColumns[e.Column.Index] : null;
+			if (m_syncing || col == null) return;
 			m_syncing = true;
 			try
 			{
 				foreach (DataGridViewColumn vc in m_view.Columns)
-					if (vc.Index < m_viewColumns.Count) m_viewColumns[vc.Index].Header.VisiblePosition = vc.DisplayIndex;
+					if (vc.Index < m_viewColumns.Count && m_viewColumns[vc.Index] != null) m_viewColumns[vc.Index].Header.VisiblePosition = vc.DisplayIndex;
 			}
 			finally { m_syncing = false; }
-			AfterColPosChanged?.Invoke(this, new AfterColPosChangedEventArgs(PosChanged.Moved, new[] { m_viewColumns[e.Column.Index].Header }));
+			AfterColPosChanged?.Invoke(this, new AfterColPosChangedEventArgs(PosChanged.Moved, new[] { col.Header }));
 		}
 
 		private void View_SelectionChanged(object sender, EventArgs e)
@@ -609,20 +695,63 @@ namespace Infragistics.Win.UltraWinGrid
 		private void View_CellContentClick(object sender, DataGridViewCellEventArgs e)
 		{
 			if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
-			if (m_view.Columns[e.ColumnIndex] is DataGridViewButtonColumn && m_view.Rows[e.RowIndex].Tag is UltraGridRow r)
-				ClickCellButton?.Invoke(this, new CellEventArgs(r.Cells[m_viewColumns[e.ColumnIndex]]));
+			UltraGridRow r = m_view.Rows[e.RowIndex].Tag as UltraGridRow;
+			UltraGridColumn col = SlotColumn(r, e.ColumnIndex);
+			if (m_view.Columns[e.ColumnIndex] is DataGridViewButtonColumn && col != null) ClickCellButton?.Invoke(this, new CellEventArgs(r.Cells[col]));
+		}
+
+		/// <summary>A click on an editable cell with a value list drops the list down over it; the item picked gives the cell its data value.</summary>
+		private void View_CellClick(object sender, DataGridViewCellEventArgs e)
+		{
+			UltraGridRow r = e.RowIndex >= 0 ? m_view.Rows[e.RowIndex].Tag as UltraGridRow : null;
+			UltraGridColumn col = SlotColumn(r, e.ColumnIndex);
+			if (col == null || !PicksFromList(r, col)) return;
+			ValueList list = ListOf(r, col);
+			var box = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Bounds = m_view.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false) };
+			foreach (ValueListItem item in list.ValueListItems) box.Items.Add(item.DisplayText);
+			box.SelectedIndex = ValueLists.IndexOfValue(list, r.GetCellValue(col));
+			box.SelectionChangeCommitted += delegate { if (box.SelectedIndex >= 0) SetCell(r.Cells[col], list.ValueListItems[box.SelectedIndex].DataValue); };
+			box.DropDownClosed += delegate { BeginInvoke((MethodInvoker)box.Dispose); };
+			m_view.Controls.Add(box);
+			box.Focus();
+			box.DroppedDown = true;
+		}
+
+		private bool PicksFromList(UltraGridRow r, UltraGridColumn col) { return CanEdit(r, col) && ListOf(r, col) != null; }
+
+		/// <summary>Draws the drop-down button of a cell that picks from a list, and the expansion sign of a row with child rows.</summary>
+		private void View_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+		{
+			UltraGridRow r = e.RowIndex >= 0 ? m_view.Rows[e.RowIndex].Tag as UltraGridRow : null;
+			UltraGridColumn col = SlotColumn(r, e.ColumnIndex);
+			bool list = col != null && PicksFromList(r, col);
+			if (r == null || (e.ColumnIndex >= 0 ? !list : !HasChildren(r))) return;
+			e.Paint(e.ClipBounds, DataGridViewPaintParts.All);
+			if (list) ControlPaint.DrawComboButton(e.Graphics, e.CellBounds.Right - 17, e.CellBounds.Top + 1, 16, e.CellBounds.Height - 3, ButtonState.Normal);
+			else TextRenderer.DrawText(e.Graphics, r.Expanded ? "-" : "+", m_view.Font, e.CellBounds, e.CellStyle.ForeColor);
+			e.Handled = true;
+		}
+
+		/// <summary>A click on the header of a row with child rows expands or collapses it.</summary>
+		private void View_MouseClick(object sender, MouseEventArgs e)
+		{
+			DataGridView.HitTestInfo hit = m_view.HitTest(e.X, e.Y);
+			if (hit.Type == DataGridViewHitTestType.RowHeader && m_view.Rows[hit.RowIndex].Tag is UltraGridRow r && HasChildren(r)) r.Expanded = !r.Expanded;
 		}
 
 		private void View_CellValueChanged(object sender, DataGridViewCellEventArgs e)
 		{
 			if (m_syncing || e.RowIndex < 0 || e.ColumnIndex < 0) return;
 			var r = m_view.Rows[e.RowIndex].Tag as UltraGridRow;
-			if (r == null) return;
-			UltraGridColumn col = m_viewColumns[e.ColumnIndex];
-			object v = m_view.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
-			Type t = col.DataType;
+			UltraGridColumn col = SlotColumn(r, e.ColumnIndex);
+			if (col != null) SetCell(r.Cells[col], m_view.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+		}
+
+		/// <summary>Stores a value the user gave a cell, as the column's data type.</summary>
+		private void SetCell(UltraGridCell cell, object v)
+		{
+			Type t = cell.Column.DataType;
 			try { if (t != null && v != null && !t.IsInstanceOfType(v)) v = Convert.ChangeType(v, t); } catch (Exception) { return; }
-			UltraGridCell cell = r.Cells[col];
 			CellChange?.Invoke(this, new CellEventArgs(cell));
 			cell.Value = v;
 			AfterCellUpdate?.Invoke(this, new CellEventArgs(cell));
@@ -630,8 +759,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private void View_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
 		{
-			if (e.Button != MouseButtons.Left || e.ColumnIndex < 0 || m_layout.Bands.Count == 0) return;
-			UltraGridBand band = m_layout.Bands.At(0);
+			UltraGridBand band = m_head;
+			if (e.Button != MouseButtons.Left || e.ColumnIndex < 0 || band == null || m_viewColumns[e.ColumnIndex] == null) return;
 			HeaderClickAction action = band.Override.HeaderClickAction != HeaderClickAction.Default ? band.Override.HeaderClickAction : m_layout.Override.HeaderClickAction;
 			if (action != HeaderClickAction.SortSingle && action != HeaderClickAction.SortMulti) return;
 			UltraGridColumn col = m_viewColumns[e.ColumnIndex];
@@ -659,7 +788,8 @@ namespace Infragistics.Win.UltraWinGrid
 			DataGridView.HitTestInfo hit = m_view.HitTest(p.X, p.Y);
 			if (hit.RowIndex < 0 || hit.ColumnIndex < 0) return null;
 			var r = m_view.Rows[hit.RowIndex].Tag as UltraGridRow;
-			return r?.Cells[m_viewColumns[hit.ColumnIndex]];
+			UltraGridColumn col = SlotColumn(r, hit.ColumnIndex);
+			return col == null ? null : r.Cells[col];
 		}
 	}
 }

@@ -39,8 +39,13 @@ namespace Infragistics.Win
 	{
 		public static int IndexOfValue(ValueList list, object dataValue)
 		{
-			for (int i = 0; i < list.ValueListItems.Count; i++) if (Equals(list.ValueListItems[i].DataValue, dataValue)) return i;
+			for (int i = 0; i < list.ValueListItems.Count; i++) if (Same(list.ValueListItems[i].DataValue, dataValue)) return i;
 			return -1;
+		}
+		/// <summary>Equal values, numbers of different types (an int item for a ushort cell) included.</summary>
+		private static bool Same(object a, object b)
+		{
+			return Equals(a, b) || (a != null && b != null && a.GetType().IsPrimitive && b.GetType().IsPrimitive && a.ToString() == b.ToString());
 		}
 		public static int IndexOfItem(ValueList list, ValueListItem item)
 		{

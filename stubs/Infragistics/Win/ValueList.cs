@@ -154,7 +154,10 @@ namespace Infragistics.Win
 
 		public ValueList() { }
 
-		public ValueList(int key) : base(key.ToString()) { }
+		/// <summary>The number the designer gives the list; grid columns made with that number use it.</summary>
+		public ValueList(int key) : base(key.ToString()) { this.Id = key; }
+
+		internal int Id { get; }
 
 		public ValueListDisplayStyle DisplayStyle { get; set; }
 
