@@ -711,7 +711,7 @@ namespace Infragistics.Win.UltraWinGrid
 			foreach (ValueListItem item in list.ValueListItems) box.Items.Add(item.DisplayText);
 			box.SelectedIndex = ValueLists.IndexOfValue(list, r.GetCellValue(col));
 			box.SelectionChangeCommitted += delegate { if (box.SelectedIndex >= 0) SetCell(r.Cells[col], list.ValueListItems[box.SelectedIndex].DataValue); };
-			box.DropDownClosed += delegate { BeginInvoke((MethodInvoker)box.Dispose); };
+			box.DropDownClosed += delegate { BeginInvoke((MethodInvoker)delegate { m_view.Focus(); box.Dispose(); }); };
 			m_view.Controls.Add(box);
 			box.Focus();
 			box.DroppedDown = true;
