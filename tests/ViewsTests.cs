@@ -243,6 +243,13 @@ namespace ValreVex.Tests
                     Assert.Equal("Date / Time", shown.Columns[0].HeaderText);
                     Assert.Equal(messages, shown.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value).ToList());
                 }
+
+                // At start MainForm fills each unit's event list from the same database (Logger.LoadEventLists).
+                unit.MySite.NetworkName = "Devices";
+                var events = new EventList(unit);
+                typeof(SqliteDatabase).GetMethod("LoadEvents", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(Logger.Instance.PrimaryDatabase, new object[] { events, 10, TimeSpan.FromDays(30) });
+                Assert.Equal(new[] { "Door opened" }, events.Select(e => e.Text));
             }
             finally
             {

@@ -758,7 +758,7 @@ namespace ValreVex.AutoPilot.Logging
                             RemoteControlEvent newRowEvent = new RemoteControlEvent(eventList,
                                                                                     (string)row["EventMessage"],
                                                                                     EventSeverity.Normal,
-                                                                                    (EventCategory)(int)row["EventCategoryID"],
+                                                                                    (EventCategory)Convert.ToInt32(row["EventCategoryID"]),
                                                                                     (DateTime)row["UTCDateTime"]);
                             eventList.Add(newRowEvent);
                         }
