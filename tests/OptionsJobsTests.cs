@@ -409,6 +409,10 @@ namespace ValreVex.Tests
                 UltraDockManager dock = MainWindowDock(out form);
                 try
                 {
+                    // Reset Windows from the designed layout keeps the left area's width.
+                    int width = dock.ControlPanes["Resources"].DockAreaPane.Size.Width;
+                    Invoke(form.GetType(), form, "ResetWindows");
+                    Assert.Equal(width, dock.ControlPanes["Resources"].DockAreaPane.Size.Width);
                     dock.ControlPanes["Events"].Close();
                     dock.ControlPanes["Navigator"].Pinned = false;
                     dock.ControlPanes["Alarms"].DockAreaPane.Size = new Size(900, 250);

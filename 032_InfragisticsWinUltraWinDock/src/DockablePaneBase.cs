@@ -1977,7 +1977,10 @@ namespace Infragistics.Win.UltraWinDock
 			if ( this.manager == null )
 				throw new System.ArgumentNullException(SR.GetString("LE_V2_Exception_13") );
 
-			return this.Manager.DockPane( this, false, side, this.DisplaySize );
+			// Docked again on its area's side, the pane keeps the area's size (in a split its own is a part of it).
+			DockAreaPane area = this.DockAreaPane;
+			bool sameSide = area != null && area.DockedLocation == Infragistics.Win.UltraWinDock.DockAreaPane.DockedSideToDockedLocation( side );
+			return this.Manager.DockPane( this, false, side, sameSide ? area.Size : this.DisplaySize );
 		}
 
 
