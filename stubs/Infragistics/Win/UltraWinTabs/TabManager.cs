@@ -638,9 +638,17 @@ namespace Infragistics.Win.UltraWinTabs
 				f.LineAlignment = StringAlignment.Center;
 				f.Trimming = StringTrimming.EllipsisCharacter;
 				f.FormatFlags = StringFormatFlags.NoWrap;
+				Graphics g = drawParams.Graphics;
+				System.Drawing.Drawing2D.GraphicsState saved = g.Save();
 				if (this.manager.IsVerticalTab)
-					f.FormatFlags |= StringFormatFlags.DirectionVertical;
-				drawParams.Graphics.DrawString(this.tab.Text ?? string.Empty, font, b, r, f);
+				{
+					// Turned a quarter turn, reading downwards: libgdiplus draws DirectionVertical text only in part.
+					g.TranslateTransform(r.Right, r.Top);
+					g.RotateTransform(90);
+					r = new Rectangle(0, 0, r.Height, r.Width);
+				}
+				g.DrawString(this.tab.Text ?? string.Empty, font, b, r, f);
+				g.Restore(saved);
 			}
 		}
 
