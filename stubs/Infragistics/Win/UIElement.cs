@@ -276,9 +276,10 @@ namespace Infragistics.Win
 
 		public object GetContext() { return this.primaryContext; }
 
+		/// <summary>This element or its nearest ancestor of the given type (a hit tab item, which has no child elements, is itself "in" a tab item).</summary>
 		public UIElement GetAncestor(Type type)
 		{
-			for (UIElement e = this.parent; e != null; e = e.parent)
+			for (UIElement e = this; e != null; e = e.parent)
 				if (type.IsInstanceOfType(e))
 					return e;
 			return null;
