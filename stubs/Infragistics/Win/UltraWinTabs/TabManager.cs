@@ -1,7 +1,7 @@
 // Stand-in for the Infragistics core (Infragistics.Win.UltraWinTabs): a plain tab strip written from the
 // callers in part 032, not the maker's code. The tab manager measures the visible tabs of its provider
 // in one row (or column), lays them out in a tab area element, draws them through System.Drawing and
-// selects a tab when it is clicked.
+// selects a tab when it is clicked (or, for a provider that auto-selects, when the mouse rests on it).
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -168,6 +168,7 @@ namespace Infragistics.Win.UltraWinTabs
 		private bool metricsDirty = true;
 		private Size requiredSize;
 		private TabGroupUIElement tabAreaElement;
+		private Timer autoSelectTimer;
 
 		public event SelectedTabItemChangingEventHandler SelectedTabItemChanging;
 		public event SelectedTabItemChangedEventHandler SelectedTabItemChanged;
@@ -471,7 +472,27 @@ namespace Infragistics.Win.UltraWinTabs
 		internal void InternalTabClick(ITabItem tab) { this.TabClick(tab); }
 		internal void InternalDoubleClickTab(UIElement e, ITabItem tab) { this.DoubleClickTab(e, tab); }
 		internal bool InternalAfterMouseDownTab(UIElement e, ITabItem tab, MouseEventArgs args) { return this.AfterMouseDownTab(e, tab, args); }
-		internal void InternalMouseEnterTab(ITabItem tab) { this.MouseEnterTab(tab); }
+		internal void InternalMouseEnterTab(ITabItem tab)
+		{
+			this.MouseEnterTab(tab);
+			if (!this.TabProvider.AutoSelect)
+				return;
+			// A provider that auto-selects takes the tab the mouse rests on for its AutoSelectDelay
+			// (an unpinned pane's tab flies the pane out).
+			if (this.autoSelectTimer == null)
+			{
+				this.autoSelectTimer = new Timer();
+				this.autoSelectTimer.Tick += delegate
+				{
+					this.autoSelectTimer.Stop();
+					if (this.hotTrackTabItem != null)
+						this.AutoSelectTab(this.hotTrackTabItem);
+				};
+			}
+			this.autoSelectTimer.Stop();
+			this.autoSelectTimer.Interval = this.TabProvider.AutoSelectDelay;
+			this.autoSelectTimer.Start();
+		}
 		internal void InternalMouseLeaveTab(ITabItem tab) { this.MouseLeaveTab(tab); }
 		internal void InternalMouseHoverTab(UIElement e, ITabItem tab) { this.MouseHoverTab(e, tab, true); }
 		internal int InternalSpaceBeforeTabs { get { return this.SpaceBeforeTabs; } }
@@ -480,6 +501,8 @@ namespace Infragistics.Win.UltraWinTabs
 
 		protected override void OnDispose()
 		{
+			if (this.autoSelectTimer != null)
+				this.autoSelectTimer.Dispose();
 			this.tabAreaElement = null;
 		}
 	}
