@@ -436,6 +436,20 @@ namespace ValreVex.Tests
                         Assert.False(dock.ControlPanes[key].Pinned);
                         Assert.Equal(DockedLocation.DockedRight, dock.ControlPanes[key].DockAreaPane.DockedLocation);
                     }
+
+                    // Jobs 31, 33, 34: an unpinned pane slides back in while the mouse is elsewhere, and
+                    // flies out and stays out while the mouse rests on its tab.
+                    Cursor.Position = form.PointToScreen(new Point(300, 300));
+                    Assert.True(WaitFor(() => dock.FlyoutPane == null));
+                    DockableControlPane channels = dock.ControlPanes["VirtualChannels"];
+                    Control tabs = form.Controls.OfType<UnpinnedTabArea>().Single(a => a.Dock == DockStyle.Right);
+                    Rectangle tab = ((Infragistics.Win.IUltraControlElement)tabs).MainUIElement.GetDescendant(
+                        typeof(Infragistics.Win.UltraWinTabs.TabItemUIElement), channels).Rect;
+                    Cursor.Position = tabs.PointToScreen(new Point(tab.X + tab.Width / 2, tab.Y + tab.Height / 2));
+                    Assert.True(WaitFor(() => channels.IsFlyoutPaneDisplayed));
+                    DateTime later = DateTime.Now.AddSeconds(2.5);
+                    WaitFor(() => DateTime.Now > later);
+                    Assert.True(channels.IsFlyoutPaneDisplayed);
                     form.Dispose();
                 }
                 finally
