@@ -179,8 +179,23 @@ namespace ValreVex.AutoPilot.DefaultViews.LogViewer
 
         #region Grid Setup
 
+        /// <summary>
+        /// The first load starts once the handle exists. It is posted because Mono raises
+        /// HandleCreated before InvokeRequired answers true on other threads.
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            BeginInvoke(new MethodInvoker(BeginLoad));
+        }
+
         protected void BeginLoad()
         {
+            // Without a handle the loader's InvokeRequired checks answer false, and it would fill
+            // and re-enable the grid on its own thread while the UI thread creates the handles.
+            if (!IsHandleCreated)
+                return;
+
             if (MyUnit == null)
             {
                 udsLog.Rows.Clear();

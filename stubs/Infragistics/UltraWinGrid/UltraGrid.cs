@@ -486,7 +486,8 @@ namespace Infragistics.Win.UltraWinGrid
 			RefreshView();
 		}
 
-		public override void Refresh() { RefreshView(); base.Refresh(); }
+		/// <summary>Repaints; the rows are shown again later on the grid's own thread (Mono calls Refresh on every Enabled change, from any thread).</summary>
+		public override void Refresh() { InvalidateView(); base.Refresh(); }
 
 		private List<UltraGridColumn> m_viewColumns = new List<UltraGridColumn>();
 		private readonly Dictionary<UltraGridBand, List<UltraGridColumn>> m_slots = new Dictionary<UltraGridBand, List<UltraGridColumn>>();
