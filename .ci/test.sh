@@ -34,7 +34,9 @@ done
 exit $rc
 RUN
 set +e
-xvfb-run -a bash "$log.sh" 2>&1 | tee "$log"
+# -noreset: Xvfb resets when its last client leaves, and a test host connecting during that reset (libgdiplus
+# opens and closes a display of its own just before WinForms opens one) failed with "Could not open display".
+xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" bash "$log.sh" 2>&1 | tee "$log"
 rc=${PIPESTATUS[0]}
 set -e
 passed=$(grep -oE 'Passed: +[0-9]+' "$log" | grep -oE '[0-9]+' | paste -sd+ | bc)

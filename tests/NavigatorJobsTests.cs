@@ -24,17 +24,6 @@ namespace ValreVex.Tests
         private static readonly Assembly Program = typeof(ApplicationLog).Assembly;
         private const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
-        /// <summary>
-        /// Mono opens its X display when WinForms is first used. Opened while a test's own threads
-        /// (log timers, SQLite) ran, it failed now and then ("Could not open display"); the program
-        /// opens it first (its splash screen), so the tests open it before any test runs.
-        /// </summary>
-        [System.Runtime.CompilerServices.ModuleInitializer]
-        internal static void OpenDisplay()
-        {
-            _ = SystemInformation.MenuAccessKeysUnderlined;
-        }
-
         internal static void OnSta(Action action)
         {
             Exception failure = null;
@@ -810,11 +799,4 @@ namespace ValreVex.Tests
             }, ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfiguration, ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfigurationBackup);
         }
     }
-}
-
-namespace System.Runtime.CompilerServices
-{
-    /// <summary>The attribute C# needs for a module initializer; .NET Framework 4.8 lacks it.</summary>
-    [AttributeUsage(AttributeTargets.Method, Inherited = false)]
-    internal sealed class ModuleInitializerAttribute : Attribute { }
 }
