@@ -475,7 +475,7 @@ namespace ValreVex.Tests
                         if (page == "wpgDeviceSettings")
                         {
                             Field<TextBox>(wizard, "txtUnitName").Text = name;
-                            Field<Control>(wizard, "ipIPAddress").Text = "127.0.0.1";
+                            Field<Control>(wizard, "ipIPAddress").Text += "127.0.0.1"; // typed into the box as it shows
                             Field<CheckBox>(wizard, "chkPinging").Checked = true;
                             Field<CheckBox>(wizard, "chkSnmp").Checked = false;
                         }

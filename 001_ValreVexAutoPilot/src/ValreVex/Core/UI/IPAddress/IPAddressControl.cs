@@ -19,6 +19,15 @@ namespace ValreVex.Core.UI.IPAddress
             }
         }
 
+        /// <summary>
+        /// "..." (the dots between four empty fields) is an empty address: the box starts empty.
+        /// </summary>
+        public override string Text
+        {
+            get { return base.Text; }
+            set { base.Text = value == "..." ? "" : value; }
+        }
+
         public bool AutoHeight
         {
             get { return AutoSize; }
