@@ -98,6 +98,7 @@ namespace ValreVex.Tests
         /// Job 17: the Alarms pane (MainForm binds it to every network) shows the new alarm that a
         /// connected ARC Solo unit reports, under the unit's name, and the Events pane its event;
         /// Clear All clears the alarm on the unit and, with Show Cleared off, the cleared row is hidden.
+        /// The unit's events keep its time, and a reconnect adds none of them again.
         /// </summary>
         [Fact]
         public void AlarmsPaneShowsANewAlarmAndClearAllClearsIt()
@@ -130,6 +131,15 @@ namespace ValreVex.Tests
                         Call(grid, "ClearAll");
                         Assert.True(WaitFor(() => rows.Rows.Count == 1 && (bool)rows.Rows[0].Cells["Cleared"].Value));
                         Assert.Empty(Messages(rows, true));
+                        var unit = (ArcSoloUnit)site.Units[0];
+                        Assert.Equal(unit.AlarmList[0].AlarmUtcTime, unit.EventList.Last().EventTimeUtc);
+                        int count = unit.EventList.Count;
+                        site.Disconnect();
+                        site.Connect(site.PrimaryConnection);
+                        Assert.True(WaitFor(() => site.SiteConnectionState == SiteConnectionState.Connected));
+                        DateTime polled = DateTime.Now.AddSeconds(2);
+                        WaitFor(() => DateTime.Now > polled);
+                        Assert.Equal(count, unit.EventList.Count);
                     }
                 });
             }

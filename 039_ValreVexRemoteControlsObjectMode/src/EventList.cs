@@ -40,7 +40,15 @@ namespace ValreVex.RemoteControls.ObjectModel
         /// </summary>
         public virtual void AddNewEvent(string text, EventSeverity severity, EventCategory category)
         {
-            RemoteControlEvent newEvent = new RemoteControlEvent(this, text, severity, category, DateTime.UtcNow);
+            AddNewEvent(text, severity, category, DateTime.UtcNow);
+        }
+
+        /// <summary>
+        /// Adds a new event stamped with the given time (a unit's own), and raises <see cref="NewEvent"/>.
+        /// </summary>
+        public void AddNewEvent(string text, EventSeverity severity, EventCategory category, DateTime eventTimeUtc)
+        {
+            RemoteControlEvent newEvent = new RemoteControlEvent(this, text, severity, category, eventTimeUtc);
             lock (((System.Collections.ICollection)this).SyncRoot)
             {
                 Add(newEvent);

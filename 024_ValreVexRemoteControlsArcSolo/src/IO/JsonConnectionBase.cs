@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.Serialization.Json;
@@ -485,26 +486,26 @@ namespace ValreVex.RemoteControls.ArcSolo.IO
         }
 
         /// <summary>
-        /// Reads the unit's event log and adds the events newer than the last one read.
+        /// Reads the unit's event log and adds, with the unit's times, the events newer than those
+        /// the unit's event list already holds (read on an earlier connection or logged).
         /// </summary>
         protected void PollEvents()
         {
             Event events = GetJson<Event>("Events.json");
-            IEventList eventList = (m_Site.Units[0] as ISupportsEvents)?.EventList;
+            var eventList = (m_Site.Units[0] as ISupportsEvents)?.EventList as EventList;
             if (events == null || events.EventList == null || eventList == null)
             {
                 return;
             }
+            DateTime last = eventList.Copy().Select(known => known.EventTimeUtc).DefaultIfEmpty().Max();
             foreach (EventData item in events.EventList)
             {
-                if (item.DateTime > m_lastEventTime)
+                if (FromUnixTime(item.DateTime) > last)
                 {
-                    eventList.AddNewEvent(item.Message, EventSeverity.Normal, EventCategory.General);
-                    m_lastEventTime = item.DateTime;
+                    eventList.AddNewEvent(item.Message, EventSeverity.Normal, EventCategory.General, FromUnixTime(item.DateTime));
                 }
             }
         }
-        private uint m_lastEventTime;
 
         public virtual void StartPolling()
         {
