@@ -27,7 +27,10 @@ namespace ValreVex.AutoPilot.Reports
 
         public SizeF MeasureString(string text, Font font)
         {
-            return m_graphics.MeasureString(text, font);
+            // GDI+ pads a measured string by about a sixth of an em at each end, which keeps the
+            // report's columns apart; libgdiplus measures the glyphs alone.
+            SizeF size = m_graphics.MeasureString(text, font);
+            return new SizeF(size.Width + font.Height / 3f, size.Height);
         }
 
         public void DrawString(string value, Font font, Brush brush, RectangleF layoutRectangle)
