@@ -8,6 +8,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using ValreVex.AutoPilot.Framework.Smtp;
+using ValreVex.AutoPilot.Logging;
 using ValreVex.AutoPilot.Reports;
 using ValreVex.RemoteControls.ArcSolo;
 using Xunit;
@@ -40,6 +41,11 @@ namespace ValreVex.Tests
             IReport report = NewReport();
             report.Title = "Levels " + Guid.NewGuid().ToString("N").Substring(0, 8); // tells this job's PDF from others
             report.PageFooterText = "Checked by the night shift";
+            // An event logged for one of the report's sites prints in its row's columns.
+            report.DatabaseSelect = ReportDatabaseSelect.Archive;
+            report.DatabaseArchivePath = Path.Combine(ViewsTests.TempFolder(), "Log.db");
+            ViewsTests.LogDatabase(report.DatabaseArchivePath, new[] { new ArcEventLog { Timestamp = DateTime.UtcNow.AddMinutes(-5), SiteId = 7, NetworkName = "Devices", EventMessage = "Door opened" } });
+            report.Sites.Add(new ReportSite("Devices", 7));
             DateTime started = DateTime.Now.AddSeconds(-2);
             int pages = 0;
             using (var document = new PrintDocument())
@@ -67,6 +73,7 @@ namespace ValreVex.Tests
                     }
                     catch (Xunit.Sdk.XunitException) { } // a PDF still being written
             Assert.Contains(report.Title, text);
+            Assert.Matches(@"\w \[unknown\] Door opened", text); // time, site and message in their columns
             Assert.Contains(DateTime.Today.ToLongDateString() + " Page 1 " + report.PageFooterText, text);
         }
 

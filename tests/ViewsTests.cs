@@ -24,7 +24,7 @@ namespace ValreVex.Tests
 {
     public class ViewsTests
     {
-        private static string TempFolder()
+        internal static string TempFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "views-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -118,7 +118,7 @@ namespace ValreVex.Tests
             }
         }
 
-        private static SqliteDatabase LogDatabase(string path, IEnumerable<ILogItem> items)
+        internal static SqliteDatabase LogDatabase(string path, IEnumerable<ILogItem> items)
         {
             var database = new SqliteDatabase(path);
             var collection = new LogItemCollection();
