@@ -1,12 +1,14 @@
 using System;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using ValreVex.AutoPilot.Framework.Smtp;
 using ValreVex.AutoPilot.Reports;
 using ValreVex.RemoteControls.ArcSolo;
@@ -73,7 +75,8 @@ namespace ValreVex.Tests
         /// <summary>
         /// Job 27: a scheduled e-mail sends the report as a PDF attachment through the SMTP queue;
         /// the report shows a meter of a unit made as the ARC Solo wizard makes it, once connected
-        /// to the stand-in unit.
+        /// to the stand-in unit. Its schedule page shows the next time it writes, and a report given
+        /// no frequency is not sent again within the hour.
         /// </summary>
         [Fact]
         public void EmailReportSendsThePdfToTheSmtpServer()
@@ -83,6 +86,21 @@ namespace ValreVex.Tests
             IReport report = NewReport();
             report.TelemetryChannels.Add(new OrderedReportChannel(site.Units[0].MeterChannels[0], 0));
             report.AutoPrintSettings.EmailAddresses.Add("ops@example.com");
+            NavigatorJobsTests.OnSta(() =>
+            {
+                using (var form = new Form())
+                {
+                    var page = new ValreVex.AutoPilot.Controls.ReportScheduler();
+                    form.Controls.Add(page);
+                    form.Show();
+                    page.LoadReport(report.AutoPrintSettings);
+                    DateTimePicker next = page.Controls.OfType<DateTimePicker>().Single();
+                    Assert.Equal(next.Value.ToString("g"), next.Text);
+                    page.WriteSettings(report.AutoPrintSettings);
+                }
+            });
+            report.AutoPrintSettings.SetNextPrintTime(); // as PrintService does once it is sent
+            Assert.True(report.AutoPrintSettings.NextPrintTime > DateTime.Now.AddHours(1));
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;

@@ -55,7 +55,8 @@ namespace ValreVex.AutoPilot.Controls
             txtEmailAddresses.Lines = settings.EmailAddresses == null ? new string[0] : System.Linq.Enumerable.ToArray(settings.EmailAddresses);
             DateTime next = settings.NextPrintTime;
             dtpNextPrint.Value = next < dtpNextPrint.MinDate || next > dtpNextPrint.MaxDate ? DateTime.Now : next;
-            nudFrequency.Value = Math.Max(nudFrequency.Minimum, Math.Min(nudFrequency.Maximum, settings.Frequency));
+            if (settings.Frequency > 0)
+                nudFrequency.Value = Math.Min(nudFrequency.Maximum, settings.Frequency);
             EnableControls();
         }
 
@@ -137,8 +138,9 @@ namespace ValreVex.AutoPilot.Controls
             this.lblNextPrint.AutoSize = true;
             this.lblNextPrint.Location = new Point(3, 201);
             this.lblNextPrint.Text = "Next time:";
-            this.dtpNextPrint.CustomFormat = "g";
+            this.dtpNextPrint.CustomFormat = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern;
             this.dtpNextPrint.Format = DateTimePickerFormat.Custom;
+            this.dtpNextPrint.ShowUpDown = true;
             this.dtpNextPrint.Location = new Point(120, 198);
             this.dtpNextPrint.Size = new Size(150, 20);
             this.lblFrequency.AutoSize = true;
