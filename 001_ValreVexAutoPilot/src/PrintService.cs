@@ -111,8 +111,8 @@ namespace ValreVex.AutoPilot
 		}
 
 		/// <summary>
-		/// An IOException usually means the file is still being written. Loading retries every 100
-		/// ms, recursing up to 100 times (about 10 seconds), then logs a warning. Callers hold
+		/// An IOException, or XML cut short, usually means the file is still being written. Loading
+		/// retries every 100 ms, recursing up to 100 times (about 10 seconds), then logs a warning. Callers hold
 		/// m_lock, so retries also hold up print passes and other watcher events.
 		/// </summary>
 		private void AddFile(string fileName, int tryCounter)
@@ -123,7 +123,7 @@ namespace ValreVex.AutoPilot
 				// failure.
 				m_reports.Add(fileName, ReportFactory.CreateReport(fileName));
 			}
-			catch (IOException)
+			catch (Exception ex) when (ex is IOException || ex.InnerException is System.Xml.XmlException && tryCounter < 100)
 			{
 				if (tryCounter < 100)
 				{
