@@ -357,7 +357,9 @@ namespace ValreVex.Tests
                         Field<CheckBox>(dialog, "chkLoggingEnabled").Checked = true;
                         Field<NumericUpDown>(dialog, "nudInterval").Value = 15;
                         DateTime next = DateTime.Today.AddDays(1).AddHours(6);
+                        dialog.Show();
                         Field<DateTimePicker>(dialog, "dtpNextLog").Value = next;
+                        Assert.Equal(next.ToString("g"), Field<DateTimePicker>(dialog, "dtpNextLog").Text);
                         Call(dialog, "btnOK_Click", dialog, EventArgs.Empty);
                         Assert.Equal(next, unit.NextLog);
                     }

@@ -22,14 +22,14 @@ namespace ValreVex.AutoPilot.Controls
             tlpMain.AutoSize = true;
             tlpMain.AutoSizeMode = AutoSizeMode.GrowAndShrink;
             tlpMain.ColumnCount = 2;
-            tlpMain.Dock = DockStyle.Top;
 
             chkLoggingEnabled.Text = "Log this site";
             chkDownloadCapturesEnabled.Text = "Download captures";
             foreach (DateTimePicker picker in new[] { dtpNextLog, dtpNextDownloadCaptures })
             {
                 picker.Format = DateTimePickerFormat.Custom;
-                picker.CustomFormat = "g";
+                picker.CustomFormat = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern;
+                picker.ShowUpDown = true;
                 picker.Width = 150;
             }
             foreach (NumericUpDown interval in new[] { nudLoggingInterval, nudDownloadCapturesInterval })
