@@ -7,7 +7,8 @@ export DEBIAN_FRONTEND=noninteractive DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOG
 # tftpd-hpa and python3-pyftpdlib: the ZaltaTra test starts both itself on 127.0.0.1 (free ports) and stops them.
 # cups and printer-driver-cups-pdf: Mono's PrintDocument prints through libcups; the report print and
 # e-mail tests need a default printer (the CUPS-PDF queue "PDF" set up below).
-need="cups printer-driver-cups-pdf mono-complete libgdiplus xvfb xauth poppler-utils fontconfig fonts-dejavu-core tftpd-hpa python3-pyftpdlib snmpd redis-server"
+# fonts-liberation: a TrueType Arial (Liberation Sans) that libgdiplus measures and report PDFs embed alike.
+need="cups printer-driver-cups-pdf mono-complete libgdiplus xvfb xauth poppler-utils fontconfig fonts-dejavu-core fonts-liberation tftpd-hpa python3-pyftpdlib snmpd redis-server"
 missing=$(for p in $need; do dpkg -s "$p" >/dev/null 2>&1 || echo "$p"; done)
 if [ -n "$missing" ]; then
   apt-get update -qq && apt-get install -y -qq $missing >/dev/null

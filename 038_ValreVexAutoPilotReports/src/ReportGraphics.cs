@@ -28,9 +28,10 @@ namespace ValreVex.AutoPilot.Reports
         public SizeF MeasureString(string text, Font font)
         {
             // GDI+ pads a measured string by about a sixth of an em at each end, which keeps the
-            // report's columns apart; libgdiplus measures the glyphs alone.
+            // report's columns apart; libgdiplus measures the glyphs alone, and in pixels of 96 dpi
+            // whatever the page unit, where the report lays out in hundredths of an inch.
             SizeF size = m_graphics.MeasureString(text, font);
-            return new SizeF(size.Width + font.Height / 3f, size.Height);
+            return new SizeF(size.Width * 100 / 96f + font.Height / 3f, size.Height);
         }
 
         public void DrawString(string value, Font font, Brush brush, RectangleF layoutRectangle)
