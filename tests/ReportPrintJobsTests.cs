@@ -29,6 +29,11 @@ namespace ValreVex.Tests
             report.DateFilterMode = ReportDateFilter.RecentData;
             report.DateFilterUnits = ReportTimeUnits.Hours;
             report.DateFilterValue = 6;
+            // An event logged for one of the report's sites prints in its row's columns.
+            report.DatabaseSelect = ReportDatabaseSelect.Archive;
+            report.DatabaseArchivePath = Path.Combine(ViewsTests.TempFolder(), "Log.db");
+            ViewsTests.LogDatabase(report.DatabaseArchivePath, new[] { new ArcEventLog { Timestamp = DateTime.UtcNow.AddMinutes(-5), SiteId = 7, NetworkName = "Devices", EventMessage = "Door opened" } });
+            report.Sites.Add(new ReportSite("Devices", 7));
             string path = Path.Combine(Path.GetTempPath(), "Levels" + Guid.NewGuid().ToString("N") + ".report");
             report.Save(path);
             return ReportFactory.CreateReport(path);
@@ -41,11 +46,6 @@ namespace ValreVex.Tests
             IReport report = NewReport();
             report.Title = "Levels " + Guid.NewGuid().ToString("N").Substring(0, 8); // tells this job's PDF from others
             report.PageFooterText = "Checked by the night shift";
-            // An event logged for one of the report's sites prints in its row's columns.
-            report.DatabaseSelect = ReportDatabaseSelect.Archive;
-            report.DatabaseArchivePath = Path.Combine(ViewsTests.TempFolder(), "Log.db");
-            ViewsTests.LogDatabase(report.DatabaseArchivePath, new[] { new ArcEventLog { Timestamp = DateTime.UtcNow.AddMinutes(-5), SiteId = 7, NetworkName = "Devices", EventMessage = "Door opened" } });
-            report.Sites.Add(new ReportSite("Devices", 7));
             DateTime started = DateTime.Now.AddSeconds(-2);
             int pages = 0;
             using (var document = new PrintDocument())
@@ -105,7 +105,10 @@ namespace ValreVex.Tests
                 Assert.Contains("RCPT TO:<ops@example.com>", received.Result);
                 Assert.Contains("Subject: AutoPilot Report: Daily Levels", received.Result);
                 Assert.Contains("application/pdf", received.Result);
-                Assert.Contains("JVBERi0", received.Result); // base64 of the attachment's "%PDF-" header
+                // The attachment (base64 from its "%PDF-" header) holds the logged event's time, site and message apart.
+                string pdf = Path.Combine(ViewsTests.TempFolder(), "Report.pdf");
+                File.WriteAllBytes(pdf, Convert.FromBase64String(Regex.Replace(Regex.Match(received.Result, "JVBERi0[A-Za-z0-9+/=\\s]*").Value, @"\s", "")));
+                Assert.Matches(@"\d +\[unknown\] +Door opened", ReportLibraryTests.ExtractText(pdf));
             }
             finally
             {
