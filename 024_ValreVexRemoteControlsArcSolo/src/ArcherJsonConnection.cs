@@ -73,17 +73,7 @@ namespace ValreVex.RemoteControls.ArcSolo
 			u.MaintenanceMode = newMaint;
 
 
-			if (ConfigDateTime != info.Config)
-			{
-				ConfigDateTime = info.Config;
-				PollChannelConfig();
-			}
-
-			if (EventDateTime != info.EventTime)
-			{
-				EventDateTime = info.EventTime;
-				PollEvents();
-			}
+			PollChangedConfigAndEvents(info.Config, info.EventTime);
 		}
 
 		public void UpdateBaseStationCfg(ArcherUnit unit, int chan)

@@ -383,18 +383,7 @@ namespace ValreVex.RemoteControls.ArcSolo.IO
                 (unit.CommandChannels[i] as ArcSoloCommandChannel).UpdateCommand(state);
             }
 
-            // The configuration and the events are read again when their time differs from the
-            // last one seen, the first poll included.
-            if (ConfigDateTime != info.Config)
-            {
-                ConfigDateTime = info.Config;
-                PollChannelConfig();
-            }
-            if (EventDateTime != info.EventTime)
-            {
-                EventDateTime = info.EventTime;
-                PollEvents();
-            }
+            PollChangedConfigAndEvents(info.Config, info.EventTime);
 
             // Macro names and running states, at most 32; a unit may send none.
             int jetCount = info.Jet == null ? 0 : Math.Min(32, BoundedCount(info.Jet.Count, unit.Macros));

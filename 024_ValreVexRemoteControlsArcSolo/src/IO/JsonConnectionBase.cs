@@ -423,6 +423,24 @@ namespace ValreVex.RemoteControls.ArcSolo.IO
             return true;
         }
 
+        /// <summary>
+        /// Reads the configuration and the events again when their time in the unit's AutoPilot
+        /// data differs from the last one seen, the first poll included.
+        /// </summary>
+        protected void PollChangedConfigAndEvents(uint config, uint eventTime)
+        {
+            if (ConfigDateTime != config)
+            {
+                ConfigDateTime = config;
+                PollChannelConfig();
+            }
+            if (EventDateTime != eventTime)
+            {
+                EventDateTime = eventTime;
+                PollEvents();
+            }
+        }
+
         public void PollChannelConfig()
         {
             TConfig config = GetJson<TConfig>("Config.json");
