@@ -17,6 +17,18 @@ namespace ValreVex.AutoPilot.Controls
         private readonly DateTimePicker dtpNextDownloadCaptures = new DateTimePicker();
         private readonly NumericUpDown nudDownloadCapturesInterval = new NumericUpDown();
 
+        /// <summary>
+        /// Shows the picker's date and time in the culture's short patterns ("g" is no custom
+        /// format: Mono shows it blank), set with up-down arrows (Mono's drop-down calendar draws
+        /// no days).
+        /// </summary>
+        internal static void ShowDateAndTime(DateTimePicker picker)
+        {
+            picker.Format = DateTimePickerFormat.Custom;
+            picker.CustomFormat = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern;
+            picker.ShowUpDown = true;
+        }
+
         public LoggingScheduleEditor()
         {
             tlpMain.AutoSize = true;
@@ -27,9 +39,7 @@ namespace ValreVex.AutoPilot.Controls
             chkDownloadCapturesEnabled.Text = "Download captures";
             foreach (DateTimePicker picker in new[] { dtpNextLog, dtpNextDownloadCaptures })
             {
-                picker.Format = DateTimePickerFormat.Custom;
-                picker.CustomFormat = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern;
-                picker.ShowUpDown = true;
+                ShowDateAndTime(picker);
                 picker.Width = 150;
             }
             foreach (NumericUpDown interval in new[] { nudLoggingInterval, nudDownloadCapturesInterval })

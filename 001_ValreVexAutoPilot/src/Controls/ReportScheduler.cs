@@ -138,9 +138,7 @@ namespace ValreVex.AutoPilot.Controls
             this.lblNextPrint.AutoSize = true;
             this.lblNextPrint.Location = new Point(3, 201);
             this.lblNextPrint.Text = "Next time:";
-            this.dtpNextPrint.CustomFormat = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern;
-            this.dtpNextPrint.Format = DateTimePickerFormat.Custom;
-            this.dtpNextPrint.ShowUpDown = true;
+            LoggingScheduleEditor.ShowDateAndTime(this.dtpNextPrint);
             this.dtpNextPrint.Location = new Point(120, 198);
             this.dtpNextPrint.Size = new Size(150, 20);
             this.lblFrequency.AutoSize = true;

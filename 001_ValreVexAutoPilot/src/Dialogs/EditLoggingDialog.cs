@@ -61,9 +61,7 @@ namespace ValreVex.AutoPilot.Dialogs
             this.lblNextLog.AutoSize = true;
             this.lblNextLog.Location = new Point(12, 44);
             this.lblNextLog.Text = "Next log:";
-            this.dtpNextLog.CustomFormat = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " " + System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern;
-            this.dtpNextLog.Format = DateTimePickerFormat.Custom;
-            this.dtpNextLog.ShowUpDown = true;
+            ValreVex.AutoPilot.Controls.LoggingScheduleEditor.ShowDateAndTime(this.dtpNextLog);
             this.dtpNextLog.Location = new Point(120, 40);
             this.dtpNextLog.Size = new Size(150, 20);
             this.lblInterval.AutoSize = true;
