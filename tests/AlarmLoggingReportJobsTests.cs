@@ -135,6 +135,8 @@ namespace ValreVex.Tests
                         Assert.Equal(unit.AlarmList[0].AlarmUtcTime, unit.EventList.Last().EventTimeUtc);
                         int count = unit.EventList.Count;
                         site.Disconnect();
+                        // As a user does: connect again once the disconnect has let go of the connection.
+                        Assert.True(WaitFor(() => site.Connection == null));
                         site.Connect(site.PrimaryConnection);
                         Assert.True(WaitFor(() => site.SiteConnectionState == SiteConnectionState.Connected));
                         DateTime polled = DateTime.Now.AddSeconds(2);
