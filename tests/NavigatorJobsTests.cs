@@ -707,6 +707,14 @@ namespace ValreVex.Tests
                     viewNode.Selected = true;
                     Call(manager, "SiteManager_FlexTree_DragDrop", flex, new DragEventArgs(new DataObject(resources.SelectedNodes), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
                     WaitFor(() => File.ReadAllText(backup).Contains("View1"));
+                    // Job 30: Edit > Unlink Custom View acts on the navigator's selected folder,
+                    // though the open menu holds the focus.
+                    var folder = flex.Nodes[0];
+                    Call(folder, "SetCustomViewFile", view);
+                    folder.Selected = true;
+                    mainForm.GetProperty("FlexManager").SetValue(form, manager, null);
+                    Call(Create("ValreVex.AutoPilot.ToolbarHandlers.MainToolbarHandler", form, new Infragistics.Win.UltraWinToolbars.UltraToolbarsManager()), "UnlinkCustomView", null, null);
+                    Assert.Null(folderType.GetProperty("CustomViewFile").GetValue(folder, null));
 
                     var next = new Infragistics.Win.UltraWinTree.UltraTree();
                     object nextManager = Activator.CreateInstance(managerType, form, next, new Infragistics.Win.UltraWinTree.UltraTree());

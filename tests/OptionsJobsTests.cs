@@ -232,6 +232,12 @@ namespace ValreVex.Tests
                 mainFormType.GetProperty("ConfigurationLocked").SetValue(mainForm, true, null);
                 Invoke(handler.GetType(), handler, "Toggle");
                 Assert.False(toolbar.Tools["Delete"].SharedProps.Enabled);
+
+                // The main menu's File > New > Virtual Channel is gated the same.
+                toolbar.Tools.Add(new ButtonTool("NewVirtualChannel"));
+                object menu = Activator.CreateInstance(ProgramType("ValreVex.AutoPilot.ToolbarHandlers.MainToolbarHandler"), All, null, new object[] { mainForm, toolbar }, null);
+                Invoke(menu.GetType(), menu, "Toggle");
+                Assert.False(toolbar.Tools["NewVirtualChannel"].SharedProps.Enabled);
             }
         }
 
@@ -483,8 +489,8 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 38: Customize is refused while the configuration is locked, and opens the toolbar
-        /// list once it is unlocked.
+        /// Job 38: Customize (and Options) is refused while the configuration is locked, and opens
+        /// the toolbar list once it is unlocked.
         /// </summary>
         [Fact]
         public void CustomizeIsRefusedWhileTheConfigurationIsLocked()
@@ -504,6 +510,9 @@ namespace ValreVex.Tests
                 locked.SetValue(form, true, null);
                 List<string> shown = NavigatorJobsTests.Answering(f => f.Close(), () => Invoke(handler.GetType(), handler, "Customize", null, null));
                 Assert.Contains("Please unlock AutoPilot configuration", Assert.Single(shown));
+                // Job 37: so is Tools > Options, whose Security tab could drop the password.
+                shown = NavigatorJobsTests.Answering(f => f.Close(), () => Invoke(handler.GetType(), handler, "Options", null, null));
+                Assert.Contains("The configuration is locked.", Assert.Single(shown));
 
                 locked.SetValue(form, false, null);
                 shown = NavigatorJobsTests.Answering(f => f.Close(), () => Invoke(handler.GetType(), handler, "Customize", null, null));

@@ -52,18 +52,20 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
 
         /// <summary>
         /// The selected node of the navigator tree in use: the custom navigator when it has the
-        /// focus, else the resources tree.
+        /// focus or the resources tree has no selection (the custom navigator clears it on taking
+        /// the focus), else the resources tree.
         /// </summary>
         private NavigatorNodeBase SelectedNode
         {
             get
             {
                 UltraTree flex = SiteManager.FlexTree;
-                if (flex != null && flex.ContainsFocus && flex.SelectedNodes.Count > 0)
+                NavigatorNodeBase node = MyForm.Navigator == null ? null : MyForm.Navigator.SelectedNode;
+                if (flex != null && (flex.ContainsFocus || node == null) && flex.SelectedNodes.Count > 0)
                 {
                     return flex.SelectedNodes[0] as NavigatorNodeBase;
                 }
-                return MyForm.Navigator == null ? null : MyForm.Navigator.SelectedNode;
+                return node;
             }
         }
 
@@ -160,6 +162,8 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
             SetVisible("ContextEditGscSite", node is GscSiteNode);
             SetChecked("EnableLogging", Logger.Instance.LoggingEnabled);
             SetChecked("LockAutoPilotConfiguration", locked);
+            // As the Virtual Channels pane's New: a Jet, Demo or site licence.
+            SetEnabled("NewVirtualChannel", AutoPilotLicenseManager.Instance.ValidLicenseExists(AutoPilotLicenseType.Jet) || AutoPilotLicenseManager.Instance.ValidLicenseExists(AutoPilotLicenseType.Demo) || AutoPilotLicenseManager.Instance.ValidLicenseExists(AutoPilotLicenseType.SiteLicense));
         }
 
         private void SetEnabled(string key, bool enabled)
@@ -763,6 +767,7 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
         [ToolBarHandler("Options")]
         public void Options(object sender, ToolClickEventArgs e)
         {
+            if (Locked()) return;
             using (var options = new Options())
             {
                 options.ShowDialog(MyForm);
@@ -906,7 +911,11 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
         [ToolBarHandler("NewFlowchart")]
         public void NewFlowchart(object sender, ToolClickEventArgs e)
         {
-            new JetDesignerForm(e.Tool.Key == "NewFlowchart") { DiagnosticsEnabled = Program.MyApplication.DiagnosticsEnabled }.Show();
+            var designer = new JetDesignerForm(false) { DiagnosticsEnabled = Program.MyApplication.DiagnosticsEnabled };
+            designer.Show();
+            // Made here, not in the designer's OnLoad: Mono hands a failure there (the component
+            // licence's refusal) to the unhandled-exception handler, not to this handler's log.
+            if (e.Tool.Key == "NewFlowchart" && !designer.NewFlowchart()) designer.Close();
         }
 
         #endregion
