@@ -317,6 +317,13 @@ namespace ValreVex.Tests
                         {
                             Assert.True(page.RectangleToClient(control.RectangleToScreen(control.ClientRectangle)).Bottom <= page.ClientSize.Height, control.Name);
                         }
+                        // Job 28: the Resources tab shows the startup view's box and "..." button.
+                        Tab(options, "tpgNavigator");
+                        page = Field<TabPage>(options, "tpgNavigator");
+                        foreach (Control control in new[] { Field<Control>(options, "txtStartupView"), Field<Control>(options, "btnBrowseStartupView") })
+                        {
+                            Assert.True(control.Bottom <= control.Parent.ClientSize.Height && page.RectangleToClient(control.RectangleToScreen(control.ClientRectangle)).Bottom <= page.ClientSize.Height, control.Name);
+                        }
                         Tab(options, "tpgLogging");
                         Field<CheckBox>(options, "chkLogHiddenChannels").Checked = true;
                         Tab(options, "tpgJet");

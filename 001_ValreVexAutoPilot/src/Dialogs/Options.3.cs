@@ -1710,7 +1710,7 @@ namespace ValreVex.AutoPilot.Dialogs
 			this.tlpNavigator.RowStyles.Add(new RowStyle());
 			this.tlpNavigator.RowStyles.Add(new RowStyle());
 			this.tlpNavigator.RowStyles.Add(new RowStyle());
-			this.tlpNavigator.RowStyles.Add(new RowStyle(SizeType.Absolute, 20F));
+			this.tlpNavigator.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
 			this.tlpNavigator.Size = new System.Drawing.Size(401, 421);
 			this.tlpNavigator.TabIndex = 0;
 			// 
