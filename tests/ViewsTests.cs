@@ -78,6 +78,24 @@ namespace ValreVex.Tests
                         timer.ChannelAdaptor = new TimerChannelAdaptor("Plant", 1, 7, false);
                         editor.Add(led);
                         editor.Add(timer);
+                        // A press on one of three selected controls makes it primary in place: its box
+                        // tracks the press. A move reported from another window moves nothing; a drag
+                        // moves all three by the drag, lets the mouse go, and is one undo step.
+                        editor.EditSelectAll();
+                        SelectionBoxBase box = designer.Controls.OfType<SelectionBoxBase>().Single(b => b.Control == led);
+                        Cursor.Position = led.PointToScreen(new Point(5, 5));
+                        Point at = box.PointToClient(Cursor.Position);
+                        NavigatorJobsTests.Call(box, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0));
+                        Assert.Same(led, editor.PrimarySelection);
+                        Assert.False(box.IsDisposed);
+                        NavigatorJobsTests.Call(box, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, at.X + box.Left, at.Y + box.Top, 0));
+                        Cursor.Position += new Size(40, 32);
+                        NavigatorJobsTests.Call(box, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, at.X + 40, at.Y + 32, 0));
+                        NavigatorJobsTests.Call(box, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, at.X + 40, at.Y + 32, 0));
+                        Assert.False(box.Capture);
+                        Assert.Equal(new[] { new Point(50, 52), new Point(240, 52), new Point(50, 152) }, new[] { meter.Location, led.Location, timer.Location });
+                        editor.UndoStack.Undo();
+                        Assert.Equal(new[] { new Point(10, 20), new Point(200, 20), new Point(10, 120) }, new[] { meter.Location, led.Location, timer.Location });
                         CustomViewStorage.DefaultStorage.Write(editor.Save(), path);
                     }
                 });

@@ -509,7 +509,18 @@ namespace ValreVex.Core.UI.Design
 
                 if (!IsControlKeyPressed())
                 {
-                    selectedControls.Insert(0, primary);
+                    // Reordered in place, not rebuilt: the pressed box goes on tracking the press
+                    // (under Mono its release is lost with the box if that is disposed).
+                    OnSelectionChanging();
+                    SelectionBoxBase box = SelectionBoxes.First(b => b.Control == primary);
+                    SelectionBoxes.Remove(box);
+                    SelectionBoxes.Insert(0, box);
+                    m_selectedComponents.Remove(primary);
+                    m_selectedComponents.Insert(0, primary);
+                    pnlDesigner.Invalidate(true);
+                    OnCommandLogicUpdateRequired();
+                    OnSelectionChanged();
+                    return;
                 }
 
                 SetSelectedComponents(selectedControls as ICollection, SelectionTypes.Click);

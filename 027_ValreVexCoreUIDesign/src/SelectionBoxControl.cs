@@ -164,8 +164,11 @@ namespace ValreVex.Core.UI.Design
             int sizeWidth = 0;
             int sizeHeight = 0;
 
-            int differenceX = e.X - StartMousePosition.X;
-            int differenceY = e.Y - StartMousePosition.Y;
+            // Read from the cursor, as the glass does: under Mono a captured box is also handed
+            // moves measured from other windows.
+            Point mouse = PointToClient(Cursor.Position);
+            int differenceX = mouse.X - StartMousePosition.X;
+            int differenceY = mouse.Y - StartMousePosition.Y;
 
             // Nothing moves until the pointer has gone 24 pixels on either axis from the start.
             // Once that is crossed, the flag stays set until tracking starts again.
