@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
@@ -41,13 +42,32 @@ namespace ValreVex.Tests
             return ReportFactory.CreateReport(path);
         }
 
-        /// <summary>Job 26: Print sends the report's pages, page footer included, to the default printer.</summary>
+        private static int LastCupsJob()
+        {
+            using (Process lpstat = Process.Start(new ProcessStartInfo("lpstat", "-W all -o") { UseShellExecute = false, RedirectStandardOutput = true }))
+                return Regex.Matches(lpstat.StandardOutput.ReadToEnd(), @"-(\d+) ").Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).DefaultIfEmpty(0).Max();
+        }
+
+        /// <summary>
+        /// Job 26: Print sends the report's pages, page footer included, to the default printer; a landscape report
+        /// previews and prints on landscape pages, each with every column and its page number.
+        /// </summary>
         [Fact]
         public void PrintSendsTheReportPagesToTheDefaultPrinter()
         {
             IReport report = NewReport();
             report.Title = "Levels " + Guid.NewGuid().ToString("N").Substring(0, 8); // tells this job's PDF from others
             report.PageFooterText = "Checked by the night shift";
+            // Three channels (values 1..., 2..., 3...) over two pages.
+            report.Orientation = ReportOrientation.Landscape;
+            DateTime utc = DateTime.UtcNow.AddMinutes(-30);
+            ViewsTests.LogDatabase(report.DatabaseArchivePath, Enumerable.Range(0, 150).Select(i => (ILogItem)new TelemetryLog { Timestamp = utc.AddSeconds(i / 3 * 10), NetworkName = "Devices", SiteId = 7, ChannelNumber = i % 3, MeterName = "Level", MeterValue = 1000 * (i % 3 + 1) + i / 3 }));
+            for (int c = 0; c < 3; c++)
+                report.TelemetryChannels.Add(new OrderedReportChannel { NetworkName = "Devices", SiteId = 7, ChannelNumber = c, Position = c });
+            var preview = new PreviewPrintController();
+            using (var document = new PrintDocument { PrintController = preview })
+                ReportPrintingService.Print(report, document);
+            Assert.Equal(2, preview.GetPreviewPageInfo().Count(p => p.Image.Width > p.Image.Height));
             DateTime started = DateTime.Now.AddSeconds(-2);
             int pages = 0;
             using (var document = new PrintDocument())
@@ -71,16 +91,19 @@ namespace ValreVex.Tests
                     try
                     {
                         if (File.GetLastWriteTime(pdf) > started && !text.Contains(report.Title))
-                            text = Regex.Replace(ReportLibraryTests.ExtractText(pdf), @"\s+", " ");
+                            text = Regex.Replace(ReportLibraryTests.ExtractText(pdf), @"[^\S\f]+", " ");
                     }
                     catch (Xunit.Sdk.XunitException) { } // a PDF still being written
             Assert.Contains(report.Title, text);
             Assert.Matches(@"\w \[unknown\] Door opened", text); // time, site and message in their columns
             Assert.Contains(DateTime.Today.ToLongDateString() + " Page 1 " + report.PageFooterText, text);
+            string[] onPage = text.Split('\f');
+            for (int n = 1; n <= 2; n++)
+                Assert.Matches(@"\b30\d\d .* Page " + n + " ", onPage[n - 1]);
         }
 
         /// <summary>
-        /// Job 27: a scheduled e-mail sends the report as a PDF attachment through the SMTP queue;
+        /// Job 27: a scheduled e-mail sends the report as a PDF attachment through the SMTP queue, printing nothing;
         /// the report shows a meter of a unit made as the ARC Solo wizard makes it, once connected
         /// to the stand-in unit. Its schedule page shows the next time it writes, and a report given
         /// no frequency is not sent again within the hour.
@@ -115,9 +138,11 @@ namespace ValreVex.Tests
             try
             {
                 SmtpManager.Initialize(new SmtpSettings("127.0.0.1", port, "autopilot@example.com", false, false, "", ""));
+                int lastJob = LastCupsJob();
                 Task email = Task.Run(() => ReportPrintingService.EmailReport(report));
                 Assert.True(email.Wait(TimeSpan.FromSeconds(60)), "writing the PDF did not finish");
                 email.GetAwaiter().GetResult();
+                Assert.Equal(lastJob, LastCupsJob()); // writing the PDF prints nothing
 
                 Assert.True(received.Wait(TimeSpan.FromSeconds(30)), "no mail arrived");
                 Assert.Contains("RCPT TO:<ops@example.com>", received.Result);

@@ -62,7 +62,12 @@ namespace ValreVex.AutoPilot.Reports
             m_document = document;
             PdfPath = pdfPath;
 
-            document.DefaultPageSettings.Landscape = myReport.Orientation == ReportOrientation.Landscape;
+            // Mono sizes the preview's pages by the paper alone and has CUPS turn pages it already
+            // drew landscape, so a landscape report is laid out on its paper turned sideways.
+            PaperSize paper = document.DefaultPageSettings.PaperSize;
+            if ((myReport.Orientation == ReportOrientation.Landscape) == (paper.Height > paper.Width))
+                document.DefaultPageSettings.PaperSize = new PaperSize(paper.PaperName, paper.Height, paper.Width);
+            document.DefaultPageSettings.Landscape = false;
             document.DefaultPageSettings.Margins = myReport.Margins;
 
             m_sections = m_myReport.GetSections();

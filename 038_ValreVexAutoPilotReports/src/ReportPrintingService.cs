@@ -168,9 +168,11 @@ namespace ValreVex.AutoPilot.Reports
             using (PrintDocument document = new PrintDocument())
             {
                 // The print output goes to a throwaway temp file so that no physical printer is
-                // used; the PDF itself is written by ReportPrinter to fileName.
+                // used; the PDF itself is written by ReportPrinter to fileName. Mono sends the job to
+                // the printer even then, so the pages are drawn as for a preview, which prints nothing.
                 document.PrinterSettings.PrintToFile = true;
                 document.PrinterSettings.PrintFileName = tempFile;
+                document.PrintController = new PreviewPrintController();
 
                 using (ReportPrinter printer = new ReportPrinter(report, document, fileName))
                 {
