@@ -395,11 +395,14 @@ namespace ValreVex.Tests
             }
         }
 
-        /// <summary>Job 5: New GSC Site adds the site as its own network, over TCP.</summary>
+        /// <summary>
+        /// Job 5: New GSC Site adds the site as its own network, over TCP. Job 8: renaming the
+        /// network (as RenameNetwork does) renames the site, whose name is what is saved and shown.
+        /// </summary>
         [Fact]
         public void GscWizardAddsTheSite()
         {
-            string name = NewName("Gsc");
+            string name = NewName("Gsc"), renamed = NewName("Gsc");
             try
             {
                 OnSta(() =>
@@ -430,14 +433,19 @@ namespace ValreVex.Tests
                 Assert.Equal(ValreVex.RemoteControls.Gsc.ConnectionMethod.Tcp, site.PrimaryConnection.Method);
                 Assert.Equal("127.0.0.1", site.PrimaryConnection.HostName);
                 Assert.Equal("ABC", site.AuthCode);
+                ValreVex.AutoPilot.Framework.SiteManager.Networks.RenameNetwork(name, renamed);
+                Assert.Equal(renamed, site.NetworkName);
             }
             finally
             {
-                Forget(name);
+                Forget(name, renamed);
             }
         }
 
-        /// <summary>Job 6: New ARC Solo Network adds the network, its site and unit.</summary>
+        /// <summary>
+        /// Job 6: New ARC Solo Network adds the network, its site and unit; the name the unit
+        /// gives on connecting is saved with the network, so it shows at the next start.
+        /// </summary>
         [Fact]
         public void ArcSoloNetworkWizardAddsTheNetwork()
         {
@@ -448,6 +456,9 @@ namespace ValreVex.Tests
                 Assert.Equal("127.0.0.1", site.PrimaryConnection.HostName);
                 Assert.Equal(unit.Port, site.PrimaryConnection.Port);
                 Assert.Equal("admin", site.PrimaryConnection.Username);
+                unit.Connect(site);
+                string file = Path.Combine(ValreVex.AutoPilot.Framework.APPaths.UserFolders[ValreVex.AutoPilot.Framework.AutoPilotUserFolder.Networks], site.NetworkName + ".xml");
+                ArcSoloNetworkFile.WaitFor(() => File.ReadAllText(file).Contains("<SiteName>" + ArcSoloStandIn.Location + "</SiteName>"), "the unit's name in " + file);
             }
         }
 

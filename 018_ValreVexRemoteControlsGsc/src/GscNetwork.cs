@@ -28,5 +28,18 @@ namespace ValreVex.RemoteControls.Gsc
 
             Sites.Add(new GscSite(parentNode.SelectSingleNode("Sites/Site")));
         }
+
+        /// <summary>
+        /// The site's name (saved as its SiteName) mirrors the network's, so a rename reaches it.
+        /// </summary>
+        public override string NetworkName
+        {
+            get { return base.NetworkName; }
+            set
+            {
+                Sites.ForEach(site => site.NetworkName = value);
+                base.NetworkName = value;
+            }
+        }
     }
 }

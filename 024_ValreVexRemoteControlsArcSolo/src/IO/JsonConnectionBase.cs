@@ -322,7 +322,12 @@ namespace ValreVex.RemoteControls.ArcSolo.IO
             {
                 return false;
             }
-            m_Site.Units[0].UnitName = info.Location;
+            // The unit's name is saved with its network (as SiteName), so it shows before the next connection.
+            if (m_Site.Units[0].UnitName != info.Location)
+            {
+                m_Site.Units[0].UnitName = info.Location;
+                ValreVex.AutoPilot.Framework.SiteManager.BeginSave();
+            }
             return true;
         }
 

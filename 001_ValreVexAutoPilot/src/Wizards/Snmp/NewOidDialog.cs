@@ -53,10 +53,11 @@ namespace ValreVex.AutoPilot.Wizards.Snmp
             if (error != null)
             {
                 MessageBox.Show(this, error, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                DialogResult = DialogResult.None;
                 return;
             }
             Oid = new OidChannelData(txtName.Text.Trim(), txtOid.Text.Trim().TrimStart('.'), txtTableKey.Text.Trim());
+            // The OK button has no DialogResult of its own, so a refused entry keeps the dialog open.
+            DialogResult = DialogResult.OK;
         }
 
         private void InitializeComponent()
@@ -85,7 +86,6 @@ namespace ValreVex.AutoPilot.Wizards.Snmp
             this.lblTableKey.Text = "Table key:";
             this.txtTableKey.Location = new Point(90, 64);
             this.txtTableKey.Size = new Size(220, 20);
-            this.btnOK.DialogResult = DialogResult.OK;
             this.btnOK.Location = new Point(154, 98);
             this.btnOK.Size = new Size(75, 23);
             this.btnOK.Text = "OK";
