@@ -39,6 +39,8 @@ namespace ValreVex.AutoPilot
 				case "Print":
 					if ( printDialog1.ShowDialog() != DialogResult.Cancel )
 					{
+						// Mono's preview control leaves its own controller on the document, which prints nothing.
+						pdcDocument.PrintController = new StandardPrintController();
 						ReportPrintingService.Print( m_report, pdcDocument );
 					}
 					break;

@@ -187,7 +187,11 @@ namespace ValreVex.AutoPilot.ToolbarHandlers
 		{
 			try
 			{
-				new JetDesignerForm(true) { DiagnosticsEnabled = Program.MyApplication.DiagnosticsEnabled }.Show();
+				// Made after Show, as the main menu's New does: Mono hands a failure in OnLoad to the
+				// unhandled-exception handler, not to this catch.
+				var designer = new JetDesignerForm(false) { DiagnosticsEnabled = Program.MyApplication.DiagnosticsEnabled };
+				designer.Show();
+				if (!designer.NewFlowchart()) designer.Close();
 			}
 			catch (Exception thrown)
 			{
