@@ -148,7 +148,7 @@ namespace ValreVex.Tests
             });
         }
 
-        private static IEnumerable<Control> Descendants(Control control)
+        internal static IEnumerable<Control> Descendants(Control control)
         {
             foreach (Control child in control.Controls)
             {

@@ -222,13 +222,16 @@ namespace ValreVex.Tests
                 Logger.Instance.ReassignPrimaryDatabase(databasePath);
 
                 var unit = new SnmpUnit(new SnmpSite()) { UnitId = 7, PingRate = 0 };
+                var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                Func<object, List<string>> logged = view => ((Infragistics.Win.UltraWinGrid.UltraGrid)view.GetType().GetField("grdLog", flags).GetValue(view)).Rows
+                    .SelectMany(r => r.ChildBands["Events"].Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>()).Select(r => (string)r.Cells["Message"].Value).ToList();
                 using (var form = new Form())
                 {
                     ViewBase view = DefaultViewFactory.CreateDefaultView(unit, 0, DefaultViewMode.Log);
                     view.Dock = DockStyle.Fill;
                     form.Controls.Add(view);
                     form.Show();
-                    var grid = (Infragistics.Win.UltraWinGrid.UltraGrid)view.GetType().GetField("grdLog", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(view);
+                    var grid = (Infragistics.Win.UltraWinGrid.UltraGrid)view.GetType().GetField("grdLog", flags).GetValue(view);
                     // What the grid shows: the child rows under their (column-less) Main rows.
                     var shown = grid.Controls.OfType<DataGridView>().Single();
                     List<string> messages = new List<string>();
@@ -236,12 +239,49 @@ namespace ValreVex.Tests
                     {
                         Application.DoEvents();
                         Thread.Sleep(50);
-                        messages = grid.Rows.SelectMany(r => r.ChildBands["Events"].Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>())
-                            .Select(r => (string)r.Cells["Message"].Value).ToList();
+                        messages = logged(view);
                     }
                     Assert.Equal(new[] { "Door opened", StatusLog.GetLogString(1, "Generator running") }, messages);
                     Assert.Equal("Date / Time", shown.Columns[0].HeaderText);
                     Assert.Equal(messages, shown.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value).ToList());
+                }
+
+                // The default view's Messages and Date range tools drop down their filters; closing them narrows the history.
+                var settings = (System.Configuration.ApplicationSettingsBase)typeof(DefaultViewContainer).Assembly
+                    .GetType("ValreVex.AutoPilot.DefaultViews.Properties.Settings").GetProperty("Default").GetValue(null);
+                var kept = new[] { "ViewMode", "LogViewerMaxDays", "LogViewerShowAlarms", "LogViewerShowEvents", "LogViewerShowStatus" }.ToDictionary(k => k, k => settings[k]);
+                using (var form = new Form())
+                {
+                    var container = new DefaultViewContainer { Dock = DockStyle.Fill };
+                    form.Controls.Add(container);
+                    container.SetUnit(unit);
+                    form.Show();
+                    container.SetViewMode(DefaultViewMode.Log);
+                    Func<string, ToolStripDropDownItem> tool = text => NavigatorJobsTests.Descendants(container).OfType<ToolStrip>()
+                        .SelectMany(s => s.Items.OfType<ToolStripDropDownItem>()).Single(i => i.Text == text);
+                    Func<string[], bool> shows = expected => Enumerable.Range(0, 100).Any(i =>
+                        { Application.DoEvents(); Thread.Sleep(50); return logged(container.GetType().GetField("m_logViewer", flags).GetValue(container)).SequenceEqual(expected); });
+                    try
+                    {
+                        ToolStripDropDownItem filter = tool("Messages");
+                        filter.ShowDropDown();
+                        ((CheckedListBox)((ToolStripControlHost)filter.DropDown.Items[0]).Control).SetItemChecked(2, false);
+                        filter.HideDropDown();
+                        Assert.True(shows(new[] { "Door opened" }));
+                        ToolStripDropDownItem range = tool("Date range");
+                        range.ShowDropDown();
+                        Control panel = ((ToolStripControlHost)range.DropDown.Items[0]).Control;
+                        ((RadioButton)panel.Controls["optLogViewerDateFilterRange"]).Checked = true;
+                        ((DateTimePicker)panel.Controls["dtpLogViewerDateFilterStart"]).Value = DateTime.Now.Date.AddDays(-41);
+                        ((DateTimePicker)panel.Controls["dtpLogViewerDateFilterEnd"]).Value = DateTime.Now.Date.AddDays(-39);
+                        range.HideDropDown();
+                        Assert.True(shows(new[] { "Too old" }));
+                    }
+                    finally
+                    {
+                        foreach (var setting in kept) settings[setting.Key] = setting.Value;
+                        settings.Save();
+                    }
                 }
 
                 // At start MainForm fills each unit's event list from the same database (Logger.LoadEventLists).

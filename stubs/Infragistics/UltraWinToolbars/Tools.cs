@@ -352,13 +352,17 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (container == null || string.IsNullOrEmpty(r.ControlName)) return null;
 			Control top = container.FindForm() ?? container;
 			Control[] found = top.Controls.Find(r.ControlName, true);
-			return found.Length > 0 ? found[0] : null;
+			return found.Length > 0 ? (r.Control = found[0]) : null;
 		}
 
 		protected override ToolStripItem CreateItemCore(bool inMenu)
 		{
+			FindControl(); // found and kept while the form still holds it: the form may take it out of its panel later
 			var item = new ToolStripDropDownButton();
-			var dropDown = new ToolStripDropDown();
+			// Under Mono a self-closing drop-down closes on a click in a popup of the control it shows (a date
+			// picker's calendar) before the popup takes it; this one closes on a click in a form (ClickOutside).
+			var dropDown = new ToolStripDropDown { AutoClose = false };
+			var closer = new ClickOutside { DropDown = dropDown };
 			item.DropDown = dropDown;
 			item.DropDownOpening += delegate
 			{
@@ -366,9 +370,25 @@ namespace Infragistics.Win.UltraWinToolbars
 				dropDown.Items.Clear();
 				Control c = FindControl();
 				if (c != null) { c.Visible = true; dropDown.Items.Add(new ToolStripControlHost(c)); }
+				Application.AddMessageFilter(closer);
 			};
-			item.DropDownClosed += delegate { dropDown.Items.Clear(); ToolbarsManager?.RaiseAfterToolCloseup(this); };
+			item.DropDownClosed += delegate { Application.RemoveMessageFilter(closer); dropDown.Items.Clear(); ToolbarsManager?.RaiseAfterToolCloseup(this); };
 			return item;
+		}
+
+		/// <summary>Closes the drop-down on a mouse button pressed in a form; one on its own button goes no further.</summary>
+		private class ClickOutside : IMessageFilter
+		{
+			public ToolStripDropDown DropDown;
+
+			public bool PreFilterMessage(ref Message m)
+			{
+				Control target = m.Msg == 0x201 || m.Msg == 0x204 ? Control.FromChildHandle(m.HWnd) : null; // left or right button down
+				if (!(target?.TopLevelControl is Form)) return false;
+				DropDown.Close();
+				ToolStripItem button = DropDown.OwnerItem;
+				return target == button.Owner && button.Bounds.Contains(target.PointToClient(Control.MousePosition));
+			}
 		}
 	}
 
