@@ -145,6 +145,19 @@ namespace ValreVex.Tests
                     Call(container, "SetViewMode", ValreVex.AutoPilot.DefaultViews.DefaultViewMode.Graphical);
                     window.Close();
                 }
+
+                // An ARC Solo's Graphical view shows the channels the unit keeps visible only (the stand-in hides 5-16).
+                using (var standIn = new ArcSoloStandIn())
+                {
+                    var site = standIn.Connect(standIn.Made("View " + Guid.NewGuid().ToString("N").Substring(0, 8)));
+                    Call(Create("ValreVex.AutoPilot.Navigator.ArcSoloNode", site.Units[0]), "DisplayInNewWindow", null, true);
+                    Form solo = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "DefaultViewWindow");
+                    Func<Control[]> meters = () => Descendants(solo).Where(c => c is ValreVex.AutoPilot.CustomViews.UI.TextMeter).ToArray();
+                    WaitFor(() => { Application.DoEvents(); return meters().Length == 4; });
+                    Assert.Equal(4, meters().Length);
+                    Assert.DoesNotContain(Descendants(solo), c => c.Visible && c.Text == "Channel 5");
+                    solo.Close();
+                }
             });
         }
 

@@ -34,7 +34,7 @@ namespace ValreVex.AutoPilot.DefaultViews
 			int index = GetChannelNumber(channel);
 			ISupportsHiddenChannels hidable = MyUnit as ISupportsHiddenChannels;
 			return index < MyUnit.ChannelCount && index < channels.Count && (hidable == null || !hidable.IsChannelHidden(index)) &&
-				!string.IsNullOrEmpty(label(channels[index]));
+				channels[index].Visible && !string.IsNullOrEmpty(label(channels[index]));
 		}
 
 		protected override void InitializeChannelControls()

@@ -18,7 +18,7 @@ namespace ValreVex.AutoPilot.DefaultViews
 	{
 		private class Row
 		{
-			public Label Name = new Label { AutoSize = true, Anchor = AnchorStyles.Left };
+			public Label Name = new Label { AutoSize = true, Anchor = AnchorStyles.Left, Visible = false };
 			public TextMeter Meter = new TextMeter { Size = new Size(96, 20), Visible = false };
 			public Label Units = new Label { AutoSize = true, Anchor = AnchorStyles.Left, Visible = false };
 			public RoundLed Led = new RoundLed { Size = new Size(18, 18), Visible = false };
@@ -42,9 +42,7 @@ namespace ValreVex.AutoPilot.DefaultViews
 				row.Lower.Click += lowerClick;
 				row.Raise.Click += raiseClick;
 				Controls.Add(row.Name, 0, i);
-				Controls.Add(row.Meter, 1, i);
 				Controls.Add(row.Units, 2, i);
-				Controls.Add(row.Led, 3, i);
 				Controls.Add(row.Status, 4, i);
 				Controls.Add(row.Lower, 5, i);
 				Controls.Add(row.Raise, 6, i);
@@ -67,7 +65,8 @@ namespace ValreVex.AutoPilot.DefaultViews
 			r.Meter.ForceDim = IsMuted(meter);
 			r.Meter.ChannelAdaptor = new MeterChannelAdaptor(unit.NetworkName, unit.UnitId, meter.ChannelNumber, false);
 			r.Meter.ChannelAdaptor.Resolve(resolver);
-			r.Meter.Visible = r.Units.Visible = true;
+			Controls.Add(r.Meter, 1, row); // the view's controls show themselves once they have a parent
+			r.Units.Visible = r.Name.Visible = true;
 		}
 
 		public void ShowStatus(int row, IStatusChannel status, IUnit unit, Control resolver)
@@ -81,7 +80,8 @@ namespace ValreVex.AutoPilot.DefaultViews
 			r.Led.ChannelAdaptor = new StatusChannelAdaptor(unit.NetworkName, unit.UnitId, status.ChannelNumber, false);
 			r.Led.ChannelAdaptor.StatusCondtion = StatusCondition.StatusChannel;
 			r.Led.ChannelAdaptor.Resolve(resolver);
-			r.Led.Visible = r.Status.Visible = true;
+			Controls.Add(r.Led, 3, row);
+			r.Status.Visible = r.Name.Visible = true;
 		}
 
 		/// <summary>
@@ -92,7 +92,7 @@ namespace ValreVex.AutoPilot.DefaultViews
 			Row r = m_rows[row];
 			r.Lower.Text = command.LowerLabel;
 			r.Raise.Text = command.RaiseLabel;
-			r.Lower.Visible = r.Raise.Visible = true;
+			r.Lower.Visible = r.Raise.Visible = r.Name.Visible = true;
 			return new[] { r.Lower, r.Raise };
 		}
 
