@@ -759,10 +759,10 @@ namespace ValreVex.Core.UI.Design
             // Toolbox item is selected => create control in selection area
             else
             {
-                // Only the first component created by the toolbox item is used, and it is sized to
-                // the dragged rectangle.
+                // Made as a dropped item is (Mono's CreateComponents refuses a null designer host),
+                // and sized to the dragged rectangle.
                 Control newControl =
-                    (Control)ToolboxService.GetSelectedToolboxItem().CreateComponents()[0];
+                    (Control)Activator.CreateInstance(this.TypeResolutionService.GetType(ToolboxService.GetSelectedToolboxItem().TypeName));
 
                 Add(newControl);
 

@@ -782,9 +782,8 @@ namespace ValreVex.Core.UI.Design
 
             if (t != null)
             {
-                // Components are created with no designer host, and only the first one created is
-                // passed to subscribers.
-                var cmp = t.CreateComponents()[0];
+                // Made from the item's type, with no designer host (which Mono's CreateComponents refuses).
+                var cmp = (IComponent)Activator.CreateInstance(Assembly.Load(t.AssemblyName).GetType(t.TypeName));
                 this.OnComponentAdded(cmp);
             }
         }
