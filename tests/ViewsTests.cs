@@ -54,14 +54,21 @@ namespace ValreVex.Tests
                         form.Show();
                         var editor = NavigatorJobsTests.Field<CustomViewEditor>(form, "ctrlEditor");
                         var designer = NavigatorJobsTests.Field<Panel>(editor, "pnlDesigner");
-                        ToolboxItem item = NavigatorJobsTests.Field<Toolbox>(form, "ctrlToolbox").GetToolboxItems().Cast<ToolboxItem>().First(i => i.DisplayName == "Linear Meter");
+                        var toolbox = NavigatorJobsTests.Field<Toolbox>(form, "ctrlToolbox");
+                        ToolboxItem item = toolbox.GetToolboxItems().Cast<ToolboxItem>().First(i => i.DisplayName == "Linear Meter");
                         Cursor.Position = designer.PointToScreen(new Point(20, 30));
                         NavigatorJobsTests.Call(designer, "OnDragDrop", new DragEventArgs(new DataObject(item), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
                         var meter = Assert.Single(editor.Components.OfType<LinearMeter>());
                         editor.ProcessScreenClick(meter.PointToScreen(new Point(5, 5)));
                         Assert.Same(meter, editor.PrimarySelection);
+                        var glass = NavigatorJobsTests.Field<GlassControl>(editor, "ctrlGlass");
+                        // With a toolbox item selected, an area drawn on the glass gets that item's control, as large as the area.
+                        toolbox.SetSelectedToolboxItem(toolbox.GetToolboxItems().Cast<ToolboxItem>().First(i => i.DisplayName == "Rectangle"));
+                        glass.StartMouseTracking(glass.PointToScreen(new Point(300, 150)));
+                        Cursor.Position = glass.PointToScreen(new Point(360, 190));
+                        NavigatorJobsTests.Call(glass, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 360, 190, 0));
+                        Assert.Equal(new Rectangle(300, 150, 60, 40), Assert.Single(editor.Components.OfType<StandardRectangle>()).Bounds);
                         // Under Mono the glass over the surface is a window of its own: it draws the surface's controls.
-                        var glass = NavigatorJobsTests.Field<Control>(editor, "ctrlGlass");
                         using (var seen = new Bitmap(glass.Width, glass.Height))
                         using (var drawn = new Bitmap(meter.Width, meter.Height))
                         {
@@ -115,6 +122,8 @@ namespace ValreVex.Tests
                 Assert.Equal(TimerFormat.HHH_MM, timer2.Format);
                 Assert.IsType<TimerChannelAdaptor>(timer2.ChannelAdaptor);
                 Assert.Equal(new object[] { "Plant", 1, 7 }, new object[] { timer2.ChannelAdaptor.NetworkName, timer2.ChannelAdaptor.UnitNumber, timer2.ChannelAdaptor.ChannelNumber });
+
+                Assert.Equal(new Rectangle(300, 150, 60, 40), Assert.Single(loaded.OfType<StandardRectangle>()).Bounds);
 
                 // A view saved without extents gets the default ones on opening.
                 Assert.Single(loaded.OfType<CustomViewExtents>());
