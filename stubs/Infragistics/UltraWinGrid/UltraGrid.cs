@@ -537,7 +537,8 @@ namespace Infragistics.Win.UltraWinGrid
 				var shown = new List<UltraGridRow>();
 				AddShown(shown, m_rootRows);
 				m_view.RowHeadersVisible = shown.Exists(HasChildren);
-				if (m_view.Rows.Count > shown.Count) { while (m_view.Rows.Count > shown.Count) m_view.Rows.RemoveAt(m_view.Rows.Count - 1); }
+				// Mono keeps the view scrolled past fewer rows: making the first row current scrolls back (the active row is made current below)
+				if (m_view.Rows.Count > shown.Count) { while (m_view.Rows.Count > shown.Count) m_view.Rows.RemoveAt(m_view.Rows.Count - 1); if (shown.Count > 0 && cols.Count > 0) m_view.CurrentCell = m_view.Rows[0].Cells[0]; }
 				else if (m_view.Rows.Count < shown.Count && cols.Count > 0) m_view.Rows.Add(shown.Count - m_view.Rows.Count);
 				if (cols.Count == 0) return;
 				for (int i = 0; i < shown.Count; i++)
