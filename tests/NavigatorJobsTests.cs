@@ -157,6 +157,9 @@ namespace ValreVex.Tests
                     Assert.Equal(4, meters().Length);
                     Assert.DoesNotContain(Descendants(solo), c => c.Visible && c.Text == "Channel 5");
                     solo.Close();
+                    // Disconnected while this thread still pumps messages: left to Dispose, later ARC Solo connections in this class timed out.
+                    site.Disconnect();
+                    WaitFor(() => { Application.DoEvents(); return site.Connection == null; });
                 }
             });
         }
@@ -735,10 +738,15 @@ namespace ValreVex.Tests
                     // though the open menu holds the focus.
                     var folder = flex.Nodes[0];
                     Call(folder, "SetCustomViewFile", view);
+                    Call(manager, "Save");
+                    Func<int> mentions = () => File.ReadAllText(backup).Split(new[] { view }, StringSplitOptions.None).Length - 1;
+                    WaitFor(() => mentions() == 2);
                     folder.Selected = true;
                     mainForm.GetProperty("FlexManager").SetValue(form, manager, null);
                     Call(Create("ValreVex.AutoPilot.ToolbarHandlers.MainToolbarHandler", form, new Infragistics.Win.UltraWinToolbars.UltraToolbarsManager()), "UnlinkCustomView", null, null);
                     Assert.Null(folderType.GetProperty("CustomViewFile").GetValue(folder, null));
+                    // The handler saves on a pool thread (the backup after the file): done before the file is read again.
+                    WaitFor(() => mentions() == 1);
 
                     var next = new Infragistics.Win.UltraWinTree.UltraTree();
                     object nextManager = Activator.CreateInstance(managerType, form, next, new Infragistics.Win.UltraWinTree.UltraTree());
