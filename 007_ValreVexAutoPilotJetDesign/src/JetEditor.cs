@@ -882,9 +882,9 @@ namespace ValreVex.AutoPilot.Jet.Design
         /// Any selection change hides the connector handles, so they do not linger over selected
         /// blocks.
         /// </summary>
-        public override void SetSelectedComponents(ICollection components, SelectionTypes selectionType)
+        protected override void OnSelectionChanged()
         {
-            base.SetSelectedComponents(components, selectionType);
+            base.OnSelectionChanged();
             RemoveConnectorSelectors();
         }
 
