@@ -149,7 +149,15 @@ namespace ValreVex.Tests
                 // An ARC Solo's Graphical view shows the channels the unit keeps visible only (the stand-in hides 5-16).
                 using (var standIn = new ArcSoloStandIn())
                 {
-                    var site = standIn.Connect(standIn.Made("View " + Guid.NewGuid().ToString("N").Substring(0, 8)));
+                    var site = standIn.Made("View " + Guid.NewGuid().ToString("N").Substring(0, 8));
+                    int configurations = 0;
+                    site.ConfigurationChanged += delegate { configurations++; };
+                    standIn.Connect(site);
+                    // The window opens once the first poll has read the configuration again, as a user's would a moment
+                    // later: under Mono, a site event raised while the window's handle is being made runs its handler on
+                    // the poll's pool thread, which then holds a WinForms context bound to this short-lived thread, and
+                    // later ARC Solo requests whose completions ran on that pool thread timed out.
+                    WaitFor(() => configurations >= 2);
                     Call(Create("ValreVex.AutoPilot.Navigator.ArcSoloNode", site.Units[0]), "DisplayInNewWindow", null, true);
                     Form solo = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "DefaultViewWindow");
                     Func<Control[]> meters = () => Descendants(solo).Where(c => c is ValreVex.AutoPilot.CustomViews.UI.TextMeter).ToArray();
