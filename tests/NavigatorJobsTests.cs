@@ -165,7 +165,7 @@ namespace ValreVex.Tests
                     Assert.Equal(4, meters().Length);
                     Assert.DoesNotContain(Descendants(solo), c => c.Visible && c.Text == "Channel 5");
                     solo.Close();
-                    // Disconnected while this thread still pumps messages: left to Dispose, later ARC Solo connections in this class timed out.
+                    // Disconnected while this thread still pumps messages, before the stand-in stops.
                     site.Disconnect();
                     WaitFor(() => { Application.DoEvents(); return site.Connection == null; });
                 }
