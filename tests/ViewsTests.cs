@@ -17,6 +17,7 @@ using ValreVex.AutoPilot.Logging;
 using ValreVex.AutoPilot.Reports;
 using ValreVex.RemoteControls.ObjectModel;
 using ValreVex.Core.UI.Design;
+using Infragistics.Win.UltraWinToolbars;
 using ValreVex.RemoteControls.Snmp;
 using Xunit;
 
@@ -279,6 +280,13 @@ namespace ValreVex.Tests
                 var kept = new[] { "ViewMode", "LogViewerMaxDays", "LogViewerShowAlarms", "LogViewerShowEvents", "LogViewerShowStatus" }.ToDictionary(k => k, k => settings[k]);
                 using (var form = new Form())
                 {
+                    // The main form's menu bar, whose shortcut keys Mono looks up for every key typed.
+                    var menus = new UltraToolbarsManager { DockWithinContainer = form };
+                    var print = new ButtonTool("Print");
+                    print.SharedPropsInternal.Shortcut = Shortcut.CtrlP;
+                    menus.Tools.Add(print);
+                    menus.Toolbars.AddRange(new[] { new UltraToolbar("MainMenu") { IsMainMenuBar = true } });
+                    menus.Toolbars[0].NonInheritedTools.Add(new ButtonTool("Print"));
                     var container = new DefaultViewContainer { Dock = DockStyle.Fill };
                     form.Controls.Add(container);
                     container.SetUnit(unit);
@@ -303,6 +311,21 @@ namespace ValreVex.Tests
                         ((DateTimePicker)panel.Controls["dtpLogViewerDateFilterEnd"]).Value = DateTime.Now.Date.AddDays(-39);
                         range.HideDropDown();
                         Assert.True(shows(new[] { "Too old" }));
+                        // Days typed in "Last n days" reach its box as in a form: each key is pre-processed as the message loop does, then typed.
+                        range.ShowDropDown();
+                        ((RadioButton)panel.Controls["optLogViewerDateFilterDays"]).Checked = true;
+                        TextBox days = panel.Controls["nudLogViewerDateFilterDays"].Controls.OfType<TextBox>().Single();
+                        days.Focus();
+                        days.SelectAll();
+                        foreach (char c in "45")
+                        {
+                            var key = Message.Create(days.Handle, 0x100, (IntPtr)c, IntPtr.Zero); // WM_KEYDOWN
+                            days.PreProcessControlMessage(ref key);
+                            var typed = Message.Create(days.Handle, 0x102, (IntPtr)c, IntPtr.Zero); // WM_CHAR
+                            days.WindowTarget.OnMessage(ref typed);
+                        }
+                        range.HideDropDown();
+                        Assert.True(shows(new[] { "Too old", "Door opened" }));
                     }
                     finally
                     {

@@ -112,9 +112,23 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		protected virtual ToolStripItem CreateItemCore(bool inMenu)
 		{
-			ToolStripItem item = inMenu ? (ToolStripItem)new ToolStripMenuItem() : new ToolStripButton();
+			ToolStripItem item = inMenu ? (ToolStripItem)new MenuItem() : new ToolStripButton();
 			item.Click += delegate { OnItemClick(); };
 			return item;
+		}
+
+		/// <summary>
+		/// A menu entry whose shortcut is looked up for keys typed on a form only. Mono looks the shortcuts up for
+		/// every key and takes the window of the key to be on a form: a key typed in a control that a drop-down
+		/// shows (PopupControlContainerTool) would throw.
+		/// </summary>
+		private class MenuItem : ToolStripMenuItem
+		{
+			protected override bool ProcessCmdKey(ref Message m, Keys keyData)
+			{
+				Control top = Control.FromHandle(m.HWnd)?.TopLevelControl;
+				return (top == null || top is Form) && base.ProcessCmdKey(ref m, keyData);
+			}
 		}
 
 		internal virtual void OnItemClick()
