@@ -477,6 +477,22 @@ namespace ValreVex.Tests
                         wizard.DialogResult = DialogResult.OK;
                         wizard.Close();
                     }
+                    // New Report: Cancel in the save dialog keeps the wizard open with what was entered.
+                    using (var wizard = (Form)Create("ValreVex.AutoPilot.Wizards.ReportWizard", new object[] { null }))
+                    {
+                        var pages = Field<ValreVex.Core.UI.Wizard.Wizard>(wizard, "wizReport");
+                        bool open = false;
+                        wizard.Shown += delegate
+                        {
+                            Field<TextBox>(wizard, "txtReportTitle").Text = "Tank Levels";
+                            pages.Page = pages.Pages.Last();
+                            pages.Next();
+                            open = wizard.Visible && Field<TextBox>(wizard, "txtReportTitle").Text == "Tank Levels";
+                            wizard.DialogResult = DialogResult.Cancel;
+                        };
+                        NavigatorJobsTests.Answering(form => { if (form != wizard) form.DialogResult = DialogResult.Cancel; }, () => wizard.ShowDialog());
+                        Assert.True(open);
+                    }
                 });
                 IReport saved = ReportFactory.CreateReport(path);
                 Assert.Equal("Tank Levels", saved.Title);

@@ -162,8 +162,10 @@ namespace ValreVex.Core.UI.Wizard
             Form form = FindForm();
             if (form != null)
             {
+                // A modal form closes on its DialogResult; under Mono, Close after a FormClosing
+                // handler cancelled that would close it anyway.
                 form.DialogResult = result;
-                form.Close();
+                if (!form.Modal) form.Close();
             }
         }
 
