@@ -402,6 +402,8 @@ namespace ValreVex.Tests
             dock.SaveSettings = true;
             dock.LoadComponentSettings();
             form.Show();
+            // A location an earlier run saved may put the right-hand tabs off the screen.
+            form.Location = Point.Empty;
             Application.DoEvents();
             return dock;
         }
