@@ -69,6 +69,18 @@ namespace ValreVex.Tests
                         Cursor.Position = glass.PointToScreen(new Point(360, 190));
                         NavigatorJobsTests.Call(glass, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 360, 190, 0));
                         Assert.Equal(new Rectangle(300, 150, 60, 40), Assert.Single(editor.Components.OfType<StandardRectangle>()).Bounds);
+                        // Undo of a delete brings the rectangle back alone, under its name and at its
+                        // place; Redo deletes it again.
+                        var rectangle = editor.Components.OfType<StandardRectangle>().Single();
+                        var before = new object[] { rectangle.Name, rectangle.Bounds, editor.Components.Count };
+                        editor.SetSelectedComponent(rectangle);
+                        editor.EditDelete();
+                        editor.UndoStack.Undo();
+                        rectangle = Assert.Single(editor.Components.OfType<StandardRectangle>());
+                        Assert.Equal(before, new object[] { rectangle.Name, rectangle.Bounds, editor.Components.Count });
+                        editor.UndoStack.Redo();
+                        Assert.Empty(editor.Components.OfType<StandardRectangle>());
+                        editor.UndoStack.Undo();
                         // Under Mono the glass over the surface is a window of its own: it draws the surface's controls.
                         using (var seen = new Bitmap(glass.Width, glass.Height))
                         using (var drawn = new Bitmap(meter.Width, meter.Height))

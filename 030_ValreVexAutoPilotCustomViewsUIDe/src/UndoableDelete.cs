@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Xml;
 
 using ValreVex.AutoPilot.CustomViews;
@@ -14,9 +15,11 @@ namespace ValreVex.AutoPilot.CustomViews.UI.Design
     public class UndoableDelete : UndoableDeleteBase
     {
         private XmlDocument m_serializedControl;
+        private string m_name;
 
         public UndoableDelete(CustomViewComponentBase component, CustomViewEditor editor) : base(component, editor)
         {
+            m_name = component.Site.Name;
             var co = new ContentObject();
             co.EncodeComponents(new IComponent[] { component });
 
@@ -29,19 +32,12 @@ namespace ValreVex.AutoPilot.CustomViews.UI.Design
         {
             var co = new ContentObject();
             co.LoadFromXml(m_serializedControl.DocumentElement);
-            foreach (IComponent c in co.DecodeComponents())
-            {
-                var cv = c as CustomViewComponentBase;
-                
-                if (cv != null)
-                {
-                    // After decoding, ControlId is set to TargetId, so the restored component
-                    // carries the id this action targets.
-                    cv.ControlId = TargetId;
-                }
-
-                Editor.Add(c, c.Site.Name, false, false, true);
-            }
+            // The snapshot holds the one deleted control, decoded first; the default extents that
+            // decoding appends to a snapshot without any are not restored.
+            var cv = (CustomViewComponentBase)co.DecodeComponents().First();
+            // The restored component carries the id this action targets, so Redo finds it again.
+            cv.ControlId = TargetId;
+            Editor.Add(cv, m_name, false, false, true);
         }
     }
 }
