@@ -790,12 +790,13 @@ namespace ValreVex.Core.UI.Design
             e.Control.LocationChanged -= new EventHandler(Control_LocationChanged);
             e.Control.SizeChanged -= new EventHandler(Control_SizeChanged);
             e.Control.Invalidated -= new InvalidateEventHandler(Control_Invalidated);
+            pnlDesigner.Invalidate();
         }
 
         /// <summary>
         /// Under Mono the glass is an opaque window that draws the surface beneath it
         /// (TransparentControl), so the transparent layers are redrawn whenever the surface or a
-        /// control on it is.
+        /// control on it is, and when a control leaves it.
         /// </summary>
         private void Control_Invalidated(object sender, InvalidateEventArgs e)
         {
