@@ -105,6 +105,14 @@ namespace ValreVex.Tests
                         editor.UndoStack.Undo();
                         Assert.Equal(new[] { new Point(10, 20), new Point(200, 20), new Point(10, 120) }, new[] { meter.Location, led.Location, timer.Location });
                         CustomViewStorage.DefaultStorage.Write(editor.Save(), path);
+                        // Delete, pre-processed as the message loop does, is Edit > Delete on the surface; typed in the Properties text box it is not.
+                        editor.ProcessScreenClick(glass.PointToScreen(new Point(305, 155)));
+                        foreach (Control typedIn in new Control[] { NavigatorJobsTests.Descendants(form.Controls.Find("ctrlPropertyControl", true)[0]).OfType<TextBox>().First(), glass })
+                        {
+                            var delete = Message.Create(typedIn.Handle, 0x100, (IntPtr)Keys.Delete, IntPtr.Zero); // WM_KEYDOWN
+                            typedIn.PreProcessControlMessage(ref delete);
+                            Assert.Equal(typedIn != glass, editor.Components.OfType<StandardRectangle>().Any());
+                        }
                     }
                 });
 

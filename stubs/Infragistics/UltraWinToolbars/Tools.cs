@@ -118,16 +118,17 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		/// <summary>
-		/// A menu entry whose shortcut is looked up for keys typed on a form only. Mono looks the shortcuts up for
-		/// every key and takes the window of the key to be on a form: a key typed in a control that a drop-down
+		/// A menu entry whose shortcut is looked up for keys typed on a form only, and not for Delete typed in a
+		/// text box, which deletes text there. Mono looks the shortcuts up for every key, before the control that
+		/// has it, and takes the window of the key to be on a form: a key typed in a control that a drop-down
 		/// shows (PopupControlContainerTool) would throw.
 		/// </summary>
 		private class MenuItem : ToolStripMenuItem
 		{
 			protected override bool ProcessCmdKey(ref Message m, Keys keyData)
 			{
-				Control top = Control.FromHandle(m.HWnd)?.TopLevelControl;
-				return (top == null || top is Form) && base.ProcessCmdKey(ref m, keyData);
+				Control source = Control.FromHandle(m.HWnd), top = source?.TopLevelControl;
+				return (top == null || top is Form) && !(source is TextBoxBase && keyData == Keys.Delete) && base.ProcessCmdKey(ref m, keyData);
 			}
 		}
 
@@ -164,7 +165,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			Image image = p.AppearancesSmall.Appearance?.Image as Image;
 			if (image != null && !(item is ToolStripControlHost)) item.Image = image;
 			if (item is ToolStripMenuItem mi)
-				mi.ShortcutKeys = p.Shortcut != Shortcut.None && ToolStripManager.IsValidShortcut((Keys)p.Shortcut) ? (Keys)p.Shortcut : Keys.None;
+				mi.ShortcutKeys = (Keys)p.Shortcut;
 			else if (item is ToolStripButton && image != null && p.DisplayStyle != ToolDisplayStyle.ImageAndText && p.DisplayStyle != ToolDisplayStyle.TextOnlyAlways)
 				item.DisplayStyle = ToolStripItemDisplayStyle.Image;
 		}
