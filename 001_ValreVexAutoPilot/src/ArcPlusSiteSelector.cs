@@ -268,11 +268,12 @@ namespace ValreVex.AutoPilot.Wizards
 
 		private void trvSiteList_AfterCheck(object sender, TreeViewEventArgs e)
 		{
+			bool ignoreParent = m_ignoreParent;
 			foreach (TreeNode node in e.Node.Nodes)
 			{
 				m_ignoreParent = true;
 				node.Checked = e.Node.Checked;
-				m_ignoreParent = false;
+				m_ignoreParent = ignoreParent;
 			}
 			if (!m_ignoreParent && e.Node.Parent != null)
 			{
