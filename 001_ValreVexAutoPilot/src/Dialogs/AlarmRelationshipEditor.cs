@@ -164,7 +164,7 @@ namespace ValreVex.AutoPilot.Dialogs
             try
             {
                 // If anything below throws, m_definitions may hold a partial rebuild. The method
-                // then returns false without a message and m_changed stays set.
+                // then shows the error and returns false, and m_changed stays set.
                 m_definitions.Clear();
 
                 foreach (UltraDataRow rootRow in dsAlarms.Rows)
@@ -181,9 +181,11 @@ namespace ValreVex.AutoPilot.Dialogs
 
                 m_definitions.SaveToFile(APPaths.UserFiles[AutoPilotUserFile.SubordinateAlarms]);
             }
-            catch
+            catch (Exception ex)
             {
                 succeeded = false;
+
+                MessageBox.Show(this, "The alarm relationships could not be saved.\n\n" + ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             if (succeeded)
