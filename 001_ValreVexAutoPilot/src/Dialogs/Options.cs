@@ -553,8 +553,15 @@ namespace ValreVex.AutoPilot.Dialogs
             oldConfig.AppendChild(oldConfig.CreateNode(XmlNodeType.XmlDeclaration, String.Empty, String.Empty));
             if (File.Exists(file))
             {
-                oldConfig.Load(file);
-                old = oldConfig.InnerXml;
+                try
+                {
+                    oldConfig.Load(file);
+                    old = oldConfig.InnerXml;
+                }
+                catch (XmlException)
+                {
+                    // A corrupt file also leaves old empty, so the generated document replaces it.
+                }
             }
 
             XmlDocument config = new XmlDocument();
