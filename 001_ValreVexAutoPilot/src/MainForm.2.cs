@@ -503,7 +503,18 @@ namespace ValreVex.AutoPilot
                 if (customViewWindow == null)
                 {
                     customViewWindow = new CustomViewWindow(Settings.Default.DisplayNewViewFullScreen, this);
-                    customViewWindow.LoadView(fileName, new CustomViewReportPrinter(), this);
+                    try
+                    {
+                        customViewWindow.LoadView(fileName, new CustomViewReportPrinter(), this);
+                    }
+                    catch (Exception ex)
+                    {
+                        customViewWindow.Close();
+                        customViewWindow.Dispose();
+                        ApplicationLog.WriteEntry(ex, "Error loading custom view.");
+                        MessageBox.Show(this, "Unable to load custom view. The file may be corrupt.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
+                    }
                 }
 
                 try
@@ -749,16 +760,23 @@ public void RenameNetwork(INetwork network)
     D.ShowDialog(this);
     if (D.DialogResult == DialogResult.OK && !string.IsNullOrEmpty(D.NewName) && D.NewName != network.NetworkName)
     {
+        bool nameTaken = false;
         using (SiteManager.Networks.CreateReaderLock())
             foreach (var existingNetwork in SiteManager.Networks)
                 if (existingNetwork.NetworkName == D.NewName)
                 {
-                    System.Windows.Forms.MessageBox.Show(this, "Please enter a unique name for this network.", "Rename network");
-                    // The dialog is reopened recursively until the name is unique or the user
-                    // cancels. The reader lock is released on return before the new dialog shows.
-                    this.RenameNetwork(network);
-                    return;
+                    nameTaken = true;
+                    break;
                 }
+
+        if (nameTaken)
+        {
+            System.Windows.Forms.MessageBox.Show(this, "Please enter a unique name for this network.", "Rename network");
+            // The dialog is reopened recursively until the name is unique or the user
+            // cancels. The reader lock is already released before the message shows.
+            this.RenameNetwork(network);
+            return;
+        }
 
         this.Cursor = Cursors.WaitCursor;
         // The old name is kept because RenameNetwork changes network.NetworkName, which then gives
