@@ -282,8 +282,8 @@ namespace ValreVex.AutoPilot
 
         /// <summary>
         /// Runs on a pool thread. It disposes every network under the collection's reader lock,
-        /// then marshals Close back to the UI thread. Any exception is swallowed, and in that case
-        /// Close is never queued and the form stays open but hidden.
+        /// then marshals Close back to the UI thread. A network that fails to dispose is logged and
+        /// the rest are still disposed before Close is queued. Any other exception is swallowed.
         /// </summary>
         private void AsynchronousClose(object state)
         {
@@ -293,7 +293,14 @@ namespace ValreVex.AutoPilot
                 {
                     foreach (INetwork network in SiteManager.Networks)
                     {
-                        network.Dispose();
+                        try
+                        {
+                            network.Dispose();
+                        }
+                        catch (Exception ex)
+                        {
+                            ApplicationLog.WriteEntry(ex);
+                        }
                     }
                 }
 
