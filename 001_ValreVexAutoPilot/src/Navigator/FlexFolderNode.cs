@@ -45,8 +45,9 @@ namespace ValreVex.AutoPilot.Navigator
         /// Constructor.  Called when asking to add a folder via the UI
         /// </summary>
         public FlexFolderNode(string text, string CustomViewFile)
-            : base(text)
+            : base("")
         {
+            Text = text;
             NodeData = CustomViewFile;
             Tag = Guid.NewGuid().ToString();
             SetIcon();
