@@ -847,7 +847,10 @@ namespace ValreVex.AutoPilot.Navigator
 			else
 			{
 				NetworkNodeBase node = FindNode<NetworkNodeBase, INetwork>(m_networkRoot.Nodes, network);
-				node.Text = network.NetworkName;
+				if (node != null)
+				{
+					node.Text = network.NetworkName;
+				}
 			}
 		}
 		#endregion
