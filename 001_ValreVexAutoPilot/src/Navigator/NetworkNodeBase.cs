@@ -194,7 +194,8 @@ namespace ValreVex.AutoPilot.Navigator
                         icon = Resources.NavigatorConnectionError;
                     else
                     {
-                        // Units are enumerated here without a reader lock, unlike the loops above.
+                        // Units are enumerated under a reader lock, like the loops above.
+                        using ( site.Units.CreateReaderLock() )
                         foreach ( IUnit unit in site.Units )
                         {
                             if ( unit is ISupportsPolling )
@@ -213,6 +214,7 @@ namespace ValreVex.AutoPilot.Navigator
                 case SiteConnectionState.PollConnected:
                     // No break here, so the loop runs over every unit; the result is the same icon
                     // if any unit qualifies.
+                    using ( site.Units.CreateReaderLock() )
                     foreach ( IUnit unit in site.Units )
                     {
                         if ( unit is ISupportsPolling )
