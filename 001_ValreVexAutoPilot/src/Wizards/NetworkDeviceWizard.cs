@@ -939,7 +939,7 @@ namespace ValreVex.AutoPilot.Wizards
 
             foreach (OidChannelData calcChannel in lstSelectedOids.Items)
             {
-                if (calcChannel.CompleteOid == oid.Oid && calcChannel.Channel.GetType() == channel.GetType())
+                if (calcChannel.CompleteOid == oid.Oid && calcChannel.Channel != null && calcChannel.Channel.GetType() == channel.GetType())
                 {
                     return true;
                 }
