@@ -132,9 +132,14 @@ namespace ZaltaTra.UploadStates
                     EndGetStreamCallback,
                     state);
 
-                // Blocks the worker thread until a callback calls Set; a failure that never
-                // reaches a callback would not release it.
-                wait.WaitOne();
+                // Blocks the worker thread until a callback calls Set, or until the request
+                // timeout passes, in which case the request is aborted.
+                if (!wait.WaitOne(request.Timeout))
+                {
+                    request.Abort();
+                    message = "FTP operation timed out.";
+                    return false;
+                }
 
                 if (state.OperationException != null)
                 {
@@ -236,9 +241,7 @@ namespace ZaltaTra.UploadStates
             }
             catch (Exception e)
             {
-                // Reported immediately from the callback thread, in addition to the failure the
-                // waiting attempt returns.
-                state.UploadState.OnError("Error getting FTP response.");
+                // The waiting attempt returns the failure; BackgroundTask reports it once.
                 state.OperationException = e;
                 state.OperationComplete.Set();
 
