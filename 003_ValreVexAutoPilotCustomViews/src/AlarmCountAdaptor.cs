@@ -74,12 +74,13 @@ namespace ValreVex.AutoPilot.CustomViews
         }
 
 		/// <summary>
-		/// A connection change only raises a data change here; the connection state itself is
-		/// reported once during Resolve.
+		/// A connection change raises a data change and reports the site's current connection
+		/// state.
 		/// </summary>
 		private void MySite_ConnectionStateChanged(object sender, ValreVex.RemoteControls.ObjectModel.ConnectionStateChangedEventArgs e)
         {
             OnDataChanged();
+            OnConnectionStateChanged(Unit.MySite.SiteConnectionState);
         }
 
 		private void AlarmList_NewAlarm(object sender, AlarmEventArgs e)
