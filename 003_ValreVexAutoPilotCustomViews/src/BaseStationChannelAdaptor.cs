@@ -58,7 +58,7 @@ namespace ValreVex.AutoPilot.CustomViews
 				// shows it as number plus one.
 				this.BaseStationChannel = site.BaseStationChannels[this.ChannelNumber];
 				// Every PTT point in the primary database is routed here and filtered in
-				// OnNewPttValues. This handler is not removed in Dispose.
+				// OnNewPttValues. This handler is removed in Dispose.
 				Logger.Instance.PrimaryDatabase.NewPttDataPoint += PrimaryDatabase_NewPttDataPoint;
 				site.MySite.ConnectionStateChanged += MySite_ConnectionStateChanged;
 				site.MySite.ConfigurationChanged += MySite_ConfigurationChanged;
@@ -98,6 +98,11 @@ namespace ValreVex.AutoPilot.CustomViews
 		{
 			if (disposing)
 			{
+				// Only a resolved adaptor hooked the logger, so an unresolved one does not start it here.
+				if (this.IsResolved)
+				{
+					Logger.Instance.PrimaryDatabase.NewPttDataPoint -= PrimaryDatabase_NewPttDataPoint;
+				}
 				// Looks the unit up again, so it unhooks only if the same ArcherUnit is still
 				// reachable.
 				IUnit unit = this.GetUnit();
