@@ -62,19 +62,18 @@ namespace ValreVex.AutoPilot.CustomViews
 					case CommandAction.Raise:
 					case CommandAction.Lower:
 						// These casts assume Resolve has set a target of the right type; an
-						// unresolved adaptor throws NullReferenceException here instead of falling
-						// back to base.IsOnline.
+						// unresolved adaptor reports offline.
 						ICommandChannel commandChannel = m_target as ICommandChannel;
 						// Raise and Lower need both the site link and the channel itself online,
 						// unlike unit actions, which only check the site.
-						online = commandChannel.MyUnit.MySite.SiteConnectionState == SiteConnectionState.Connected && commandChannel.Online;
+						online = commandChannel != null && commandChannel.MyUnit.MySite.SiteConnectionState == SiteConnectionState.Connected && commandChannel.Online;
 						break;
 
 					// macro
 					case CommandAction.RunMacro:
 					case CommandAction.StopMacro:
 						IMacro macro = m_target as IMacro;
-						online = macro.MyUnit.MySite.SiteConnectionState == SiteConnectionState.Connected;
+						online = macro != null && macro.MyUnit.MySite.SiteConnectionState == SiteConnectionState.Connected;
 						break;
 
 					// Flowcharts and opening views do not depend on a site link, so they always
@@ -88,7 +87,7 @@ namespace ValreVex.AutoPilot.CustomViews
 					case CommandAction.Connect:
 					case CommandAction.Disconnect:
 						IUnit unit = m_target as IUnit;
-						online = unit.MySite.SiteConnectionState == SiteConnectionState.Connected;
+						online = unit != null && unit.MySite.SiteConnectionState == SiteConnectionState.Connected;
 						break;
 
 					case CommandAction.OpenDefaultView:
@@ -659,7 +658,7 @@ namespace ValreVex.AutoPilot.CustomViews
 		{
 			IUnit unit = GetUnit();
 			ISupportsMacros macros = unit as ISupportsMacros;
-			if (unit != null && macros != null)
+			if (unit != null && macros != null && ChannelNumber < macros.Macros.Count)
 			{
 				// Here ChannelNumber is used as a macro index, so ToString checks it against
 				// Macros.Count.
@@ -849,6 +848,11 @@ namespace ValreVex.AutoPilot.CustomViews
 					unit.MySite.ConfigurationChanged -= MySite_ConfigurationChanged;
 					unit.MaintenanceModeChanged -= Unit_MaintenanceModeChanged;
 					unit.UnitLinkStatusChanged -= Unit_UnitLinkStatusChanged;
+				}
+
+				if (channel != null)
+				{
+					channel.RelayStateChanged -= command_RelayStateChanged;
 				}
 
 				IRealTime realtime = m_target as IRealTime;
