@@ -152,6 +152,7 @@ namespace ValreVex.AutoPilot.CustomViews
                 else
                 {
                     chkConnectToBackup.Enabled = false;
+                    chkConnectToBackup.Checked = false;
                     // Forces the main connection when the site offers no backup, even if the box
                     // was ticked before.
                     Channel = 0;
