@@ -988,24 +988,24 @@ namespace ValreVex.AutoPilot.CustomViews
 
                 if (x < Width) {
                     g.DrawImage(BackgroundImage, new Point(x, y));
-                    x += BackgroundImage.Width;
                 }
                 for (y = BackgroundImage.Height; y < Height; y += BackgroundImage.Height) {
                     g.DrawImage(BackgroundImage, new Point(x, y));
                 }
+                x += BackgroundImage.Width;
             }
         }
 
         private void ZoomBackground(Graphics g) {
-            double wFactor = BackgroundImage.Width / Width;
-            double hFactor = BackgroundImage.Height / Height;
+            double wFactor = (double)BackgroundImage.Width / Width;
+            double hFactor = (double)BackgroundImage.Height / Height;
 
             Rectangle RectA;
 
             if (wFactor < hFactor) {
-                RectA = new Rectangle(0, 0, Width, (1 + (Width - BackgroundImage.Width) / BackgroundImage.Width) * Height);
+                RectA = new Rectangle(0, 0, (int)(BackgroundImage.Width / hFactor), Height);
             } else {
-                RectA = new Rectangle(0, 0, (1 + (Height - BackgroundImage.Height) / BackgroundImage.Height) * Width, Height);
+                RectA = new Rectangle(0, 0, Width, (int)(BackgroundImage.Height / wFactor));
             }
 
             g.DrawImage(BackgroundImage, RectA);
