@@ -67,7 +67,7 @@ namespace ValreVex.AutoPilot.CustomViews
                 if (Dialog.Editor != null)
                     Dialog.Editor.SetSource(result);
 
-                if (Dialog.ShowDialog() == DialogResult.OK)
+                if (Dialog.ShowDialog() == DialogResult.OK && Dialog.Editor != null)
                 {
                     // A fresh adaptor is returned on OK rather than the edited one, so the
                     // designer sees a changed value and the old one is left untouched.
