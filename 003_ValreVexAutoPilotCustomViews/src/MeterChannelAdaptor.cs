@@ -393,7 +393,7 @@ namespace ValreVex.AutoPilot.CustomViews
                     IRealTime t = Meter as IRealTime;
                     if (t != null) t.UpdatesEnabled = false;
                 }
-                else if (this.VirtualChannel != null)
+                else if (this.MeterSourceType == MeterSourceType.VirtualChannel)
                 {
                     VirtualChannelEngine.Instance.ValueChanged -= new EventHandler<VirtualChannelEventArgs>(Instance_ValueChanged);
                     VirtualChannelEngine.Instance.FileAdded -= new EventHandler<FileProcessorEventArgs<IVirtualChannel>>(Instance_FileAddedOrRemoved);
