@@ -144,6 +144,8 @@ namespace ValreVex.AutoPilot.CustomViews
         private void SiteAdded(object sender, Core.CollectionChangeEventArgs<IRemoteControlSite> e)
         {
             AddSiteEvents(e.Item);
+            UpdateConnectionState();
+            UpdateNetworkAlarmStatus();
         }
 
         /// <summary>
@@ -152,6 +154,8 @@ namespace ValreVex.AutoPilot.CustomViews
         private void SiteRemoved(object sender, Core.CollectionChangeEventArgs<IRemoteControlSite> e)
         {
             RemoveSiteEvents(e.Item);
+            UpdateConnectionState();
+            UpdateNetworkAlarmStatus();
         }
 
         private void UnitAdded(object sender, Core.CollectionChangeEventArgs<IUnit> e)
@@ -162,6 +166,7 @@ namespace ValreVex.AutoPilot.CustomViews
         private void UnitRemoved(object sender, Core.CollectionChangeEventArgs<IUnit> e)
         {
             RemoveUnitEvents(e.Item);
+            UpdateNetworkAlarmStatus();
         }
 
         /// <summary>
