@@ -363,7 +363,7 @@ namespace ValreVex.AutoPilot.CustomViews
     {
       IUnit unit = this.GetUnit();
       ISupportsMacros supportsMacros = unit as ISupportsMacros;
-      if (unit != null && supportsMacros != null)
+      if (unit != null && supportsMacros != null && this.ChannelNumber < supportsMacros.Macros.Count)
       {
         this.RegisterConnectionEvent(unit);
 
