@@ -23,8 +23,9 @@ namespace ValreVex.AutoPilot.CustomViews
             : base(NetworkType)
         {
             InitializeComponent();
-            // Units are loaded before UnitType is set by any caller, so this first load is
-            // unfiltered; reselecting the stored Unit id needs the list filled first.
+            this.UnitType = UnitType;
+            // Units are loaded after UnitType is set, so this first load is already
+            // filtered; reselecting the stored Unit id needs the list filled first.
             LoadUnits(cboNetwork.Text);
 
             foreach (IUnit unit in cboUnit.Items)
@@ -149,7 +150,7 @@ namespace ValreVex.AutoPilot.CustomViews
             base.SetSource(adaptor);
             // Reselects the stored unit only if it is still in the loaded list, otherwise the
             // selection is left as it was.
-            if (Network != null && SiteManager.Networks.Contains(Network))
+            if (Network != null && SiteManager.Networks != null && SiteManager.Networks.Contains(Network))
             {
                 IUnit unit = SiteManager.Networks[Network].GetUnit(Unit);
                 if (unit != null && cboUnit.Items.Contains(unit))
