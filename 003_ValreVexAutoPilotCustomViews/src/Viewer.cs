@@ -213,7 +213,7 @@ namespace ValreVex.AutoPilot.CustomViews
                     size.Height = Math.Max(size.Height, childComponent.Bottom);
                 }
                 // Every component is registered with the container, so each one gets a ViewerSite.
-                m_container.Add(childComponent, childComponent.Name);
+                m_container.Add(component, childComponent != null ? childComponent.Name : null);
             }
             // EndInit runs only after every component has been added, so components can see their
             // siblings when initialising.
