@@ -29,31 +29,6 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             FontStyle.Bold);
 
         /// <summary>
-        /// Defines the default value for the <see cref="XAxis"/> property.
-        /// </summary>
-        private static readonly ChartXAxis s_xAxis = new ChartXAxis();
-
-        /// <summary>
-        /// Defines the default value for the <see cref="LeftYAxis"/> property.
-        /// </summary>
-        private static readonly ChartYAxis s_leftYAxis = new ChartYAxis(true);
-
-        /// <summary>
-        /// Defines the default value for the <see cref="RightYAxis"/> property.
-        /// </summary>
-        private static readonly ChartYAxis s_rightYAxis = new ChartYAxis(false);
-
-        /// <summary>
-        /// Defines the default value for the <see cref="XAxisGridLines"/> property.
-        /// </summary>
-        private static readonly ChartGridLine s_xAxisGridLines = new ChartGridLine();
-
-        /// <summary>
-        /// Defines the default value for the <see cref="YAxisGridLines"/> property.
-        /// </summary>
-        private static readonly ChartGridLine s_yAxisGridLines = new ChartGridLine();
-
-        /// <summary>
         /// Defines the margins (in pixels) surrounding the chart.
         /// </summary>
         private const int ChartMargin = 4;
@@ -481,7 +456,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         /// </returns>
         public virtual ChartXAxis GetDefaultXAxis()
         {
-            return s_xAxis;
+            return new ChartXAxis();
         }
 
         /// <summary>
@@ -501,8 +476,8 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         /// </returns>
         public virtual bool ShouldSerializeXAxis()
         {
-            // These compare references, so an axis object edited in place is not serialized unless
-            // it has been replaced.
+            // These compare references against a newly created default, so an axis object edited
+            // in place is always serialized.
             return this.XAxis != this.GetDefaultXAxis();
         }
 
@@ -534,7 +509,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         /// </returns>
         public virtual ChartYAxis GetDefaultLeftYAxis()
         {
-            return s_leftYAxis;
+            return new ChartYAxis(true);
         }
 
         /// <summary>
@@ -585,7 +560,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         /// </returns>
         public virtual ChartYAxis GetDefaultRightYAxis()
         {
-            return s_rightYAxis;
+            return new ChartYAxis(false);
         }
 
         /// <summary>
@@ -636,7 +611,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         /// </returns>
         public virtual ChartGridLine GetDefaultXAxisGridLines()
         {
-            return s_xAxisGridLines;
+            return new ChartGridLine();
         }
 
         /// <summary>
@@ -687,7 +662,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         /// </returns>
         public virtual ChartGridLine GetDefaultYAxisGridLines()
         {
-            return s_yAxisGridLines;
+            return new ChartGridLine();
         }
 
         /// <summary>
@@ -1100,6 +1075,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             base.OnEndInit();
             // The lines are bound only after designer initialization has finished, when Duration
             // and Lines both hold their final values.
+            this.ClearChartEvents();
             this.BindChartEvents();
         }
 
