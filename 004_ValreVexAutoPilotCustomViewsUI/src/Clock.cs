@@ -218,6 +218,17 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 			UpdateTime();
 		}
 
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				m_timer.Stop();
+				m_timer.Tick -= new EventHandler(m_timer_Tick);
+				m_timer.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
 		private void UpdateTime()
 		{
 			try
