@@ -346,9 +346,9 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 		// Make certain the font is sized properly for the zoom factor.
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			// Font sizes are compared so the font is reassigned only on a zoom change; assigning
+			// Fonts are compared so the font is reassigned only when it or the zoom changes; assigning
 			// it on every paint would start another paint and keep the UI busy.
-			if (m_button.Font.Size != GetScaledFont(CaptionFont).Size)
+			if (!m_button.Font.Equals(GetScaledFont(CaptionFont)))
 				// Only attempt to set the font if it has changed.
 				// Otherwise, this repeated function will generate
 				// the UI unresponsive error.
