@@ -115,9 +115,8 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             // small control can give a zero or negative radius.
             float radius = ((this.Width < this.Height - usedSpace) ? this.Width : this.Height - usedSpace) / 2 - BorderMargin - CompassMargin - tickLimit - compassPointLimit;
             float circleLeft = (this.Width - radius * 2) / 2;
-            // The circle is centred in the full height and then moved down by the whole label
-            // space, not by half of it.
-            float circleTop = (this.Height - radius * 2) / 2 + usedSpace;
+            // The circle is centred in the height left below the label space.
+            float circleTop = (this.Height - radius * 2) / 2 + usedSpace / 2;
 
             RectangleF circle = new RectangleF(circleLeft, circleTop, radius * 2, radius * 2);
             PointF center = new PointF(circleLeft + radius, circleTop + radius);
