@@ -763,6 +763,8 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 			Controls.Add(m_vswr);
 			m_vswr.SetBounds(384, 32, 64, 24);
 			m_vswr.PowerUnits = this.PowerUnits;
+			m_vswr.FirstUpperLimit = this.WarningVswr;
+			m_vswr.SecondUpperLimit = this.CriticalVswr;
 			m_vswr.IndicateState = false;
 			m_returnLoss = new TextMeterDualInputs();
 			Controls.Add(m_returnLoss);
