@@ -164,9 +164,8 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 			SetStyle(ControlStyles.DoubleBuffer, false);
 			
 			SetStyle(ControlStyles.SupportsTransparentBackColor, true);
-			// The line is not redrawn on resize; the transparent style has the parent repaint the
-			// area instead.
-			SetStyle(ControlStyles.ResizeRedraw, false);
+			// The line is redrawn on resize, at its new midpoint and length.
+			SetStyle(ControlStyles.ResizeRedraw, true);
 			BackColor = Color.Transparent;
 			ResetDirection();
 			ResetStyle();
