@@ -671,9 +671,18 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 
         void m_adaptor_ConnectionStateChanged(object sender, EventArgs e)
         {
+            if (IsDisposed || Disposing)
+                return;
+
+            if (InvokeRequired)
+            {
+                BeginInvoke(new EventHandler(m_adaptor_ConnectionStateChanged), sender, e);
+                return;
+            }
+
             // Reset main value to 0, so it goes at pegged out once the
             // EP is no longer communicating.
-            if (!m_adaptor.IsConnected)
+            if (m_adaptor != null && !m_adaptor.IsConnected)
                 Value = 0.0f;
 
             OnConnectionStateChanged();
