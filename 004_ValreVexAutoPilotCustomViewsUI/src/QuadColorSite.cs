@@ -530,6 +530,12 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         /// </summary>
         private void UpdateValues()
         {
+            // Adaptor events may arrive on another thread; the update is queued onto the UI thread.
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new MethodInvoker(UpdateValues));
+                return;
+            }
             // This assumes the adaptor has a unit and a site. Each assignment below triggers its
             // own layout pass.
             this.UnconnectedValue = !m_adaptor.Unit.MySite.IsSiteGettingChannelData();
