@@ -452,11 +452,13 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 
         protected override void DrawCaption(System.Drawing.Graphics graphics)
         {
-            // Draws OnCaption or OffCaption as chosen by Value, not Caption, across the full
-            // control size.
+            // Draws Caption while disconnected; otherwise OnCaption or OffCaption as chosen by
+            // Value, across the full control size.
             Size s = this.Size;
             Rectangle region = new Rectangle(new Point(0, 0), s);
-            if (Value)
+            if (!IsConnected)
+                CustomViewComponentBase.DrawAlignedString(graphics, this.Caption, Font, ForeColor, region, 0, CaptionAlignment);
+            else if (Value)
                 CustomViewComponentBase.DrawAlignedString(graphics, this.OnCaption, Font, ForeColor, region, 0, CaptionAlignment);
             else
                 CustomViewComponentBase.DrawAlignedString(graphics, this.OffCaption, Font, ForeColor, region, 0, CaptionAlignment);
