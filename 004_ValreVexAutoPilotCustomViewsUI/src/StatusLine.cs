@@ -392,6 +392,8 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                 m_adaptor.Resolve(this);
                 SetAutomaticProperties(m_adaptor.AutoSetProperties);
             }
+            else if (!IsInitializing)
+                SetAutomaticProperties(false);
         }
 
         void m_adaptor_DataChanged(object sender, EventArgs e)
