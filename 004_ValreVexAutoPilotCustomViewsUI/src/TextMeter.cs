@@ -45,7 +45,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             ResetAlignment();
             // The reset order matters for alignment: ResetAlignment runs before
             // ResetLabelAlignment, and with both defaults MiddleLeft the second setter sees a
-            // clash and swaps.
+            // clash and, with no label alignment set yet, moves the value to MiddleCenter.
             ResetBackColorUsesLimit();
             ResetSecondLowerLimitForeColor();
             ResetFirstLowerLimitForeColor();
@@ -287,7 +287,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             {
                 if (value == m_alignment)
                 {
-                    m_alignment = m_meterAlignment;
+                    m_alignment = m_meterAlignment != 0 ? m_meterAlignment : ContentAlignment.MiddleCenter;
                 }
 
                 m_meterAlignment = value;
