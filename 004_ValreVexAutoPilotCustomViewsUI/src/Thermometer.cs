@@ -624,7 +624,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                 DrawLabels(g);
             }
 
-            if (ShowChannelLabel && ChannelLabel.Length > 0)
+            if (ShowChannelLabel && !string.IsNullOrEmpty(ChannelLabel))
             {
                 DrawChannelLabel(g);
             }
@@ -747,15 +747,15 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                 // Draw major ticks
                 for (int i = 0; i < MajorTickCount; i++)
                 {
-                    // Minor ticks are also drawn after the last major, so they run past
-                    // MaximumValue unless MinorTickCount is 0 or there is only one major.
+                    // Minor ticks are not drawn after the last major, so they stay within
+                    // MaximumValue; with only one major they span the whole range.
                     SetLineCoordinates(ref x1, ref x2, ref y1, ref y2, value,
                         MajorTickLength, TickMargin, TickPosition, g);
 
                     g.DrawLine(majorPen, x1, y1, x2, y2);
 
                     // Draw minor ticks
-                    if (MinorTickCount > 0)
+                    if (MinorTickCount > 0 && (i < MajorTickCount - 1 || MajorTickCount == 1))
                     {
                         is_ = value;
 
@@ -927,7 +927,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             int baselineMargin = 0;
             int availableHeight = 0;
 
-            if (ShowChannelLabel && ChannelLabel.Length > 0)
+            if (ShowChannelLabel && !string.IsNullOrEmpty(ChannelLabel))
             {
                 // Room for the channel name: 1.5 text heights plus LabelMargin, matching where
                 // DrawChannelLabel places it.
