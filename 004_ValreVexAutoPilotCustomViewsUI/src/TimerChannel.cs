@@ -271,9 +271,9 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 
         private string TimeSpanFormat_HHH_MM_SS(TimeSpan t)
         {
-            // Hours come from TotalHours and are rounded by "0.", so 5400 seconds gives 2:30:00
-            // rather than 1:30:00; minutes and seconds are only the remainders, within 0 to 59.
-            double hours = t.TotalHours;
+            // Hours come from TotalHours and are floored, so 5400 seconds gives 1:30:00; minutes
+            // and seconds are only the remainders, within 0 to 59.
+            double hours = Math.Floor(t.TotalHours);
             int minutes = t.Minutes;
             int seconds = t.Seconds;
             
@@ -282,8 +282,8 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 
         private string TimeSpanFormat_HHH_MM(TimeSpan t)
         {
-            double hours = t.TotalHours;
-            // TotalHours is rounded here too, so 1 hour 45 minutes shows as 2:45.
+            double hours = Math.Floor(t.TotalHours);
+            // TotalHours is floored here too, so 1 hour 45 minutes shows as 1:45.
             int minutes = t.Minutes;
             
             return String.Format("{0:0.}:{1:00}", hours, minutes);
