@@ -6,6 +6,9 @@ namespace ValreVex.AutoPilot.CustomViews.UI
     public class TransparentLabel : System.Windows.Forms.Label
     {
         private float m_ScalingFactor = 1F;
+        private Font m_ScaledFont;
+        private Font m_ScaledFrom;
+        private float m_ScaledFactor;
 
         public TransparentLabel()
             : base()
@@ -13,8 +16,8 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             this.SetStyle(ControlStyles.SupportsTransparentBackColor, true);
         }
         /// <summary>
-        /// Every get returns a new scaled Font, so a base size of 10 with a factor of 1.5 gives 15
-        /// each time, without touching the stored font.
+        /// Get returns a scaled Font, so a base size of 10 with a factor of 1.5 gives 15
+        /// each time, without touching the stored font. The scaled Font is reused until the stored font or factor changes.
         /// </summary>
         public override Font Font
         {
@@ -26,12 +29,19 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                     return base.Font;
                 }
 
-                return new Font(base.Font.FontFamily,
-                            base.Font.Size * m_ScalingFactor,
-                            base.Font.Style,
-                            base.Font.Unit,
-                            base.Font.GdiCharSet,
-                            base.Font.GdiVerticalFont);
+                Font baseFont = base.Font;
+                if (m_ScaledFont == null || m_ScaledFrom != baseFont || m_ScaledFactor != m_ScalingFactor)
+                {
+                    m_ScaledFont = new Font(baseFont.FontFamily,
+                                baseFont.Size * m_ScalingFactor,
+                                baseFont.Style,
+                                baseFont.Unit,
+                                baseFont.GdiCharSet,
+                                baseFont.GdiVerticalFont);
+                    m_ScaledFrom = baseFont;
+                    m_ScaledFactor = m_ScalingFactor;
+                }
+                return m_ScaledFont;
             }
             set
             {
