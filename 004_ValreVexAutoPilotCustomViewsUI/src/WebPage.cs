@@ -236,6 +236,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                         }
                     }
                     m_lastUrl = Url;
+                    isBrowserInitialized = true;
                 }
             }
 
