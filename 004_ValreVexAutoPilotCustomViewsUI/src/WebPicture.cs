@@ -436,7 +436,17 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 
         protected void SetImage(Stream s)
         {
-            SetImage(Image.FromStream(s));
+            using (var image = Image.FromStream(s))
+            {
+                if (InvokeRequired)
+                {
+                    Invoke(new ImageUpdater(SetImage), image);
+                }
+                else
+                {
+                    SetImage(image);
+                }
+            }
         }
 
         protected void SetImage(Image image)
@@ -454,10 +464,13 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                     return;
                 }
 
+                var previous = m_pictureBox.Image;
                 m_pictureBox.Image = null;
+                previous?.Dispose();
                 var clone = (Image) image.Clone();
                 if (!IsImageValid(clone))
                 {
+                    clone.Dispose();
                     imageErrorCount++;
                     if (imageErrorCount >= MaxImageRetries)
                     {
