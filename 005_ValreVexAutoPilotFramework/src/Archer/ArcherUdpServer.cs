@@ -46,8 +46,19 @@ namespace ValreVex.AutoPilot.Framework.Archer
         private void ReceivePacketHandler(IAsyncResult Result)
         {
             IPEndPoint remoteEP = new IPEndPoint(System.Net.IPAddress.Any, 0);
-            byte[] packet = m_udp.EndReceive(Result, ref remoteEP);
-            ProcessArcherPacket(remoteEP, packet);
+            try
+            {
+                byte[] packet = m_udp.EndReceive(Result, ref remoteEP);
+                ProcessArcherPacket(remoteEP, packet);
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
+            catch (Exception ex)
+            {
+                ApplicationLog.WriteEntry(ex);
+            }
             m_udp.BeginReceive(ReceivePacketHandler, null);
         }
 
