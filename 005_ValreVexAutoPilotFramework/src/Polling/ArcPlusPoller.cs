@@ -173,9 +173,10 @@ namespace ValreVex.AutoPilot.Framework.Polling
             }
             catch
             {
-                // Any exception while building or sending also returns false, which the packet
-                // handler treats the same as having nothing left to send.
-                return false;
+                // Any exception while building or sending ends the poll as failed. Returning true
+                // keeps the packet handler from reporting the poll as finished.
+                Terminate("Plus::BuildRequestDataPacket");
+                return true;
             }
         }
 
