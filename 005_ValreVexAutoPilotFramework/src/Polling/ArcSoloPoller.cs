@@ -69,7 +69,16 @@ namespace ValreVex.AutoPilot.Framework.Polling
 			}
 
 			var ep = new IPEndPoint(IPAddress.Any, 0);
-			byte[]packet = m_Udp?.EndReceive(Result, ref ep);
+			byte[]packet;
+			try
+			{
+				packet = m_Udp?.EndReceive(Result, ref ep);
+			}
+			catch (Exception)
+			{
+				// A closed client or an error reply leaves the poll to CheckTimeout.
+				return;
+			}
 
 			if (packet == null)
 			{
