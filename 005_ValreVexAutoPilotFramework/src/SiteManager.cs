@@ -118,7 +118,14 @@ namespace ValreVex.AutoPilot.Framework
             {
                 // LoadOldFormat replaces Networks, then each network is written to its own file so
                 // LoadNewFormat can read it back below.
-                LoadOldFormat();
+                try
+                {
+                    LoadOldFormat();
+                }
+                catch (Exception ex)
+                {
+                    ApplicationLog.WriteEntry(ex, "Error in network XML file: " + Path);
+                }
                 foreach (var network in Networks)
                 {
                     network.Save(APPaths.UserFolders[AutoPilotUserFolder.Networks]);
