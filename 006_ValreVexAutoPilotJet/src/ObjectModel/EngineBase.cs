@@ -229,7 +229,14 @@ namespace ValreVex.AutoPilot.Jet.ObjectModel
         /// </summary>
         private void FileSystemWatcher_Changed(object sender, FileSystemEventArgs e)
         {
-            this.Synchronize();
+            try
+            {
+                this.Synchronize();
+            }
+            catch (Exception ex)
+            {
+                ApplicationLog.WriteEntry(ex);
+            }
         }
 
         /// <summary>
