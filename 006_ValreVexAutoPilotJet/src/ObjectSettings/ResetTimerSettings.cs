@@ -19,9 +19,11 @@ namespace ValreVex.AutoPilot.Jet.ObjectSettings
             var unit = GetUnit();
             if(unit is ArcPlusUnit)
             {
-                // TimerIndex is used directly as the index, so a value outside the list would
-                // throw here.
-                var channel = ((ArcPlusUnit) unit).TimerChannels[this.TimerIndex];
+                // A TimerIndex outside the list gets a generic label.
+                var channels = ((ArcPlusUnit) unit).TimerChannels;
+                if(this.TimerIndex < 0 || this.TimerIndex >= channels.Count)
+                    return string.Format("Reset Timer on {0}", GetSiteName());
+                var channel = channels[this.TimerIndex];
                 return string.Format("Reset {0} Timer on {1}", channel.Name, GetSiteName());
             }
 
