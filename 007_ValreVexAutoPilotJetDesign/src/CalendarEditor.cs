@@ -212,6 +212,11 @@ namespace ValreVex.AutoPilot.Jet.Design
 				MessageBox.Show(this,"Unable to save calendar.\r\n\r\n" + ioe.Message,this.Text,MessageBoxButtons.OK,MessageBoxIcon.Error);
 				ApplicationLog.WriteEntry(ioe,"Error saving calendar.");
 			}
+			catch(UnauthorizedAccessException uae)
+			{
+				MessageBox.Show(this,"Unable to save calendar.\r\n\r\n" + uae.Message,this.Text,MessageBoxButtons.OK,MessageBoxIcon.Error);
+				ApplicationLog.WriteEntry(uae,"Error saving calendar.");
+			}
 
 			return success;
 		}
