@@ -110,7 +110,7 @@ namespace ValreVex.AutoPilot.Jet.Design
         dlg.Filter = "PNG Files|*.png";
 
         // The image is written only when the user confirms, and always as PNG to match the filter.
-        if (dlg.ShowDialog(this.MyForm) == DialogResult.OK)
+        if (dlg.ShowDialog(this.MyForm) == DialogResult.OK && MyForm.ActiveEditor != null)
           MyForm.ActiveEditor.SaveToImage(dlg.FileName, System.Drawing.Imaging.ImageFormat.Png);
       }
     }
@@ -131,7 +131,7 @@ namespace ValreVex.AutoPilot.Jet.Design
         // Starts in the JetFlowcharts folder; only .jet files are offered.
         dlg.InitialDirectory = APPaths.UserFolders[AutoPilotUserFolder.JetFlowcharts];
 
-        if (dlg.ShowDialog(this.MyForm) == DialogResult.OK)
+        if (dlg.ShowDialog(this.MyForm) == DialogResult.OK && MyForm.ActiveEditor != null)
           MyForm.ActiveEditor.RestoreFromFile(dlg.FileName);
       }
     }
