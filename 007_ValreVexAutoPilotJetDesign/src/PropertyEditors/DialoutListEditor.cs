@@ -22,10 +22,10 @@ namespace ValreVex.AutoPilot.Jet.Design.PropertyEditors {
       this.InitializeComponent();
     }
     protected override void InitializeToTarget() {
+      int dialOutListNumber = this.GetValue<int>();
       this.cboEditor.Items.Clear();
       ValueListItem item = null;
       SiteSettingsBase ss = this.TargetObject.MyFlowchartObject.Settings as SiteSettingsBase;
-      int dialOutListNumber = this.GetValue<int>();
       // If there are no site settings, no network name, an unknown network or another unit type,
       // the combo stays empty and the selection is cleared.
       if (ss != null && !string.IsNullOrEmpty(ss.NetworkName)) {
@@ -49,7 +49,7 @@ namespace ValreVex.AutoPilot.Jet.Design.PropertyEditors {
             foreach (string dialoutList in arcSoloTarget.DialOutList) {
               this.cboEditor.Items.Add(dialoutList);
             }
-            if (dialOutListNumber != -1) {
+            if (dialOutListNumber != -1 && dialOutListNumber < this.cboEditor.Items.Count) {
               item = this.cboEditor.Items[dialOutListNumber];
             }
           }
