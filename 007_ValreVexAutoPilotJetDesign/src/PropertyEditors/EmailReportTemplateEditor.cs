@@ -40,16 +40,19 @@ namespace ValreVex.AutoPilot.Jet.Design.PropertyEditors {
     }
     this.cboEditor.SelectedItem = item;
    } else if (this.MyEditor.MyEditor.TargetUnit is ArcSoloUnit) {
-    // Combo positions equal TemplateName positions only while no empty name comes before a named
-    // one.
+    // Each combo item carries its TemplateName position, because unnamed templates are skipped.
+    int templateIndex = 0;
     foreach (string emailTemplate in (this.MyEditor.MyEditor.TargetUnit as ArcSoloUnit).TemplateName) {
      if (!string.IsNullOrEmpty(emailTemplate)) {
-      this.cboEditor.Items.Add(emailTemplate);
+      ValueListItem vi = this.cboEditor.Items.Add(templateIndex, emailTemplate);
+      if (templateIndex == activeTemplateIndex) {
+       item = vi;
+      }
      }
+     templateIndex++;
     }
-    // There is no "None" entry here, so the stored value is the combo position directly, and -1
-    // clears the selection.
-    this.cboEditor.SelectedIndex = activeTemplateIndex;
+    // There is no "None" entry here, so a stored -1 matches no item and clears the selection.
+    this.cboEditor.SelectedItem = item;
    }
   }
   private void cboEditor_ValueChanged(object sender, EventArgs e) {
@@ -68,10 +71,11 @@ namespace ValreVex.AutoPilot.Jet.Design.PropertyEditors {
     }
    } else if (this.MyEditor.MyEditor.TargetUnit is ArcSoloUnit) {
     if (this.cboEditor.SelectedItem != null) {
-     this.UpdateValue(this.cboEditor.SelectedIndex);
+     int templateIndex = (int)this.cboEditor.SelectedItem.DataValue;
+     this.UpdateValue(templateIndex);
      EmailReportSettings setting = this.TargetObject.MyFlowchartObject.Settings as EmailReportSettings;
      ArcSoloUnit target = this.MyEditor.MyEditor.TargetUnit as ArcSoloUnit;
-     setting.TemplateName = target.TemplateName[cboEditor.SelectedIndex];
+     setting.TemplateName = target.TemplateName[templateIndex];
     } else {
      this.SetValue(NO_ITEM_SELECTED);
     }
