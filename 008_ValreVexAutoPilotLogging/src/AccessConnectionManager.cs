@@ -71,7 +71,17 @@ namespace ValreVex.AutoPilot.Logging
                 if (++m_userCount == 1)
                     {
                     Connection = new OleDbConnection(m_connectionString);
-                    Connection.Open();
+                    try
+                        {
+                        Connection.Open();
+                        }
+                    catch
+                        {
+                        m_userCount--;
+                        Connection.Dispose();
+                        Connection = null;
+                        throw;
+                        }
                     }
                 }
             }
