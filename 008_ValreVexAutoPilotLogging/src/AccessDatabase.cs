@@ -383,11 +383,18 @@ namespace ValreVex.AutoPilot.Logging
         public override void Delete()
             {
             // The lock makes sure no other users are open before the file is deleted. The lock
-            // flag is not cleared afterwards.
-            using (IDatabaseConnectionManager connection = LockDatabase())
+            // flag is cleared afterwards.
+            try
                 {
-                connection.Connection.Close();
-                File.Delete(FileName);
+                using (IDatabaseConnectionManager connection = LockDatabase())
+                    {
+                    connection.Connection.Close();
+                    File.Delete(FileName);
+                    }
+                }
+            finally
+                {
+                UnlockDatabase();
                 }
             }
         /// <summary>
@@ -428,14 +435,13 @@ namespace ValreVex.AutoPilot.Logging
         /// <returns>Returns string of specific channels.</returns>
         public override string GetTelemetryChannels(string where, int limit)
             {
-            string commandText = @"SELECT UTCDateTime, NetworkName, UnitName, UnitID, ChannelNumber, ChannelName, MeterValue, Units, AnalogStateID FROM Telemetry";
+            string commandText = "SELECT TOP " + limit + @" UTCDateTime, NetworkName, UnitName, UnitID, ChannelNumber, ChannelName, MeterValue, Units, AnalogStateID FROM Telemetry";
             // A null where throws here; an empty string leaves out the WHERE clause.
             if (where.Length > 0)
                 {
                 commandText += " WHERE " + where;
                 }
             commandText += " ORDER BY UTCDateTime ASC";
-            commandText = commandText + " LIMIT " + limit;
 
             return commandText;
             }
