@@ -221,8 +221,8 @@ namespace ValreVex.AutoPilot.Logging
             }
 
         /// <summary>
-        /// Any failure in the delete or copy is swallowed. If the copy fails, the archive steps
-        /// that follow work on whatever file is at newFilename, or on no file at all.
+        /// Any failure in the delete or copy is logged and rethrown, so the archive steps that
+        /// follow, including the delete from the live database, do not run.
         /// </summary>
         private static void CopyDatabase(SqliteDatabase db, string newFilename)
             {
@@ -234,8 +234,10 @@ namespace ValreVex.AutoPilot.Logging
                 // copy the file
                 File.Copy(db.FileName, newFilename);
                 }
-            catch (Exception)
+            catch (Exception ex)
                 {
+                ApplicationLog.WriteEntry(ex);
+                throw;
                 }
             }
 
