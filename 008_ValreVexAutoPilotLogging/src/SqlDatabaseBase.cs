@@ -88,8 +88,8 @@ namespace ValreVex.AutoPilot.Logging
 			columnsToAdd.Add(new UpdateColumnDefinition("AlarmClass", DataTypeNames[typeof(int)], "0"));
 			columnsToAdd.Add(new UpdateColumnDefinition("SourceIndex", DataTypeNames[typeof(int)], "0"));
 			// The default is passed as a bound parameter by AddColumn, so this literal is stored
-			// as given rather than parsed as a date by the SQL engine.
-			columnsToAdd.Add(new UpdateColumnDefinition("UTCInactiveTime", DataTypeNames[typeof(DateTime)], "#1/1/1970#"));
+			// as given and must be in a form the provider reads back as a date.
+			columnsToAdd.Add(new UpdateColumnDefinition("UTCInactiveTime", DataTypeNames[typeof(DateTime)], "1970-01-01 00:00:00"));
 			columnsToAdd.Add(new UpdateColumnDefinition("Disposition", DataTypeNames[typeof(int)], "0"));
 			// DataTypeNames holds only string, int, DateTime and bool unless a subclass adds more,
 			// so the byte lookup here throws KeyNotFoundException on the base map.
