@@ -5,6 +5,7 @@ using System.Data;
 using System.Data.Common;
 using System.Data.SQLite;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using ValreVex.AutoPilot.Charts;
@@ -329,7 +330,7 @@ namespace ValreVex.AutoPilot.Logging
                                         "RefPower, " +
                                         "PttStatus" +
                                         " ) VALUES " +
-                                        string.Format("({0}, '{1}', {2}, {3}, {4} ) ",
+                                        string.Format(CultureInfo.InvariantCulture, "({0}, '{1}', {2}, {3}, {4} ) ",
                                             PttEventId,
                                             ((DateTime)dataRow["UTCDateTime"]).ToString(format), //Needed to add a format here that includes milliseconds for correct comparison
                                             dataRow["FwdPower"],
@@ -920,8 +921,8 @@ namespace ValreVex.AutoPilot.Logging
         {
             bool haveTableEntries = true;
             var startTime = DateTime.Now;
-            // The loop repeats in batches until a pass deletes nothing. If a pass keeps throwing,
-            // it never ends, because haveTableEntries stays true.
+            // The loop repeats in batches until a pass deletes nothing or a pass throws; the next
+            // timer run carries on from there.
             while (haveTableEntries)
             {
                 try
@@ -941,6 +942,7 @@ namespace ValreVex.AutoPilot.Logging
                 catch (Exception e)
                 {
                     ApplicationLog.WriteEntry(e);
+                    haveTableEntries = false;
                 }
             }
 
@@ -1035,8 +1037,8 @@ namespace ValreVex.AutoPilot.Logging
                                " VALUES(" +
                                $"{newPttEventId}," +
                                "'" + item.Timestamp.ToString(format) + "'," +
-                               $"{item.FwdPower}," +
-                               $"{item.RefPower}," +
+                               Convert.ToString(item.FwdPower, CultureInfo.InvariantCulture) + "," +
+                               Convert.ToString(item.RefPower, CultureInfo.InvariantCulture) + "," +
                                $"{Convert.ToInt32(item.PttStatus)}" +
                                ")";
                 this.ExecuteNonQuery(connection, query);
