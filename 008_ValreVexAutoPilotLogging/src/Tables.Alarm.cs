@@ -263,7 +263,7 @@ namespace ValreVex.AutoPilot.Logging
                 {
                     // The comparison is strict: an alarm timestamped exactly at minimumDate is
                     // skipped.
-                    if( alarm.AlarmUtcTime.ToUniversalTime() > minimumDate.ToUniversalTime() )
+                    if( DateTime.SpecifyKind( alarm.AlarmUtcTime, DateTimeKind.Utc ) > minimumDate.ToUniversalTime() )
                     {
                         items.Add( new AlarmLog( alarm ) );
 						if( alarms != null )
@@ -461,7 +461,7 @@ namespace ValreVex.AutoPilot.Logging
             {
                 if (!evt.IsBlank())
                 {
-                    if (evt.EventTimeUtc.ToUniversalTime() > minimumDate.ToUniversalTime())
+                    if (DateTime.SpecifyKind(evt.EventTimeUtc, DateTimeKind.Utc) > minimumDate.ToUniversalTime())
                     {
                         items.Add(new ArcEventLog(evt));
                     }
