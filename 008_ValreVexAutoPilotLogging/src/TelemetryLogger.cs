@@ -221,9 +221,16 @@ namespace ValreVex.AutoPilot.Logging
 						userConnectable.ConnectBackup(ConnectionCause.Logging);
 
 						// wait for connection to finish
+						connectStart = DateTime.Now;
 						while (site.SiteConnectionState == SiteConnectionState.Connecting)
 						{
 							Thread.Sleep(1);
+
+							// prevent connection from taking longer than 2 min
+							if (DateTime.Now - connectStart > TimeSpan.FromMinutes(2))
+							{
+								return false;
+							}
 						}
 					}
 				}
