@@ -102,9 +102,9 @@ namespace ValreVex.AutoPilot.Logging
 
       using (CreateWriterLock())
       {
-        // The pattern only filters by prefix, so a network whose name starts with oldName also
-        // matches and is renamed with the same prefix swap.
-        foreach (string file in Directory.GetFiles(folder, oldName + "*.txt"))
+        // The pattern includes the " - " separator after the network name, so a network whose
+        // name merely starts with oldName does not match.
+        foreach (string file in Directory.GetFiles(folder, oldName + " - *.txt"))
         {
           string filename = Path.GetFileNameWithoutExtension(file);
           // Removes the old network prefix and keeps the " - unit (id)" remainder, so "North - Tx1
