@@ -157,7 +157,7 @@ namespace ValreVex.Core
             }
             //Write the new data to a temporary location, then replace
             //the original with it while keeping the original as a backup.
-            string temp = Path.GetTempFileName();
+            string temp = path + ".tmp";
             File.WriteAllBytes(temp, data);
             // File.Replace swaps the temp file into place and moves the old file to the .backup
             // path, which gives a last good copy if a later write is cut short.
