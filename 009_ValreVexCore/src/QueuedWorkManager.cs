@@ -71,7 +71,16 @@ namespace ValreVex.Core
                 while (true)
                 {
                     foreach (QueuedWorker q in DequeueAll())
-                        q.Invoke();
+                    {
+                        try
+                        {
+                            q.Invoke();
+                        }
+                        catch (Exception ex)
+                        {
+                            ApplicationEvents.ApplicationLog.WriteEntry(ex);
+                        }
+                    }
 
                     lock (m_lock)
                     {
