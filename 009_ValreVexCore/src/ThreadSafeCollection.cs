@@ -49,7 +49,10 @@ public class ThreadSafeCollection<T> : Collection<T>, ILockableObject, ICollecti
 	#region ILockableObject Members
 	public void AcquireReaderLock()
 	{
-		m_lock.TryEnterReadLock(Timeout);
+		if (!m_lock.TryEnterReadLock(Timeout))
+		{
+			throw new ApplicationException("Unable to acquire a lock before the timeout expired.");
+		}
 
 		m_readers++;
 	}
