@@ -222,7 +222,8 @@ public static class TimeZoneConverter
 
                 // Both bounds are exclusive, so a time exactly at a transition gets the standard
                 // offset.
-                if (localTime > DstStart && localTime < DstEnd)
+                if ((localTime > DstStart && localTime < DstEnd) ||
+                    (DstStart.Year < localTime.Year && localTime > GetTransitionDate(this.DaylightDefinition, localTime.Year)))
                 {
                     offsetMinutes = this.DaylightOffset;
                 }
@@ -242,7 +243,8 @@ public static class TimeZoneConverter
                 DateTime DstStart, DstEnd;
                 GetTransitionDates(out DstStart, out DstEnd, currentTime.Year);
 
-                if (currentTime > DstStart && currentTime < DstEnd)
+                if ((currentTime > DstStart && currentTime < DstEnd) ||
+                    (DstStart.Year < currentTime.Year && currentTime > GetTransitionDate(this.DaylightDefinition, currentTime.Year)))
                 {
                     currentTime = utcTime.AddMinutes(this.DaylightOffset);
                 }
@@ -258,7 +260,7 @@ public static class TimeZoneConverter
 
             if (start > end)
             {
-                start = GetTransitionDate(this.DaylightDefinition, year + 1);
+                start = GetTransitionDate(this.DaylightDefinition, year - 1);
             }
         }
     }
