@@ -22,9 +22,8 @@ namespace ValreVex.AutoPilot.CustomViews
             using (MemoryStream stream = new MemoryStream())
             {
                 serializer.Serialize(stream, obj);
-                // Encoding.Default is the machine's ANSI code page, so the string only round-trips
-                // through Deserialize on a machine with the same code page.
-                return Encoding.Default.GetString(stream.ToArray());
+                // The serializer writes UTF-8, so the bytes are decoded as UTF-8.
+                return Encoding.UTF8.GetString(stream.ToArray());
             }
         }
 
@@ -38,7 +37,7 @@ namespace ValreVex.AutoPilot.CustomViews
             XmlSerializer serializer = new XmlSerializer(typeof(TClass));
             // Must use the same encoding as Serialize, or the bytes handed to the XML reader will
             // not match the declaration the serializer wrote.
-            using (MemoryStream stream = new MemoryStream(Encoding.Default.GetBytes(strValue)))
+            using (MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(strValue)))
             {
                 return (TClass)serializer.Deserialize(stream);
             }
