@@ -184,6 +184,7 @@ namespace ValreVex.Core.IO
             {
                 throw new IOException("Unable to disconnect.", exception);
             }
+            State = ConnectionState.NotConnected;
             OnDisconnected(new DisconnectedEventArgs(cause, message));
         }
 
