@@ -110,7 +110,7 @@ namespace ValreVex.Core.IO
 			bool found = s_nics.Count == 0;
 			foreach (var nic in s_nics)
 			{
-				if (InSameSubnet(ip, nic.Address, nic.SubnetMask))
+				if (ip.AddressFamily == nic.Address.AddressFamily && InSameSubnet(ip, nic.Address, nic.SubnetMask))
 				{
 					found = true;
 					break;
