@@ -10,6 +10,8 @@ namespace ValreVex.Core.IO
     /// </summary>
     public sealed class ModemListener : IModemListener, IDisposable
     {
+        private volatile bool disposed;
+
         #region Properties
 
         public string ModemName
@@ -73,8 +75,11 @@ namespace ValreVex.Core.IO
             // Listening is restarted so the new ring count is applied.
             this.NumberOfRings = numberOfRings;
             this.Modem.NumberOfRings = numberOfRings;
-            this.Modem.StopListening();
-            this.Modem.StartListening();
+            if (!this.Suspended)
+            {
+                this.Modem.StopListening();
+                this.Modem.StartListening();
+            }
         }
 
         /// <summary>
@@ -144,8 +149,21 @@ namespace ValreVex.Core.IO
 
         private void InitializeListening(Object obj)
         {
-            this.Modem.StopListening();
-            this.Modem.StartListening();
+            if (this.disposed)
+            {
+                return;
+            }
+
+            try
+            {
+                this.Modem.StopListening();
+                this.Modem.StartListening();
+            }
+            catch (Exception ex)
+            {
+                // The port failed or the modem went away; listening resumes on the next DSR change.
+                ApplicationEvents.ApplicationLog.WriteEntry(ex);
+            }
         }
 
 
@@ -197,6 +215,7 @@ namespace ValreVex.Core.IO
 
         public void Dispose()
         {
+            this.disposed = true;
             UnsubscribeEvents();
             Modem.Hangup();
             Modem.Dispose();
