@@ -116,6 +116,14 @@ namespace ValreVex.Core.IO
                 // Because this shouldn't throw, be really careful that result is being set.
                 if (result != ConnectionResult.Connected)
                 {
+                    if (m_modem != null)
+                    {
+                        m_modem.StateChanged -= new EventHandler<ModemDeviceStateChangedEventArgs>(m_modem_StateChanged);
+                        m_modem.DataReceived -= new EventHandler<DataReceivedEventArgs>(m_modem_DataReceived);
+                        m_modem.DsrChanged -= new EventHandler<ModemDeviceDsrChangedEventArgs>(m_modem_DsrChanged);
+                        m_modem.Dispose();
+                        m_modem = null;
+                    }
                     ModemManager.Instance.Resume(this.ModemName);
                 }
             }
