@@ -159,8 +159,8 @@ namespace ValreVex.Core.IO
         public new void Write(byte[] buffer, int offset, int size)
         {
             // Byte writes are serialised on myLock. Below 19200 baud each write is followed by a
-            // 150 ms pause while the lock is held. A write timeout is swallowed after a 10 ms
-            // pause, so the caller sees success.
+            // 150 ms pause while the lock is held. A write timeout is rethrown after a 10 ms
+            // pause, so the caller sees the failure.
             lock (myLock)
             {
                 // Fix for double lock
@@ -175,8 +175,9 @@ namespace ValreVex.Core.IO
                     }
                 }
                 catch (TimeoutException)
-                { // Fix for direct serial control probably temporary but don't care, data is being sent
+                { // Short pause for direct serial control, then the timeout reaches the caller
                     System.Threading.Thread.Sleep(10);
+                    throw;
                 }
             }
         }
