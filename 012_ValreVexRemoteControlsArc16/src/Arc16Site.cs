@@ -361,11 +361,14 @@ namespace ValreVex.RemoteControls.Arc16
         public void RemoveLostUnits()
         {
             var unitsToRemove = new System.Collections.Generic.List<Arc16Unit>();
-            foreach (Arc16Unit unit in Units)
+            using (Units.CreateReaderLock())
             {
-                if (DateTime.Now > unit.InactivityDeadline)
+                foreach (Arc16Unit unit in Units)
                 {
-                    unitsToRemove.Add(unit);
+                    if (DateTime.Now > unit.InactivityDeadline)
+                    {
+                        unitsToRemove.Add(unit);
+                    }
                 }
             }
 
