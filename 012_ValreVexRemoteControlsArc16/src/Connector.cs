@@ -261,7 +261,7 @@ namespace ValreVex.RemoteControls.Arc16
             {
                 m_site.HandleValuePacket((ValuePacket)e.Packet);
             }
-            switch (e.Packet.PacketType)
+            else switch (e.Packet.PacketType)
             {
                 case PacketType.ChassisId:
                     if (m_chassisID == null)
