@@ -96,7 +96,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                 {
                     for (var i = 0; i < Count; i++)
                     {
-                        if (this[i].ListIndex > newItem.ListIndex)
+                        if (this[i].ListIndex >= newItem.ListIndex)
                         {
                             Insert(i, newItem);
                             break;
