@@ -220,7 +220,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         public override int GetHashCode()
         {
             return AlarmUtcTime.GetHashCode() ^ (int)AlarmType ^ Alias ^ Channel ^ Value.GetHashCode() ^ AlarmId ^
-                RawMessage.GetHashCode() ^ AlarmClass ^ SourceIndex ^ Priority;
+                (RawMessage == null ? 0 : RawMessage.GetHashCode()) ^ AlarmClass ^ SourceIndex ^ Priority;
         }
 
         public override string ToString()
