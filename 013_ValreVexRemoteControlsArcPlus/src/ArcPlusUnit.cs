@@ -1137,7 +1137,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                 ArcData.Add( HiddenChannelsBitmap );
             }
             catch { }
-            for ( int i = 0; i < channels.Length; i++ )
+            for ( int i = 0; i < channels.Length * 8; i++ )
             {
                 int key = 0x01 << (i % 8);
                 bool value = false;
