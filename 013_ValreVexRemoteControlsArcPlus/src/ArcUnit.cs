@@ -475,9 +475,13 @@ namespace ValreVex.RemoteControls.ArcPlus
 		{
 			ArcData.RevertChanges();
 			ArcData.PollUninitialized(MySite.Connection, SiteLetter);
-			// Waits without a timeout until every PID has data. If the unit never answers, this
-			// loop never ends.
-			while (ArcData.Uninitialized)
+			// Waits until every PID has data, or until the timeout passes if the unit never
+			// answers.
+			TimeSpan timeout = MySite.ActiveConnection.MaxResponseTime < MinGetValuesTimeout
+			                   	? MinGetValuesTimeout
+			                   	: MySite.ActiveConnection.MaxResponseTime;
+			DateTime startTime = DateTime.Now;
+			while (ArcData.Uninitialized && DateTime.Now - startTime <= timeout)
 			{
 				Thread.Sleep(1);
 			}
