@@ -266,6 +266,8 @@ namespace ValreVex.RemoteControls.ArcPlus
             catch (Exception ex)
             {
                 ApplicationLog.WriteEntry(ex);
+                m_site.HandleConnectionResult(SiteConnectionResult.Failed, "Failed");
+                m_site.Connection.Dispose();
             }
             finally
 			{
