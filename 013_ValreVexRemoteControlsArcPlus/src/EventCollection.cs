@@ -97,11 +97,10 @@ namespace ValreVex.RemoteControls.ArcPlus
             {
                 lock (this.m_sync)
                 {
-                    // The event goes before the first entry with a larger ListIndex; one whose
-                    // ListIndex equals the last entry's finds no larger entry and is not inserted.
+                    // The event goes before the first entry with an equal or larger ListIndex.
                     for (int i = 0; i < this.Count; i++)
                     {
-                        if (this[i].ListIndex > newItem.ListIndex)
+                        if (this[i].ListIndex >= newItem.ListIndex)
                         {
                             base.Insert(i, newItem);
                             break;
