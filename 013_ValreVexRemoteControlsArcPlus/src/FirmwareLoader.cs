@@ -1371,7 +1371,8 @@ namespace ValreVex.RemoteControls.ArcPlus
 				{
 					if( m_cancel )
 					{
-						break;
+						m_isComplete = true;
+						return;
 					}
 					StateExecutionReturnValue result = m_states[ state ].Invoke( state );
 					switch( result.Result )
