@@ -21,7 +21,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// </summary>
         public GlobalSiteBehavior(bool downloadAllPids, Version minimumFirmwareVersion)
         {
-            DownloadAllPids = true;
+            DownloadAllPids = downloadAllPids;
             MinimumFirmwareVersion = minimumFirmwareVersion;
         }
     }
