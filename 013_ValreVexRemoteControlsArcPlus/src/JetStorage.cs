@@ -6,6 +6,7 @@ using System.IO;
 using ValreVex.RemoteControls.ArcPlus.Protocol;
 using ValreVex.RemoteControls.ObjectModel;
 using ValreVex.Core;
+using ValreVex.Core.ApplicationEvents;
 using System.Windows.Forms;
 using System.Threading;
 
@@ -92,9 +93,19 @@ namespace ValreVex.RemoteControls.ArcPlus
                 }
                 Read();
             }
-            catch (Exception)
+            catch (TimeoutException)
             {
-
+                throw;
+            }
+            catch (Exception ex)
+            {
+                // Malformed Jet data is logged and leaves every macro without Jet data rather than
+                // stale or partial data; it does not stop the connection.
+                ApplicationLog.WriteEntry(ex);
+                foreach (ArcPlusMacro m in MyArcPlus.Macros)
+                {
+                    m.JetData = new byte[] { };
+                }
             }
         }
 
