@@ -689,8 +689,7 @@ namespace ValreVex.RemoteControls.ArcPlus
             if (File.Exists(path))
             {
                 // The file is read up to 100 times, 100 ms apart, while another process holds it.
-                // If every try fails the method returns quietly and the collection is left
-                // unchanged.
+                // If every try fails the last IOException is rethrown.
                 int tryCount = 100;
 
                 // Multiple access methods require that we retry on IO Exception on read
@@ -747,9 +746,17 @@ namespace ValreVex.RemoteControls.ArcPlus
                         // Setting the count to zero ends the retry loop after a successful read.
                         tryCount = 0;
                     }
+                    catch (EndOfStreamException ex)
+                    {
+                        throw new IOException("File unreadable.", ex);
+                    }
                     catch (IOException)
                     {
                         tryCount--;
+                        if (tryCount == 0)
+                        {
+                            throw;
+                        }
                         Thread.Sleep(100);
                     }
                     catch (Exception ex)
