@@ -79,9 +79,11 @@ namespace ValreVex.RemoteControls.ArcPlus
 			}
 			set
 			{
-				// This only ORs the site's bit into the mask. Assigning false leaves the bit
-				// unchanged.
-				MyArcPlus.NetworkBitmask[ SiteListIndex/8 ] |=  (byte)(0x01 << (SiteListIndex%8));
+				// Assigning true sets the site's bit in the mask; assigning false clears it.
+				if(value)
+					MyArcPlus.NetworkBitmask[ SiteListIndex/8 ] |=  (byte)(0x01 << (SiteListIndex%8));
+				else
+					MyArcPlus.NetworkBitmask[ SiteListIndex/8 ] &=  (byte)~(0x01 << (SiteListIndex%8));
 			}
 		} //property
 
