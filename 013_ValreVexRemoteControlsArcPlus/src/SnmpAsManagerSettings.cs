@@ -356,6 +356,11 @@ namespace ValreVex.RemoteControls.ArcPlus
                             break;
                     }
                 }
+                // A cleared channel gets agent 255, so it belongs to no device.
+                if (NewOid.Length == 0)
+                {
+                    this.SetChannelAgent(ChannelType, OidIndex, 0xff);
+                }
                 message = "";
                 return NormalizeResult.NoError;
             }
@@ -365,8 +370,13 @@ namespace ValreVex.RemoteControls.ArcPlus
             Array.Copy(itemList[0].FullOid, dst, itemList[0].FullOid.Length - 0x10);
             foreach (OidListItem item3 in itemList)
             {
-                // Shorter OIDs are skipped here and below, so they are neither checked nor
-                // rewritten.
+                // A non-empty OID shorter than the prefix cannot share it; empty OIDs are skipped
+                // here and below.
+                if ((item3.FullOid.Length > 0) && (item3.FullOid.Length < dst.Length))
+                {
+                    message = "The OIDs for this device must be split into 2 devices.";
+                    return NormalizeResult.NeedToSplitDevice;
+                }
                 if (item3.FullOid.Length >= dst.Length)
                 {
                     for (int i = 0; i < dst.Length; i++)
@@ -470,6 +480,36 @@ namespace ValreVex.RemoteControls.ArcPlus
             Oid.Oid = item.FullOid;
             Oid.DeviceAgent = device.Index;
             return item;
+        }
+
+        private void SetChannelAgent(OidChannelType ChannelType, int OidIndex, byte Agent)
+        {
+            switch (ChannelType)
+            {
+                case OidChannelType.Status:
+                    this.StatusOids[OidIndex].DeviceAgent = Agent;
+                    break;
+
+                case OidChannelType.Meter:
+                    this.MeterOids[OidIndex].DeviceAgent = Agent;
+                    break;
+
+                case OidChannelType.RaiseOn:
+                    this.RaiseOnOids[OidIndex].DeviceAgent = Agent;
+                    break;
+
+                case OidChannelType.RaiseOff:
+                    this.RaiseOffOids[OidIndex].DeviceAgent = Agent;
+                    break;
+
+                case OidChannelType.LowerOn:
+                    this.LowerOnOids[OidIndex].DeviceAgent = Agent;
+                    break;
+
+                case OidChannelType.LowerOff:
+                    this.LowerOffOids[OidIndex].DeviceAgent = Agent;
+                    break;
+            }
         }
 
         /// <summary>
