@@ -66,7 +66,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Esi
             ReadVocabularyFile();
             try
             {
-                using (System.IO.Stream Stream = new System.IO.FileStream(CustomFile, System.IO.FileMode.Open))
+                using (System.IO.Stream Stream = new System.IO.FileStream(CustomFile, System.IO.FileMode.Open, System.IO.FileAccess.Read))
 				{
 					Dictionary.LoadDictionary(Stream);
 				}
