@@ -225,7 +225,7 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
                     {
                         // A LeaveInQueue entry is never purged by RemoveCompletedMessages, so this
                         // is the only place it leaves the queue after an ack. On a timeout,
-                        // nothing here removes it.
+                        // it is removed after the loop.
                         MessageQueue.Remove(sequence);
                     }
                     break;
@@ -238,6 +238,12 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
             // it.
             if (response != null)
                 return response;
+
+            lock (m_syncQueue)
+            {
+                if (FindMessageBySequence(sequence) != null)
+                    MessageQueue.Remove(sequence);
+            }
 
             throw new TimeoutException("Timeout waiting for ack");
         }
