@@ -337,9 +337,21 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
                 PacketTcp packet;
                 if (m_EncryptEnable)
                 {
-                    byte[] decrypt = new byte[buffer.Length-2];
-                    Array.Copy(buffer,2,decrypt,0,decrypt.Length);
-                    buffer = Sodium.SecretBox.Open(decrypt,Token.Nonce, Key);
+                    byte[] decrypted;
+                    try
+                    {
+                        byte[] decrypt = new byte[buffer.Length-2];
+                        Array.Copy(buffer,2,decrypt,0,decrypt.Length);
+                        decrypted = Sodium.SecretBox.Open(decrypt,Token.Nonce, Key);
+                    }
+                    catch (Exception)
+                    {
+                        BadBytesReceived += buffer.Length;
+                        ++BadPacketsReceived;
+                        HandleUnreadableData(buffer);
+                        return;
+                    }
+                    buffer = decrypted;
                 }
                 packet = new PacketTcp(buffer);
 
