@@ -41,6 +41,7 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
                                 GarbageBytes += 7;
                                 OnBadPacketReceived(new PacketAssembledEventArgs(m_packetBuffer));
                                 Reset();
+                                return;
                             }
                             m_packetLength = data.Length;
                             m_state = ReadState.Packet;
