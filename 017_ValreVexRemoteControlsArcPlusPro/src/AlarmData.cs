@@ -280,8 +280,8 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol
             // are written as 0.
             uint alarmTime = ArcTime.GetArcTime(AlarmUtcTime);
             // ClearedTime returns local time, while GetArcTime subtracts the zero date without
-            // converting, so the written value depends on the machine's time zone offset.
-            uint clearedTime = ArcTime.GetArcTime(ClearedTime);
+            // converting, so the stored value is written, in UTC when it was set as local time.
+            uint clearedTime = ArcTime.GetArcTime(m_clearedTime.Kind == DateTimeKind.Local ? m_clearedTime.ToUniversalTime() : m_clearedTime);
             uint inactiveTime = ArcTime.GetArcTime(InactiveTime);
 
             int offset = 0;
