@@ -26,11 +26,11 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol.Messages {
     }
 
     public override void CalculateDataLength() {
-      // Sized from the name's character count plus one for the terminator; an empty name sends no
+      // Sized from the name's UTF-8 byte count plus one for the terminator; an empty name sends no
       // data.
       DataLength = (byte)(string.IsNullOrEmpty(Filename)
                               ? 0
-                              : Filename.Length + 1);
+                              : Encoding.UTF8.GetByteCount(Filename) + 1);
     }
 
     public override string ToString() {
