@@ -24,10 +24,10 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol.Messages {
       if (!string.IsNullOrEmpty(Filename)) {
         Encoding.UTF8.GetBytes(Filename).CopyTo(payload, MessageHeaderSize);
         payload[payload.Length - 1] = 0;
-        // The length goes after the name's character count plus the terminator, so this placement
+        // The length goes after the name's UTF-8 byte count plus the terminator, so this placement
         // follows CalculateDataLength's sizing.
         System.BitConverter.GetBytes(Length).CopyTo(payload, MessageHeaderSize
-                                                             + Filename.Length + 1);
+                                                             + Encoding.UTF8.GetByteCount(Filename) + 1);
       }
       return payload;
     }
@@ -36,7 +36,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol.Messages {
       // With no name only the 4-byte length is counted; "ab" gives 2 + 1 + 4 = 7.
       DataLength = (byte)(string.IsNullOrEmpty(Filename)
                               ? 4
-                              : Filename.Length + 1 + 4);
+                              : Encoding.UTF8.GetByteCount(Filename) + 1 + 4);
     }
 
     public override string ToString() {
