@@ -27,8 +27,8 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol.Messages {
          // move the index
          index += MessageHeaderSize;
 
-         // The bytes are decoded as UTF-8 and any terminator byte in them is kept in the string.
-         UserName = Encoding.UTF8.GetString(buffer, index, length);
+         // The bytes are decoded as UTF-8 without the trailing terminator byte.
+         UserName = Encoding.UTF8.GetString(buffer, index, length > 0 && buffer[index + length - 1] == 0 ? length - 1 : length);
       }
 
       public MsgRequestSecureConnection(string userName)
@@ -53,9 +53,9 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol.Messages {
       }
 
       public override void CalculateDataLength() {
-         // Sized from character count plus one terminator; a null or empty name sends a header
+         // Sized from UTF-8 byte count plus one terminator; a null or empty name sends a header
          // only.
-         DataLength = (byte)(string.IsNullOrEmpty(this.UserName) ? 0 : this.UserName.Length + 1);
+         DataLength = (byte)(string.IsNullOrEmpty(this.UserName) ? 0 : Encoding.UTF8.GetByteCount(this.UserName) + 1);
       }
       #endregion Overrides of ArcMessage
 
