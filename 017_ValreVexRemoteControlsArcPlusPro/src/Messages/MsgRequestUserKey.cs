@@ -53,9 +53,9 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol.Messages {
       }
 
       public override void CalculateDataLength() {
-         // Sized from character count plus one terminator; a null or empty name sends a header
+         // Sized from UTF-8 byte count plus one terminator; a null or empty name sends a header
          // only.
-         DataLength = (byte)(string.IsNullOrEmpty(this.UserName) ? 0 : this.UserName.Length + 1);
+         DataLength = (byte)(string.IsNullOrEmpty(this.UserName) ? 0 : Encoding.UTF8.GetByteCount(this.UserName) + 1);
       }
       #endregion Overrides of ArcMessage
 
