@@ -10,7 +10,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol.Messages {
       private const int SaltSize = 16;
 
       public MsgSecureNonce()
-         : base(ArcMessageType.ArcPing) {
+         : base(ArcMessageType.SecureNonce) {
       }
 
       /// <summary>
@@ -48,12 +48,13 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol.Messages {
          byte[] payload = base.GetBytes();
 
          Nonce.CopyTo(payload, MessageHeaderSize);
+         Salt.CopyTo(payload, MessageHeaderSize + MsgSecureNonce.NonceSize);
          
          return payload;
       }
 
       public override void CalculateDataLength() {
-         DataLength = ArcPingSize;
+         DataLength = MsgSecureNonce.NonceSize + MsgSecureNonce.SaltSize;
       }
       #endregion Overrides of ArcMessage
 
