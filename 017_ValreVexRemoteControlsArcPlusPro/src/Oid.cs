@@ -266,7 +266,11 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol
         /// and whether the values of the objects are equal.</returns>
         public override bool Equals(object obj)
         {
-            // The cast throws when obj is null or is not an Oid.
+            // Null and objects that are not an Oid are never equal to this one.
+            if (!(obj is Oid))
+            {
+                return false;
+            }
             return (this == (Oid)obj);
         }
 
