@@ -56,7 +56,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol.Packets
 				throw new UnreadablePacketException();
 
 			try {
-				short header = BitConverter.ToInt16( buffer, 1 );
+				ushort header = BitConverter.ToUInt16( buffer, 1 );
 
 				// The unit number is the top 4 bits of the header word.
 				this.ArcUnitNumber = ( ArcUnitNumber )( header >> 12 );
