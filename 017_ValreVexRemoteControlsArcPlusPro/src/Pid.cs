@@ -271,8 +271,8 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol
 		/// <returns><c>true</c> if the two PIDs numerical values match; otherwise, <c>false</c>.</returns>
 		public override bool Equals( object obj )
 		{
-			// A non-null object that is not a Pid makes the cast throw.
-			if( obj == null )
+			// Any object that is not a Pid, including null, is never equal.
+			if( !( obj is Pid ) )
 				return false;
 			else
 				return this.Value == ( ( Pid )obj ).Value;
