@@ -609,7 +609,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol
         public static bool ValidateOutputLcdLabels(Pid Pid, ref byte[] Data, PidValidatorAttribute validator, string location)
         {
             // Labels of LongCommandLabelLength bytes or more are left as they are.
-            if (Data.Length < LongCommandLabelLength && Data[Data.Length - 1] != 0)
+            if (Data.Length > 0 && Data.Length < LongCommandLabelLength && Data[Data.Length - 1] != 0)
             {
                 // The new last byte is zero, so a 10-byte label without a terminator becomes 11
                 // bytes ending in 0.
