@@ -128,8 +128,6 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol
 					m_Data[ 1 ] = 0;
 
 					BitConverter.GetBytes(( short )value).CopyTo( m_Data, 2 );
-
-					m_Data[ 2 ] = ( byte )value;
 					break;
 			}
 		}
