@@ -217,8 +217,8 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol
 		/// </returns>
 		public override bool Equals( object obj )
 		{
-			// A null or non-TriggeredAction argument makes the cast throw.
-			return ( this == ( TriggeredAction )obj );
+			// A null or non-TriggeredAction argument compares unequal.
+			return ( obj is TriggeredAction && this == ( TriggeredAction )obj );
 		}
 
 		/// <summary>
