@@ -53,10 +53,10 @@ namespace ValreVex.RemoteControls.Gsc
 
         public void WriteAlias()
         {
-            // An already open connection skips the port, login and alias-read steps and goes
-            // straight to writing the alias.
+            // An already open connection skips the port step and goes straight to finding the
+            // local unit, which sets the packet address.
             if (MyConnection.State == ConnectionState.Open)
-                SetState(AliasWriterState.SetAlias);
+                SetState(AliasWriterState.FindLocalUnit);
             else
                 SetState(AliasWriterState.OpenPort);
 
@@ -123,10 +123,11 @@ namespace ValreVex.RemoteControls.Gsc
             {
                 // This busy-waits until the TCP connection has a node number, which is needed
                 // before any packet is addressed.
-                while (!tcpConnection.NodeAssigned)
+                while (result == ConnectionResult.Success && !tcpConnection.NodeAssigned)
                     Thread.Sleep(1);
 
-                m_sourceNode = tcpConnection.NodeNumber;
+                if (result == ConnectionResult.Success)
+                    m_sourceNode = tcpConnection.NodeNumber;
             }
 
             if (result != ConnectionResult.Success)
@@ -184,8 +185,6 @@ namespace ValreVex.RemoteControls.Gsc
         [GscStateHandler((int)AliasWriterState.SetAlias)]
         public void HandleSetAlias()
         {
-            // The existing alias stays unset when the alias read was skipped because the
-            // connection was already open.
             MyConnection.SendPacket(new SetAlias(m_address, m_newAlias, m_existingAlias));
         }
 
