@@ -127,9 +127,11 @@ namespace ValreVex.RemoteControls.Gsc
         {
             ConnectionSettings cs;
 
-            // The cast throws for another type and the comparison throws for null. The
+            // Null or another type is never equal. The
             // response-time and attempt settings do not count toward equality.
-            cs = (ConnectionSettings)obj;
+            cs = obj as ConnectionSettings;
+            if ((object)cs == null)
+                return false;
 
             return Method == cs.Method &&
                    Comport == cs.Comport &&
