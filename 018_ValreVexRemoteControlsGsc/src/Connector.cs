@@ -502,6 +502,10 @@ namespace ValreVex.RemoteControls.Gsc
             catch (Exception ex)
             {
                 ApplicationLog.WriteEntry(ex);
+                if (!Done)
+                {
+                    Fail(SiteConnectionResult.Failed, "Unable to download configuration");
+                }
             }
         }
 
