@@ -145,6 +145,8 @@ namespace ValreVex.RemoteControls.Snmp
             if (oid == null)
                 throw new ArgumentNullException("oid");
 
+            lock (this)
+            {
             //Set up network manager with specified configuration
             m_snmpManager.RemoteHost = ip.ToString();
             m_snmpManager.RemotePort = port;
@@ -205,6 +207,7 @@ namespace ValreVex.RemoteControls.Snmp
             {
                 ApplicationLog.WriteEntry(EventLogEntryType.Warning, ex, "Unable to poll OID");
                 return "<Error>";
+            }
             }
         }
 
@@ -268,6 +271,7 @@ namespace ValreVex.RemoteControls.Snmp
                             catch (PingException)
                             {
                                 //Timeout
+                                m_pingBusy = false;
                                 site.MainUnit.RegisterPingResponse(999999);
                             }
                         }
@@ -279,6 +283,8 @@ namespace ValreVex.RemoteControls.Snmp
                     //If anything is due...
                     if (dueChannels.Count > 0)
                     {
+                        lock (this)
+                        {
                         // The one shared Snmpmgr is reconfigured for each site. Every setting must
                         // be assigned here, because the previous site or ReadOidValue left its own
                         // values behind.
@@ -351,6 +357,7 @@ namespace ValreVex.RemoteControls.Snmp
                         catch(Exception)
                         {
                             //Something else happened.  Do nothing.  The network won't poll, but at least AP will run
+                        }
                         }
                     }
                 }
@@ -453,7 +460,7 @@ namespace ValreVex.RemoteControls.Snmp
             {
                 // LastPing is only updated on success. A unit that fails to answer is pinged again
                 // at the next free tick rather than after PingRate minutes.
-                if (e.Reply.Status == IPStatus.Success)
+                if (e.Error == null && e.Reply != null && e.Reply.Status == IPStatus.Success)
                 {
                     site.MainUnit.LastPing = DateTime.Now;
                     // RoundtripTime is a long in milliseconds and is narrowed to int here.
