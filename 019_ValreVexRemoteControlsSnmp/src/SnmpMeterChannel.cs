@@ -108,10 +108,9 @@ namespace ValreVex.RemoteControls.Snmp
 
                 if (OpaqueFloat)
                 {
-                    // The raw 32-bit integer is reinterpreted as float bits; for example,
-                    // 1065353216 (0x3F800000) becomes 1.0. Negative or too-large data makes
-                    // Convert.ToUInt32 throw OverflowException, which neither catch here handles.
-                    returnValue = BitConverter.ToSingle(BitConverter.GetBytes(Convert.ToUInt32(data)), 0);
+                    // The raw 32-bit integer, signed or unsigned, is reinterpreted as float bits; for
+                    // example, 1065353216 (0x3F800000) becomes 1.0 and -1082130432 (0xBF800000) -1.0.
+                    returnValue = BitConverter.ToSingle(BitConverter.GetBytes(unchecked((int)Convert.ToInt64(data))), 0);
                 }
                 else
                 {
