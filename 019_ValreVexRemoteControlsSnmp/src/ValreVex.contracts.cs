@@ -199,7 +199,7 @@ namespace ValreVex.RemoteControls.Snmp {
         private void RunPing(object state) {
             using (var pinger = new global::System.Net.NetworkInformation.Ping()) {
                 try {
-                    global::System.Net.NetworkInformation.PingReply reply = pinger.Send(IPAddress, Timeout);
+                    global::System.Net.NetworkInformation.PingReply reply = pinger.Send(IPAddress, Timeout * 1000);
                     LastPing = DateTime.Now;
                     if (reply.Status == global::System.Net.NetworkInformation.IPStatus.Success) {
                         RegisterPingResponse((int)reply.RoundtripTime);
