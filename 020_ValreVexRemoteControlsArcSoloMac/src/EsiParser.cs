@@ -19,7 +19,7 @@ namespace ValreVex.RemoteControls.ArcSolo.Macros
         static EsiParser()
         {
             s_numbers = new string[] { "ZERO", "ONE", "TWO", "THREE", "FOUR", "FIVE", "SIX", "SEVEN",
-                                       "EIGHT", "NINE", "TEN", "ELEVEN", "TWELVE", "THRITEEN",
+                                       "EIGHT", "NINE", "TEN", "ELEVEN", "TWELVE", "THIRTEEN",
                                        "FOURTEEN", "FIFTEEN", "SIXTEEN", "SEVENTEEN", "EIGHTEEN",
                                        "NINETEEN", "TWENTY" };
         }
@@ -46,7 +46,7 @@ namespace ValreVex.RemoteControls.ArcSolo.Macros
 
             try
             {
-                using (Stream dictionary = new FileStream(vocabFileName, FileMode.Open))
+                using (Stream dictionary = new FileStream(vocabFileName, FileMode.Open, FileAccess.Read))
                 {
                     Dictionary = new EsiWordCollection(dictionary);
                 }
@@ -191,7 +191,7 @@ namespace ValreVex.RemoteControls.ArcSolo.Macros
                 }
             }
 
-            string wholeNumberText = number.ToString(CultureInfo.CurrentCulture);
+            string wholeNumberText = number.ToString(CultureInfo.InvariantCulture);
             string intPart = "";
             string decPart = "";
 
