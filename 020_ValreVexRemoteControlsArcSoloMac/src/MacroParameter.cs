@@ -497,9 +497,10 @@ namespace ValreVex.RemoteControls.ArcSolo.Macros
 
         private static string GetUnitName(ushort alias, IMacroCommand macroCommand)
         {
-            // The alias is not used, so this always returns the owning unit's name, even when the
-            // channel was looked up on another unit by alias.
-            return macroCommand.MyMacro.MyUnit.UnitName;
+            // The alias picks the unit whose name is shown; an unknown alias shows its number.
+            var unit = GetUnit(alias, macroCommand);
+            if (unit == null) return alias.ToString();
+            return unit.UnitName;
         }
 
         private static string GetStatusLabel(bool value, IMacroCommand macroCommand)
