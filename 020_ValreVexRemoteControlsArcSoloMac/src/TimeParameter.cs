@@ -35,9 +35,9 @@ namespace ValreVex.RemoteControls.ArcSolo.Macros
         /// <param name="br">The binary reader.</param>
         public override void Read(BinaryReader br)
         {
-            // The int is read as milliseconds and added to today's date, so the result's date is
+            // The int is read as seconds and added to today's date, so the result's date is
             // always the day it was read.
-            Value = DateTime.Today.Add(TimeSpan.FromMilliseconds(br.ReadInt32()));
+            Value = DateTime.Today.Add(TimeSpan.FromSeconds(br.ReadInt32()));
         }
 
         #endregion
