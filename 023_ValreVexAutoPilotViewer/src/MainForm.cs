@@ -66,6 +66,7 @@ namespace ValreVex.AutoPilot.Viewer
         bool m_fullScreen = false;
         Rectangle m_standardSize = new Rectangle();
         bool m_mouseHidden = false;
+        Point m_lastCursorPosition = Point.Empty;
         private DefaultViewContainer m_defaultView;
 
         #endregion
@@ -352,6 +353,19 @@ namespace ValreVex.AutoPilot.Viewer
 
         private void tmrHideMouse_Tick(object sender, EventArgs e)
         {
+            // Child controls receive the mouse moves, so the cursor position is also polled here.
+            Point cursorPosition = Cursor.Position;
+            if (m_fullScreen && cursorPosition != m_lastCursorPosition)
+            {
+                m_hideMouseTime = DateTime.Now.AddSeconds(5);
+
+                if (m_mouseHidden)
+                {
+                    Cursor.Show();
+                    m_mouseHidden = false;
+                }
+            }
+            m_lastCursorPosition = cursorPosition;
             if (m_fullScreen && m_mouseHidden == false && DateTime.Now > m_hideMouseTime)
             {
                 Cursor.Hide();
