@@ -116,15 +116,17 @@ namespace ValreVex.RemoteControls.ArcSolo
 			{
 				MyUnit.MySite.Connection.SaveJet(this);
 			}
-			catch (NotConnectedException ex)
+			catch (System.Exception ex)
 			{
 				ApplicationEvents.ApplicationLog.WriteEntry(ex);
 				System.Windows.Forms.MessageBox.Show("Error saving Jet flowchart to the ARC Solo.", "Error", System.Windows.Forms.MessageBoxButtons.OK,
 												   System.Windows.Forms.MessageBoxIcon.Error);
 			}
-
-			if (b)
-				MyUnit.MySite.CancelConnection();
+			finally
+			{
+				if (b)
+					MyUnit.MySite.CancelConnection();
+			}
 		}
 
 		void SaveJetMessages()
