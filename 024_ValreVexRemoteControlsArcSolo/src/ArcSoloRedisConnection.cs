@@ -155,6 +155,8 @@ namespace ValreVex.RemoteControls.ArcSolo
 
             redis.GetSubscriber().SubscribeAsync(alarmChannelPattern, async (channel, message) =>
             {         // Handle message
+                try
+                {
                 string aChannel = channel.ToString();
                 // The three prefix checks are independent, not else-if. A channel name matching
                 // more than one prefix runs more than one handler.
@@ -169,6 +171,11 @@ namespace ValreVex.RemoteControls.ArcSolo
                 if (aChannel.StartsWith(this.m_Site.Units[0].UnitId + ":Alarm:Inactive"))
                 {
                     this.InactiveAlarmFromRedisToLocalList((string)message);
+                }
+                }
+                catch (Exception ex)
+                {
+                    ApplicationLog.WriteEntry(ex);
                 }
             });
 
@@ -370,6 +377,10 @@ namespace ValreVex.RemoteControls.ArcSolo
                 {
                     list.Add(new Pid(p.Block, p.Parameter, i));
                 }
+            }
+            for (var i = 0; i < 16; i++)
+            {
+                GetRedisHash(new Pid(PidBlockID.AnalogChannelConfig, PidParameter.DecimalPlaces, i));
             }
             GetPids(list);
         }
