@@ -275,9 +275,8 @@ namespace ValreVex.RemoteControls.ArcSolo
         {
             if (SiteConnectionState == SiteConnectionState.PollConnected)
             {
-                // The channel is cast to a byte before it is widened to ushort, so only its low 8
-                // bits are sent and byte 7 is always zero. For example, channel 300 is sent as 44.
-                SendUdpCommand(CMD_RAISE, (byte)Channel);
+                // The channel is cast to ushort, so its low 16 bits are sent in bytes 6-7.
+                SendUdpCommand(CMD_RAISE, (ushort)Channel);
             }
             else
             {
@@ -289,7 +288,7 @@ namespace ValreVex.RemoteControls.ArcSolo
         {
             if (SiteConnectionState == SiteConnectionState.PollConnected)
             {
-                SendUdpCommand(CMD_LOWER, (byte)Channel);
+                SendUdpCommand(CMD_LOWER, (ushort)Channel);
             }
             else
             {
@@ -350,7 +349,7 @@ namespace ValreVex.RemoteControls.ArcSolo
             }
             else
             {
-                SendUdpCommand(CMD_RUN_MACRO, (byte)channel);
+                SendUdpCommand(CMD_RUN_MACRO, (ushort)channel);
             }
         }
 
@@ -362,7 +361,7 @@ namespace ValreVex.RemoteControls.ArcSolo
             }
             else
             {
-                SendUdpCommand(CMD_STOP_MACRO, (byte)channel);
+                SendUdpCommand(CMD_STOP_MACRO, (ushort)channel);
             }
         }
 
