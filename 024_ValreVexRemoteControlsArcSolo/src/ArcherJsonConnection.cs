@@ -84,6 +84,7 @@ namespace ValreVex.RemoteControls.ArcSolo
 			SendCommand("PttChanCfg[" + chan + "][PttRefPowerChannel]=" + config.PttRefPowerChannel);
 			SendCommand("PttChanCfg[" + chan + "][PttStatusChannel]=" + config.PttStatusChannel);
 			SendCommand("PttChanCfg[" + chan + "][PttOnDelay]=" + config.PttOnDelay);
+			SendCommand("PttChanCfg[" + chan + "][PttOffDelay]=" + config.PttOffDelay);
 			SendCommand("PttChanCfg[" + chan + "][PttOnLevel]=" + config.PttOnLevel);
 			SendCommand("PttChanCfg[" + chan + "][PttOffLevel]=" + config.PttOffLevel);
 
