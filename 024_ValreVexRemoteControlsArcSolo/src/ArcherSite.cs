@@ -21,7 +21,7 @@ namespace ValreVex.RemoteControls.ArcSolo
 
 		protected override Connector CreateConnector(string username, string password, ConnectionCause cause)
 		{
-			return new ArcherConnector(this, ActiveConnection.Username, ActiveConnection.Password, ConnectionCause);
+			return new ArcherConnector(this, ActiveConnection.Username, ActiveConnection.Password, cause);
 		}
 	}
 }
