@@ -31,6 +31,7 @@ namespace ValreVex.RemoteControls.ArcSolo
         private bool m_cancel;
         private bool m_connectionDropped;
         private bool m_authorized;
+        private bool m_connected;
         private bool m_DownloadConfigurationOnly;
 
         /// <summary>
@@ -121,8 +122,9 @@ namespace ValreVex.RemoteControls.ArcSolo
             try
             {
                 RunConnectionHandler runner = (RunConnectionHandler)result.AsyncState;
-                // EndInvoke rethrows any exception that escaped RunConnection. Both catch blocks
-                // then swallow it, so nothing reaches the caller.
+                // EndInvoke rethrows any exception that escaped RunConnection. Nothing reaches the
+                // caller: a null reference is only written out; any other is a failed connect
+                // while the site is still connecting (a step threw), not after its result.
                 runner.EndInvoke(result);
             }
             catch(System.NullReferenceException e)
@@ -131,6 +133,10 @@ namespace ValreVex.RemoteControls.ArcSolo
             }
             catch(Exception)
             {
+                if (m_site.SiteConnectionState == SiteConnectionState.Connecting)
+                {
+                    m_site.HandleConnectionResult(SiteConnectionResult.Failed, "Failed to connect");
+                }
             }
         }
 
@@ -179,6 +185,10 @@ namespace ValreVex.RemoteControls.ArcSolo
                     if (m_cancel && !m_connectionDropped)
                     {
                         m_site.HandleConnectionResult(SiteConnectionResult.Canceled, "Cancelled");
+                    }
+                    else if (!m_connected)
+                    {
+                        // OpenConnection has already reported the error.
                     }
                     else if (!m_authorized)
                     {
@@ -239,6 +249,7 @@ namespace ValreVex.RemoteControls.ArcSolo
                 else
                 {
                     retVal = true;
+                    m_connected = true;
                 }
             }
 
