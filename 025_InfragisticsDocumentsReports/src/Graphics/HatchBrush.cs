@@ -551,11 +551,12 @@ namespace Infragistics.Documents.Reports.Graphics
 		public bool Circular
 		{
 			get{ return this._circular; }
-			// This setter does not clear the cached native brush, unlike the other setters.
+			// Like the other setters, this setter clears the cached native brush.
 			set
 			{
 				SealableBase.VerifyNotSealed( this );
 				this._circular = value;
+				_nativeBrush = null;
 			}
 		}
 
