@@ -689,8 +689,9 @@ namespace Infragistics.Documents.Reports.Graphics
 			_data[offset++] = color.B;
 
 			// The cached native image no longer matches the pixels, so it is dropped and rebuilt
-			// on the next ToNative.
+			// on the next ToNative. The loaded bytes no longer match either.
 			_nativeImage = null;
+			_original = null;
 		}
 		#endregion Members
 
