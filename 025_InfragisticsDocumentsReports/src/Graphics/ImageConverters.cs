@@ -400,7 +400,7 @@ namespace Infragistics.Documents.Reports.Graphics
         }
 
         /// <summary>
-        /// An image that already supplies its own bitmap is used as is, with no grey conversion.
+        /// An image that already supplies its own bitmap has that bitmap converted to grey.
         /// </summary>
         internal override System.Drawing.Bitmap ToNative(Image image)
         {
@@ -412,10 +412,26 @@ namespace Infragistics.Documents.Reports.Graphics
             System.Drawing.Bitmap   bitmap = image.ToBitmap();
             if (bitmap != null)
             {
-                return bitmap;
+                return ToGreyBitmap(bitmap);
             }
 
             return ToNative(image.Width, image.Height, image.Data);
+        }
+
+        private static System.Drawing.Bitmap ToGreyBitmap(System.Drawing.Bitmap source)
+        {
+            System.Drawing.Bitmap   result = new System.Drawing.Bitmap(source.Width, source.Height);
+            for (Int32 y = 0; y < source.Height; y++)
+            {
+                for (Int32 x = 0; x < source.Width; x++)
+                {
+                    System.Drawing.Color    c = source.GetPixel(x, y);
+                    Byte    col = (Byte)((c.R * 3 + c.G * 6 + c.B) / 10);
+                    result.SetPixel(x, y, System.Drawing.Color.FromArgb(c.A, col, col, col));
+                }
+            }
+
+            return result;
         }
 
         internal override MemoryStream ToStream(Image image)
