@@ -51,10 +51,10 @@ namespace Infragistics.Documents.Reports.Graphics
             {
                 type = types[i];
 
-                // The low seven bits hold the point kind; the high bit is the close-subpath flag,
-                // tested separately below so a point can both draw and close. Any other kind is
-                // skipped without advancing i.
-                switch (type & 0x7F)
+                // The low three bits hold the point kind; the high bits carry flags, and the
+                // close-subpath flag is tested separately below so a point can both draw and close.
+                // Any other kind is skipped without advancing i.
+                switch (type & (byte)PathPointType.PathTypeMask)
                 {
                     case (byte)PathPointType.Start:
                         p = points[i++];
@@ -73,6 +73,7 @@ namespace Infragistics.Documents.Reports.Graphics
                         p = points[i++];
                         cp1 = points[i++];
                         cp2 = points[i++];
+                        type = types[i - 1];
                         CurveTo(p.X, p.Y, cp1.X, cp1.Y, cp2.X, cp2.Y);
                         break;
                 }
