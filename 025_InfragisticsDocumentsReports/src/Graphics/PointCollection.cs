@@ -39,29 +39,40 @@ namespace Infragistics.Documents.Reports.Graphics
 			CharBuffer buffer = new CharBuffer( );
 			List< float > nativePoints = new List<float>( );
 
+			char last = '\0';
+
 			// Go through each character
 			foreach ( char c in data )
 			{
-				// Only digits and '.' build a number. Every other character, including '-', 'e'
-				// and ',', ends the current number and is then dropped, so negative values come
-				// through as positive.
-				if ( char.IsDigit( c ) || c == '.' )
+				// Digits, '.', an exponent marker and its sign build a number. A '-' otherwise ends
+				// the current number and starts the next one. Every other character, including ',',
+				// ends the current number and is then dropped.
+				bool afterExponent = ( last == 'e' || last == 'E' ) && buffer.Count > 0;
+				if ( char.IsDigit( c ) || c == '.'
+					|| ( ( c == 'e' || c == 'E' ) && buffer.Count > 0 )
+					|| ( ( c == '-' || c == '+' ) && afterExponent ) )
 					buffer.Add( c );
 				else
 				{
 					// If we have any data in the buffer, then convert it into a point
 					if ( buffer.Count > 0 )
 					{
-						nativePoints.Add( Convert.ToSingle( buffer.ToString( ),
+						if ( buffer.ToString( ) != "-" )
+							nativePoints.Add( Convert.ToSingle( buffer.ToString( ),
 										Infragistics.Documents.Reports.Utils.Converter.NumberFormatInfo ) );
 
 						buffer.Clear( );
 					}
+
+					if ( c == '-' )
+						buffer.Add( c );
 				}
+
+				last = c;
 			}
 
 			// Add any last points
-			if ( buffer.Count > 0 )
+			if ( buffer.Count > 0 && buffer.ToString( ) != "-" )
 				nativePoints.Add( Convert.ToSingle( buffer.ToString( ),
 								Infragistics.Documents.Reports.Utils.Converter.NumberFormatInfo ) );
 
