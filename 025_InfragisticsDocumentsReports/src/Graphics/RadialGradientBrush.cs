@@ -108,9 +108,14 @@ namespace Infragistics.Documents.Reports.Graphics
 		/// <returns>A copy of the Brush.</returns>
 		public override Brush Clone( )
 		{
-			// Only Blend and Angle are carried over. Center, radii, Focus and Circular return to
-			// their defaults, and the blend object is shared with this brush, not copied.
-			return new RadialGradientBrush( this.Blend, this.Angle );
+			// All settings are carried over, and the blend and points are copied, not shared.
+			RadialGradientBrush brush = new RadialGradientBrush( this._blend.Clone( ), this.Angle );
+			brush._center = this._center.Clone( );
+			brush._focus = this._focus.Clone( );
+			brush._radiusX = this._radiusX;
+			brush._radiusY = this._radiusY;
+			brush._circular = this._circular;
+			return brush;
 		}
 
 		#endregion // Clone
@@ -256,9 +261,9 @@ namespace Infragistics.Documents.Reports.Graphics
 			}
 
 			Matrix matrix = new Matrix();
-			// Because each step is prepended, the last one added runs first on a point. The
-			// translation by the center comes first, then the rotation, then the translation back,
-			// so the rotation happens about the center.
+			// This Matrix's Prepend keeps the current matrix first, so the steps run in the order
+			// added: the translation by -center, then the rotation, then the translation back, so
+			// the rotation happens about the center.
 			matrix.Multiply( new Matrix( 1, 0, 0, 1, -pt.X, -pt.Y ), MatrixOrder.Prepend );
 			matrix.Multiply( new Matrix( cosAngle, sinAngle, -sinAngle, cosAngle, 0, 0 ), MatrixOrder.Prepend );
 			matrix.Multiply( new Matrix( 1, 0, 0, 1, pt.X, pt.Y ), MatrixOrder.Prepend );
