@@ -43,7 +43,7 @@ namespace Infragistics.Documents.Reports.PDF
 
 		/// <summary>
 		/// Counts the visible descendants: a closed child or a child with no children counts as
-		/// one, and an open one adds its own count. The sign is negative when this item is closed,
+		/// one, and an open one adds one plus its own count. The sign is negative when this item is closed,
 		/// as the outline Count entry requires.
 		/// </summary>
 		private int Count
@@ -60,7 +60,7 @@ namespace Infragistics.Documents.Reports.PDF
 					if (!b.Opened || b.Content.Count == 0)
 						count += 1;
 					else
-						count += b.Count;
+						count += 1 + b.Count;
 				}
 	
 				if (!_opened)
