@@ -199,10 +199,11 @@ namespace Infragistics.Documents.Reports.PDF
 							break;
 
 						case ConverterType.BW:
-							// For 1-bit samples the grey value is written as it is, without being
-							// scaled down to 0 or 1.
-							mask.Add(new Integer(grey));
-							mask.Add(new Integer(grey));
+							// For 1-bit samples the grey value is turned into 0 or 1 as the converter does.
+							BWImageConverter bw = (BWImageConverter)_image.Preferences.Converter;
+							Int32 bit = (grey > bw.Level) != bw.Invert ? 1 : 0;
+							mask.Add(new Integer(bit));
+							mask.Add(new Integer(bit));
 							break;
 					}
 				}
