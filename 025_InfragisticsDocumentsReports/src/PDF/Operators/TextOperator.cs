@@ -152,12 +152,12 @@ namespace Infragistics.Documents.Reports.PDF.Operators
 			{
 				// Td moves relative to the previous line start in text space, so the page-space
 				// delta is undone by the scale and the italic skew. Example: M11 1.15, M22 -1, M21
-				// 0.35, delta (23, -10) gives y 10 and x 20 - 3.5 = 16.5.
+				// 0.35, delta (23, -10) gives y 10 and x (23 - 3.5) / 1.15 = 16.957.
 				float offsetX = _matrix.OffsetX - _posX;
 				float offsetY = _matrix.OffsetY - _posY;
-				offsetX /= _matrix.M11;
 				offsetY /= _matrix.M22;
 				offsetX -= offsetY * _matrix.M21;
+				offsetX /= _matrix.M11;
 				// Rounds to three decimals, matching SetPosition, so the written operands stay
 				// short.
 				offsetX = Convert.ToInt32(offsetX * 1000) / 1000F;
@@ -232,7 +232,12 @@ namespace Infragistics.Documents.Reports.PDF.Operators
 				else if (_font.Symbolic)
 					_writer.Write("\\" + Converter.ToOctal(_font.CharCode(c)));
 				else
+				{
+					// Delimiters and the backslash are escaped inside a literal string.
+					if (charCode == '(' || charCode == ')' || charCode == '\\')
+						_writer.Write("\\");
 					_writer.Write((char)charCode);		
+				}
 			}
 
       if (show)
