@@ -1044,13 +1044,17 @@ namespace Infragistics.Documents.Reports.Report.Band
                                     else
                                     {
                                         // Already on a fresh page and the very first element still
-                                        // breaks before itself: nothing can be placed, so another
-                                        // fresh break is requested rather than emitting an empty
-                                        // slice.
+                                        // breaks before itself: it is flushed here, as in the other
+                                        // path, and the rest continues on the next page instead of
+                                        // being flushed with it past the page end.
                                         if (this._marker == indexRead && result == MeasureResult.BreakBefore)
                                         {
-                                            this._state = MeasureState.FreshBreak;
-                                            return MeasureResult.BreakBefore;
+                                            element.Measure(compositionBody, graphics, MeasureMode.Flush);
+                                            indexRead++;
+                                            if (indexRead < count)
+                                            {
+                                                enough = true;
+                                            }
                                         }
                                         else
                                         {
