@@ -421,9 +421,9 @@ namespace Infragistics.Documents.Reports.Report.Grid
                 switch (_state)
                 {
                     case MeasureState.End:
-                        // Next call starts at Create, not Start, so the offset check and the break
-                        // flag are not redone for a row that already finished.
-                        _state = MeasureState.Create;
+                        // Next call starts at Start, so the offset check and the break flag are
+                        // redone when the row is measured again.
+                        _state = MeasureState.Start;
 
                         return MeasureResult.Ok;
 
@@ -738,6 +738,9 @@ namespace Infragistics.Documents.Reports.Report.Grid
                             }
                             else
                             {
+                                composition.SaveScene();
+                                composition.Scene.Top += composition.ActiveHeight + MarginsResolved.Top;
+                                composition.Scene.Height = composition.ResidualHeight - MarginsResolved.Top - MarginsResolved.Bottom;
                                 _state = MeasureState.Flush;
                             }
                         }
