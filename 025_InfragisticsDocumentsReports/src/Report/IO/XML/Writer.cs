@@ -2142,6 +2142,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 						{
 							_writer.WriteEndElement();
 							block = false;
+							check = true;
 						}
 
 						_writer.WriteStartElement( "Link" );
