@@ -185,10 +185,10 @@ namespace Infragistics.Documents.Reports.Report.Index
 
 				if (ca != cb)
 				{
-					// A ':' in the first path always sorts first, even when its code is greater
+					// A ':' in either path always sorts first, even when its code is greater
 					// than the other character. With ':' as the path separator, a parent such as
 					// "A:b" then comes before "A b" or "Ab".
-					if (ca < cb || ca == ':')
+					if (ca == ':' || (ca < cb && cb != ':'))
 						return -1;
 					else
 						return 1;
