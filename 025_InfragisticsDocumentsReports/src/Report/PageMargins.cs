@@ -170,7 +170,7 @@ namespace Infragistics.Documents.Reports.Report
 						culture = CultureInfo.CurrentCulture;
 
 					string sep = culture.TextInfo.ListSeparator;
-					return string.Format("{0}{4} {1}{4} {2}{4} {3}",
+					return string.Format(culture, "{0}{4} {1}{4} {2}{4} {3}",
 						pageMargins.Left, pageMargins.Top, pageMargins.Right, pageMargins.Bottom, sep);
 				}
 
@@ -213,12 +213,12 @@ namespace Infragistics.Documents.Reports.Report
 					if (tokens.Length != 4)
 						throw new ArgumentException(string.Format("Unable to parse text '{0}' into a PageMargins. Expected format is 'Width, Height'", text));
 
-					var tc = TypeDescriptor.GetConverter(typeof(int));
-					int[] values = new int[4];
-					// Each part is parsed as an integer, so fractional margins typed as text do
-					// not convert.
+					var tc = TypeDescriptor.GetConverter(typeof(float));
+					float[] values = new float[4];
+					// Each part is parsed as a number in the given culture, so fractional margins
+					// typed as text convert.
 					for (int i = 0; i < values.Length; i++)
-						values[i] = (int)tc.ConvertFromString(tokens[i]);
+						values[i] = (float)tc.ConvertFromString(context, culture, tokens[i]);
 
 					return new PageMargins(
 						values[0],
