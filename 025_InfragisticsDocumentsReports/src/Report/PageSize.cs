@@ -370,7 +370,7 @@ namespace Infragistics.Documents.Reports.Report
 
 					// Width and height are joined by the culture's list separator, so ConvertFrom
 					// with the same culture can split them again.
-					return string.Format ("{0}{2} {1}", ps.Width, ps.Height, separator);
+					return string.Format (culture, "{0}{2} {1}", ps.Width, ps.Height, separator);
 				}
 				else
 					if(destinationType == typeof (InstanceDescriptor) && ps != null)
@@ -423,14 +423,14 @@ namespace Infragistics.Documents.Reports.Report
 						throw new ArgumentException (string.Format ("Unable to parse text '{0}' into a PageSize. Expected format is 'Width, Height'", s));
 					}
 
-					TypeConverter converter = TypeDescriptor.GetConverter (typeof (int));
-					int[] sizes = new int[2];
+					TypeConverter converter = TypeDescriptor.GetConverter (typeof (float));
+					float[] sizes = new float[2];
 
 					for(int i = 0; i < sizes.Length; i++)
 					{
-						// Parts are parsed as integers, so fractional sizes such as "595.5" throw
-						// on the way back in.
-						sizes[i] = (int)converter.ConvertFromString (values[i]);
+						// Parts are parsed as floats with the same culture, so fractional sizes
+						// such as "595.5" round-trip.
+						sizes[i] = (float)converter.ConvertFromString (context, culture, values[i]);
 					}
 
 					return new PageSize (sizes[0], sizes[1]);
