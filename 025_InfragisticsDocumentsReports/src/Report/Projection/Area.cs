@@ -49,9 +49,9 @@ namespace Infragistics.Documents.Reports.Report.Projection
 		public Area()
 		{
 			_scene = new Scene();
-            _borders = _defaultBorders;
-            _paddings = _defaultPaddings;
-            _background = _defaultBackground;
+            _borders = new Borders();
+            _paddings = new Paddings();
+            _background = new Background();
             _margins = _defaultMargins;
 		}
 		#endregion // Constructor
