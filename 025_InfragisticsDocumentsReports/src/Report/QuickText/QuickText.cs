@@ -648,6 +648,9 @@ namespace Infragistics.Documents.Reports.Report.QuickText
 							bool reconstruct;
 							reconstruct = false;
 
+							bool tailInserted;
+							tailInserted = false;
+
 							// A word is split only when it is the first unit on the line or is
 							// wider than the whole body; otherwise it moves whole to the next
 							// line.
@@ -684,6 +687,7 @@ namespace Infragistics.Documents.Reports.Report.QuickText
 								{
 									units.Insert(i + 1, w2);
 									n ++;
+									tailInserted = true;
 								}
 
 								reconstruct = true;
@@ -702,7 +706,12 @@ namespace Infragistics.Documents.Reports.Report.QuickText
 								{
 									// Before reporting a break, the unsplit word is put back so
 									// the next attempt measures it against the new page width. w2
-									// is removed only when it was not inserted.
+									// is removed when it was inserted.
+									if(tailInserted)
+									{
+										units.RemoveAt(i + 1);
+										n --;
+									}
 									units.RemoveAt(i);
 									units.Insert(i, unit);
 								}
