@@ -919,6 +919,11 @@ namespace Infragistics.Documents.Reports.Report.Section
             // Lists are indexed by page: the n-th entry applies to the n-th page. Appending a
             // repeating entry makes it apply again to a later page, so one repeating header covers
             // every page. Blank pages skip these overlays but still take up an index.
+            if (blank && pageIndex < stationeries.Count && stationeries[pageIndex].Repeat)
+            {
+                stationeries.Add(stationeries[pageIndex]);
+            }
+
             if (!blank && pageIndex < stationeries.Count)
             {
                 // get the stationery
@@ -937,6 +942,11 @@ namespace Infragistics.Documents.Reports.Report.Section
 
             // header
             SectionHeader header = null;
+            if (blank && pageIndex < headers.Count && headers[pageIndex].Repeat)
+            {
+                headers.Add(headers[pageIndex]);
+            }
+
             if (!blank && pageIndex < headers.Count)
             {
                 // get header
@@ -956,6 +966,11 @@ namespace Infragistics.Documents.Reports.Report.Section
 
             // footer
             SectionFooter footer = null;
+            if (blank && pageIndex < footers.Count && footers[pageIndex].Repeat)
+            {
+                footers.Add(footers[pageIndex]);
+            }
+
             if (!blank && pageIndex < footers.Count)
             {
                 // get footer
