@@ -113,8 +113,8 @@ namespace Infragistics.Documents.Reports.Report
                         vFill.Top = composition.Scene.Top + composition.ActiveHeight;
                         vFill.Width = composition.Scene.Width;
                         // For example, with 300 residual and a clearance of 20, the fill is 280.
-                        // MasterFlush skips the clearance check, so this can come out negative.
-                        vFill.Height = composition.ResidualHeight - _clearance;
+                        // MasterFlush skips the clearance check, so the fill is kept at zero or more.
+                        vFill.Height = Math.Max(0.0f, composition.ResidualHeight - _clearance);
                         vFill.ResetScene();
                         _state = MeasureState.Layout;
                         break;
