@@ -529,6 +529,9 @@ namespace Infragistics.Documents.Reports.Report.Table
 							{
 								// The row has already been moved once and still does not fit, so
 								// it is forced out in flush mode rather than broken again.
+								composition.SaveScene();
+								composition.Scene.Top += composition.ActiveHeight + this.MarginsResolved.Top;
+								composition.Scene.Height = composition.ResidualHeight - this.MarginsResolved.Top - this.MarginsResolved.Bottom;
 								this._state = MeasureState.Flush;
 							}
                         }
