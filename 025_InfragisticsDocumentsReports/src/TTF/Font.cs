@@ -695,7 +695,7 @@ namespace Infragistics.Documents.Reports.TTF
 			int j = 0;
 			Reader reader = new Reader(this._stream);
 			this._stream.Position = oldGlyfOffset;
-			for (int i = 0, count = glyphs.Count; i < count; i++)
+			for (int i = 0; i < glyphs.Count; i++)
 			{
 				glyph = glyphs[i];
 				if (!this.IsGlyphInRange(glyph, glyfLength))
