@@ -34,7 +34,7 @@ namespace Infragistics.Documents.Reports.Utils
 			_encodings.Add(178, new TextEncoding(710));
 			_encodings.Add(186, new TextEncoding(1257));
 			_encodings.Add(204, new TextEncoding(1251));
-			_encodings.Add(238, new TextEncoding(1252));
+			_encodings.Add(238, new TextEncoding(1250));
 			_encodings.Add(254, new TextEncoding(437));
 		}
 
