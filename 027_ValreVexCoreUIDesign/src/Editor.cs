@@ -446,10 +446,9 @@ namespace ValreVex.Core.UI.Design
                     {
                         try
                         {
-                            // The location is mapped through this editor's screen coordinates, not
-                            // the surface's. The computed position is therefore only right when
-                            // those two origins line up.
-                            Point temp = PointToScreen(c.Location);
+                            // The location is mapped from the surface's coordinates through screen
+                            // coordinates into the new parent's coordinates.
+                            Point temp = ctrlSurface.PointToScreen(c.Location);
                             temp = p.PointToClient(temp);
                             c.Parent = p;
                             c.Location = temp;
