@@ -415,5 +415,20 @@ namespace ValreVex.Core.UI.Design
         {
             CalcPosition(MarginSize);
         }
+
+        /// <summary>
+        /// Releases the resources used by the selection box and stops following the control.
+        /// </summary>
+        /// <param name="disposing"><c>true</c> to release both managed and unmanaged resources; <c>false</c> to release only unmanaged resources.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && Control != null)
+            {
+                Control.Move -= new EventHandler(Control_Move);
+                Control.Resize -= new EventHandler(Control_Resize);
+            }
+
+            base.Dispose(disposing);
+        }
     }
 }
