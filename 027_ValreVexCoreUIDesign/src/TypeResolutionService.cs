@@ -29,7 +29,7 @@ namespace ValreVex.Core.UI.Design
             Assembly assembly = null;
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
             {
-                if (a.GetName().Name == args.Name)
+                if (a.GetName().Name == new AssemblyName(args.Name).Name)
                 {
                     Trace.WriteLine(string.Format("Assembly '{0}' resolved to {1}", args.Name, a.FullName));
                     assembly = a;
@@ -80,17 +80,21 @@ namespace ValreVex.Core.UI.Design
         /// </summary>
         public Type GetType(string name, bool throwOnError, bool ignoreCase)
         {
-            Type t = Type.GetType(name, throwOnError, ignoreCase);
+            Type t = Type.GetType(name, false, ignoreCase);
             if (t == null)
             {
                 foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
                 {
-                    t = a.GetType(name, throwOnError, ignoreCase);
+                    t = a.GetType(name, false, ignoreCase);
                     if (t != null)
                     {
                         break;
                     }
                 }
+            }
+            if (t == null && throwOnError)
+            {
+                throw new TypeLoadException(string.Format("Could not load type '{0}'.", name));
             }
             return t;
         }
