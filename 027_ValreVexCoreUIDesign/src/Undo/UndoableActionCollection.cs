@@ -29,11 +29,11 @@ namespace ValreVex.Core.UI.Design.Undo
         }
 
         /// <summary>
-        /// Also runs from last to first, and skips failures the same way Undo does.
+        /// Runs from first to last, and skips failures the same way Undo does.
         /// </summary>
         public void Redo()
         {
-            for (int i = this.Count - 1; i >= 0; i--)
+            for (int i = 0; i < this.Count; i++)
             {
                 try
                 {
