@@ -62,7 +62,7 @@ namespace ValreVex.RemoteControls.ArcPlus.VirtualChannels.Tokens.Operands
                 if (Regex.IsMatch(word, searchString, RegexOptions.IgnoreCase))
                 {
                     //Found a match; the word is a token
-                    string prefix = word.Substring(0, expression.Length);
+                    string prefix = word.Substring(0, expression.Length).ToUpperInvariant();
                     string numberValue = word.Substring(expression.Length);
                     // Only the first six digits are kept so that Int32.Parse cannot overflow;
                     // "TS1234567" reads as channel 123456, which Validate then rejects.
