@@ -34,8 +34,8 @@ namespace ValreVex.AutoPilot.Charts
             Duration = duration;
             Type = type;
 
-            // This subscription is never removed in Dispose, so the engine keeps the line alive
-            // and it keeps receiving values after removal.
+            // This subscription is removed in Dispose, so the line stops receiving values after
+            // removal.
             VirtualChannelEngine.Instance.ValueChanged += new EventHandler<VirtualChannelEventArgs>(Instance_ValueChanged);
 
             IVirtualChannel vc = VirtualChannelEngine.Instance.FindComponent(filename);
@@ -481,6 +481,10 @@ namespace ValreVex.AutoPilot.Charts
             if (Channel != null)
             {
                 Channel.NewChartValue -= new EventHandler<NewChartValueEventArgs>(meter_NewValue);
+            }
+            else
+            {
+                VirtualChannelEngine.Instance.ValueChanged -= new EventHandler<VirtualChannelEventArgs>(Instance_ValueChanged);
             }
         }
 
