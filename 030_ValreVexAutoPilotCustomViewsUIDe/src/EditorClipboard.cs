@@ -1,9 +1,11 @@
 namespace ValreVex.AutoPilot.CustomViews.UI.Design
 {
+    using System;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
     using System.IO;
+    using System.Runtime.InteropServices;
     using System.Xml;
 
     using System.Windows.Forms;
@@ -109,18 +111,33 @@ namespace ValreVex.AutoPilot.CustomViews.UI.Design
                 Bitmap bitmap = clipboardData.GetData(DataFormats.Bitmap) as Bitmap;
                 if (bitmap != null)
                 {
-                    // Any conversion failure leaves the result null, and EditPasteBitmap then adds
-                    // nothing.
-                    try
+                    using (bitmap)
                     {
-                        image = Image.FromHbitmap(bitmap.GetHbitmap());
+                        // Any conversion failure leaves the result null, and EditPasteBitmap then adds
+                        // nothing.
+                        try
+                        {
+                            IntPtr hBitmap = bitmap.GetHbitmap();
+                            try
+                            {
+                                image = Image.FromHbitmap(hBitmap);
+                            }
+                            finally
+                            {
+                                DeleteObject(hBitmap);
+                            }
+                        }
+                        catch { }
                     }
-                    catch { }
                 }
             }
 
             return image;
         }
+
+        [DllImport("gdi32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool DeleteObject(IntPtr hObject);
 
     }
 }
