@@ -74,7 +74,7 @@ namespace ValreVex.AutoPilot.CustomViews
         JetEngine.Instance.ActiveFlowchartStopped -= Instance_ActiveFlowchartStopped;
       }
 
-      if (m_dataSource is IVirtualChannel)
+      if (m_dataSource is IVirtualChannel || this.StatusCondtion == StatusCondition.VirtualChannel)
       {
         VirtualChannelEngine.Instance.ValueChanged -= Instance_ValueChanged;
         VirtualChannelEngine.Instance.FileAdded -= Instance_FileAddedOrRemoved;
