@@ -208,11 +208,15 @@ namespace ValreVex.AutoPilot.CustomViews
 		private void SiteAdded(object sender, ValreVex.Core.CollectionChangeEventArgs<IRemoteControlSite> e)
 		{
 			this.AddSiteEvents(e.Item);
+			this.UpdateConnectionState();
+			this.UpdateAlarmStatus();
 		}
 
 		private void Sites_ItemRemoved(object sender, ValreVex.Core.CollectionChangeEventArgs<IRemoteControlSite> e)
 		{
 			this.RemoveSiteEvents(e.Item);
+			this.UpdateConnectionState();
+			this.UpdateAlarmStatus();
 		}
 
 		private void site_ConnectionStateChanged(object sender, ConnectionStateChangedEventArgs e)
@@ -233,6 +237,7 @@ namespace ValreVex.AutoPilot.CustomViews
 		private void Units_ItemRemoved(object sender, ValreVex.Core.CollectionChangeEventArgs<IUnit> e)
 		{
 			this.RemoveUnitEvents(e.Item);
+			this.UpdateAlarmStatus();
 		}
 
 		private void NewAlarm(object sender, AlarmEventArgs e)
