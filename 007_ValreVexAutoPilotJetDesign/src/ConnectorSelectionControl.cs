@@ -305,5 +305,16 @@ namespace ValreVex.AutoPilot.Jet.Design
         {
             CalcPosition(MarginSize);
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && Control != null)
+            {
+                Control.Move -= Control_Move;
+                Control.Resize -= Control_Resize;
+            }
+
+            base.Dispose(disposing);
+        }
     }
 }
