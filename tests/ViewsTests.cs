@@ -166,6 +166,50 @@ namespace ValreVex.Tests
             }
         }
 
+        // A view whose Run Macro button and macro LED name a macro the unit has not got (a GSC unit
+        // before its configuration is read has none) opens with both controls.
+        [Fact]
+        public void ViewOpensWhenItsMacroControlsNameAMacroTheUnitHasNot()
+        {
+            string folder = TempFolder();
+            var network = new ValreVex.RemoteControls.Gsc.GscNetwork("Macros " + Guid.NewGuid().ToString("N").Substring(0, 8));
+            var site = new ValreVex.RemoteControls.Gsc.GscSite();
+            var unit = new ValreVex.RemoteControls.Gsc.GscUnit(site, 2, new ValreVex.RemoteControls.Gsc.Protocol.GscAlias(ValreVex.RemoteControls.Gsc.Protocol.UnitType.GX128, 0x123456));
+            site.Units.Add(unit);
+            network.Sites.Add(site);
+            try
+            {
+                string path = Path.Combine(folder, "Macros.cv");
+                NavigatorJobsTests.OnSta(() =>
+                {
+                    var button = new ValreVex.AutoPilot.CustomViews.UI.Label { Size = new Size(80, 20), Caption = "Run" };
+                    button.CommandAdaptor = new CommandChannelAdaptor(network.NetworkName, unit.UnitId, 0, false, CommandAction.RunMacro);
+                    var led = new RoundLed { Location = new Point(100, 0) };
+                    led.ChannelAdaptor = new StatusChannelAdaptor(network.NetworkName, unit.UnitId, 0, false, StatusCondition.MacroRunning);
+                    var content = new ContentObject();
+                    content.EncodeComponents(new IComponent[] { button, led });
+                    var document = new System.Xml.XmlDocument();
+                    document.LoadXml("<form version='1' />");
+                    content.SaveToXml(document.DocumentElement);
+                    CustomViewStorage.DefaultStorage.Write(document, path);
+                });
+                SiteManager.Networks.Add(network);
+                NavigatorJobsTests.OnSta(() =>
+                {
+                    using (var viewer = new Viewer(path, null, null))
+                    {
+                        Assert.Single(viewer.Controls.OfType<ValreVex.AutoPilot.CustomViews.UI.Label>());
+                        Assert.Single(viewer.Controls.OfType<RoundLed>());
+                    }
+                });
+            }
+            finally
+            {
+                SiteManager.Networks.Remove(network.NetworkName);
+                Directory.Delete(folder, true);
+            }
+        }
+
         internal static SqliteDatabase LogDatabase(string path, IEnumerable<ILogItem> items)
         {
             var database = new SqliteDatabase(path);
