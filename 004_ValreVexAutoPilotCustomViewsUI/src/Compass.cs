@@ -1407,9 +1407,18 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         private void m_adaptor_ConnectionStateChanged(object sender, EventArgs e)
         {
+            if (this.IsDisposed || this.Disposing)
+                return;
+
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new EventHandler(this.m_adaptor_ConnectionStateChanged), new object[] { sender, e });
+                return;
+            }
+
             // Losing the connection snaps the bearing back to 0 before listeners hear of the state
             // change.
-            if(m_adaptor.IsConnected == false)
+            if(m_adaptor != null && m_adaptor.IsConnected == false)
             {
                 this.Value = 0;
             }
