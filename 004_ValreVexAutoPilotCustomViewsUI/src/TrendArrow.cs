@@ -629,8 +629,19 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 
         private void m_adaptor_ConnectionStateChanged(object sender, EventArgs e)
         {
+            if (IsDisposed || Disposing)
+            {
+                return;
+            }
+
+            if (InvokeRequired)
+            {
+                BeginInvoke(new EventHandler(m_adaptor_ConnectionStateChanged), sender, e);
+                return;
+            }
+
             // A disconnect clears the arrow to Neutral so no stale direction stays shown.
-            if (!m_adaptor.IsConnected)
+            if (m_adaptor != null && !m_adaptor.IsConnected)
             {
                 Trend = Trend.Neutral;
             }
