@@ -485,9 +485,20 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 
         private void m_adaptor_ConnectionStateChanged(object sender, EventArgs e)
         {
+            if (this.IsDisposed || this.Disposing)
+            {
+                return;
+            }
+
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new EventHandler(m_adaptor_ConnectionStateChanged), sender, e);
+                return;
+            }
+
             // Resetting to zero on disconnect keeps a stale reading from showing again after
             // reconnection, before fresh data arrives.
-            if (!m_adaptor.IsConnected)
+            if (this.m_adaptor != null && !m_adaptor.IsConnected)
             {
                 this.Value = 0;
             }
