@@ -536,6 +536,11 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         /// </summary>
         private void UpdateValues()
         {
+            if (base.InvokeRequired)
+            {
+                base.BeginInvoke(new MethodInvoker(this.UpdateValues));
+                return;
+            }
             this.UnconnectedValue = this.m_adaptor.UnconnectedCount;
             this.ConnectedValue = this.m_adaptor.ConnectedCount;
             this.LeftTopValue = this.m_adaptor.ActiveCriticalAlarmCount;
