@@ -89,11 +89,11 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 
             // The title takes space only when it is enabled and non-empty, and the same test gates
             // both the layout and the drawing.
-            SizeF nameSize = (ShowLabel && this.Label.Length > 0) ? e.Graphics.MeasureString(this.Label, this.Font) : new SizeF(0.0f, 0.0f);
+            SizeF nameSize = (ShowLabel && !string.IsNullOrEmpty(this.Label)) ? e.Graphics.MeasureString(this.Label, this.Font) : new SizeF(0.0f, 0.0f);
 
             //reduce the free space by a constant amount, and we'll treat the result as the new height and width of the compass
             float usedSpace = 0;
-            if (ShowLabel && this.Label.Length > 0)
+            if (ShowLabel && !string.IsNullOrEmpty(this.Label))
             {
                 //add in some space at the top for the font plus some padding, reduce the total height of the compass
                 usedSpace += nameSize.Height + CompassMargin;
@@ -128,7 +128,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                 e.Graphics.FillEllipse(outline, circle);
             }
 
-            if (ShowLabel && this.Label.Length > 0)
+            if (ShowLabel && !string.IsNullOrEmpty(this.Label))
             {
                 using (Brush shadow = new SolidBrush(this.ForeColor))
                 {
@@ -1465,8 +1465,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             }
             else
             {
-                // With no adaptor, null is offered for the label. The label checks in OnPaint read
-                // Label.Length, which assumes it is not null.
+                // With no adaptor, null is offered for the label; OnPaint treats it as empty.
                 SetAutomaticProperty("Label", null, this.AutomaticallySetRelatedProperties);
             }
         }
