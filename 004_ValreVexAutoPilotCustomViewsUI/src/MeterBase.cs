@@ -628,9 +628,10 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         }
 
         /// <summary>
-        /// Runs only once an adaptor is attached and initialization has finished; while the
+        /// Resolves only once an adaptor is attached and initialization has finished; while the
         /// designer is still loading, OnEndInit calls it again afterwards. Resolve must come before
         /// SetAutomaticProperties so the values copied below come from the resolved channel.
+        /// Without an adaptor the automatic properties are released.
         /// </summary>
         protected virtual void ResolveAdaptor()
         {
@@ -639,6 +640,8 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                 m_adaptor.Resolve(this);
                 SetAutomaticProperties(m_adaptor.AutoSetProperties);
             }
+            else if (!IsInitializing)
+                SetAutomaticProperties(false);
         }
 
         protected virtual void m_adaptor_DataChanged(object sender, EventArgs e)
