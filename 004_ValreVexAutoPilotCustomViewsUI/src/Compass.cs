@@ -1363,6 +1363,8 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                 m_adaptor.Resolve(this);
                 SetAutomaticProperties(m_adaptor.AutoSetProperties);
             }
+            else if (!this.IsInitializing)
+                SetAutomaticProperties(false);
         }
 
         /// <summary>
