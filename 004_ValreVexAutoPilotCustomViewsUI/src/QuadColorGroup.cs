@@ -390,6 +390,8 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                 this.m_adaptor.Resolve(this);
                 this.SetAutomaticProperties(this.m_adaptor.AutoSetProperties);
             }
+            else if (!base.IsInitializing)
+                this.SetAutomaticProperties(false);
         }
 
         private int LeftBoxSize { get; set; }
