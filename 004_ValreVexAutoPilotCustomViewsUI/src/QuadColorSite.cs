@@ -493,6 +493,8 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                 m_adaptor.Resolve(this);
                 SetAutomaticProperties(m_adaptor.AutoSetProperties);
             }
+            else if (!IsInitializing)
+                SetAutomaticProperties(false);
         }
 
         /// <summary>
