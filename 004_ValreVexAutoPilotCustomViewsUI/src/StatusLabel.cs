@@ -473,6 +473,8 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                 m_adaptor.Resolve(this);
                 SetAutomaticProperties(m_adaptor.AutoSetProperties);
             }
+            else if (!IsInitializing)
+                SetAutomaticProperties(false);
         }
 
         private void m_adaptor_DataChanged(object sender, System.EventArgs e)
