@@ -645,8 +645,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         /// again when the control is finished initializing.</remarks>
         private void ResolveAdaptor()
         {
-            // Unlike LedBase, nothing is applied automatically while there is no adaptor or while
-            // initializing.
+            // Unlike LedBase, nothing is applied automatically while initializing.
             if ((m_adaptor != null) &&
                 (!IsInitializing))
             {
@@ -654,6 +653,8 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 
                 SetAutomaticProperties(m_adaptor.AutoSetProperties);
             }
+            else if (!IsInitializing)
+                SetAutomaticProperties(false);
         }
         #endregion
 
