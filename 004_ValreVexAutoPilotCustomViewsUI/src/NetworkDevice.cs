@@ -1337,6 +1337,8 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                 // control does not do this.
                 SetAutomaticProperties(m_adaptor.AutoSetProperties);
             }
+            else if (!IsInitializing)
+                SetAutomaticProperties(false);
 
             Value = Value;
         }
