@@ -141,6 +141,9 @@ namespace ValreVex.Tests
 
                 TimerChannel timer2 = Assert.Single(loaded.OfType<TimerChannel>());
                 Assert.Equal(TimerFormat.HHH_MM, timer2.Format);
+                // An hour and 45 minutes reads 1:45, not 2:45.
+                timer2.Value = 6300;
+                Assert.Equal("1:45", NavigatorJobsTests.Call(timer2, "GetValueString"));
                 Assert.IsType<TimerChannelAdaptor>(timer2.ChannelAdaptor);
                 Assert.Equal(new object[] { "Plant", 1, 7 }, new object[] { timer2.ChannelAdaptor.NetworkName, timer2.ChannelAdaptor.UnitNumber, timer2.ChannelAdaptor.ChannelNumber });
 
