@@ -21,9 +21,9 @@ namespace ValreVex.AutoPilot.Jet.Design.PropertyEditors {
       this.InitializeComponent();
     }
     protected override void InitializeToTarget() {
+      int emailListNumber = this.GetValue<int>();
       this.cboEditor.Items.Clear();
       ValueListItem item = null;
-      int emailListNumber = this.GetValue<int>();
       // The unit is taken from the owning editor's TargetUnit, not from the block's site settings.
       if (this.MyEditor.MyEditor.TargetUnit is ArcPlusUnit) {
         foreach (EmailList uiEmailList in (this.MyEditor.MyEditor.TargetUnit as ArcPlusUnit).EmailSettings.EmailLists) {
@@ -42,7 +42,7 @@ namespace ValreVex.AutoPilot.Jet.Design.PropertyEditors {
         foreach (string emailList in (this.MyEditor.MyEditor.TargetUnit as ArcSoloUnit).EmailList) {
           this.cboEditor.Items.Add(emailList);
         }
-        if (emailListNumber != -1) {
+        if (emailListNumber != -1 && emailListNumber < this.cboEditor.Items.Count) {
           item = this.cboEditor.Items[emailListNumber];
         }
       }
