@@ -24,9 +24,9 @@ namespace ValreVex.AutoPilot.Jet.Design.PropertyEditors {
    this.InitializeComponent();
   }
   protected override void InitializeToTarget() {
+   int activeTemplateIndex = this.GetValue<int>();
    this.cboEditor.Items.Clear();
    ValueListItem item = null;
-   int activeTemplateIndex = this.GetValue<int>();
    // ArcPlus templates are matched by their own Index rather than by combo position, because
    // unnamed templates are skipped.
    if (this.MyEditor.MyEditor.TargetUnit is ArcPlusUnit) {
