@@ -1,6 +1,7 @@
 using System;
 using System.Data.Common;
 using System.IO;
+using System.Linq;
 using ValreVex.AutoPilot.Logging;
 using ValreVex.RemoteControls.ObjectModel;
 using Xunit;
@@ -65,6 +66,26 @@ namespace ValreVex.Tests
             finally
             {
                 TextDatabase.MaintenanceMode = FileMaintenanceMode.None;
+                Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void RenamingANetworkLeavesTheLogsOfANetworkWhoseNameStartsWithIt()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "textlog-" + Guid.NewGuid().ToString("N"));
+            var database = new TextDatabase { Folder = Path.Combine(root, "Text"), ArchiveFolder = Path.Combine(root, "Archive") };
+            Directory.CreateDirectory(database.Folder);
+            Directory.CreateDirectory(database.ArchiveFolder);
+            try
+            {
+                File.WriteAllText(Path.Combine(database.Folder, "North - Tx1 (4).txt"), "");
+                File.WriteAllText(Path.Combine(database.Folder, "Northern - Rx2 (5).txt"), "");
+                database.RenameNetwork("North", "South");
+                Assert.Equal(new[] { "Northern - Rx2 (5).txt", "South - Tx1 (4).txt" }, Directory.GetFiles(database.Folder).Select(Path.GetFileName).OrderBy(n => n));
+            }
+            finally
+            {
                 Directory.Delete(root, true);
             }
         }
