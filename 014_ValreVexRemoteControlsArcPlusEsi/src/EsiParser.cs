@@ -37,7 +37,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Esi
         /// <summary>
         /// Only 0..20 have whole-word names; larger numbers are spoken one digit at a time.
         /// </summary>
-        static readonly string[] s_numbers = new string[] {  "ZERO", "ONE", "TWO", "THREE", "FOUR", "FIVE", "SIX", "SEVEN", "EIGHT", "NINE", "TEN", "ELEVEN", "TWELVE", "THRITEEN", "FOURTEEN", "FIFTEEN", "SIXTEEN", "SEVENTEEN", "EIGHTEEN", "NINETEEN", "TWENTY" };
+        static readonly string[] s_numbers = new string[] {  "ZERO", "ONE", "TWO", "THREE", "FOUR", "FIVE", "SIX", "SEVEN", "EIGHT", "NINE", "TEN", "ELEVEN", "TWELVE", "THIRTEEN", "FOURTEEN", "FIFTEEN", "SIXTEEN", "SEVENTEEN", "EIGHTEEN", "NINETEEN", "TWENTY" };
 
         public void ReadVocabularyFile()
 		{
