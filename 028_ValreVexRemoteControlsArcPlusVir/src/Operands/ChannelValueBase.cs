@@ -57,12 +57,12 @@ namespace ValreVex.RemoteControls.ArcPlus.VirtualChannels.Tokens.Operands
             foreach (string expression in expressions)
             {
                 string searchString = "^(" + expression + ")[0-9]+$";
-                // Matching ignores letter case, but the switch compares in exact case, so
-                // lowercase "m5" leaves token null.
+                // Matching ignores letter case, and the prefix is upper-cased for the switch, so
+                // lowercase "m5" reads as "M5".
                 if (Regex.IsMatch(word, searchString, RegexOptions.IgnoreCase))
                 {
                     //Found a match; the word is a token
-                    string prefix = word.Substring(0, expression.Length);
+                    string prefix = word.Substring(0, expression.Length).ToUpperInvariant();
                     string numberValue = word.Substring(expression.Length);
                     // Keeps at most six digits so Int32.Parse cannot overflow; the range check is
                     // left to Validate.
