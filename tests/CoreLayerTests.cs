@@ -309,6 +309,31 @@ namespace ValreVex.Tests
             Assert.Throws<UnsupportedTypeException>(() => GenericBitConverter.GetValue<decimal>(new byte[16]));
         }
 
+        /// <summary>
+        /// Settings and networks are saved where the temp folder is on another volume than the
+        /// user's files (/dev/shm is a tmpfs here, apart from the temp folder's disk).
+        /// </summary>
+        [Fact]
+        public void XmlFileIsSavedOnAnotherVolumeThanTheTempFolder()
+        {
+            string dir = Path.Combine("/dev/shm", "CoreLayerTests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string path = Path.Combine(dir, "NetworkDevices.xml");
+                using (var writer = new BufferedXmlWriter())
+                {
+                    writer.WriteElementString("Devices", "Router1");
+                    writer.Save(path);
+                }
+                Assert.Contains("Router1", File.ReadAllText(path));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
         [Fact]
         public void SpokenPhrasesBecomeVocabularyIndexes()
         {
