@@ -81,9 +81,12 @@ namespace ValreVex.RemoteControls.ArcPlus
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			// The direct cast throws InvalidCastException for objects that are not ArcEvent, and a
-			// null argument throws NullReferenceException on GetBytes.
-			ArcEvent candidate = (ArcEvent)obj;
+			// Null or an object that is not an ArcEvent is never equal.
+			ArcEvent candidate = obj as ArcEvent;
+			if (candidate == null)
+			{
+				return false;
+			}
 			byte[] thisBytes = GetBytes();
 			byte[] thatBytes = candidate.GetBytes();
 			// Events are equal only when their serialized bytes match exactly.
