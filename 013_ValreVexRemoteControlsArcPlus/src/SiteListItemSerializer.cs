@@ -86,12 +86,15 @@ namespace ValreVex.RemoteControls.ArcPlus
 
         #region Comparisons
         /// <summary>
-        /// Casting throws for objects of another type, and a null argument throws on the first
-        /// member access.
+        /// Null or an object of another type is never equal.
         /// </summary>
         public override bool Equals(object obj)
         {
-            var value = (SiteListItemSerializer)obj;
+            var value = obj as SiteListItemSerializer;
+            if (value == null)
+            {
+                return false;
+            }
 
             // MAC and IP text compare without case, so "AA-BB" matches "aa-bb"; names and
             // hierarchy compare by case in the current culture.
