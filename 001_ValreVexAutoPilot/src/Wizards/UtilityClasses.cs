@@ -48,9 +48,9 @@ namespace ValreVex.AutoPilot.Wizards
         /// </summary>
         public override bool Equals(object obj)
         {
-            TimeUnitItem item = (TimeUnitItem)obj;
+            TimeUnitItem item = obj as TimeUnitItem;
 
-            return Units.Equals(item.Units);
+            return item != null && Units.Equals(item.Units);
         }
 
         /// <summary>
@@ -118,9 +118,9 @@ namespace ValreVex.AutoPilot.Wizards
         /// </summary>
         public override bool Equals(object obj)
         {
-            HeaderLocationItem item = (HeaderLocationItem)obj;
+            HeaderLocationItem item = obj as HeaderLocationItem;
 
-            return Location.Equals(item.Location);
+            return item != null && Location.Equals(item.Location);
         }
 
         public override int GetHashCode()
@@ -161,9 +161,9 @@ namespace ValreVex.AutoPilot.Wizards
         /// </summary>
         public override bool Equals(object obj)
         {
-            HeaderAlignmentItem item = (HeaderAlignmentItem)obj;
+            HeaderAlignmentItem item = obj as HeaderAlignmentItem;
 
-            return Alignment.Equals(item.Alignment);
+            return item != null && Alignment.Equals(item.Alignment);
         }
 
         public override int GetHashCode()
@@ -202,10 +202,10 @@ namespace ValreVex.AutoPilot.Wizards
 
         public override bool Equals(object obj)
         {
-            SiteListViewItem item = (SiteListViewItem)obj;
+            SiteListViewItem item = obj as SiteListViewItem;
 
             // Two items are equal when both the unit id and the site network name match.
-            return Unit.UnitId.Equals(item.Unit.UnitId) && Unit.MySite.NetworkName.Equals(item.Unit.MySite.NetworkName);
+            return item != null && Unit.UnitId.Equals(item.Unit.UnitId) && Unit.MySite.NetworkName.Equals(item.Unit.MySite.NetworkName);
         }
 
         public override int GetHashCode()
