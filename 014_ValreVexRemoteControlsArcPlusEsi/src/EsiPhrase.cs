@@ -159,8 +159,8 @@ namespace ValreVex.RemoteControls.ArcPlus.Esi
 
         public override bool Equals(object obj)
         {
-            // Throws if obj is not an EsiPhrase.
-            return this == (EsiPhrase)obj;
+            // Null or an object that is not an EsiPhrase is never equal.
+            return obj is EsiPhrase && this == (EsiPhrase)obj;
         }
 
         public override int GetHashCode()
