@@ -164,8 +164,8 @@ namespace ValreVex.RemoteControls.ArcSolo.Macros
 
         public override bool Equals(object obj)
         {
-            // Casting a non-EsiPhrase argument throws instead of returning false.
-            return this == (EsiPhrase)obj;
+            // Null or an object that is not an EsiPhrase is never equal.
+            return obj is EsiPhrase && this == (EsiPhrase)obj;
         }
 
         /// <summary>
