@@ -319,5 +319,17 @@ namespace ValreVex.Tests
             ushort[] codes = Enum.GetValues(typeof(PidParameter)).Cast<PidParameter>().Select(p => (ushort)p).ToArray();
             Assert.Equal(codes.Length, codes.Distinct().Count());
         }
+
+        [Fact]
+        public void ANewAlarmGoesToTheFrontOfTheAlarmList()
+        {
+            AlarmCollection alarms = new ArcPlusUnit(new ArcSite()).AlarmList;
+            alarms.Insert(new ArcPlusAlarm(alarms, 0));
+            // A real-time new alarm comes with ListIndex 0, before the list is renumbered.
+            ArcPlusAlarm newAlarm = new ArcPlusAlarm(alarms, 0);
+            alarms.Insert(newAlarm);
+            Assert.Equal(2, alarms.Count);
+            Assert.Same(newAlarm, alarms[0]);
+        }
     }
 }
