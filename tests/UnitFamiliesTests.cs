@@ -217,6 +217,15 @@ namespace ValreVex.Tests
                 NetworkManager.Instance.MyNetwork.Sites.Remove(site);
             }
         }
+
+        [Fact]
+        public void OpaqueFloatChannelTakesTheBitsOfANegativeFloat()
+        {
+            var channel = new SnmpMeterChannel(new SnmpUnit(new SnmpSite())) { OpaqueFloat = true };
+            // The manager hands on an INTEGER as its signed text; 0xBF800000 is -1.0.
+            channel.SetValue("-1082130432", true);
+            Assert.Equal(-1.0f, channel.Value);
+        }
     }
 
     /// <summary>
