@@ -27,8 +27,8 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol.Messages {
          // move the index
          index += MessageHeaderSize;
 
-         // The bytes are decoded as UTF-8 and any terminator byte in them is kept in the string.
-         UserName = Encoding.UTF8.GetString(buffer, index, length);
+         // The bytes are decoded as UTF-8 without the trailing terminator byte.
+         UserName = Encoding.UTF8.GetString(buffer, index, length > 0 && buffer[index + length - 1] == 0 ? length - 1 : length);
       }
 
       public MsgRequestUserKey(string userName)
