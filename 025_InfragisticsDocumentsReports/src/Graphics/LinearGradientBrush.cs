@@ -278,8 +278,8 @@ namespace Infragistics.Documents.Reports.Graphics
 		/// <returns>A copy of the Brush.</returns>
 		public override Brush Clone( )
 		{
-			// The returned brush shares this brush's blend object.
-			return new LinearGradientBrush( this.Blend, this.Angle );
+			// The blend is copied, not shared.
+			return new LinearGradientBrush( this._blend.Clone( ), this.Angle );
 		}
 
 		#endregion // Clone
