@@ -230,6 +230,9 @@ namespace Infragistics.Documents.Reports.Report.QuickTable
 								_state = MeasureState.FreshBreak;
 								return MeasureResult.BreakBefore;
 							}
+							composition.SaveScene();
+							composition.Scene.Top += composition.ActiveHeight;
+							composition.Scene.Height = composition.ResidualHeight;
 							_state = MeasureState.Flush;
 							continue;
 						}
