@@ -317,7 +317,16 @@ namespace ValreVex.AutoPilot.Viewer
             using (SiteManager.Networks.CreateReaderLock())
             {
                 foreach (INetwork network in SiteManager.Networks)
-                    network.Dispose();
+                {
+                    try
+                    {
+                        network.Dispose();
+                    }
+                    catch (Exception ex)
+                    {
+                        ApplicationLog.WriteEntry(ex);
+                    }
+                }
             }
 
             NetworkManager.Instance.Stop();
