@@ -139,6 +139,37 @@ namespace ValreVex.Tests
             }
         }
 
+        /// <summary>
+        /// An old networks file that neither it nor its backup can be read from is set aside, and
+        /// the networks of their own files are loaded.
+        /// </summary>
+        [Fact]
+        public void UnreadableOldNetworksFileLeavesTheNetworkFilesToLoad()
+        {
+            string folder = APPaths.UserFolders[AutoPilotUserFolder.Networks];
+            string prefix = "FwTest" + Guid.NewGuid().ToString("N").Substring(0, 8) + " ";
+            SiteManager.Initialize(new[] { typeof(SavedNetwork) });
+            try
+            {
+                SiteManager.Networks.Add(new SavedNetwork(prefix + "West"));
+                SiteManager.Save();
+                File.WriteAllText(SiteManager.Path, "<Networks>");
+                File.WriteAllText(SiteManager.Path + ".backup", "<Networks>");
+
+                SiteManager.Load();
+                Assert.Equal(new[] { prefix + "West" }, NamesStartingWith(prefix));
+                Assert.False(File.Exists(SiteManager.Path));
+            }
+            finally
+            {
+                foreach (string file in Directory.GetFiles(folder, prefix + "*").Concat(Directory.GetFiles(folder, "Networks.xml*")))
+                {
+                    File.Delete(file);
+                }
+                SiteManager.Initialize();
+            }
+        }
+
         [Fact]
         public void VirtualChannelFormulaReadsALiveMeterAndFailsWhenTheSiteIsDown()
         {
