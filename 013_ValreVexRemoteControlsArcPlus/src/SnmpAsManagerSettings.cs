@@ -440,32 +440,7 @@ namespace ValreVex.RemoteControls.ArcPlus
             }
             // The prefixed branch sets the agent only for the channel being changed; the others
             // already point at this device.
-            switch (ChannelType)
-            {
-                case OidChannelType.Status:
-                    this.StatusOids[OidIndex].DeviceAgent = DeviceIndex;
-                    break;
-
-                case OidChannelType.Meter:
-                    this.MeterOids[OidIndex].DeviceAgent = DeviceIndex;
-                    break;
-
-                case OidChannelType.RaiseOn:
-                    this.RaiseOnOids[OidIndex].DeviceAgent = DeviceIndex;
-                    break;
-
-                case OidChannelType.RaiseOff:
-                    this.RaiseOffOids[OidIndex].DeviceAgent = DeviceIndex;
-                    break;
-
-                case OidChannelType.LowerOn:
-                    this.LowerOnOids[OidIndex].DeviceAgent = DeviceIndex;
-                    break;
-
-                case OidChannelType.LowerOff:
-                    this.LowerOffOids[OidIndex].DeviceAgent = DeviceIndex;
-                    break;
-            }
+            this.SetChannelAgent(ChannelType, OidIndex, DeviceIndex);
             message = "";
             return NormalizeResult.NoError;
         }
