@@ -218,12 +218,11 @@ public static class TimeZoneConverter
             if (this.UsesDst && AdjustForDaylightSavings)
             {
                 DateTime DstStart, DstEnd;
-                GetTransitionDates(out DstStart, out DstEnd, localTime.Year);
+                GetTransitionDates(out DstStart, out DstEnd, localTime);
 
                 // Both bounds are exclusive, so a time exactly at a transition gets the standard
                 // offset.
-                if ((localTime > DstStart && localTime < DstEnd) ||
-                    (DstStart.Year < localTime.Year && localTime > GetTransitionDate(this.DaylightDefinition, localTime.Year)))
+                if (localTime > DstStart && localTime < DstEnd)
                 {
                     offsetMinutes = this.DaylightOffset;
                 }
@@ -241,10 +240,9 @@ public static class TimeZoneConverter
             if (this.UsesDst && UseDst)
             {
                 DateTime DstStart, DstEnd;
-                GetTransitionDates(out DstStart, out DstEnd, currentTime.Year);
+                GetTransitionDates(out DstStart, out DstEnd, currentTime);
 
-                if ((currentTime > DstStart && currentTime < DstEnd) ||
-                    (DstStart.Year < currentTime.Year && currentTime > GetTransitionDate(this.DaylightDefinition, currentTime.Year)))
+                if (currentTime > DstStart && currentTime < DstEnd)
                 {
                     currentTime = utcTime.AddMinutes(this.DaylightOffset);
                 }
@@ -253,14 +251,20 @@ public static class TimeZoneConverter
             return currentTime;
         }
 
-        private void GetTransitionDates(out DateTime start, out DateTime end, int year)
+        private void GetTransitionDates(out DateTime start, out DateTime end, DateTime time)
         {
+            int year = time.Year;
             start = GetTransitionDate(this.DaylightDefinition, year);
             end = GetTransitionDate(this.StandardDefinition, year);
 
+            // A daylight period that spans the new year: before this year's end it began last
+            // year, otherwise it ends next year.
             if (start > end)
             {
-                start = GetTransitionDate(this.DaylightDefinition, year - 1);
+                if (time < end)
+                    start = GetTransitionDate(this.DaylightDefinition, year - 1);
+                else
+                    end = GetTransitionDate(this.StandardDefinition, year + 1);
             }
         }
     }
