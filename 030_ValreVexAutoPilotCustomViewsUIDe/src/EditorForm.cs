@@ -1504,6 +1504,11 @@ namespace ValreVex.AutoPilot.CustomViews.UI.Design
 				IUnit unit = (IUnit) dlg.cboSite.SelectedItem;
 
 				// Bild UI
+				if ( ! SafeToChange() )
+				{
+					return;
+				}
+				this.GetReferenceData();
 				this.OpenFile(filename);
 				// Clearing the name makes the next Save show the dialog instead of overwriting the
 				// template. The migration below runs after the open took its snapshot, so the
