@@ -1297,6 +1297,12 @@ namespace Infragistics.Win.UltraWinDock
                 return;
 
             this.UpdateFlyoutSizeFromPane();
+
+            if (this.IsVertical)
+                this.flyoutSize.Width += this.Manager.SplitterBarWidth;
+            else
+                this.flyoutSize.Height += this.Manager.SplitterBarWidth;
+
             // Reapplies the pane's stored size at once, without animation, and marks the flyout
             // Displayed.
             this.ShowFlyoutImmediately();
