@@ -134,7 +134,7 @@ namespace Infragistics.Win.UltraWinDock.Design
 			/// </summary>
 			protected void Reinitialize()
 			{
-				this.Text = this.pane.ToString();
+				this.Text = this.Tag is Control ? ((Control)this.Tag).Name : this.pane.ToString();
 
 				// Reinitialize all children.
 				foreach (TreeNode node in this.Nodes)
