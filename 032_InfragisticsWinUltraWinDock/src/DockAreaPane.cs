@@ -125,6 +125,14 @@ namespace Infragistics.Win.UltraWinDock
 					case "FloatingLocation":
 						this.floatingLocation = (Point)Utils.DeserializeProperty( entry, typeof( Point ), this.floatingLocation );
 						break;
+
+					case "UnfilledSize":
+						this.unfilledSize = (Size)Utils.DeserializeProperty( entry, typeof( Size ), this.unfilledSize );
+						break;
+
+					case "DockedBefore":
+						this.dockedBefore = (Guid)Utils.DeserializeProperty( entry, typeof( Guid ), this.dockedBefore );
+						break;
 				}
 			}
 		}
@@ -380,6 +388,16 @@ namespace Infragistics.Win.UltraWinDock
 			if ( this.ShouldSerializeFloatingLocation( ) )
 			{
 				Utils.SerializeProperty( info, "FloatingLocation", this.floatingLocation );
+			}
+
+			if ( this.ShouldSerializeUnfilledSize( ) )
+			{
+				Utils.SerializeProperty( info, "UnfilledSize", this.unfilledSize );
+			}
+
+			if ( this.ShouldSerializeDockedBefore( ) )
+			{
+				Utils.SerializeProperty( info, "DockedBefore", this.dockedBefore );
 			}
 		}
 
