@@ -631,10 +631,10 @@ namespace Infragistics.Win.UltraWinDock
 
 				// The explicit maximum is only tightened by child limits along axes that are not
 				// unlimited.
-				if ( maxSize.Width > groupMaxRect.Width && !infiniteWidth )
+				if ( maxSize.Width > groupMaxRect.Width && !infiniteHeight )
 					maxSize.Width = groupMaxRect.Width;
 
-				if ( maxSize.Height > groupMaxRect.Height && !infiniteHeight )
+				if ( maxSize.Height > groupMaxRect.Height && !infiniteWidth )
 					maxSize.Height = groupMaxRect.Height;
 
 				return maxSize;
