@@ -451,7 +451,8 @@ namespace Infragistics.Win.UltraWinDock
 				location.Offset( 0, - indicator.Height / 2 );
 				indicator.Location = location;
 
-				this.indicators.Add(indicator);
+				if (!this.indicators.Contains(indicator))
+					this.indicators.Add(indicator);
 
 				// Create the right indicator
 				indicator = this.CreateDockingIndicator(DockingIndicatorPosition.Right, centerIndicator);
@@ -463,7 +464,8 @@ namespace Infragistics.Win.UltraWinDock
 				location.Offset( -indicator.Width, - indicator.Height / 2 );
 				indicator.Location = location;
 
-				this.indicators.Add(indicator);
+				if (!this.indicators.Contains(indicator))
+					this.indicators.Add(indicator);
 
 				// Create the top indicator
 				indicator = this.CreateDockingIndicator(DockingIndicatorPosition.Top, centerIndicator);
@@ -490,7 +492,8 @@ namespace Infragistics.Win.UltraWinDock
 				location.Offset( - indicator.Width / 2, 0 );
 				indicator.Location = location;
 
-				this.indicators.Add(indicator);
+				if (!this.indicators.Contains(indicator))
+					this.indicators.Add(indicator);
 
 				// Create the bottom indicator
 				indicator = this.CreateDockingIndicator(DockingIndicatorPosition.Bottom, centerIndicator);
@@ -502,7 +505,8 @@ namespace Infragistics.Win.UltraWinDock
 				location.Offset( - indicator.Width / 2, - indicator.Height );
 				indicator.Location = location;			
 
-				this.indicators.Add(indicator);
+				if (!this.indicators.Contains(indicator))
+					this.indicators.Add(indicator);
 			}
 
 			// With no control under the cursor there is nothing to center over, so the central
@@ -519,7 +523,8 @@ namespace Infragistics.Win.UltraWinDock
 				location.Offset( - centerIndicator.Width / 2, - centerIndicator.Height / 2 );
 				centerIndicator.Location = location;
 
-				this.indicators.Add( centerIndicator );
+				if (!this.indicators.Contains( centerIndicator ))
+					this.indicators.Add( centerIndicator );
 			}
 
 			// Sort the indicators in the appropriate order.
