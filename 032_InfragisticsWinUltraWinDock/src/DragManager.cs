@@ -1002,7 +1002,7 @@ namespace Infragistics.Win.UltraWinDock
                 private DockablePaneBase GetDragPane( DockablePaneBase pane, UIElement element )
                 {
                     DockableGroupPane parentPane = pane.Parent;
-                    DockablePaneBase dragPane = null;
+                    DockablePaneBase dragPane = pane;
 
                     // if the pane doesn't have a parent then its fine, we are dragging that pane
                     if( parentPane == null )
