@@ -1146,6 +1146,11 @@ namespace Infragistics.Win.UltraWinDock
                         // Get the element representing the pane area.
                         //
                         element = element.GetDescendant(typeof(PaneControlAreaUIElement));//may not have one
+                        if (element == null)
+                        {
+                            dropInfo.IsValidLocation = false;
+                            break;
+                        }
                         Rectangle newPaneRect = element.Control.RectangleToScreen(element.Rect);
 
 						// The target index is clamped to 0..Panes.Count so the offset loop below
