@@ -290,7 +290,7 @@ namespace Infragistics.Win.UltraWinDock
 			// situation can occur when the hosting application
 			// is loading the ultra dock manager from a resource file
 			//
-			if (null == this.Manager || !this.Manager.IsDesignMode)
+			if (null == this.Manager || this.Manager.IsDesignMode)
 				return;
 
 			this.hooksInstalled = true;
