@@ -47,8 +47,8 @@ namespace Infragistics.Win.UltraWinDock
 			// when the owner is an mdi child, activate it instead
 			//
 			const int WM_MOUSEACTIVATE = 0x0021;
-			// Mouse activation is never passed to the base handler. When the owner is an MDI
-			// child, that child is activated instead.
+			// Mouse activation is passed to the base handler unless the owner is an MDI
+			// child, in which case that child is activated instead.
 			if ( message.Msg == WM_MOUSEACTIVATE )
 			{
 				Form parentForm = Utilities.GetOwner( this );
@@ -59,6 +59,7 @@ namespace Infragistics.Win.UltraWinDock
 					return;
 				}
 
+				base.WndProc( ref message );
 				return;
 			}
 
