@@ -70,6 +70,11 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		private	Rectangle		lastRect = Rectangle.Empty;
 
+		/// <summary>
+		/// The rectangle that belongs to previousPoint.
+		/// </summary>
+		private	Rectangle		previousRect = Rectangle.Empty;
+
 		#region Constructor
 
 		/// <summary>
@@ -107,14 +112,17 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		private Rectangle CalculateNewRect(Point pt)
 		{
-			// The mouse went back to the point before the last one, so the cached lastRect is
-			// returned and the two points are swapped.
+			// The mouse went back to the point before the last one, so the rectangle cached for
+			// that point is returned and the two points and rectangles are swapped.
 			if (this.previousPoint == pt)
 			{
 				this.previousPoint = this.lastPoint;
+				this.lastPoint = pt;
 
 				// We've already calculated this new Rectangle, just use it.
-				return this.lastRect;
+				Rectangle cached = this.previousRect;
+				this.previousRect = this.lastRect;
+				return cached;
 			}
 			
 			int deltaX = pt.X - this.lastPoint.X;
@@ -175,9 +183,9 @@ namespace Infragistics.Win.UltraWinDock
 				if (maxsize.Width > this.frm.MaximumSize.Width)
 					if (this.frm.MaximumSize.Width > 0)
 					maxsize.Width = this.frm.MaximumSize.Width;
-				// This guard tests the maximum height, not the width, before raising the maximum
+				// This guard tests the maximum width before raising the maximum
 				// width up to the minimum.
-				if (maxsize.Width < minsize.Width && maxsize.Height > 0)
+				if (maxsize.Width < minsize.Width && maxsize.Width > 0)
 					maxsize.Width = minsize.Width;
 				if (maxsize.Height < minsize.Height && maxsize.Height > 0)
 					maxsize.Height = minsize.Height;
@@ -235,6 +243,7 @@ namespace Infragistics.Win.UltraWinDock
 
 			this.previousPoint = this.lastPoint;
 			this.lastPoint = pt;
+			this.previousRect = this.lastRect;
 			return ret;
 		}
 
@@ -257,7 +266,7 @@ namespace Infragistics.Win.UltraWinDock
 			this.resizeInProgress = true;
 			this.edge = edge;
 
-			this.lastRect = this.rectOriginalRect = this.frm.Bounds;
+			this.previousRect = this.lastRect = this.rectOriginalRect = this.frm.Bounds;
 			this.previousPoint = this.lastPoint = pt;
 			this.maxSize = maxSize;
 			this.minSize = minSize; 
