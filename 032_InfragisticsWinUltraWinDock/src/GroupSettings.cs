@@ -475,7 +475,7 @@ namespace Infragistics.Win.UltraWinDock
                 this.tabAreaAppearanceHolder = null;
             }
 
-			base.Dispose ();
+			base.OnDispose ();
         }
         /// <summary>
         /// Derived classes override this to add their own entries. It is called after every base
