@@ -422,7 +422,7 @@ namespace Infragistics.Win.UltraWinDock
 				// Only drag from the tab item element of the active tab. We don't
 				// want to do mouse drag when the scroll buttons are hit.
 				//
-				if ( element is Infragistics.Win.UltraWinTabs.TabItemUIElement && !dockablePane.IsActive )
+				if ( !( element is Infragistics.Win.UltraWinTabs.TabItemUIElement ) || !dockablePane.IsActive )
 					return false;
 
 				if ( this.Manager.DragManager.ProcessMouseDown( element, e ) )
