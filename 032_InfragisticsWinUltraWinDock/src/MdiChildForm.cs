@@ -63,7 +63,7 @@ namespace Infragistics.Win.UltraWinDock
 						break;
 
 					IntPtr pt = message.LParam;
-					int lParam = pt.ToInt32( );
+					int lParam = (int)pt.ToInt64( );
 					// LParam packs screen coordinates into two signed 16-bit halves. The casts
 					// keep negative positions on secondary monitors, so 0xFFF6_0010 gives x=16,
 					// y=-10.
