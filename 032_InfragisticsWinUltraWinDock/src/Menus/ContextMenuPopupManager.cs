@@ -263,6 +263,11 @@ namespace Infragistics.Win.UltraWinDock.Menus
 				}
 
 				base.WndProc(ref m);
+
+				// WM_NCDESTROY is the last message the window receives; the handle is still assigned here.
+				const Int32 WM_NCDESTROY = 0x0082;
+				if (m.Msg == WM_NCDESTROY)
+					this.OnDestroyWindow(EventArgs.Empty);
 			}
 
 			#endregion //WndProc
