@@ -1401,7 +1401,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
                 bounds.X += imageAreaSizeUS.Width;
 
                 bounds.Width -= ArrowAreaWidth;
-                Color color = this.Enabled ? SystemColors.WindowText : SystemColors.GrayText;
+                Color color = appearance.GetForeColor(this.Enabled);
                 
                 Brush brush = Infragistics.Win.Utilities.CreateSolidBrush(color);
 
