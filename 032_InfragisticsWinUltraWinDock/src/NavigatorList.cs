@@ -523,7 +523,7 @@ namespace Infragistics.Win.UltraWinDock
 		#region PerformKeyboardNavigation
 		internal void PerformKeyboardNavigation( KeyEventArgs e )
 		{
-			Keys keyCode = e.KeyData & ~ Keys.Shift;
+			Keys keyCode = e.KeyData;
 
 			if ( Keys.Up == e.KeyCode )
 			{
