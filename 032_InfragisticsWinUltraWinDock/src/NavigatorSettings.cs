@@ -524,7 +524,7 @@ namespace Infragistics.Win.UltraWinDock
 				this.selectedItemAppearanceHolder = null;
 			}
 
-			base.Dispose();
+			base.OnDispose();
 		}
 		#endregion //OnDispose
 
