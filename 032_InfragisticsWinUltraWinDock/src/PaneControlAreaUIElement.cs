@@ -426,9 +426,15 @@ namespace Infragistics.Win.UltraWinDock
 				}
 
 				if (vertical)
+				{
 					workRect.X += paneRect.Width;
+					workRect.Width -= paneRect.Width;
+				}
 				else
+				{
 					workRect.Y += paneRect.Height;
+					workRect.Height -= paneRect.Height;
+				}
 			}
 		}
 
