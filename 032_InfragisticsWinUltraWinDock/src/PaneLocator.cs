@@ -114,6 +114,7 @@ namespace Infragistics.Win.UltraWinDock
         {
             this.locatedPane = null;
             this.locatedElement = null;
+            this.isCursorOverSplitterBar = false;
             this.controlToIgnore = controlToIgnore;
             this.paneToIgnore = paneToIgnore;
 
@@ -147,8 +148,7 @@ namespace Infragistics.Win.UltraWinDock
             if (!this.IncludeSplitterBars &&
                 element is PaneSplitterUIElementBase )
             {
-                // This flag is never reset by FindPaneElement, so once set it stays true on later
-                // searches.
+                // This flag is reset by FindPaneElement at the start of each search.
                 isCursorOverSplitterBar = true;
                 return true;
             }
