@@ -3520,6 +3520,7 @@ namespace Infragistics.Win.UltraWinDock
 			this.allowDockRight			= source.AllowDockRight;
 			this.allowDockTop			= source.AllowDockTop;
 			this.showCaption			= source.ShowCaption;
+			this.allowDockAsTab			= source.AllowDockAsTab;
 
 			this.borderStyleCaption		= source.BorderStyleCaption;
 			this.borderStylePane		= source.BorderStylePane;
@@ -3717,8 +3718,8 @@ namespace Infragistics.Win.UltraWinDock
 				this.appearanceHolder = null;
 			}
 
-            // The base Dispose is called after every holder is released.
-            base.Dispose();
+            // The base OnDispose hook is called after every holder is released.
+            base.OnDispose();
         }
 
 		#endregion OnDispose
