@@ -181,7 +181,8 @@ namespace Infragistics.Win.UltraWinDock
 				this.ControlElement.DirtyChildElements( );
 
 			// Runs after the dirty pass so the pane controls are fitted to the new sizes.
-			this.UltraDockManager.VerifyPaneControlElements( this.Control );
+			if ( null != this.UltraDockManager )
+				this.UltraDockManager.VerifyPaneControlElements( this.Control );
 
             base.ApplyAdjustment( delta );
 		}
