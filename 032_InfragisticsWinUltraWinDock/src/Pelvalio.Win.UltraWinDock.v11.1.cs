@@ -585,7 +585,7 @@ namespace Infragistics.Win.UltraWinDock
 			if ( this.lastCheckedPanesCollectionVersion == this.panesCollectionVersion )
 				return;
 
-			this.panesCollectionVersion = this.lastCheckedPanesCollectionVersion;
+			this.lastCheckedPanesCollectionVersion = this.panesCollectionVersion;
 
 			if ( this.panesCollection == null )
 			{
