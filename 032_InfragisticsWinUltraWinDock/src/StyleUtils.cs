@@ -975,19 +975,19 @@ namespace Infragistics.Win.UltraWinDock
 				new RoleState[]{RoleState.Normal},
 				SupportedRoleProperties.None,
 
-				StyleUtils.Role.UnpinnedTabAreaTop, "UnpinnedTabAreaTop", "UnpinnedTabAreaVertical",
+				StyleUtils.Role.UnpinnedTabAreaTop, "UnpinnedTabAreaTop", "UnpinnedTabAreaHorizontal",
 				new RoleState[]{RoleState.Normal},
 				SupportedRoleProperties.None,
 
-				StyleUtils.Role.UnpinnedTabAreaBottom, "UnpinnedTabAreaBottom", "UnpinnedTabAreaVertical",
+				StyleUtils.Role.UnpinnedTabAreaBottom, "UnpinnedTabAreaBottom", "UnpinnedTabAreaHorizontal",
 				new RoleState[]{RoleState.Normal},
 				SupportedRoleProperties.None,
 
-				StyleUtils.Role.UnpinnedTabAreaLeft, "UnpinnedTabAreaLeft", "UnpinnedTabAreaHorizontal",
+				StyleUtils.Role.UnpinnedTabAreaLeft, "UnpinnedTabAreaLeft", "UnpinnedTabAreaVertical",
 				new RoleState[]{RoleState.Normal},
 				SupportedRoleProperties.None,
 
-				StyleUtils.Role.UnpinnedTabAreaRight, "UnpinnedTabAreaRight", "UnpinnedTabAreaHorizontal",
+				StyleUtils.Role.UnpinnedTabAreaRight, "UnpinnedTabAreaRight", "UnpinnedTabAreaVertical",
 				new RoleState[]{RoleState.Normal},
 				SupportedRoleProperties.None,
 
