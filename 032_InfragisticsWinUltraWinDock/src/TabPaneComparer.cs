@@ -34,7 +34,7 @@ namespace Infragistics.Win.UltraWinDock
 
             if( firstPane == null && firstPane == secondPane )
                 return 0;
-            else if( firstPane.Manager == null && firstPane.Manager == secondPane.Manager )
+            else if( ( firstPane == null || firstPane.Manager == null ) && ( secondPane == null || secondPane.Manager == null ) )
                 return 0;
             else if( firstPane == null || firstPane.Manager == null )
                 return -1;
