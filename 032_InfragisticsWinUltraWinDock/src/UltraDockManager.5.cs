@@ -233,9 +233,9 @@ namespace Infragistics.Win.UltraWinDock
 				{
 					DockablePaneBase passedPane = oldDockArea.Panes[i];
 
-					// Each child goes to its own old index i inside the wrapper, which keeps the
-					// original order even though the loop runs backwards.
-					this.MovePanes( passedPane, resultingGroup, i, false, includeHiddenPanes );
+					// Each child is inserted at index 0 while reading from the end, so the
+					// original order is rebuilt.
+					this.MovePanes( passedPane, resultingGroup, 0, false, includeHiddenPanes );
 				}
 				newParent = resultingGroup;
 			}
@@ -769,9 +769,9 @@ namespace Infragistics.Win.UltraWinDock
 						for ( int i = groupPane.Panes.Count - 1; i >= 0; i-- )
 						{
 							DockablePaneBase p = groupPane.Panes[ i ];
-							// Children keep their original indexes i in the new area, unlike the
-							// float path, which inserts at 0.
-							this.MovePanes( p, newDockPane, i, false );
+							// Each child is inserted at index 0 while reading from the end, so the
+							// original order is rebuilt.
+							this.MovePanes( p, newDockPane, 0, false );
 						}
 					}
 					else
