@@ -206,9 +206,9 @@ namespace Infragistics.Win.UltraWinDock
 
 			foreach ( DockablePaneBase childPane in group.Panes )
 			{
-				// The visibility test is on the pane asked about, not on childPane; in a tab group
+				// The visibility test is on each child pane; in a tab group
 				// only the selected tab is considered.
-				if ( pane.IsVisible && ( ! isTabGroup || childPane == group.SelectedTabPane ) )
+				if ( childPane.IsVisible && ( ! isTabGroup || childPane == group.SelectedTabPane ) )
 				{
 					// The first candidate that shows a caption decides the answer: true only when
 					// it is the pane asked about.
