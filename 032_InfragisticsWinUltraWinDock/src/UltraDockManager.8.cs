@@ -40,7 +40,7 @@ namespace Infragistics.Win.UltraWinDock
             // mode. During a run-time dispose they go down together with the container.
             if ((control is DockableWindow || control is WindowDockingArea || control is AutoHideControl) && (!this.IsDisposing || this.IsDesignMode))
             {
-                foreach (Control childControl in control.Controls)
+                foreach (Control childControl in new System.Collections.ArrayList(control.Controls))
                 {
                     if (childControl != null)
                     {
@@ -50,7 +50,7 @@ namespace Infragistics.Win.UltraWinDock
                         if (childControl is DockableWindow)
                         {
                             // cycle through all the children of a dockwin in win forms we build in control panes into dockwins
-                            foreach (Control c in childControl.Controls)
+                            foreach (Control c in new System.Collections.ArrayList(childControl.Controls))
                             {
                                 if (c != null && (!c.Disposing && !c.IsDisposed))
                                     this.ReparentControl(c, this.HostControl);
@@ -777,7 +777,7 @@ namespace Infragistics.Win.UltraWinDock
 				wda = this.GetControl(UnusedWindowDockingAreas, inherited) as WindowDockingArea;
 
 				if (wda == null || wda.IsDisposed || wda.Disposing)
-					wda = CreateDockingArea(inherited, true);
+					return CreateDockingArea(inherited, true);
 			}
 
 			else
@@ -906,7 +906,7 @@ namespace Infragistics.Win.UltraWinDock
 
 				if (dw == null || dw.IsDisposed || dw.Disposing)
 				{
-					dw = CreateDockableWindow(inherited, true);
+					return CreateDockableWindow(inherited, true);
 				}
 
 
