@@ -144,9 +144,14 @@ namespace Infragistics.Win.UltraWinDock
 				if (childElement == null || (childElement is TabGroupUIElement && ((TabGroupUIElement)childElement).TabManager != manager))
                     childElement = manager.CreateTabAreaUIElement( this );
 
-                // Each group gets its full required size, not a share of what is left, so a group
-                // can extend past the end of the area.
+                // Each group gets its required size, limited along the strip to what is left, so a
+                // group does not extend past the end of the area.
                 System.Drawing.Size availableSize = manager.GetRequiredSize();
+
+                if ( isVertical )
+                    availableSize.Height = System.Math.Min( availableSize.Height, childRect.Height );
+                else
+                    availableSize.Width = System.Math.Min( availableSize.Width, childRect.Width );
 
                 // The manager is told the size it was laid out with before its element is placed.
                 manager.AvailableSize = availableSize;
