@@ -232,10 +232,10 @@ namespace Infragistics.Win.UltraWinDock
 				case PropertyIds.IsMdiChild:
 				case PropertyIds.CompressUnpinnedTabs:
 				case PropertyIds.UnpinnedTabStyle:
-					return TabManagerChangeType.AllMetrics | TabManagerChangeType.Invalidate;
-				// TabWidth and Pinned change the pane set or its metrics, so only the
-				// count-dependent metrics are dropped, not all of them.
 				case PropertyIds.TabWidth:
+					return TabManagerChangeType.AllMetrics | TabManagerChangeType.Invalidate;
+				// Pinned changes the pane set, so only the
+				// count-dependent metrics are dropped, not all of them.
 				case PropertyIds.Pinned:
 					return TabManagerChangeType.Collection | TabManagerChangeType.Invalidate;
 				case PropertyIds.IsSelectedTab:
