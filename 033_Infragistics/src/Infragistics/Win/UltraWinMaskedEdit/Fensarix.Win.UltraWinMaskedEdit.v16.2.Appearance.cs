@@ -132,7 +132,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		internal static UIRole GetRole( ComponentRole componentRole, string roleName, out ResolutionOrderInfo resOrder )
 		{
-			resOrder = componentRole.GetResolutionOrderInfo( );
+			resOrder = ComponentRole.GetResolutionOrderInfo( componentRole );
+
+			if ( null == componentRole )
+				return null;
 
 			return componentRole.GetRole( roleName );
 		}
@@ -177,8 +180,8 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			if ( null != cr )
 				return cr.CachePropertyValue( styleVal, controlVal, defVal, resolveVal, (int)prop );
 
-			// This fallback reads ultraCtrl.ComponentRole, which the check above found to be null.
-			return StyleUtils.ResolveValue( ultraCtrl, styleVal, controlVal, defVal, resolveVal );
+			// Without a component role, the default is resolved directly and nothing is cached.
+			return ResolveValueHelper( controlVal, defVal, resolveVal );
 		}
 
 		internal static object ResolveValue( UltraControlBase ultraCtrl, object styleVal, object controlVal, object defVal, object resolveVal )
