@@ -24,7 +24,7 @@ namespace ValreVex.AutoPilot.Jet.Engine.ExecutionHelpers {
                 // The work state object is passed as the async state so that both the callback and
                 // Tick can read the result.
                 m_result = work.Worker.BeginInvoke(work, CompleteBackgroundWork, work);
-            } else if (m_result.IsCompleted) {
+            } else if (((AsyncWorkState<T>) m_result.AsyncState).Done) {
                 var work = (AsyncWorkState<T>) m_result.AsyncState;
                 LastError = work.LastError;
                 result = work.Result;
@@ -34,8 +34,15 @@ namespace ValreVex.AutoPilot.Jet.Engine.ExecutionHelpers {
 
         private static void CompleteBackgroundWork(IAsyncResult result) {
             var work = (AsyncWorkState<T>) result.AsyncState;
-            // EndInvoke rethrows any exception from the worker on this pool thread.
-            work.Result = work.Worker.EndInvoke(result);
+            // EndInvoke rethrows any exception from the worker, which ends the step as an error.
+            try {
+                work.Result = work.Worker.EndInvoke(result);
+            } catch (Exception ex) {
+                work.LastError = ex.Message;
+                work.Result = ActionExecutionResult.Error;
+            } finally {
+                work.Done = true;
+            }
         }
     }
 
