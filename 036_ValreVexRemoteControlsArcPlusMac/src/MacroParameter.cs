@@ -162,7 +162,8 @@ namespace ValreVex.RemoteControls.ArcPlus.Macros
         private static ArcPlusTimerChannel GetTimerChannel(ArcPlusUnit unit, int channelNumber, IMacroCommand macroCommand)
         {
             if (unit == null ||
-                unit.TimerChannels == null)
+                unit.TimerChannels == null ||
+                channelNumber >= unit.TimerChannels.Count)
             {
                 return null;
             }
@@ -258,6 +259,11 @@ namespace ValreVex.RemoteControls.ArcPlus.Macros
 
         private static string GetTimerChannelName(ArcPlusTimerChannel timer, int i)
         {
+            if (timer == null)
+            {
+                return string.Format("Channel {0}", i + 1);
+            }
+
             return timer.Name;
         }
 
