@@ -190,6 +190,7 @@ namespace ValreVex.AutoPilot.Reports
         public IList<ISection> GetSections()
         {
             List<ISection> sections = new List<ISection>();
+            this.m_TruncatedDateTime = DateTime.MinValue;
             using (var dataSource = new DisposableSqliteDatabase(DatabaseSelect, DatabaseArchivePath, ValreVex.AutoPilot.Properties.Settings.Default.SqlServerAddress, ValreVex.AutoPilot.Properties.Settings.Default.SqlServerDatabase))
             using (var connection = dataSource.Database.CreateConnection())
             {
@@ -845,8 +846,8 @@ namespace ValreVex.AutoPilot.Reports
             var telemetryRows = this.GetTelemetry(channels, decimalPlaces, connection, Database, sql, out truncated);
             // On truncation, the newest timestamp returned becomes the end of every later
             // BuildDateWhere range. Alarms, events, status and the following telemetry pages then
-            // stop at the same point as the cut-off page. The field is never reset, so it stays in
-            // force for later GetSections calls on this instance.
+            // stop at the same point as the cut-off page. The field is reset at the start of each
+            // GetSections call.
             if (truncated)
             {
                 List<IReportRow> allRows = telemetryRows.ToList();
