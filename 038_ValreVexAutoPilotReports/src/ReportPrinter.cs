@@ -385,6 +385,10 @@ namespace ValreVex.AutoPilot.Reports
         private void document_BeginPrint(object sender, PrintEventArgs e)
         {
             m_isPrinting = true;
+            m_sectionIndex = 0;
+            m_rowIndex = 0;
+            m_currentPage = 1;
+            m_lastDate = DateTime.MinValue.Date;
             if (!string.IsNullOrEmpty(PdfPath))
             {
                 m_pdfReport = new Infragistics.Documents.Reports.Report.Report();
@@ -411,8 +415,8 @@ namespace ValreVex.AutoPilot.Reports
             }
 
             double y = e.MarginBounds.Top;
-            // The report header appears on the first page only; m_currentPage is not reset between
-            // jobs.
+            // The report header appears on the first page only; m_currentPage is reset at the start
+            // of each job.
             if (m_currentPage == 1)
             {
                 y += this.DrawReportHeader(g, e.MarginBounds.Left, y, e.MarginBounds.Width);
