@@ -243,11 +243,10 @@ namespace ValreVex.RemoteControls.ObjectModel
 				// The user has specified a different name during the save
 				string oldPath = Path.Combine(path, NetworkName + ".xml");
 				string newPath = Path.Combine(path, filename + ".xml");
-				// NetworkName changes, and its event is raised, before the file is moved.
-				// File.Move throws if no file exists under the old name or if one already exists
-				// under the new name.
+				// The file, when one exists under the old name, is moved before NetworkName changes
+				// and its event is raised. File.Move throws if one already exists under the new name.
+				if (File.Exists(oldPath)) File.Move(oldPath, newPath);
 				NetworkName = filename;
-				File.Move(oldPath, newPath);
 			}
 			// This uses the name as it stands after any rename above.
 			string savePath = Path.Combine(path, NetworkName + ".xml");
@@ -263,6 +262,7 @@ namespace ValreVex.RemoteControls.ObjectModel
 					catch (SaveXmlException ex)
 					{
 						ApplicationLog.WriteFormattedEntry(ex, "Unable to save network data for {0}.", NetworkName);
+						throw;
 					}
 					xml.Save(savePath);
 				}
