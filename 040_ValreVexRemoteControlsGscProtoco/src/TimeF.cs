@@ -86,8 +86,12 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
       {
          byte[] buffer = new byte[6];
          int offset = 0;
-         // Years outside 1900..2155 wrap silently in the byte cast; MinValue (year 1) does not
-         // round-trip to zeros.
+         // Years outside 1900..2155 wrap silently in the byte cast; MinValue is written as all
+         // zeros.
+         if (this.DateValue == DateTime.MinValue)
+         {
+            return buffer;
+         }
          buffer[offset++] = (byte)(this.DateValue.Year - 1900);
          buffer[offset++] = (byte)this.DateValue.Month;
          buffer[offset++] = (byte)this.DateValue.Day;
