@@ -168,9 +168,9 @@ namespace ValreVex.AutoPilot.DefaultViews
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            // A site that is retrying its connection is treated like a connected one. Any other
+            // Only an online site has its channels registered. Any other
             // state shows the warning instead, except in design mode, where nothing is shown.
-            if (MyUnit != null && (MyUnit.MySite.SiteConnectionState == SiteConnectionState.Connected || MyUnit.MySite.SiteConnectionState == SiteConnectionState.RetryingConnection))
+            if (MyUnit != null && MyUnit.MySite.SiteConnectionState == SiteConnectionState.Online)
             {
                 // The flag lists are filled with false for every possible index first, so the
                 // configure loops below can set MeterChannels[i] and StatusChannels[i] by view
