@@ -268,7 +268,7 @@ namespace ValreVex.AutoPilot.DefaultViews
 
         private void SaveLogViewerPreferences()
         {
-            Properties.Settings.Default.LogViewerMaxDays = nudLogViewerDateFilterDays.Value;
+            Properties.Settings.Default.LogViewerMaxDays = optLogViewerDateFilterDays.Checked ? nudLogViewerDateFilterDays.Value : 0;
             Properties.Settings.Default.LogViewerShowAlarms = clbLogViewerFilter.GetItemChecked(0);
             Properties.Settings.Default.LogViewerShowEvents = clbLogViewerFilter.GetItemChecked(1);
             Properties.Settings.Default.LogViewerShowStatus = clbLogViewerFilter.GetItemChecked(2);
