@@ -353,6 +353,7 @@ namespace ValreVex.AutoPilot.DefaultViews.LogViewer
                         if (childBand.Rows.Count > 0)
                         {
                             UltraGridRow firstRow = childBand.Rows[0];
+                            grdLog.ActiveRowScrollRegion.ScrollRowIntoView(firstRow);
                             break; // We should only have one child row so we can break out of the loop
                         }
                     }
@@ -593,9 +594,9 @@ namespace ValreVex.AutoPilot.DefaultViews.LogViewer
                 {
                     m_newestTelemetry = timestamp;
 
-                    // The parent row keeps the UTC value, while the child row shows local time.
+                    // The parent row and the child row both carry local time, as message rows do.
                     timestamp = timestamp.ToUniversalTime();
-                    var parentRow = udsLog.Rows.Add(new object[] { timestamp });
+                    var parentRow = udsLog.Rows.Add(new object[] { timestamp.ToLocalTime() });
 
                     object[] childValues = new object[values.Count + 1];
                     childValues[0] = timestamp.ToLocalTime();
@@ -621,8 +622,9 @@ namespace ValreVex.AutoPilot.DefaultViews.LogViewer
             if (this.Visible == false)
                 return;
 
-            // Message rows carry local time in both the parent row and the child row.
-            timestamp = timestamp.ToLocalTime();
+            // Message rows carry local time in both the parent row and the child row. As for
+            // telemetry, a time read back from the log database (local, of no kind) stays as it is.
+            timestamp = timestamp.ToUniversalTime().ToLocalTime();
             var parentRow = udsLog.Rows.Add(new object[] { timestamp });
             parentRow.GetChildRows("Events").Add(new object[] { timestamp, message });
         }

@@ -237,6 +237,15 @@ namespace Infragistics.Win.UltraWinGrid
 		public SelectedRowsCollection Rows { get; }
 	}
 
+	/// <summary>The grid's scroll region of rows.</summary>
+	public class RowScrollRegion
+	{
+		private readonly UltraGrid m_grid;
+		internal RowScrollRegion(UltraGrid grid) { m_grid = grid; }
+		/// <summary>Scrolls the view, once the rows are shown, so that the row is in sight.</summary>
+		public void ScrollRowIntoView(UltraGridRow row) { m_grid.ScrollTo = row; m_grid.InvalidateView(); }
+	}
+
 	/// <summary>Base of the grid controls.</summary>
 	public abstract class UltraGridBase : UserControl, ISupportInitialize
 	{
@@ -260,6 +269,7 @@ namespace Infragistics.Win.UltraWinGrid
 		private readonly Dictionary<UltraDataRow, UltraGridRow> m_rowFor = new Dictionary<UltraDataRow, UltraGridRow>();
 		private readonly Dictionary<UltraGridRow, Dictionary<UltraGridBand, List<UltraGridRow>>> m_childRows = new Dictionary<UltraGridRow, Dictionary<UltraGridBand, List<UltraGridRow>>>();
 		private UltraGridRow m_activeRow;
+		internal UltraGridRow ScrollTo;
 
 		public UltraGrid()
 		{
@@ -332,6 +342,8 @@ namespace Infragistics.Win.UltraWinGrid
 
 		/// <summary>The root rows (band 0).</summary>
 		public RowsCollection Rows { get { EnsureRows(); return new RowsCollection(m_rootRows, m_layout.Bands.Count > 0 ? m_layout.Bands.At(0) : null); } }
+
+		public RowScrollRegion ActiveRowScrollRegion { get { return new RowScrollRegion(this); } }
 
 		public UltraGridRow ActiveRow
 		{
@@ -562,6 +574,7 @@ namespace Infragistics.Win.UltraWinGrid
 					vr.DefaultCellStyle.BackColor = back;
 				}
 				SyncViewSelectionCore();
+				ScrollTo = null;
 			}
 			finally { m_syncing = false; }
 		}
@@ -645,6 +658,11 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			foreach (DataGridViewRow vr in m_view.Rows)
 				if (vr.Tag == m_activeRow && m_activeRow != null && m_view.CurrentCell?.RowIndex != vr.Index)
+					m_view.CurrentCell = vr.Cells[Math.Max(0, m_view.CurrentCell?.ColumnIndex ?? 0)];
+			// the row to scroll to is made current: Mono scrolls the view to its current cell only (it keeps
+			// FirstDisplayedScrollingRowIndex without scrolling); the selection below stays the grid's
+			foreach (DataGridViewRow vr in m_view.Rows)
+				if (vr.Tag == ScrollTo && ScrollTo != null && !vr.Displayed)
 					m_view.CurrentCell = vr.Cells[Math.Max(0, m_view.CurrentCell?.ColumnIndex ?? 0)];
 			foreach (DataGridViewRow vr in m_view.Rows)
 			{
