@@ -11,6 +11,8 @@ using ValreVex.AutoPilot.Reports;
 
 namespace UpdateCustomViewFormat {
     class Program {
+        private static int failedCount;
+
         /// <summary>
         /// Windows Forms controls such as EditorForm need a single-threaded apartment on the main
         /// thread.
@@ -45,7 +47,10 @@ namespace UpdateCustomViewFormat {
                 // Custom Views
                 UpgradeCustomViewFiles(Directory.GetFiles(folder, path, SearchOption.AllDirectories));
 
-                Console.WriteLine("All files upgraded.");
+                if (failedCount == 0)
+                    Console.WriteLine("All files upgraded.");
+                else
+                    Console.WriteLine(failedCount + " file(s) could not be upgraded.");
             }
             catch (System.Exception ex)
             {
@@ -74,8 +79,11 @@ namespace UpdateCustomViewFormat {
                         form.OpenFile(file);
                         form.Close();
                     }
-                    catch (System.Exception)
+                    catch (System.Exception ex)
                     {
+                        Console.WriteLine(" Failed: " + ex.Message);
+                        failedCount++;
+                        continue;
                     }
 
                     Console.WriteLine(" Done.");
