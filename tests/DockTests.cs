@@ -23,6 +23,39 @@ namespace ValreVex.Tests
             NavigatorJobsTests.OnSta(SelectTab);
         }
 
+        // An unpinned pane given a new flyout size while it is out keeps that size; the flyout is
+        // that wide plus its splitter bar.
+        [Fact]
+        public void ShownFlyoutKeepsSizeSetOnPane()
+        {
+            NavigatorJobsTests.OnSta(ResizeShownFlyout);
+        }
+
+        private static void ResizeShownFlyout()
+        {
+            using (Form form = new Form())
+            using (UltraDockManager manager = new UltraDockManager())
+            {
+                form.ClientSize = new Size(600, 400);
+                TextBox macros = new TextBox { Multiline = true, Name = "Macros" };
+                form.Controls.Add(new Panel { Dock = DockStyle.Fill });
+                form.Controls.Add(macros);
+
+                manager.HostControl = form;
+                DockableControlPane pane = (DockableControlPane)manager.DockControls(new Control[] { macros }, DockedLocation.DockedRight, ChildPaneStyle.VerticalSplit).Panes[0];
+                form.Show();
+                pane.Pinned = false;
+                pane.Flyout(false);
+                Pump(form);
+
+                pane.FlyoutSize = new Size(200, -1);
+                Pump(form);
+
+                Assert.Same(pane, manager.FlyoutPane);
+                Assert.Equal(200, pane.FlyoutSize.Width);
+            }
+        }
+
         private static void Pump(Form form)
         {
             for (int i = 0; i < 20; i++)
