@@ -1310,6 +1310,11 @@ namespace Infragistics.Win.UltraWinDock
                     // Get the element representing the pane area.
                     //
                     element = element.GetDescendant(typeof(PaneControlAreaUIElement));//may not have one
+                    if (element == null)
+                    {
+                        dropInfo.IsValidLocation = false;
+                        break;
+                    }
                     Rectangle paneControlRect = element.Control.RectangleToScreen(element.Rect);
 
                     // Get the element representing the drag pane.
