@@ -1,5 +1,7 @@
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
+using Infragistics.Win;
 using Infragistics.Win.UltraWinDock;
 using Xunit;
 
@@ -56,6 +58,13 @@ namespace ValreVex.Tests
             }
         }
 
+        // A layout saved while panes may not dock as tabs loads with that setting.
+        [Fact]
+        public void LoadedLayoutKeepsAllowDockAsTab()
+        {
+            NavigatorJobsTests.OnSta(ReloadLayout);
+        }
+
         private static void Pump(Form form)
         {
             for (int i = 0; i < 20; i++)
@@ -91,6 +100,22 @@ namespace ValreVex.Tests
                 Assert.True(events.Visible, "events hidden");
                 Assert.False(alarms.Visible, "alarms still shown");
                 Assert.Equal(shown, events.Parent.Bounds);
+            }
+        }
+
+        private static void ReloadLayout()
+        {
+            using (MemoryStream layout = new MemoryStream())
+            using (Form form = new Form())
+            using (UltraDockManager manager = new UltraDockManager())
+            {
+                manager.HostControl = form;
+                manager.DefaultPaneSettings.AllowDockAsTab = DefaultableBoolean.False;
+                manager.SaveAsXML(layout);
+                manager.DefaultPaneSettings.AllowDockAsTab = DefaultableBoolean.Default;
+                layout.Position = 0;
+                manager.LoadFromXML(layout);
+                Assert.Equal(DefaultableBoolean.False, manager.DefaultPaneSettings.AllowDockAsTab);
             }
         }
 
