@@ -127,6 +127,9 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		internal static UIRole GetRole( ComponentRole componentRole, string roleName )
 		{
+			if ( null == componentRole )
+				return null;
+
 			return componentRole.GetRole( roleName );
 		}
 
