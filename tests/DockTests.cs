@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinDock;
@@ -63,6 +64,35 @@ namespace ValreVex.Tests
         public void LoadedLayoutKeepsAllowDockAsTab()
         {
             NavigatorJobsTests.OnSta(ReloadLayout);
+        }
+
+        // A dock area of three panes docked to another side keeps its panes in their order.
+        [Fact]
+        public void DockingAreaToAnotherSideKeepsPaneOrder()
+        {
+            NavigatorJobsTests.OnSta(DockToOtherSide);
+        }
+
+        private static void DockToOtherSide()
+        {
+            using (Form form = new Form())
+            using (UltraDockManager manager = new UltraDockManager())
+            {
+                form.ClientSize = new Size(600, 400);
+                form.Controls.Add(new Panel { Dock = DockStyle.Fill });
+                Control[] boxes = { new TextBox { Name = "Macros" }, new TextBox { Name = "Jet" }, new TextBox { Name = "Channels" } };
+                form.Controls.AddRange(boxes);
+                manager.HostControl = form;
+                DockAreaPane area = manager.DockControls(boxes, DockedLocation.DockedLeft, ChildPaneStyle.HorizontalSplit);
+                form.Show();
+                Pump(form);
+
+                DockAreaPane moved = area.Dock(DockedSide.Right);
+                Pump(form);
+
+                Assert.Equal(DockedLocation.DockedRight, moved.DockedLocation);
+                Assert.Equal(new[] { "Macros", "Jet", "Channels" }, moved.Panes.Cast<DockablePaneBase>().Select(p => ((DockableControlPane)p).Control.Name));
+            }
         }
 
         private static void Pump(Form form)
