@@ -2,7 +2,9 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Xml;
+using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Jet;
+using ValreVex.AutoPilot.Jet.Engine.ExecutionHelpers;
 using ValreVex.AutoPilot.Jet.ObjectSettings;
 using Xunit;
 
@@ -79,6 +81,23 @@ namespace ValreVex.Tests
             {
                 File.Delete(fileName);
             }
+        }
+
+        // Take Log works on a pool thread; a unit that is gone ends the step with the error.
+        [Fact]
+        public void TakeLogOnAMissingSiteEndsTheStepWithAnError()
+        {
+            if (SiteManager.Networks == null) SiteManager.Initialize();
+            var helper = new TakeLogHelper(new TakeLogSettings(null) { NetworkName = "Gone", SiteId = 3 });
+            ActionExecutionResult result = helper.Run();
+            for (int i = 0; i < 200 && result == ActionExecutionResult.Stay; i++)
+            {
+                System.Threading.Thread.Sleep(50);
+                result = helper.Run();
+            }
+
+            Assert.Equal(ActionExecutionResult.Error, result);
+            Assert.Equal("Site 3 on Gone not found.", helper.LastError);
         }
     }
 }
