@@ -87,6 +87,40 @@ namespace ValreVex.Tests
             }
         }
 
+        // A view that can't be opened is reported, and the run does not end saying all were upgraded.
+        [Fact]
+        public void UpdateCustomViewFormatReportsAViewItCannotOpen()
+        {
+            string home = TempFolder();
+            try
+            {
+                string views = Path.Combine(home, ".config", "ValreVex", "AutoPilot", "Custom Views");
+                Directory.CreateDirectory(views);
+                File.WriteAllText(Path.Combine(views, "Broken.cv"), "not a view");
+                var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateCustomViewFormat.exe") + "\"")
+                {
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                };
+                start.EnvironmentVariables["HOME"] = home;
+                start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
+                string output;
+                using (Process process = Process.Start(start))
+                {
+                    output = process.StandardOutput.ReadToEnd();
+                    process.WaitForExit();
+                }
+
+                Assert.Contains("Broken.cv... Failed: ", output);
+                Assert.Contains("1 file(s) could not be upgraded.", output);
+                Assert.DoesNotContain("All files upgraded.", output);
+            }
+            finally
+            {
+                Directory.Delete(home, true);
+            }
+        }
+
         // 023's window opens the view named on its command line once the networks are loaded.
         [Fact]
         public void ViewerWindowShowsTheViewFileItWasGiven()
