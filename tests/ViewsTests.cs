@@ -295,6 +295,43 @@ namespace ValreVex.Tests
             NavigatorJobsTests.OnSta(ShowLogViewer);
         }
 
+        // With Auto Scroll on (as it starts), the log viewer shows its newest row once loaded.
+        [Fact]
+        public void LogViewerScrollsToItsNewestRow()
+        {
+            NavigatorJobsTests.OnSta(() =>
+            {
+                string primary = Logger.Instance.PrimaryDatabase.FileName;
+                try
+                {
+                    DateTime start = DateTime.UtcNow.AddHours(-2);
+                    string databasePath = Path.Combine(TempFolder(), "Log.db");
+                    LogDatabase(databasePath, Enumerable.Range(0, 60).Select(i => (ILogItem)new ArcEventLog { Timestamp = start.AddMinutes(i), SiteId = 7, NetworkName = "Devices", EventMessage = "Event " + i }));
+                    Logger.Instance.ReassignPrimaryDatabase(databasePath);
+                    using (var form = new Form { Height = 300 })
+                    {
+                        ViewBase view = DefaultViewFactory.CreateDefaultView(new SnmpUnit(new SnmpSite()) { UnitId = 7, PingRate = 0 }, 0, DefaultViewMode.Log);
+                        view.Dock = DockStyle.Fill;
+                        form.Controls.Add(view);
+                        form.Show();
+                        var shown = NavigatorJobsTests.Descendants(view).OfType<DataGridView>().Single();
+                        for (int i = 0; i < 100 && (shown.Rows.Count < 60 || !shown.Rows[59].Displayed); i++)
+                        {
+                            Application.DoEvents();
+                            Thread.Sleep(50);
+                        }
+                        Assert.Equal("Event 59", shown.Rows[59].Cells[1].Value);
+                        Assert.True(shown.Rows[59].Displayed);
+                        Assert.False(shown.Rows[0].Displayed);
+                    }
+                }
+                finally
+                {
+                    Logger.Instance.ReassignPrimaryDatabase(primary);
+                }
+            });
+        }
+
         private static void ShowLogViewer()
         {
             string folder = TempFolder();
