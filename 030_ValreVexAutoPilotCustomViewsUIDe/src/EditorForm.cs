@@ -1539,6 +1539,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI.Design
 
 			if ( dlgOpenFile.ShowDialog() == DialogResult.OK)
 			{
+				this.GetReferenceData();
 				this.OpenFile(dlgOpenFile.FileName);
 			}
 
