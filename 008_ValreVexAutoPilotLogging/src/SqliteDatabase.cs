@@ -760,7 +760,7 @@ namespace ValreVex.AutoPilot.Logging
                                                                                     (string)row["EventMessage"],
                                                                                     EventSeverity.Normal,
                                                                                     (EventCategory)Convert.ToInt32(row["EventCategoryID"]),
-                                                                                    (DateTime)row["UTCDateTime"]);
+                                                                                    ((DateTime)row["UTCDateTime"]).ToUniversalTime());
                             eventList.Add(newRowEvent);
                         }
                     }
