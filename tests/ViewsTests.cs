@@ -444,6 +444,8 @@ namespace ValreVex.Tests
                 typeof(SqliteDatabase).GetMethod("LoadEvents", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(Logger.Instance.PrimaryDatabase, new object[] { events, 10, TimeSpan.FromDays(30) });
                 Assert.Equal(new[] { "Door opened" }, events.Select(e => e.Text));
+                // SQLite hands the stored UTC time back as local time of no kind; the event keeps it in UTC.
+                Assert.Equal(DateTimeKind.Utc, events.Single().EventTimeUtc.Kind);
             }
             finally
             {
