@@ -55,23 +55,7 @@ namespace ValreVex.Tests
                 string pumps = WriteView(Path.Combine(views, "Sub"), "Pumps", "Pumps");
                 string before = File.ReadAllText(plant);
 
-                var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateCustomViewFormat.exe") + "\"")
-                {
-                    UseShellExecute = false,
-                    RedirectStandardOutput = true,
-                };
-                start.EnvironmentVariables["HOME"] = home;
-                start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
-                string output;
-                using (Process process = Process.Start(start))
-                {
-                    var read = process.StandardOutput.ReadToEndAsync();
-                    if (!process.WaitForExit(120000))
-                    {
-                        process.Kill();
-                    }
-                    output = read.Result;
-                }
+                string output = RunUpdateCustomViewFormat(home);
 
                 // The program's own output is the message when it did not finish.
                 Assert.True(output.Contains("All files upgraded."), output);
@@ -97,19 +81,7 @@ namespace ValreVex.Tests
                 string views = Path.Combine(home, ".config", "ValreVex", "AutoPilot", "Custom Views");
                 Directory.CreateDirectory(views);
                 File.WriteAllText(Path.Combine(views, "Broken.cv"), "not a view");
-                var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateCustomViewFormat.exe") + "\"")
-                {
-                    UseShellExecute = false,
-                    RedirectStandardOutput = true,
-                };
-                start.EnvironmentVariables["HOME"] = home;
-                start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
-                string output;
-                using (Process process = Process.Start(start))
-                {
-                    output = process.StandardOutput.ReadToEnd();
-                    process.WaitForExit();
-                }
+                string output = RunUpdateCustomViewFormat(home);
 
                 Assert.Contains("Broken.cv... Failed: ", output);
                 Assert.Contains("1 file(s) could not be upgraded.", output);
@@ -118,6 +90,27 @@ namespace ValreVex.Tests
             finally
             {
                 Directory.Delete(home, true);
+            }
+        }
+
+        // Runs 044 for the user whose home is given and returns what it printed.
+        private static string RunUpdateCustomViewFormat(string home)
+        {
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateCustomViewFormat.exe") + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+            };
+            start.EnvironmentVariables["HOME"] = home;
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
+            using (Process process = Process.Start(start))
+            {
+                var read = process.StandardOutput.ReadToEndAsync();
+                if (!process.WaitForExit(120000))
+                {
+                    process.Kill();
+                }
+                return read.Result;
             }
         }
 
