@@ -254,6 +254,15 @@ namespace Infragistics.Win.UltraWinDock
 			return new DockingIndicatorForm( this, position, centerIndicatorForm );
 		}
 
+		/// <summary>
+		/// Adds the indicator to the list unless CreateDockingIndicator handed back one already in it.
+		/// </summary>
+		private void AddIndicator(DockingIndicatorFormUntrusted indicator)
+		{
+			if (!this.indicators.Contains(indicator))
+				this.indicators.Add(indicator);
+		}
+
 		internal bool IsDisplayingIndicators()
 		{
 			return this.indicators != null && this.indicators.Count > 0;
@@ -451,8 +460,7 @@ namespace Infragistics.Win.UltraWinDock
 				location.Offset( 0, - indicator.Height / 2 );
 				indicator.Location = location;
 
-				if (!this.indicators.Contains(indicator))
-					this.indicators.Add(indicator);
+				this.AddIndicator(indicator);
 
 				// Create the right indicator
 				indicator = this.CreateDockingIndicator(DockingIndicatorPosition.Right, centerIndicator);
@@ -464,8 +472,7 @@ namespace Infragistics.Win.UltraWinDock
 				location.Offset( -indicator.Width, - indicator.Height / 2 );
 				indicator.Location = location;
 
-				if (!this.indicators.Contains(indicator))
-					this.indicators.Add(indicator);
+				this.AddIndicator(indicator);
 
 				// Create the top indicator
 				indicator = this.CreateDockingIndicator(DockingIndicatorPosition.Top, centerIndicator);
@@ -492,8 +499,7 @@ namespace Infragistics.Win.UltraWinDock
 				location.Offset( - indicator.Width / 2, 0 );
 				indicator.Location = location;
 
-				if (!this.indicators.Contains(indicator))
-					this.indicators.Add(indicator);
+				this.AddIndicator(indicator);
 
 				// Create the bottom indicator
 				indicator = this.CreateDockingIndicator(DockingIndicatorPosition.Bottom, centerIndicator);
@@ -505,8 +511,7 @@ namespace Infragistics.Win.UltraWinDock
 				location.Offset( - indicator.Width / 2, - indicator.Height );
 				indicator.Location = location;			
 
-				if (!this.indicators.Contains(indicator))
-					this.indicators.Add(indicator);
+				this.AddIndicator(indicator);
 			}
 
 			// With no control under the cursor there is nothing to center over, so the central
@@ -523,8 +528,7 @@ namespace Infragistics.Win.UltraWinDock
 				location.Offset( - centerIndicator.Width / 2, - centerIndicator.Height / 2 );
 				centerIndicator.Location = location;
 
-				if (!this.indicators.Contains( centerIndicator ))
-					this.indicators.Add( centerIndicator );
+				this.AddIndicator( centerIndicator );
 			}
 
 			// Sort the indicators in the appropriate order.
