@@ -101,7 +101,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         Triangle,
         Needle,
         Line,
-        // The name 042's GSC default view gives the needle: a shaft ending in a pointed head.
+        // The name the GSC default view gives the needle: a shaft ending in a pointed head.
         Arrow = Needle
     }
 

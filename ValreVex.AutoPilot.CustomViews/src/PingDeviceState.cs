@@ -12,7 +12,7 @@ namespace ValreVex.AutoPilot.CustomViews
         /// </summary>
         ResponseTooLong,
         MissingResponse,
-        // The names 001's navigator (SnmpUnitNode) reads for the same states.
+        // The names the navigator's SnmpUnitNode reads for the same states.
         Online = On,
         Late = ResponseTooLong,
         MissedResponse = MissingResponse
