@@ -108,8 +108,8 @@ namespace ValreVex.AutoPilot.DefaultViews.LogViewer
 
                     // Bank n covers channels n*16 to n*16+15. For example, bank 2 gives channels
                     // 32 to 47. This replaces the whole-unit range set just above.
-                    startingChannel = m_channelBank * 16;
-                    endingChannel = startingChannel + 16 - 1;
+                    startingChannel = m_channelBank * LogViewerGrid.BankSize;
+                    endingChannel = startingChannel + LogViewerGrid.BankSize - 1;
 
                     if (m_unit != null)
                     {

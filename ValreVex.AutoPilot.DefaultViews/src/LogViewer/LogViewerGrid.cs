@@ -502,8 +502,8 @@ namespace ValreVex.AutoPilot.DefaultViews.LogViewer
                     List<float> visibleValues = new List<float>();
                     // The bank holds 16 channels. Bank 2 covers channels 32 to 47, and the end is
                     // clipped to the last channel the unit has.
-                    int start = Bank * 16;
-                    int end = start + 16 - 1;
+                    int start = Bank * BankSize;
+                    int end = start + BankSize - 1;
                     if (end >= MyUnit.MeterChannels.Count)
                         end = MyUnit.MeterChannels.Count - 1;
 
@@ -781,7 +781,7 @@ namespace ValreVex.AutoPilot.DefaultViews.LogViewer
         {
             // More than 16 channels means the unit has more than one bank, so a bank selector is
             // needed.
-            get { return MyUnit.ChannelCount > 16; }
+            get { return MyUnit.ChannelCount > BankSize; }
         }
 
         public ViewBase CreateNewView(int bank)
@@ -801,7 +801,7 @@ namespace ValreVex.AutoPilot.DefaultViews.LogViewer
             {
                 // Names are one-based and always span 16 channels. i = 16 gives "Channels 17 -
                 // 32", even when the unit has fewer channels than that.
-                string bankName = "Channels " + (i + 1).ToString() + " - " + (i + 16).ToString();
+                string bankName = "Channels " + (i + 1).ToString() + " - " + (i + BankSize).ToString();
 
                 bool visible = false;
 
