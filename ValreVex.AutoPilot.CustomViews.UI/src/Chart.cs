@@ -1348,7 +1348,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                 {
                     // The title is centred over the chart area, not the whole control, and is
                     // drawn at a fixed 4 pixels from the top.
-                    e.Graphics.DrawString(Title, TitleFont, titleBrush, (float)(titleMargin + chartArea.Left), (float)4);
+                    e.Graphics.DrawString(Title, TitleFont, titleBrush, titleMargin + chartArea.Left, 4);
                 }
             }
 

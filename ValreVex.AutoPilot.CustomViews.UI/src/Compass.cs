@@ -163,7 +163,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         protected void DrawTicks(Graphics g, float radius, PointF center)
         {
             float tickAfterOffset = radius + TickLength + TickOffset;
-            float textAfterTick = tickAfterOffset + (float)this.CompassPointLabelMargin;
+            float textAfterTick = tickAfterOffset + this.CompassPointLabelMargin;
             using (Pen line = new Pen(AdjustColor(TickColor)))
             {
                 using (Brush textBrush = new SolidBrush(AdjustColor(this.ForeColor)))
@@ -1341,10 +1341,10 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             base.ScaleControl(factor, specified);
             // The integer cast truncates, so repeated scaling can drift. For example, 12 × 1.25 =
             // 15, but 15 × 0.8 = 12 only because the product is exact.
-            this.PointerSize = (int)((float)m_pointerSize * factorWidth);
-            this.CompassPointLabelMargin = (int)((float)m_compassPointLabelMargin * factorWidth);
-            this.TickLength = (int)((float)m_tickLength * factorWidth);
-            this.TickOffset = (int)((float)m_tickOffset * factorWidth);
+            this.PointerSize = (int)(m_pointerSize * factorWidth);
+            this.CompassPointLabelMargin = (int)(m_compassPointLabelMargin * factorWidth);
+            this.TickLength = (int)(m_tickLength * factorWidth);
+            this.TickOffset = (int)(m_tickOffset * factorWidth);
             // The fonts are rescaled with the inverse factor passed to the base helper, unlike the
             // pixel sizes above, which use the factor directly.
             this.DirectionLabelFont = base.GetScaledFont(true, m_directionLabelFont, 1/factorWidth);

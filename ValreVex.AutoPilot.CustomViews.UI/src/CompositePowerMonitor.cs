@@ -1071,10 +1071,10 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 				// 1, and a zero forward power never reaches a ratio of reflected to forward.
 				if (forward == 0 || reflected == 0)
 				{
-					m_vswr.Value = (float)0;
-					m_returnLoss.Value = (float)0;
-					m_rho.Value = (float)0;
-					m_efficiency.Value = (float)0;
+					m_vswr.Value = 0;
+					m_returnLoss.Value = 0;
+					m_rho.Value = 0;
+					m_efficiency.Value = 0;
 				}
 				else
 				{

@@ -284,9 +284,9 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         {
             // The product is truncated toward zero. A multiplier above 1 can push a channel past
             // 255, and a negative one pushes it below 0; FromArgb rejects both.
-            int r = (int)((double)color.R * multiplier);
-            int g = (int)((double)color.G * multiplier);
-            int b = (int)((double)color.B * multiplier);
+            int r = (int)(color.R * multiplier);
+            int g = (int)(color.G * multiplier);
+            int b = (int)(color.B * multiplier);
 
             return Color.FromArgb(r, g, b);
         }

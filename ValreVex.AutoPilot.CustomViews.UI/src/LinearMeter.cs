@@ -254,10 +254,10 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 
 					// With labels before the meter, the pointer points the other way, so the shaft
 					// offset flips sign.
-					if ((int)LabelPosition == (int)LabelPosition.TopLeft)
+					if (LabelPosition == LabelPosition.TopLeft)
 						pointerLength	= -pointerLength;
 
-					if ((int)Orientation == (int)ValreVex.AutoPilot.CustomViews.UI.Orientation.Horizontal)
+					if (Orientation == ValreVex.AutoPilot.CustomViews.UI.Orientation.Horizontal)
 					{
 						// The five points trace a shaft of width PointerWidth from line0, a
 						// shoulder, then the tip at line1.
@@ -304,7 +304,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 					// apex sits at line1.
 					Point[]		trianglePointerCoords	= new Point[3];
 
-					if ((int)Orientation == (int)ValreVex.AutoPilot.CustomViews.UI.Orientation.Horizontal)
+					if (Orientation == ValreVex.AutoPilot.CustomViews.UI.Orientation.Horizontal)
 					{
 						trianglePointerCoords[0].X = line0x - halfPointerWidth;
 						trianglePointerCoords[0].Y = line0y;
@@ -357,7 +357,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 			// built on an empty rectangle.
 			if (width > 0)
 			{
-				if ((int)Orientation == (int)ValreVex.AutoPilot.CustomViews.UI.Orientation.Horizontal)
+				if (Orientation == ValreVex.AutoPilot.CustomViews.UI.Orientation.Horizontal)
 				{
 					Rectangle	gradientBar		= new Rectangle(startPos, Bar.Y, width, Bar.Height);
 					// The brush rectangle is one pixel larger than the fill on each side, which

@@ -82,7 +82,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         public override float GetDefaultRangeDegrees()
         {
             // A 90 degree sweep starting at 180 degrees gives a quarter circle dial.
-            return (float)90;
+            return 90;
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         /// <returns>The default start degrees.</returns>
         public override float GetDefaultStartDegrees()
         {
-            return (float)180;
+            return 180;
         }
 
         /// <summary>

@@ -869,7 +869,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 
             using (var brush = new SolidBrush(AdjustColor(ForeColor)))
             {
-                g.DrawString(ChannelLabel, Font, brush, (float)x, (float)y);
+                g.DrawString(ChannelLabel, Font, brush, x, y);
             }
         }
 
