@@ -281,8 +281,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             // The stream is left open because an image loaded from a stream needs that stream for
             // its whole lifetime.
             var image = Image.FromStream(new MemoryStream(imgBase64Decoded) { Position = 0 });
-            Bitmap newImage = (Bitmap)image;
-            return newImage;
+            return (Bitmap)image;
         }
 
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer) {

@@ -56,9 +56,8 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             base.Controls.Add(this.m_RightBox);
             base.Controls.Add(this.m_UnconnectedBox);
             base.Controls.Add(this.m_Label);
-            foreach (object obj2 in base.Controls)
+            foreach (Control control in base.Controls)
             {
-                Control control = (Control)obj2;
                 control.Click += new EventHandler(this.child_Click);
             }
             // The size must be set before FormatBoxes and SetBoxSizes, since both divide the
