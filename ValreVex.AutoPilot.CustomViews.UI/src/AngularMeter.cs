@@ -992,7 +992,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             // Without a channel the raw Value is still shown.
             if ((ChannelAdaptor != null) && !ChannelAdaptor.IsOnline)
             {
-                displayValue = "No Data";
+                displayValue = NoData;
             }
             SizeF textLabel = g.MeasureString(displayValue, ValueFont);
             float textStartX = (Width - textLabel.Width) / 2;

@@ -306,7 +306,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                 // no adaptor the raw Value is still shown.
                 if (this.ChannelAdaptor.IsOnline == false)
                 {
-                    bearingText = "No Data";
+                    bearingText = NoData;
                 }
             }
             // A hidden label measures as zero, so the remaining label is centred alone. When the

@@ -327,7 +327,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
       string labelText = (Value) ? OnLabel : OffLabel;
 
       if (ChannelAdaptor != null && !ChannelAdaptor.IsOnline)
-        labelText = "No Data";
+        labelText = NoData;
 
       // The text is measured with the Font in use, so the alignment fits the rendered size.
       SizeF stringSize = g.MeasureString(labelText, Font);

@@ -89,7 +89,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 
 			// An offline channel replaces both rows with a single "No Data" line.
 			if ((ChannelAdaptor != null) && (ChannelAdaptor.IsOnline == false)) {
-				label = "No Data";
+				label = NoData;
 				label2 = "";
 			}
 			// Determine the larger of the two labels
@@ -137,7 +137,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 
 			if ((ChannelAdaptor != null) && (ChannelAdaptor.IsOnline == false))
 			{
-				label = "No Data";
+				label = NoData;
 				label2 = "";
 			}
 

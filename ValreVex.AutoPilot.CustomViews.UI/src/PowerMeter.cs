@@ -417,7 +417,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 
             // A disconnected meter shows No Data in place of the computed reading.
             if (!IsConnected) {
-                return "No Data";
+                return NoData;
             }
 
             return valueString;

@@ -337,7 +337,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             }
             if (!IsConnected)
             {
-                Caption = "No Data";
+                Caption = NoData;
                 BackColor = Color.Gray;
             }
         }

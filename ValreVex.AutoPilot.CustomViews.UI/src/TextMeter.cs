@@ -523,7 +523,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             // connected.
             if (!IsConnected)
             {
-                valToDraw = "No Data";
+                valToDraw = NoData;
             }
             else
             {

@@ -892,7 +892,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             // cast throw.
             if (ChannelAdaptor != null && ((ValreVex.AutoPilot.CustomViews.ChannelAdaptor)ChannelAdaptor).IsOnline == false)
             {
-                str = "No Data";
+                str = NoData;
             }
 
             var size = g.MeasureString(str, Font);

@@ -408,7 +408,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             // would throw even while disconnected.
             if (!this.IsConnected)
             {
-                str = "No Data";
+                str = NoData;
             }
 
             DrawAlignedString(g, str, this.Font, AdjustColor(this.ForeColor), new Rectangle(0, 0, Width, Height), this.BorderMargin, this.Alignment);
