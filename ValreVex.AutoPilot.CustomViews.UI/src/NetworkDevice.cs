@@ -524,7 +524,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         [Category("Network Device"),
          Description("The maximum response time (in ms) for a ping to be considered normal."),
          DisplayName("Maximum Ping Response Time"),
-         DefaultValue(500)]
+         DefaultValue(PingAdaptor.DefaultMaxResponseTime)]
         public virtual int MaxPingResponseTime
         {
             get
@@ -533,7 +533,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                 // attribute, so an unbound control is not serialized.
                 if (ChannelAdaptor != null)
                     return ChannelAdaptor.MaxResponseTime;
-                return 500;
+                return PingAdaptor.DefaultMaxResponseTime;
             }
             set
             {
@@ -1303,14 +1303,14 @@ namespace ValreVex.AutoPilot.CustomViews.UI
         /// </summary>
         [Category("Network Device"),
          Description("The maximum response time (in ms) for a ping to be considered normal."),
-         DefaultValue(500)]
+         DefaultValue(PingAdaptor.DefaultMaxResponseTime)]
         public virtual int MaxPingResponseTime
         {
             get
             {
                 if (ChannelAdaptor != null)
                     return ChannelAdaptor.MaxResponseTime;
-                return 500;
+                return PingAdaptor.DefaultMaxResponseTime;
             }
             set
             {
