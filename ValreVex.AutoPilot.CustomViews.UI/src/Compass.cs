@@ -318,15 +318,15 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             // within the circle's bounds.
             float labelWidth = (directionTextSize.Width > bearingTextSize.Width) ? directionTextSize.Width : bearingTextSize.Width;
             float labelHeight = directionTextSize.Height + bearingTextSize.Height;
-            float labelTop = circle.Left + (circle.Width - labelWidth) / 2;
-            float labelLeft = circle.Top + (circle.Height - labelHeight) / 2;
+            float labelLeft = circle.Left + (circle.Width - labelWidth) / 2;
+            float labelTop = circle.Top + (circle.Height - labelHeight) / 2;
 
             // Unlike the bearing label, the direction label needs an online adaptor. With no
             // adaptor its space is still reserved, but nothing is drawn there.
             if (this.ShowDirectionLabel && this.ChannelAdaptor != null && this.ChannelAdaptor.IsOnline)
             {
-                float left = labelTop + ((labelWidth - directionTextSize.Width) / 2);
-                float top = labelLeft;
+                float left = labelLeft + ((labelWidth - directionTextSize.Width) / 2);
+                float top = labelTop;
                 using (Brush directionBrush = new SolidBrush(this.DirectionLabelColor))
                 {
                     g.DrawString(directionText, GetScaledFont(this.DirectionLabelFont), directionBrush, left, top);
@@ -334,10 +334,10 @@ namespace ValreVex.AutoPilot.CustomViews.UI
             }
             if (this.ShowBearingLabel)
             {
-                float left = labelTop + ((labelWidth - bearingTextSize.Width) / 2);
+                float left = labelLeft + ((labelWidth - bearingTextSize.Width) / 2);
                 // The bearing label sits directly under the direction label's measured height,
                 // even when the direction text was skipped because the adaptor is offline.
-                float top = labelLeft + directionTextSize.Height;
+                float top = labelTop + directionTextSize.Height;
                 using (Brush bearingBrush = new SolidBrush(this.BearingLabelColor))
                 {
                     g.DrawString(bearingText, GetScaledFont(this.BearingLabelFont), bearingBrush, left, top);
