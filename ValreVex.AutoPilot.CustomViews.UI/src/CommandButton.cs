@@ -316,13 +316,13 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 			{
 				// Reads false whenever no adaptor is attached; assigning without an adaptor is
 				// ignored.
-				return ((CommandAdaptor != null) && (((ChannelAdaptor)CommandAdaptor).AutoSetProperties));
+				return ((CommandAdaptor != null) && (CommandAdaptor.AutoSetProperties));
 			}
 			set
 			{
 				if (CommandAdaptor != null)
 				{
-					((ChannelAdaptor)CommandAdaptor).AutoSetProperties = value;
+					CommandAdaptor.AutoSetProperties = value;
 					// After the flag changes, the adaptor is resolved again, properties are
 					// reapplied and the control is redrawn with the new enabled state.
 					ResolveCommandAdaptor();
@@ -365,7 +365,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 			{
 				// Connected means an adaptor exists, its channel is connected and it currently
 				// allows commands.
-				return ((CommandAdaptor != null) && (((ChannelAdaptor)CommandAdaptor).IsConnected) && (CommandAdaptor.CommandAllowed));
+				return ((CommandAdaptor != null) && (CommandAdaptor.IsConnected) && (CommandAdaptor.CommandAllowed));
 			}
 		}
 

@@ -888,9 +888,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                 str += " °C";
             }
 
-            // Assumes any adaptor assigned here is a ChannelAdaptor; any other type makes this
-            // cast throw.
-            if (ChannelAdaptor != null && ((ValreVex.AutoPilot.CustomViews.ChannelAdaptor)ChannelAdaptor).IsOnline == false)
+            if (ChannelAdaptor != null && ChannelAdaptor.IsOnline == false)
             {
                 str = NoData;
             }
