@@ -326,12 +326,12 @@ namespace ValreVex.AutoPilot.DefaultViews.Gsc
             else
             {
                 // display command buttons
-                var meter = MyUnit.CommandChannels[channel];
+                var command = MyUnit.CommandChannels[channel];
 
                 // B is the lower command and A the raise command, matching cmdB_Click calling
                 // Lower and cmdA_Click calling Raise.
-                box.CommandB.Text = meter.LowerLabel;
-                box.CommandA.Text = meter.RaiseLabel;
+                box.CommandB.Text = command.LowerLabel;
+                box.CommandA.Text = command.RaiseLabel;
                 // The array holds the lower button first and the raise button second. Keep this
                 // order if the base class relies on it.
                 buttons = new[] {m_controls[channel].CommandB, m_controls[channel].CommandA};
