@@ -86,9 +86,9 @@ namespace ValreVex.AutoPilot.DefaultViews
                 }
             }
 
-            foreach (IStatusChannel meterChannel in MySnmpUnit.StatusChannels)
+            foreach (IStatusChannel statusChannel in MySnmpUnit.StatusChannels)
             {
-                SnmpStatusChannel localStatusChannel = (SnmpStatusChannel)meterChannel;
+                SnmpStatusChannel localStatusChannel = (SnmpStatusChannel)statusChannel;
 
                 if (!localStatusChannel.Obsolete)
                 {
@@ -194,12 +194,12 @@ namespace ValreVex.AutoPilot.DefaultViews
                 }
             }
 
-            foreach (IStatusChannel meterChannel in MySnmpUnit.StatusChannels)
+            foreach (IStatusChannel statusChannel in MySnmpUnit.StatusChannels)
             {
-                SnmpStatusChannel localStatusChannel = meterChannel as SnmpStatusChannel;
+                SnmpStatusChannel localStatusChannel = statusChannel as SnmpStatusChannel;
                 if (localStatusChannel == null || !localStatusChannel.Obsolete)
                 {
-                    meterChannel.NewStatus -= new EventHandler<NewStatusEventArgs>(DefaultViewBase_NewStatus);
+                    statusChannel.NewStatus -= new EventHandler<NewStatusEventArgs>(DefaultViewBase_NewStatus);
                 }
             }
 
