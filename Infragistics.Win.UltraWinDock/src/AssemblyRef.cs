@@ -12,7 +12,7 @@ internal class AssemblyRef
 	/// <summary>
 	/// Prefix used for the majority of assembles. The only one that does not use it is the .Design assembly.
 	/// </summary>
-	internal const string AssemblyPrefix = "Pelvalio";
+	internal const string AssemblyPrefix = "Infragistics";
 
     
     /// <summary>
@@ -26,15 +26,15 @@ internal class AssemblyRef
 	/// Full strong name so the designer assembly can be loaded by name; must change with any
 	/// version or key change.
 	/// </summary>
-	public const string Design = "Pelvalio.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
+	public const string Design = "Infragistics.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
 
 	
 	/// <summary>
 	/// Kept equal to the assembly name so serialization binding resolves to this assembly.
 	/// </summary>
-	internal const string BinderAssemblyName = "Pelvalio.Win.UltraWinDock.v11.1";
-	internal const string AssemblyName = "Pelvalio.Win.UltraWinDock.v11.1";
-	internal const string AssemblyProduct = "Pelvalio.Win.UltraWinDock";
+	internal const string BinderAssemblyName = "Infragistics.Win.UltraWinDock";
+	internal const string AssemblyName = "Infragistics.Win.UltraWinDock";
+	internal const string AssemblyProduct = "Infragistics.Win.UltraWinDock";
 	internal const string AssemblyDescriptionBase = "Infragistics UltraDockManager Component class library";
 	internal const string Configuration = "Release";
 	internal const string ProductTitleSuffix = "";

@@ -25,7 +25,7 @@ namespace Infragistics.Win.UltraWinDock
     /// Unpinned tab area for the <see cref="UltraDockManager"/>.
     /// </summary>
     [ToolboxItem(false),
-    Designer("Infragistics.Win.UltraWinDock.Design.AutoHideContainerDesigner, Pelvalio.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner)),
+    Designer("Infragistics.Win.UltraWinDock.Design.AutoHideContainerDesigner, Infragistics.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner)),
     SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification="UI classes are expected to be highly coupled when adhering to our composition UI framework."),
     SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification="UI classes are expected to be highly coupled when adhering to our composition UI framework."),
     SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords", MessageId="Left", Justification="Consistent with Control.Left.")]

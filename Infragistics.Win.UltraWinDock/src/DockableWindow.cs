@@ -18,7 +18,7 @@ namespace Infragistics.Win.UltraWinDock
 	/// A control that is placed on a <see cref="DockableControlPane"/>.
 	/// </summary>
 	[ToolboxItem(false)]
-	[Designer("Infragistics.Win.UltraWinDock.Design.DockableWindowDesigner, Pelvalio.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
+	[Designer("Infragistics.Win.UltraWinDock.Design.DockableWindowDesigner, Infragistics.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
 	public class DockableWindow : DockControlBase
 	{
         /// <summary>

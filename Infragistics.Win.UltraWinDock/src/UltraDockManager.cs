@@ -47,9 +47,9 @@ namespace Infragistics.Win.UltraWinDock
 	UltraLicense("UltraDockManager"),
 	DefaultEvent( "BeforeDockChange" ),
 	DefaultProperty("DockAreas"),
-	Designer( "Infragistics.Win.UltraWinDock.Design.UltraDockManagerDesigner, Pelvalio.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( IDesigner ) ),
+	Designer( "Infragistics.Win.UltraWinDock.Design.UltraDockManagerDesigner, Infragistics.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( IDesigner ) ),
 	LocalizedDescription("LD_UltraDockManager"),
-	DesignerSerializerAttribute( "Infragistics.Win.UltraWinDock.Design.DockManagerSerializer, Pelvalio.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a" ),		
+	DesignerSerializerAttribute( "Infragistics.Win.UltraWinDock.Design.DockManagerSerializer, Infragistics.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a" ),		
 	PropertyTabAttribute( typeof(ControlPanePropertyTab), PropertyTabScope.Document ),
 	LocalizedUltraPropertyPage("DockablePanesPropertyPageTabCaption", typeof( DockablePanesPropertyPage ))
 	]

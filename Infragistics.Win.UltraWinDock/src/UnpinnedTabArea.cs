@@ -12,7 +12,7 @@ namespace Infragistics.Win.UltraWinDock
 	/// <summary>
 	/// The area of the manager's bound control where unpinned tabs can appear for containers that have been minimized.
 	/// </summary>
-	[ Designer( "Infragistics.Win.UltraWinDock.Design.UnpinnedTabAreaControlDesigner, Pelvalio.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner) ),
+	[ Designer( "Infragistics.Win.UltraWinDock.Design.UnpinnedTabAreaControlDesigner, Infragistics.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner) ),
 		  ToolboxItem( false ) ]
 	public class UnpinnedTabArea : DockControlBase, IDockingArea, IUltraControlElement
 	{

@@ -15,7 +15,7 @@ namespace Infragistics.Win.UltraWinDock
 	/// <summary>
 	/// A control that contains docked windows.
 	/// </summary>
-	[Designer("Infragistics.Win.UltraWinDock.Design.WindowDockingAreaDesigner, Pelvalio.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
+	[Designer("Infragistics.Win.UltraWinDock.Design.WindowDockingAreaDesigner, Infragistics.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(IDesigner))]
 	[ToolboxItem(false)]
 	public class WindowDockingArea : DockControlBase, IDockingArea, IDockAreaContainer
 	{

@@ -19,7 +19,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 	[LicenseProvider(typeof(Infragistics.Shared.UltraLicenseProvider))]	
 	[Obsolete("This class is obsolete. The Infragistics.Win.IGContextMenu class is now used to provide office style context menus.")]
 	[Infragistics.Shared.UltraLicense("UltraContextMenuManager")]
-	[Designer("Infragistics.Win.UltraWinDock.Menus.Design.UltraContextMenuDesigner, Pelvalio.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
+	[Designer("Infragistics.Win.UltraWinDock.Menus.Design.UltraContextMenuDesigner, Infragistics.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.ComponentModel.Design.IDesigner))]
 	public class UltraContextMenuManager : System.ComponentModel.Component, Shared.IUltraLicensedComponent
 	{
 		#region Contructor
@@ -961,7 +961,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 		/// <summary>
 		/// <p class="body">Returns the collection of items that belong to the context menu.</p>
 		/// </summary>
-		[Editor("Infragistics.Win.UltraWinDock.Menus.Design.UltraMenuItemCollectionEditor, Pelvalio.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+		[Editor("Infragistics.Win.UltraWinDock.Menus.Design.UltraMenuItemCollectionEditor, Infragistics.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
 		[LocalizedDescription("LD_UltraContextMenuManager_P_MenuItems")]
 		[LocalizedCategory("LC_Collections")]
 		[ListBindable(false)]

@@ -178,7 +178,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
 		[ListBindable(false)]
 		[LocalizedDescription("LD_UltraMenuItem_P_System.Windows.Forms.Menu.MenuItemCollection")]
 		[LocalizedCategory("LC_Collections")]
-		[Editor("Infragistics.Win.UltraWinDock.Menus.Design.UltraMenuItemCollectionEditor, Pelvalio.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+		[Editor("Infragistics.Win.UltraWinDock.Menus.Design.UltraMenuItemCollectionEditor, Infragistics.Win.v11.1.Design, Version=11.1.20111.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         public new System.Windows.Forms.Menu.MenuItemCollection MenuItems
         {
             get { return base.MenuItems; }

@@ -28,7 +28,7 @@ namespace Infragistics.Win.UltraWinDock.Serialization {
 				// data saved by older versions still finds its types.
 				assemblyName = typeof(Infragistics.Win.UltraWinDock.UltraDockManager).Assembly.FullName;
 			}
-			catch { assemblyName = "Pelvalio.Win.UltraWinDock.v11.1"; }
+			catch { assemblyName = AssemblyRef.BinderAssemblyName; }
 
 			type = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
 
