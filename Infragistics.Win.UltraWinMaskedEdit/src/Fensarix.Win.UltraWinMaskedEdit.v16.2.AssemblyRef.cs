@@ -1,8 +1,8 @@
 internal class AssemblyRef
 {
-	internal const string AssemblyName = "Fensarix.Win.UltraWinMaskedEdit.v16.2";
+	internal const string AssemblyName = "Infragistics.Win.UltraWinMaskedEdit";
 	
-	internal const string AssemblyProduct = "Fensarix.Win.UltraWinMaskedEdit";
+	internal const string AssemblyProduct = "Infragistics.Win.UltraWinMaskedEdit";
 	
 	internal const string AssemblyDescriptionBase = "Infragistics MaskedEdit Control class library";
 
@@ -15,10 +15,10 @@ internal class AssemblyRef
 	/// </summary>
 	public const string BaseResourceName = "Infragistics.Win.UltraWinMaskedEdit.strings";
 
-	private const string AssemblyPrefix = "Fensarix";
+	private const string AssemblyPrefix = "Infragistics";
 
 	/// <summary>
 	/// Full strong name, so the design assembly must match this exact version and key.
 	/// </summary>
-	public const string Design = "Fensarix.Win.v16.2.Design, Version=16.2.20162.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
+	public const string Design = "Infragistics.Win.v16.2.Design, Version=16.2.20162.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb";
 }

@@ -41,7 +41,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 	/// </remarks>
 	///
 	[LicenseProvider(typeof(UltraLicenseProvider))]
-	[DesignerAttribute("Infragistics.Win.UltraWinMaskedEdit.UltraMaskedEditDesigner, Fensarix.Win.v16.2.Design, Version=16.2.20162.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
+	[DesignerAttribute("Infragistics.Win.UltraWinMaskedEdit.UltraMaskedEditDesigner, Infragistics.Win.v16.2.Design, Version=16.2.20162.2111, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb")]
 	[DefaultProperty("EditAs")]
 	[DefaultEvent("MaskChanged")]
 	[DefaultBindingProperty("Value")]
