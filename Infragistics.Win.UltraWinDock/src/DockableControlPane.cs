@@ -247,7 +247,7 @@ namespace Infragistics.Win.UltraWinDock
 				
 				if ( value is Control )
 				{
-					this.controlName = ( ( Control )value ).Name;
+					this.controlName = value.Name;
 					this.originalBounds = value.Bounds;
 				}
 				else

@@ -238,7 +238,7 @@ namespace Infragistics.Win.UltraWinDock
 			// whole area with no tabs.
 			if (group.Panes.GetVisibleCount() > 1)
 			{
-				UIElement tabUI = UIElement.ExtractExistingElement(oldElements, typeof(Infragistics.Win.UltraWinTabs.TabGroupUIElement), true) as UIElement;
+				UIElement tabUI = UIElement.ExtractExistingElement(oldElements, typeof(Infragistics.Win.UltraWinTabs.TabGroupUIElement), true);
 
 				// A reused tab element is kept only if it belongs to this group's tab manager,
 				// because one element can serve just one manager.

@@ -163,7 +163,7 @@ namespace Infragistics.Win.UltraWinDock
 		public override void ApplyAdjustment(System.Drawing.Point delta)
 		{
             // Without a group pane the drag has nothing to resize and is dropped.
-            DockableGroupPane groupPane = this.GroupPane as DockableGroupPane;
+            DockableGroupPane groupPane = this.GroupPane;
 			
 			if ( null == groupPane )
 				return;

@@ -112,7 +112,7 @@ namespace Infragistics.Win.UltraWinDock
                     activeControlResolved = pane.Control;
                 }
 
-                Form paneForm = Utilities.FindForm( pane.Container ) as Form;
+                Form paneForm = Utilities.FindForm( pane.Container );
 
                 if ( paneForm != null )
                 {

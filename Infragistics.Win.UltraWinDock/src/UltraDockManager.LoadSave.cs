@@ -896,7 +896,7 @@ namespace Infragistics.Win.UltraWinDock
 		/// <returns>Matching or null for not found.</returns>
 		public DockablePaneBase PaneFromKey(string key)
 		{
-			return (DockablePaneBase)this.FindPaneWithCriteria(key, new DoesPaneMeetCriteria(this.DoesPaneKeyMatch));
+			return this.FindPaneWithCriteria(key, new DoesPaneMeetCriteria(this.DoesPaneKeyMatch));
 		}
 
         /// <summary>

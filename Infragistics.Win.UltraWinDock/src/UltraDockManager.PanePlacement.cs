@@ -848,7 +848,7 @@ namespace Infragistics.Win.UltraWinDock
 					DockableGroupPane groupPane = (DockableGroupPane)entry.Value;
 
 					bool isDockAreaPane = groupPane is DockAreaPane;
-					DockableGroupPane parentGroup = groupPane.Parent as DockableGroupPane;
+					DockableGroupPane parentGroup = groupPane.Parent;
 
 					if ( parentGroup != null ||
 						isDockAreaPane )

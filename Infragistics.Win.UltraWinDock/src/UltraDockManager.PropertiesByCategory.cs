@@ -597,7 +597,7 @@ namespace Infragistics.Win.UltraWinDock
 					// An unset height of 0 resolves to 3 pixels, so 0 means "use the default"
 					// rather than "no grab handle".
 					res = StyleUtils.CachePropertyValue( this, StyleUtils.CustomProperty.VerticalCaptionGrabHandleHeight,
-														 this.verticalCaptionGrabHandleHeight, (int) 0, 3 );
+														 this.verticalCaptionGrabHandleHeight, 0, 3 );
 				}
 
 				return (int) res;

@@ -137,7 +137,7 @@ namespace Infragistics.Win.UltraWinDock
 
                 // Reuses a group element from the previous layout when one exists for this
                 // manager, so existing elements are kept instead of rebuilt on each pass.
-                UIElement childElement = UIElement.ExtractExistingElement( oldElements, typeof( TabGroupUIElement ), true, manager ) as UIElement;
+                UIElement childElement = UIElement.ExtractExistingElement( oldElements, typeof( TabGroupUIElement ), true, manager );
 
 				// A reused element must still belong to this manager; otherwise a fresh one is
 				// created from the manager.

@@ -45,7 +45,7 @@ namespace Infragistics.Win.UltraWinDock
 			// Only the back color is forced: when no role or style supplied one, it becomes
 			// transparent and its request bit is cleared so later resolution does not overwrite
 			// it.
-			AppearancePropFlags transFlags = (AppearancePropFlags)AppearancePropFlags.BackColor;
+			AppearancePropFlags transFlags = AppearancePropFlags.BackColor;
 
 			ResolutionOrderInfo orderInfo = AppStyling.ComponentRole.GetResolutionOrderInfo(this.ComponentRole);
 			UIRole role = this.GetRole(TabManager.TabRole.TabItemArea);

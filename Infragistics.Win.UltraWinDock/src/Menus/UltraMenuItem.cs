@@ -696,7 +696,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
             get
             {
                 //check to see if the parent is a context menu with RightToLeft yes
-                ContextMenu contextMenu = this.GetContextMenu() as ContextMenu;
+                ContextMenu contextMenu = this.GetContextMenu();
                 // A context menu parent decides on its own; a main menu is consulted only when the
                 // item is not in a context menu.
                 if (contextMenu != null)
@@ -708,7 +708,7 @@ namespace Infragistics.Win.UltraWinDock.Menus
                 else
                 {
                     //check to see if the parent is a main menu with RightToLeft yes
-                    MainMenu mainMenu = this.GetMainMenu() as MainMenu;
+                    MainMenu mainMenu = this.GetMainMenu();
                     if (mainMenu != null && mainMenu.RightToLeft == RightToLeft.Yes)
                         return true;
                     return false;
