@@ -55,7 +55,7 @@ namespace Infragistics.Win.UltraWinDock
 				object resolvedVal;
 
 				if ( !StyleUtils.GetCachedPropertyVal( this, StyleUtils.CustomProperty.HorizontalCaptionGrabHandleWidth, out resolvedVal ) )
-					resolvedVal = StyleUtils.CachePropertyValue( this, StyleUtils.CustomProperty.HorizontalCaptionGrabHandleWidth, this.horizontalCaptionGrabHandleWidth, 0, 3 );
+					resolvedVal = StyleUtils.CachePropertyValue( this, StyleUtils.CustomProperty.HorizontalCaptionGrabHandleWidth, this.horizontalCaptionGrabHandleWidth, UnsetGrabHandleExtent, 3 );
 
 				return (int)resolvedVal;
 			}

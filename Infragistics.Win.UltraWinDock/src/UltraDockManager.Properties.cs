@@ -100,7 +100,7 @@ namespace Infragistics.Win.UltraWinDock
 		/// <seealso cref="DockableGroupPane"/>
 		/// <seealso cref="Infragistics.Win.UltraWinDock.UltraTabSharedControlsPage"/>
 		/// </remarks>
-		[ DefaultValue( 500 ) ]
+		[ DefaultValue( AutoHideDelayDefault ) ]
 		[ LocalizedCategory("LC_Behavior")]
 		[ LocalizedDescription("LD_UltraDockManager_P_AutoHideDelay")]
 		public int AutoHideDelay

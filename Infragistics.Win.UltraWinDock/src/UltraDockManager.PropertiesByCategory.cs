@@ -554,7 +554,7 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		[ LocalizedCategory("LC_Layout"),
 		  LocalizedDescription("LD_UltraDockManager_P_VerticalCaptionGrabHandleHeight"),
-		  DefaultValue(0) ]
+		  DefaultValue(UnsetGrabHandleExtent) ]
 		public int VerticalCaptionGrabHandleHeight
 		{
 			get { return this.verticalCaptionGrabHandleHeight;}
@@ -597,7 +597,7 @@ namespace Infragistics.Win.UltraWinDock
 					// An unset height of 0 resolves to 3 pixels, so 0 means "use the default"
 					// rather than "no grab handle".
 					res = StyleUtils.CachePropertyValue( this, StyleUtils.CustomProperty.VerticalCaptionGrabHandleHeight,
-														 this.verticalCaptionGrabHandleHeight, 0, 3 );
+														 this.verticalCaptionGrabHandleHeight, UnsetGrabHandleExtent, 3 );
 				}
 
 				return (int) res;
@@ -611,7 +611,7 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		[ LocalizedCategory("LC_Layout"),
 		  LocalizedDescription("LD_UltraDockManager_P_HorizontalCaptionGrabHandleWidth"),
-		  DefaultValue(0) ]
+		  DefaultValue(UnsetGrabHandleExtent) ]
 		public int HorizontalCaptionGrabHandleWidth
 		{
 			get { return this.horizontalCaptionGrabHandleWidth;}
@@ -776,7 +776,7 @@ namespace Infragistics.Win.UltraWinDock
 		/// </summary>
 		[ LocalizedCategory("LC_Appearance"),
 		  LocalizedDescription("LD_UltraDockManager_P_DragWindowOpacity"),
-		  DefaultValue(0.5) ]
+		  DefaultValue(DragWindowOpacityDefault) ]
 		public double DragWindowOpacity
 		{
 			get { return this.dragWindowOpacity; }
@@ -806,7 +806,7 @@ namespace Infragistics.Win.UltraWinDock
 		/// <summary>
 		/// Returns or sets the thickness (in pixels) of the splitter bars between dockable panes.
 		/// </summary>
-		[ DefaultValue(5),
+		[ DefaultValue(SplitterBarWidthDefault),
 		  LocalizedCategory("LC_Appearance"),
 		  LocalizedDescription("LD_UltraDockManager_P_SplitterBarWidth") ]
 		public int SplitterBarWidth

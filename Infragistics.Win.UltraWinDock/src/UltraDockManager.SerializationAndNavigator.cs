@@ -161,7 +161,7 @@ namespace Infragistics.Win.UltraWinDock
 
             // SSP 11/21/03 UWT186
             //
-            if ( this.splitterBarWidth != 5 )
+            if ( this.splitterBarWidth != SplitterBarWidthDefault )
                 Utils.SerializeProperty( info, PRP_SplitterBarWidth, this.splitterBarWidth );
 
             // SSP 5/29/02 NAS1.1 Use of Custom Context Menus
@@ -186,7 +186,7 @@ namespace Infragistics.Win.UltraWinDock
 
             // .5 is the default opacity. It is compared exactly, so any other stored double is
             // written out.
-            if ( this.dragWindowOpacity != .5 )
+            if ( this.dragWindowOpacity != DragWindowOpacityDefault )
                 Utils.SerializeProperty( info, "DragWindowOpacity", this.dragWindowOpacity );
 
             if ( this.captionButtonAlignment != default( CaptionButtonAlignment ) )
