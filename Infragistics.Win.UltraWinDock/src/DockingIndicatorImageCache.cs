@@ -60,8 +60,7 @@ namespace Infragistics.Win.UltraWinDock
 					cache[portion] = image;
 				}
 
-                Bitmap retVal = image;
-                return retVal;
+                return image;
             }
 		}
 
