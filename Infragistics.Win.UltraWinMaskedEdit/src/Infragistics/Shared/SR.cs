@@ -28,9 +28,7 @@ namespace Infragistics.Shared
 			// The base name may list several resource sets separated by semicolons.
 			// A resource manager is created for each non-blank entry.
 			// 
-			string baseName = null;
-
-			baseName = "Infragistics.Win.UltraWinMaskedEdit.strings";
+			string baseName = AssemblyRef.BaseResourceName;
 
 			// A name without ';' gives a single entry, so one resource manager is created.
 			string[] baseResourceNames = baseName.Split( new char[1] { ';' } );
