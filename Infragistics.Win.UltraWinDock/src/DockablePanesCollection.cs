@@ -1,668 +1,885 @@
-#region Using directives
-
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.Security.Permissions; // for serialization
-using System.Runtime.Serialization; // for serialization
 using System.ComponentModel;
-using System.Windows.Forms;
+using System.Runtime.Serialization;
+using System.Security.Permissions;
+
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 
-#endregion Using directives
-
 namespace Infragistics.Win.UltraWinDock
 {
-	#region DockAreasCollection class
+    #region DockablePanesCollection Class
 
 	/// <summary>
-	/// Collection of <see cref="DockAreaPane"/> instances.
+	/// A collection of <see cref="DockablePaneBase"/> objects.
 	/// </summary>
-	[Serializable]
-	[TypeConverter( typeof( PanesCollectionConverter ) )]
-    [Editor(typeof(DockablePanesCollectionEditor), typeof(System.Drawing.Design.UITypeEditor))]
-	public class DockAreasCollection : Infragistics.Shared.KeyedSubObjectsCollectionBase, ISerializable, IDeserializationCallback, System.Collections.IEnumerable
-	{
+    [Serializable()]
+    [System.ComponentModel.Editor(typeof(DockablePanesCollectionEditor), typeof(System.Drawing.Design.UITypeEditor))]
+    [System.ComponentModel.TypeConverter(typeof(PanesCollectionConverter))]
+    public class DockablePanesCollection : KeyedSubObjectsCollectionBase, ISerializable, IDeserializationCallback, IEnumerable
+    {
+        #region Member Variables
 
-		#region Private Variables
-		private UltraDockManager manager;
-		private int initialCapacity = 5;
-		#endregion
+        /// <summary>
+        /// Stays null until InitControl attaches a manager; until then adds and removes skip the
+        /// manager callbacks.
+        /// </summary>
+        private UltraDockManager                        manager = null;
+        private DockableGroupPane                       ownerPane = null;
+        /// <summary>
+        /// Raised by a deserialized Count so the restored list need not grow while it is filled.
+        /// </summary>
+        private int                                     initialCapacity = 5;
 
-		#region Constructors
-		internal DockAreasCollection ( )
-		{
-		}
-		#endregion
+        #endregion // Member Variables
 
-		#region Serialization
-		/// <summary>
-		/// Panes are recognised by their value type, not by entry name, and are added in the order
-		/// the entries are read. InternalAdd is used here, so the SubObjectPropChanged handlers are
-		/// attached later, in OnDeserialization.
-		/// </summary>
-		protected DockAreasCollection( System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context ) 
-		{
-			SerializationInfoEnumerator enumerator = info.GetEnumerator();
-
-			while (enumerator.MoveNext())
-			{
-				SerializationEntry entry = enumerator.Current;
-
-				if (entry.Value is DockAreaPane) 
-				{
-					DockAreaPane pane = (DockAreaPane)Utils.DeserializeProperty( entry, typeof(DockAreaPane), null );
-
-					if (pane != null)
-						this.InternalAdd( pane );
-				}
-				else switch (entry.Name)
-				{
-					case "Count":
-						// The stored count can only raise the capacity. A saved count of 12 gives
-						// 12, and a saved count of 2 keeps the default of 5.
-						this.initialCapacity =  Math.Max( initialCapacity, 
-							(int)Utils.DeserializeProperty( entry, typeof(int),this.initialCapacity ) );
-						break;
-					case "Tag":
-						this.DeserializeTag( entry );
-						break;
-				}
-			}
-		}
-		#endregion
-
-		#region IsReadOnly
+        #region Constructor
 
 		/// <summary>
-		/// Indicates whether the collection is read only.
+		/// Instantiates a new instance of a DockablePanesCollection.
 		/// </summary>
-		public override bool IsReadOnly
-		{
-			get { return false; }
-		}
+		/// <param name="pane">The group pane that this panes collection belongs to.</param>
+		/// <exception cref="System.ArgumentNullException">Thrown if pane parameter is null.</exception>
+        internal DockablePanesCollection( DockableGroupPane pane )
+        {
+            if ( pane == null )
+                throw new ArgumentNullException( Shared.SR.GetString("LE_V2_Exception_21") );
 
-		#endregion IsReadOnly
-
-		#region this[int]
+            this.ownerPane = pane;
+        }
 
 		/// <summary>
-		/// Indexer for the collection.
+		/// Instantiates an instance of DockablePanesCollection, using the specified serialization information.
 		/// </summary>
-		public DockAreaPane this[ int index ]
-		{
-			get { return this.GetItem( index ) as DockAreaPane; }
-		}
-		#endregion this[int]
+		/// <param name="info">A SerializationInfo object.</param>
+		/// <param name="context">A SeralizationContext object.</param>
+        protected DockablePanesCollection( SerializationInfo info, StreamingContext context )
+        {
+            // Entries are told apart by value type: pane entries carry their index as the name, so
+            // they are matched by type rather than name.
+            SerializationInfoEnumerator e = info.GetEnumerator();
 
-		#region this[string]
+            while ( e.MoveNext( ) )
+            {
+                SerializationEntry entry = e.Current;
+                
+                if ( entry.Value is DockablePaneBase )
+                {
+                    // Panes are added with InternalAdd, so no parent checks or manager
+                    // notifications run while deserializing; handlers are attached later in
+                    // OnDeserialization.
+                    DockablePaneBase pane = (DockablePaneBase)Utils.DeserializeProperty( entry, typeof( DockablePaneBase ), null );
+
+					if ( pane != null )
+					{
+                        base.InternalAdd( pane );
+					}
+                }
+                else if ( entry.Name == "Count" )
+                {
+                    // Math.Max keeps the capacity at least 5 even when the stored count is
+                    // smaller.
+                    this.initialCapacity = Math.Max( this.initialCapacity, (int)Utils.DeserializeProperty( entry, typeof( int ), this.initialCapacity ) );
+                }
+				// Need to persist tag otherwise the control data structures won't be serialized correctly.
+				// 
+                else if ( entry.Name == "Tag" )
+                {
+                    this.DeserializeTag( entry );
+                }
+            }
+		} 
+
+        #endregion // Constructor
+
+		#region Base Class Overrides
+
+        #region IsReadOnly
+
+        /// <summary>
+        /// Returns false.
+        /// </summary>
+		/// <remarks>
+		/// <p class="body">
+		/// This property allows add/remove operations.
+		/// </p>
+		/// </remarks>
+        public override bool IsReadOnly
+        {
+            get { return false; }
+        }
+
+        #endregion // IsReadOnly
+
+		#endregion // Base Class Overrides
+
+        #region Indexer Properties
 
 		/// <summary>
-		/// Indexer for the collection. Note this method is case-sensitive.
+		/// Gets the item at the specific index in the collection.
 		/// </summary>
-		public new DockAreaPane this[ string key ]
-		{
-			get { return this.GetItem( key ) as DockAreaPane; }
-		}
-		#endregion this[string]
+        public DockablePaneBase this[ int index ] { get { return this.GetItem( index ) as DockablePaneBase; } }
+
+		/// <summary>
+		/// Gets the item with the specifed key from the collection.
+		/// </summary>
+        public DockablePaneBase this[ string key ] { get { return this.GetItem( key ) as DockablePaneBase; } }
+
+        #endregion // Indexer Properties
+
+		#region Properties
+
+        #region Group
+
+		/// <summary>
+		/// Gets a <see cref="DockableGroupPane"/> object that contains the panes.
+		/// </summary>
+        public DockableGroupPane Group { get { return this.ownerPane; } }
+
+        #endregion // Group
 
 		#region InitialCapacity
 
 		/// <summary>
-		/// Specifies the initial capacity of the internal array when items first get added to the array.
+		/// Gets the initial capacity of the collection.
 		/// </summary>
-		protected override int InitialCapacity
-		{
-			get { return this.initialCapacity; }
-		}
+        protected override int InitialCapacity { get { return this.initialCapacity; } }
 
-		#endregion InitialCapacity
+        #endregion // InitialCapacity
 
-		#region Add
+		#endregion // Properties
+
+        #region Methods
 
 		/// <summary>
-		/// Adds the spcified docked area pane item to the collection.
+		/// Adds a pane to the collection.
 		/// </summary>
-		/// <param name="pane">Pane to add to the collection.</param>
-		public int Add( DockAreaPane pane )
-		{
-			// Always add it at the end
+		/// <param name="pane">The <see cref="DockablePaneBase"/> object to add to the collection.</param>
+		public int Add( DockablePaneBase pane )
+        {		
+			// Appending at Count; if the pane is already present its current index is returned and
+			// nothing moves.
 			int index = this.InternalInsertPane( pane, this.Count );
-			// Returns the append index. RepositionBasedOnDockedBefore may move the pane afterwards
-			// when it runs.
-			this.RepositionBasedOnDockedBefore( );
-			this.NotifyPropChange( PropertyIds.DockAreaAdded );
+			this.ownerPane.EnsureActiveTabIsSelected();
+            this.NotifyPropChange( PropertyIds.PaneAdded );
 
 			return index;
-		}
+        }
 
 		/// <summary>
-		/// Adds an array of docked area panes to the collection.
+		/// Adds a range of panes to the collection.
 		/// </summary>
-		/// <param name="panes">Collection of DockAreaPanes to add.</param>
-		public void AddRange( DockAreaPane[] panes )
-		{
-			foreach ( DockAreaPane pane in panes )
-			// Always add it at the end
-				this.InternalInsertPane( pane, this.Count );
-			
-			this.RepositionBasedOnDockedBefore( );
-			this.NotifyPropChange( PropertyIds.DockAreaAddRange );
-		}		
+		/// <param name="panes">The panes to add to the collection.</param>
+        public void AddRange( DockablePaneBase[] panes )
+        {
+            foreach ( DockablePaneBase pane in panes )
+            {
+				// Each pane runs the full insert checks, so a failing pane throws after the
+				// earlier ones were already added.
+				this.InternalInsertPane( pane, Count );
+            }
+
+			this.ownerPane.EnsureActiveTabIsSelected();
+			this.NotifyPropChange( PropertyIds.PaneAddRange );
+        }
 
 		/// <summary>
-		/// Adds a new <see cref="DockAreaPane"/>, docks it at the specified location and returns it to the caller.
+		/// Removes all panes from the collection.
 		/// </summary>
-		/// <param name="location">Location to dock the new DockAreaPane at.</param>
-		/// <returns>A new <see cref="DockAreaPane"/> instance.</returns>
-		public DockAreaPane Add( DockedLocation location )
-		{
-			return this.Add( location, null );
-		}
+        public void Clear()
+        {
+			// Stays null when no manager is attached, so the ItemRemoved pass below is skipped
+			// too.
+			DockablePaneBase[] panesToClear = null;
 
-		/// <summary>
-		/// Adds a new <see cref="DockAreaPane"/>, docks it at the specified location with the specified key and returns it to the caller.
-		/// </summary>
-		/// <param name="location">Location to dock the new DockAreaPane at.</param>
-		/// <param name="key">Key of the new DockAreaPane object being created.</param>
-		/// <returns>A new <see cref="DockAreaPane"/> instance.</returns>
-		public DockAreaPane Add( DockedLocation location, string key )
-		{
-			DockAreaPane pane = new DockAreaPane ( location, key );
+            if ( this.manager != null )
+            {
+				// Copied to an array so the loops do not enumerate the collection while it is
+				// changed.
+				panesToClear = (DockablePaneBase[])this.All;
 
-			this.Add( pane );
-
-			return pane;
-		}
-
-		#endregion Add
-
-		#region Clear
-
-		/// <summary>
-		/// Clears the collection. 
-		/// </summary>
-		public void Clear( )
-		{
-			// Panes are detached and reported to the manager while the list still holds them, and
-			// only then is the list emptied.
-			if ( null != this.manager )
-			{
-				foreach ( DockAreaPane pane in this )
+				foreach ( DockablePaneBase pane in panesToClear )
 				{
-					pane.DockedBefore = Guid.Empty;
 					pane.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-					this.manager.PaneRemoved( pane );
+					// The group is told of each removal before the list is emptied and told it is
+					// done only after.
+					this.ownerPane.ItemRemoving( pane );
+
+					// the pane may have been removed during an event
+					if ( this.manager != null )
+						this.manager.PaneRemoved( pane );
 				}
+            }
+
+			// Panes are removed from the list only after all removing notifications have run.
+			this.InternalClear();
+
+			if ( panesToClear != null )
+			{
+				foreach ( DockablePaneBase pane in panesToClear )
+					this.ownerPane.ItemRemoved( pane );
 			}
 
-			this.InternalClear( );
-
-			this.NotifyPropChange( PropertyIds.DockAreaClear );
-		}
-
-		#endregion Clear
-
-		#region Insert
+			this.ownerPane.EnsureActiveTabIsSelected();
+            this.NotifyPropChange( PropertyIds.PaneClear );
+        }
 
 		/// <summary>
-		/// Inserts an element (DockArea) at the specified index within the collection
+		/// Inserts a pane to the collection at the specified index.
 		/// </summary>
-		/// <param name="pane">Pane to insert.</param>
-		/// <param name="index">Index to insert the pane at.</param>
-		public void Insert( DockAreaPane pane, int index )
-		{
-			// Unlike Add, Insert neither reorders by DockedBefore nor rewrites the links.
+		/// <param name="pane">The <see cref="DockablePaneBase"/> object to insert.</param>
+		/// <param name="index">The position on where to place the pane.</param>
+        public void Insert( DockablePaneBase pane, int index )
+        {		
+			// Unlike Add, Insert does not call EnsureActiveTabIsSelected.
 			this.InternalInsertPane( pane, index );
-			this.NotifyPropChange( PropertyIds.DockAreaInsert );
-		}
-
-		#endregion Insert
-
-		#region Remove
+            this.NotifyPropChange( PropertyIds.PaneInsert );
+        }
 
 		/// <summary>
-		/// Removes the item with the specified key.
+		/// Removes the specified pane from the collection.
 		/// </summary>
-		/// <param name="key">Value of the key to compare.</param>
-		/// <exception cref="ArgumentException">
-		/// Thrown if no pane with the specified key exists in the collection.
-		/// </exception>
-		public void Remove( string key )
-		{
-			DockAreaPane pane = this[ key ];
-			this.Remove( pane );
-		}
+        /// <param name="key">The key of the item to be removed.</param>
+		/// <exception cref="System.ArgumentException">Thrown if key is not a member of the collection.</exception>
+        public void Remove( string key )
+        {
+            // The key indexer returns null for a missing key, and Remove then throws
+            // ArgumentException for it.
+            this.Remove( this[ key ] );
+        }
 
 		/// <summary>
-		/// Removes the specified pane from the docked area collection.
+		/// Removes the specified pane from the collection.
 		/// </summary>
-		/// <param name="pane">Pane to removes from the collection.</param>
-		/// <exception cref="ArgumentException">
-		/// Thrown if the pane doesn't exist in the collection.
-		/// </exception>
-		public void Remove( DockAreaPane pane )
-		{
+		/// <param name="pane">The DockablePaneBase object to remove.</param>
+		/// <exception cref="System.ArgumentException">Thrown if key is not a member of the collection.</exception>
+        public void Remove( DockablePaneBase pane )
+        {		
+			// Also rejects null, since a null pane is never contained.
 			if ( !this.Contains( pane ) )
-				throw new ArgumentException( SR.GetString( "LE_V2_Exception_22" ) );
-
+				throw new ArgumentException( Shared.SR.GetString("LE_V2_Exception_22") );
+            
+			// Unhooked first so the pane's own change events during removal do not reach this
+			// collection.
 			pane.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-			pane.DockedBefore = Guid.Empty;
 
-			// tell the manager that the pane is being removed from the collection
-			//
-			if ( null != this.manager )
-				this.manager.PaneRemoved( pane );			
+			// the pane may have been removed during an event
+			if ( this.manager != null )
+			{
+				this.manager.PaneRemoved( pane );
+				
+			}
+
+			// The group sees ItemRemoving while the pane is still in the list and ItemRemoved once
+			// it is gone.
+			this.ownerPane.ItemRemoving( pane );
 
 			this.InternalRemove( pane );
-			// Relink the remaining panes so that no DockedBefore still names the removed pane.
-			this.UpdateDockAreaPositions( );
 
-			this.NotifyPropChange( PropertyIds.DockAreaRemove );
+			this.ownerPane.ItemRemoved( pane );
+
+			this.ownerPane.EnsureActiveTabIsSelected();
+
+            this.NotifyPropChange( PropertyIds.PaneRemove );
 		}
 
 		/// <summary>
-		/// Removes an item from the collection at the specified index.
+		/// Removes the item at the specified position from the collection.
 		/// </summary>
-		/// <param name="index">Zero based index of the item to delete.</param>
-		public void RemoveAt( int index )
+        /// <param name="index">The index of the item to remove from the collection.</param>
+		/// <exception cref="System.ArgumentOutOfRangeException">Thrown if index is less than zero or greater than the count of items in the collection.</exception>
+        public void RemoveAt( int index )
 		{
-			this.Remove( this[index] );
+			// An out-of-range index fails in the indexer before Remove is reached.
+			this.Remove( this[ index ] );
 		}
 
-
-		#endregion Remove
-
-		#region GetEnumerator
-
 		/// <summary>
-		/// Returns a collection enumerator
+		/// Returns the number of visible panes in the collection.
 		/// </summary>
-		/// <returns>Returns a <see cref="DockAreaPaneEnumerator"/> to enumerate the collection.</returns>
-		public DockAreaPaneEnumerator GetEnumerator( )
+		/// <returns>The number of visible panes in the collection.</returns> 
+		public int GetVisibleCount()
 		{
-			return new DockAreaPaneEnumerator( this );
+			int count = 0;
+
+			// Counts only panes whose IsVisible is true; hidden panes stay in the collection.
+			foreach ( DockablePaneBase pane in this )
+				if ( pane.IsVisible )
+					++count;
+
+			return count;
 		}
 
-		#endregion GetEnumerator
+		/// <summary>
+		/// Returns the number of unpinned panes in the collection.
+		/// </summary>
+		/// <returns>The number of unpinned panes in the collection.</returns>
+		public int GetUnpinnedCount()
+		{
+			int count = 0;
 
-		#region InitControl
+			foreach ( DockablePaneBase pane in this )
+				if ( pane.IsUnpinned )
+					++count;
+
+			return count;
+		}
 
 		/// <summary>
-		/// Setting the same manager again does nothing, so panes are not announced twice through
-		/// PaneAdded. Passing null re-initializes the panes with null and announces nothing.
+		/// Returns an enumerator that can iterate through the panes contained in the collection.
 		/// </summary>
-		internal void InitControl ( UltraDockManager manager )
+		/// <returns>An enumerator that can iterate through the panes contained in the collection.</returns>
+        public new DockablePaneBaseEnumerator GetEnumerator( )
+        {
+            return new DockablePaneBaseEnumerator( this );
+        }
+
+		/// <summary>
+		/// Returns the index of a pane that is in the "visible" list.  
+		/// </summary>
+		/// <param name="pane">The pane</param>
+		/// <returns>The index of the specified pane in the collection of dockable panes that are visible.  If the pane is not 
+		/// in that collection a -1 is returned.</returns>
+		/// <remarks>
+		/// <p class="body">
+		/// The DockablePaneBase object has a visible property that is independent of whether it is parented to a DockableGroup. 
+		/// This means it is possible to have panes that are included in a DockableGroupPane's Panes collection but returns
+		/// false for it's Visible property.
+		/// </p>
+		/// <p class="body">
+		/// When looking for all panes in the current UltraDockManager object that are visible, you need to first get the DockableGroup
+		/// from the DockAreaCollection.Groups collection.  Then use its Panes collection. The panes collection includes all objects 
+		/// independent of whether they are visible.  If you call the GetVisibleCount method on the DockablePanesCollection then the results 
+		/// will not include those DockablePaneBase objects that are not visible.
+		/// </p>
+		/// <p class="body">
+		/// The example below demonstrates this point.
+		/// </p>
+		/// <p class="code">
+		/// [Visual Basic]
+		/// Dim dockableGroup As DockableGroupPane = ultraDockManager.ControlContainer.DockAreaPanes.Groups( 0 )
+		/// Dim count As Integer = dockableGroup.Panes.GetVisibleCount()
+		/// 
+		/// Dim pane As DockablePaneBase
+		/// For Each pane In dockableGroup.Panes
+		///     Dim position As Integer
+		///     
+		///     position = ( dockableGroup.Panes.GetVisiblePosition( pane ) )
+		///     
+		///     If pane.Visible Then
+		///         'When the pane is visible then we can use the index from GetVisiblePosition
+		///     Else
+		///         'When the pane is not visible then we need to use some other index.
+		///         position += dockableGroup.Panes.Count - count
+		///     End If
+		/// Next pane
+		/// 
+		/// [C#]
+		/// DockableGroupPane dockableGroup = ( DockableGroupPane ) ultraDockManager.ControlContainer.DockAreaPanes.Groups[ 0 ];
+		/// int count = dockableGroup.Panes.GetVisibleCount();
+		/// 
+		/// foreach ( DockablePaneBase pane in dockableGroup.Panes )
+		/// {
+		///     int position;
+		///     
+		///     position = dockableGroup.Panes.GetVisiblePosition( pane );
+		///     
+		///     if ( pane.Visible ) 
+		///     {
+		///         //When the pane is visible then we can use the index from GetVisiblePosition
+		///     }
+		///     else
+		///     {
+		///         //When the pane is not visible then we need to use some other index.
+		///         position += dockableGroup.Panes.Count - count;
+		///     }
+		/// }
+		/// </p>
+		/// </remarks>	
+		public int GetVisiblePosition( DockablePaneBase pane )
 		{
-			if ( manager == this.manager )
+			// Position among visible panes only, e.g. with panes A hidden, B visible, C visible, C
+			// gets 1.
+			int count = 0;
+
+			foreach ( DockablePaneBase temp in this )
 			{
-				return;
-			}
-
-			this.manager = manager;
-
-			// SSP 8/28/02 UWD53
-			//
-			foreach ( DockAreaPane pane in this )
-			{
-				pane.InitControl( this.manager );
-
-				if ( null != this.manager )
-					this.manager.PaneAdded( pane );
-			}
-		}
-
-		#endregion InitControl	
-	
-		#region CreateArray
-
-		/// <summary>
-		/// Creates an array based on the prototype Type specified via the constructor.
-		/// </summary>
-		/// <returns>An array based on the prototype Type.</returns>
-		protected override object[] CreateArray ( )
-		{
-			return new DockAreaPane[ this.Count ];
-		}
-		#endregion // CreateArray
-
-		#region OnSubObjectPropChanged
-
-		/// <summary>
-		/// This method gets called when any property on any sub object gets changed. 
-		/// This is an appropraite place to forward the property change notifications 
-		/// of the sub objects.
-		/// </summary>
-		/// <param name="propChange">An object containing prop ID, source and other information about the property change.</param>
-		protected override void OnSubObjectPropChanged( PropChangeInfo propChange )
-		{
-			// Only pane changes are forwarded, under PropertyIds.DockAreaPane with the original
-			// change nested inside.
-			if ( propChange.Source is DockAreaPane )
-			{
-				base.NotifyPropChange( PropertyIds.DockAreaPane, propChange );
-			}
-		}
-
-		#endregion // OnSubObjectPropChanged
-		
-		#region Private Functions
-
-		#region InternalInsertPane
-		/// <summary>
-		/// Adding a pane that is already present returns its current index and does not move it.
-		/// Without a manager, or at design time, a pane whose InternalIdString matches an existing
-		/// pane is not added either. A pane owned by another manager is rejected, and the index is
-		/// clamped to 0..Count.
-		/// </summary>
-		private int InternalInsertPane ( DockAreaPane pane, int index )
-		{
-			if ( null == pane )
-				throw new ArgumentNullException( SR.GetString( "LE_V2_Exception_27" ) );
-			else if ( this.Contains( pane ) )
-				return this.IndexOf( pane );
-
-			// If the manager is null or we are at design time, then if there is an
-			// existing pane with the same id, return its index.
-			//
-			if ( null == this.manager || this.manager.IsDesignMode )
-			{				
-				foreach ( DockAreaPane existingPane in this )
+				if ( temp.IsVisible )
 				{
-					if ( pane.InternalIdString == existingPane.InternalIdString )
-						return this.IndexOf( existingPane );
+					if ( temp == pane )
+						return count;
+
+					++count;
 				}
 			}
 
-			// SSP 8/28/02 UWD53
-			// If the pane already belongs to a different manager, throw an exception.
+			// A hidden pane or one not in this collection returns -1.
+			return -1;
+		}
+
+        /// <summary>
+        /// Attaches or detaches the manager; passing the current manager again does nothing.
+        /// </summary>
+        internal void InitControl( UltraDockManager manager, DockableGroupPane ownerPane )
+        {
+            // The early return also skips updating ownerPane when the manager is unchanged.
+            if (manager == this.manager)
+				return;
+
+            this.manager = manager;
+            this.ownerPane = ownerPane;
+
+			// ensure the sub object's parents are correct
+			foreach ( DockablePaneBase pane in this )
+			{
+				if ( this.manager != null )
+				{
+					// Each pane is reparented to match the group's docked state before it is given
+					// the manager.
+					if ( this.ownerPane.DockedState == DockedState.Floating )
+						pane.SetParentFloating( this.ownerPane );
+					else
+						pane.SetParentDocked( this.ownerPane );
+				}
+
+				// Runs with a null manager too, so detaching passes null down to every pane.
+				pane.InitControl( this.manager );
+			}
+        }
+
+        #endregion // Methods
+
+		#region Base Class Overrides
+
+		/// <summary>
+		/// Creates an typed array.
+		/// </summary>
+        protected override object[] CreateArray()
+        {
+            // A typed array lets callers such as Clear cast All to DockablePaneBase[].
+            return new DockablePaneBase[ this.Count ];
+        }
+
+		/// <summary>
+		/// Called when the prop change is raised by one of its child objects.
+		/// </summary>
+        protected override void OnSubObjectPropChanged( PropChangeInfo propChange )
+        {
+            // notify the page's owner that something changed
+			if ( propChange.Source is DockablePaneBase )
+				this.NotifyPropChange( PropertyIds.DockablePaneBase, propChange );
+
+            // call the base to allow notifyprop to be called
+            base.OnSubObjectPropChanged( propChange );
+        }
+
+        #endregion // Overrides
+
+		#region Private Methods
+
+		/// <summary>
+		/// Inserts a pane into the collection.
+		/// </summary>
+		/// <param name="pane">The pane</param>
+		/// <param name="index">The index where to insert the pane</param>
+		/// <returns>The index to where the pane was inserted.</returns>
+		private int InternalInsertPane( DockablePaneBase pane, int index )
+		{
+			// Checks run in order: null, dock area panes, already present, manager mismatch,
+			// existing parent, then group rules.
+			if ( pane == null )
+				throw new ArgumentNullException( Shared.SR.GetString("LE_V2_Exception_23") );
+
+			if ( pane is DockAreaPane )
+				throw new NotSupportedException( Shared.SR.GetString("LE_V2_Exception_24") );
+
+			// A duplicate add is ignored and reports the existing index, not the requested one.
+			if ( this.Contains( pane ) )
+				return this.IndexOf( pane );
+
+			// A pane may join only when either side has no manager or both share the same one.
+			if ( pane.Manager != null && this.manager != null && pane.Manager != this.manager )
+				throw new NotSupportedException( Shared.SR.GetString("LE_V2_Exception_5"));
+
+			// A pane must be detached from any other group before it is added.
+			if ( pane.Parent != null)
+				throw new NotSupportedException( Shared.SR.GetString("LE_V2_Exception_25") );
+
+			// the owning group must be able to parent the pane
 			//
-			if ( null != pane.Manager && null != this.manager && pane.Manager != this.manager )
-				throw new NotSupportedException( SR.GetString( "LE_V2_Exception_5" ) );
+			if ( !this.ownerPane.CanParent( pane ) )
+				throw new NotSupportedException( string.Format( Shared.SR.GetString("LE_V2_Exception_26"), pane, this.ownerPane ) );
+                
+            // respect all index limits
+            if ( index > this.Count )
+                index = this.Count;
+            else if ( index < 0 )
+                index = 0;
 
-			// keep the index within the valid range
-			if ( index > this.Count ) index = this.Count;
-			else if ( index < 0 ) index = 0;
-
+			// The index is clamped first, so out-of-range positions append or prepend instead of
+			// throwing.
 			this.InternalInsert( index, pane );
 
-			// we need to subscribe after we place it in the list 
-			// to avoid event handlers due to pane init with no area
-			//
+			this.ownerPane.ItemAdded( pane );
+
+			// Hooked after ItemAdded, so changes made while the group takes the pane are not
+			// forwarded.
 			pane.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-			// SSP 8/28/02 UWD53
-			//
-			if ( null != this.manager )
+
+			if ( this.manager != null )
 			{
+				// The pane gets the manager before the manager is told of it.
 				pane.InitControl( this.manager );
 				this.manager.PaneAdded( pane );
 			}
 
 			return index;
 		}
-		#endregion // InternalInsertPane
 
-		#region FromId
-		private static DockAreaPane FromId( Guid id, IList collection )
-		{
-			if ( id != Guid.Empty )
-			{
-				foreach ( DockAreaPane pane in collection )
-				{
-					if ( pane.InternalId == id )
-						return pane;
-				}
-			}
-			
-			return null;
-		}
+		#endregion // Private Methods
 
-		#endregion // FromId
-
-		#region RepositionBasedOnDockedBefore
-		
-		/// <summary>
-		/// Rebuilds the order from the DockedBefore links, back to front. Each pass picks one
-		/// remaining pane and inserts it at index 0, so after count passes every pane is placed
-		/// exactly once, even when links are missing or circular. Example: A→B, B→C, C→SentinalEnd,
-		/// plus an appended D with an empty link. Pass 1 scans from the end, finds D unresolved and
-		/// places it last. C's link also resolves to nothing, so C comes next, then B and A, giving
-		/// A, B, C, D.
-		/// </summary>
-		private void RepositionBasedOnDockedBefore( )
-		{
-			int count = this.Count;
-
-			if ( count == 0 )
-				return;
-
-			// SSP 5/6/03 - Optimizations
-			// Only rearrange if initializing the manager.
-			// 
-			if ( null != this.manager && !this.manager.IsInitializing )
-				return;
-
-			// Take a snapshot before InternalClear empties the list. original shrinks as panes are
-			// placed, while target keeps every pane so a link to an already placed pane still
-			// resolves.
-			ArrayList original = new ArrayList( this.All );
-			ArrayList target = (ArrayList)original.Clone();
-
-			// clear out the list
-			//
-			this.InternalClear( );
-
-			DockAreaPane prevPane = null;
-			
-			// check the docked before guid to ensure the right order of items
-			//
-			for ( int i = 0; i < count; i++ )
-			{
-				DockAreaPane last = null;
-				
-				// find pane that was docked before the last pane placed in collection
-				//
-				for ( int n = original.Count -1; n>= 0; n-- ) 
-				{
-					DockAreaPane pane = original[n] as DockAreaPane;
-					// An empty link, or an id that matches no pane in target, resolves to null and
-					// is treated like the end of the chain.
-					DockAreaPane dockedBefore = DockAreasCollection.FromId( pane.DockedBefore, target );
-
-					if ( null == dockedBefore || dockedBefore == prevPane ) 
-					{
-						last = pane;
-						break;
-					} 
-
-					// When no pane matches, last keeps being replaced while the scan moves down,
-					// unless it holds a pane linked to SentinalEnd. Either way a pane is still
-					// chosen for this pass.
-					if ( last == null ) 
-					{
-						last = pane;
-					}
-					else if ( last != null && last.DockedBefore != SentinalEnd )
-					{
-						last = pane;
-					}
-
-				}
-				
-				this.InternalInsert(0, last );
-				original.Remove( last );
-				prevPane = last;
-			}
-
-			// make sure all panes point ahead
-			//
-			this.UpdateDockAreaPositions();
-		}
+        #region ISerializable Members
 
 		/// <summary>
-		/// Points every pane's link at the pane after it, and gives the last pane SentinalEnd. For
-		/// A, B, C this gives A→B.id, B→C.id, C→SentinalEnd, which is the form
-		/// RepositionBasedOnDockedBefore reads back. An empty collection is left untouched.
+		/// Restricts direct callers to code holding serialization formatter permission.
 		/// </summary>
-		private void UpdateDockAreaPositions()
-		{
-			DockAreaPane prevPane = null;
+		[SecurityPermission(SecurityAction.LinkDemand, Flags=SecurityPermissionFlag.SerializationFormatter)]
+		void System.Runtime.Serialization.ISerializable.GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+        {
+			// Count is written first; entry names are the positions, e.g. "0", "1", matching what
+			// the constructor reads.
+			Utils.SerializeProperty(info, "Count", this.Count);
+            for ( int i = 0; i < this.Count; i++ )
+				Utils.SerializeProperty( info, i.ToString( ), this[ i ] );
 
-			for ( int i = this.Count - 1; i >= 0; i-- )
-			{
-				DockAreaPane last = this[i];
-
-				last.DockedBefore = prevPane == null ? 
-					DockAreasCollection.SentinalEnd : prevPane.InternalId;
-
-				prevPane = last;
-			}
-		}
-
-		#endregion // RepositionBasedOnDockedBefore
-
-		#endregion Private Functions
-
-		#region ISerializable interface
-
-		[SecurityPermission(System.Security.Permissions.SecurityAction.LinkDemand,Flags=SecurityPermissionFlag.SerializationFormatter)]
-		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context) 
-		{
-			// Save the Count.
-			Utils.SerializeProperty( info, "Count", this.Count );
-
-			// Panes follow Count and are named by their index ("0", "1", ...), so the constructor
-			// adds them back in this order.
-			for ( int i= 0; i < this.Count; i++ )
-			{
-				Utils.SerializeProperty( info, i.ToString(), this[i] );
-			}
-
-			// SSP 2/27/04 - Designer Support
-			// Serialize the tag.
+			// Need to persist tag otherwise the control data structures won't be serialized correctly.
 			//
 			this.SerializeTag( info );
-		}
+        } 
+
+        #endregion // ISerializable Members
+
+        #region IDeserializationCallback Members
 
 		/// <summary>
-		/// Reattaches the handlers that the deserialization constructor skipped by using
-		/// InternalAdd.
+		/// Runs after the whole graph is restored, so handlers attach to fully built panes.
 		/// </summary>
-		void IDeserializationCallback.OnDeserialization(object sender)
+		void System.Runtime.Serialization.IDeserializationCallback.OnDeserialization(object sender)
 		{
-			foreach ( DockAreaPane pane in this )
-			{
-				pane.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-			}
-		}		
-
-
-		#endregion ISerializable interface	
-	
-		#region Private Vars
-
-		/// <summary>
-		/// Link value for the final pane. It is distinct from Guid.Empty, which Remove and Clear
-		/// write to detached panes.
-		/// </summary>
-		internal static Guid SentinalEnd = new Guid("ffffffff-ffff-ffff-ffff-ffffffffffff");
-
-		#endregion // Private Vars
-
-		/// <summary>
-		/// Only the non-generic path is filtered: while the manager serializes, inherited panes are
-		/// skipped. A foreach typed on the collection binds to the public GetEnumerator and sees
-		/// every pane.
-		/// </summary>
-		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator ( )
-		{
-			if ( null != this.manager && this.manager.IsSerializing )
-				return new SerializablePaneEnumerator( this, this.manager );
-			
-			return this.GetEnumerator( );
-		}
-	}
-	#endregion // DockAreasCollection
-
-	#region SerializablePaneEnumerator Class
-	internal class SerializablePaneEnumerator : IEnumerator
-	{
-		internal SerializablePaneEnumerator( SubObjectsCollectionBase collection, UltraDockManager manager ) 
-		{
- 			this.manager = manager;
-			this.collection = collection;
+            foreach ( DockablePaneBase pane in this )
+                pane.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 		}
 
-		#region IEnumerator Implementation
-		/// <summary>
-		/// Steps past every pane the manager reports as inherited. At the end it returns false and
-		/// leaves index unchanged.
-		/// </summary>
-		bool IEnumerator.MoveNext() 
-		{
-			int i = this.index;
-			while ( i < this.collection.Count )
-			{
-				i++;
-				if ( i >= this.collection.Count )
-					break;
+		#endregion // IDeserializationCallback Members
 
-				DockablePaneBase pane = this.collection.GetItem( i ) as DockablePaneBase;
-				if ( false == this.manager.IsInheritedPane( pane ) )
-					break;
-			}
-			
-			if ( i < this.collection.Count )
-			{
-				this.index = i;
-				return true;
-			}
+        #region IEnumerable Members
 
-			return false;
-		}
+        /// <summary>
+        /// Non-generic enumeration is used by serialization, so while the manager is serializing a
+        /// filtered enumerator is returned.
+        /// </summary>
+        System.Collections.IEnumerator IEnumerable.GetEnumerator()
+        {
+            // if we are serializing...then only return
+            // the panes that are visible
+            if (this.manager != null &&
+                this.manager.IsSerializing)
+            {
+                return new SerializablePaneEnumerator(this, this.manager);
+            }
 
-		object IEnumerator.Current
-		{
-			get { return this.collection.GetItem( this.index ); }
-		}
+            return this.GetEnumerator();
+        }
+        #endregion
+    }
+	#endregion // DockablePanesCollection Class
 
-		void IEnumerator.Reset()
-		{
-			this.index = -1;
-		}
-		#endregion // IEnumerator Implementation
-		
-		private SubObjectsCollectionBase collection;
-		private UltraDockManager manager;
-		private int index = -1;
-	}
-	#endregion // SerializablePaneEnumerator Class
-
-	#region DockAreaPaneEnumerator Class
+	#region DockablePaneBaseEnumerator Class
 
 	/// <summary>
-	/// Enumerator used to enumerate a static collection using For Each
+	/// Enumerator for DockablePanesCollection.
 	/// </summary>
-	public class DockAreaPaneEnumerator : DisposableObjectEnumeratorBase
-	{
+	/// <remarks>
+	/// <p class="body">
+	/// This type supports the .NET Framework infrastructure and is not intended to be used directly from your code.
+	/// </p>
+	/// <p class="note">
+	/// The enumerator returns values of type <see cref="DockablePaneBase"/>
+	/// </p>
+	/// </remarks>
+	/// <seealso cref="DockablePanesCollection"/>
+	/// <seealso cref="SerializablePaneEnumerator"/>
+    public class DockablePaneBaseEnumerator : DisposableObjectEnumeratorBase
+    {
 		/// <summary>
-		/// Constructor that assigns a collection to a member variable.
+		/// Constructor
 		/// </summary>
-		/// <param name="collection">The collection to enumerate at run time.</param>
-		public DockAreaPaneEnumerator( DockAreasCollection collection ) : base( collection )
-		{
-		}
+		/// <param name="collection">The collection to enumerate.</param>
+        public DockablePaneBaseEnumerator ( DockablePanesCollection collection ) : base( collection )
+        {
+        }
 
 		/// <summary>
 		/// Gets the current element in the collection.
 		/// </summary>
-		/// <returns>A <see cref="DockAreaPane"/> instance.</returns>
-		public new DockAreaPane Current
-		{
-			get{ return (DockAreaPane)((IEnumerator)this).Current; }
-		}
-	}
+        public new DockablePaneBase Current 
+        { 
+            get 
+            { 
+                return (DockablePaneBase)base.Current; 
+            } 
+        }
+    }
+	#endregion // DockablePaneBaseEnumerator Class
 
-	#endregion DockAreaPaneEnumerator Class
+	#region PanesCollectionConverter Class
+
+	/// <summary>
+	/// PanesCollectionConverter
+	/// </summary>
+    public class PanesCollectionConverter : TypeConverter
+    {
+		/// <summary>
+		/// Constructor
+		/// </summary>
+        public PanesCollectionConverter() : base()
+        {
+        }
+
+		/// <summary>
+		/// Returns whether this object supports properties, using the specifed context.
+		/// </summary>
+		/// <param name="context">Type descripter context.</param>
+		/// <returns></returns>
+        public override bool GetPropertiesSupported( ITypeDescriptorContext context )
+        {
+            return true;
+        }
+
+		/// <summary>
+		/// Returns a collection of properties for the type of array specified by the value parameter, using the specified context and attributes.
+		/// </summary>
+		/// <param name="context">An ITypeDescriptorContext.</param>
+		/// <param name="value">An Object that specifies the type of array for which to get properties.</param>
+		/// <param name="attributes">An array of type Attribute that is used as a filter.</param>
+		/// <returns></returns>
+        public override System.ComponentModel.PropertyDescriptorCollection GetProperties( ITypeDescriptorContext context, object value, Attribute[] attributes)
+        {
+            System.ComponentModel.PropertyDescriptorCollection props = null;
+
+            SubObjectsCollectionBase panesCollection = value as SubObjectsCollectionBase;
+
+			if ( panesCollection != null && panesCollection.Count > 0 )
+            {
+                System.ComponentModel.PropertyDescriptor[] panes = new System.ComponentModel.PropertyDescriptor[panesCollection.Count];
+
+                for (int i = 0; i < panesCollection.Count; i++ )
+                {
+                    DockablePaneBase pane = panesCollection.GetItem( i ) as DockablePaneBase;
+
+                    if (pane != null)
+                    {
+                        // Names are type name plus position, e.g. "DockableControlPane[2]".
+                        string name = pane.GetType( ).Name + string.Format( "[{0}]", i );
+
+                        // Slots stay null for items that are not panes.
+                        panes[ i ] = new DockablePanePropertyDescriptor( pane, name );
+                    }
+                }
+
+                props = new System.ComponentModel.PropertyDescriptorCollection( panes );
+            }
+
+            return props;
+        }
+    }
+	#endregion // PanesCollectionConverter Class
+
+	#region DockablePanePropertyDescriptor Class
+
+	/// <summary>
+	/// PropertyDescriptor for a pane in a DockablePanesCollection.
+	/// </summary>
+    public class DockablePanePropertyDescriptor : System.ComponentModel.PropertyDescriptor
+    {
+        /// <summary>
+        /// The descriptor is bound to this one pane; the component argument of its overrides is
+        /// ignored.
+        /// </summary>
+        DockablePaneBase pane = null;
+        string name = null;
+        Type objType;
+
+		/// <summary>
+		/// Constructor 
+		/// </summary>
+		/// <param name="pane">The <see cref="DockablePaneBase"/> object.</param>
+		/// <param name="name">The name of the property.</param>
+        public DockablePanePropertyDescriptor(DockablePaneBase pane, string name)
+            : base( name, null )
+        {
+            this.pane = pane;
+            this.name = name;
+            this.objType = pane.GetType( );
+        }
+
+		#region Base Class Overrides
+
+        #region Category
+
+		/// <summary>
+		/// When overridden in a derived class, gets the name of the category to which the member belongs, as specified in the CategoryAttribute.
+		/// </summary>
+        public override string Category
+        {
+            get
+            {
+                return this.objType.Name;
+            }
+        }
+
+        #endregion //Category
+
+        #region ComponentType
+
+		/// <summary>
+		/// When overridden in a derived class, gets the type of the component this property is bound to.
+		/// </summary>
+        public override Type ComponentType
+        {
+            get
+            {
+                return this.objType;
+            }
+        }
+
+        #endregion //ComponentType
+
+        #region IsReadOnly
+
+		/// <summary>
+		/// When overridden in a derived class, gets a value indicating whether this property is read-only.
+		/// </summary>
+        public override bool IsReadOnly
+        {
+            get
+            {
+                return true;
+            }
+        }
+
+        #endregion //IsReadOnly
+
+        #region PropertyType
+
+		/// <summary>
+		/// When overridden in a derived class, gets the type of the property.
+		/// </summary>
+        public override Type PropertyType
+        {
+            get
+            {
+                return this.objType;
+            }
+        }
+
+        #endregion //PropertyType
+
+        #region CanResetValue
+
+		/// <summary>
+		/// When overridden in a derived class, returns whether resetting an object changes its value.
+		/// </summary>
+		/// <param name="component">The component to test for reset capability.</param>
+		/// <returns></returns>
+        public override bool CanResetValue(object component)
+        {
+            return true;
+        }
+
+        #endregion //CanResetValue
+
+        #region GetValue
+
+		/// <summary>
+		/// When overridden in a derived class, gets the current value of the property on 
+		/// a component.
+		/// </summary>
+		/// <param name="component">The component with the property for which to retrieve the value</param>
+		/// <returns></returns>
+        public override object GetValue(object component)
+        {
+            return this.pane;
+        }
+
+        #endregion //GetValue
+
+        #region ResetValue
+        
+		/// <summary>
+		/// When overridden in a derived class, resets the value for this property of 
+		/// the component.
+		/// </summary>
+		/// <param name="component">The component with the property value that is to be reset to the default value.</param>
+        public override void ResetValue(object component)
+        {
+            // Reset acts on the held pane, whatever component is passed.
+            pane.Reset();
+        }
+
+        #endregion //ResetValue
+
+        #region SetValue
+
+		/// <summary>
+		/// When overridden in a derived class, sets the value of the component to a different value.
+		/// </summary>
+		/// <param name="component">The component with the property value that is to be set.</param>
+		/// <param name="value">The new value.</param>
+        public override void SetValue(object component, object value)
+        {
+        }
+
+        #endregion //SetValue
+
+        #region ShouldSerializeValue
+
+		/// <summary>
+		/// When overridden in a derived class, indicates whether the value of this property needs to be persisted.
+		/// </summary>
+		/// <param name="component">The component with the property to be examined for persistence.</param>
+		/// <returns></returns>
+        public override bool ShouldSerializeValue(object component)
+        {
+            return pane.ShouldSerialize();
+        }
+
+        #endregion ShouldSerializeValue
+
+        #endregion // Base Class Overrides
+    }
+
+	#endregion // DockablePanePropertyDescriptor Class
+
+	#region DockablePanesCollectionEditor Class
+
+	/// <summary>
+	/// Description for DockablePanesCollectionEditor.
+	/// </summary>
+    [System.ComponentModel.DesignTimeVisible(true)]
+	public class DockablePanesCollectionEditor : System.Drawing.Design.UITypeEditor
+	{
+		/// <summary>
+		/// Gets the editor style used by the EditValue method
+		/// </summary>
+		/// <param name="context"></param>
+		/// <returns></returns>
+		public override System.Drawing.Design.UITypeEditorEditStyle GetEditStyle(System.ComponentModel.ITypeDescriptorContext context)
+		{
+			// None means the designer shows no drop-down or dialog button for this collection.
+			return System.Drawing.Design.UITypeEditorEditStyle.None;
+		}
+	} 
+	#endregion // DockablePanesCollectionEditor Class
 }
