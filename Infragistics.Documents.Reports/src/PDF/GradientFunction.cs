@@ -168,7 +168,7 @@ namespace Infragistics.Documents.Reports.PDF
 			MemoryStream contentStream = new MemoryStream();
 			for (Int32 i = 0; i < count; i++)
 			{
-				Color color = (Color)colors[i];
+				Color color = colors[i];
 
 				contentStream.WriteByte(color.R);
 				contentStream.WriteByte(color.G);

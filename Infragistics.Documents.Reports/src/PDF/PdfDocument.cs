@@ -375,7 +375,7 @@ namespace Infragistics.Documents.Reports.PDF
 		public MemoryStream Generate()
 		{
 			MemoryStream stream = new MemoryStream();
-			Generate( (System.IO.Stream)stream );
+			Generate( stream );
 
 			return stream;
 		}
@@ -394,7 +394,7 @@ namespace Infragistics.Documents.Reports.PDF
 			VerifyEncryptionRights();
 
 			FileStream stream = new FileStream(fileName, FileMode.Create);
-			Generate((System.IO.Stream)stream);
+			Generate(stream);
 			stream.Close();
 		}
 

@@ -103,9 +103,9 @@ namespace Infragistics.Documents.Reports.PDF
 					// example 0x3C becomes "3C".
 					byte high = ((byte)Defs.HexDigits[b >> 4]);
 					byte low = ((byte)Defs.HexDigits[b & 15]);
-					_stream.WriteByte(((byte)high));
+					_stream.WriteByte(high);
 					_counter++;
-					_stream.WriteByte(((byte)low));
+					_stream.WriteByte(low);
 					_counter++;
 					return;
 				}
@@ -118,13 +118,13 @@ namespace Infragistics.Documents.Reports.PDF
 						_stream.WriteByte(((byte)'\\'));
 						_counter++;
 					}
-					_stream.WriteByte(((byte)b));
+					_stream.WriteByte(b);
 					_counter++;
 					return;
 				}
 				default:
 				{
-					_stream.WriteByte(((byte)b));
+					_stream.WriteByte(b);
 					_counter++;
 					return;
 				}

@@ -1047,12 +1047,12 @@ namespace Infragistics.Documents.Reports.TTF
 			IntPtr oldhfont = NativeWindowMethods.SelectObjectApi(dc, hfont);
 			// Asks first for the whole collection data. A zero or negative size means the font is
 			// not in a collection, and then the single font is requested with table 0.
-			int n = (int)NativeWindowMethods.GetFontDataApi(dc, (uint)Defs.TagTTC, 0, null, 0);
+			int n = (int)NativeWindowMethods.GetFontDataApi(dc, Defs.TagTTC, 0, null, 0);
 			if (n > 0)
 			{
 				byte[] buffer = new byte[n];
 
-				NativeWindowMethods.GetFontDataApi(dc, (uint)Defs.TagTTC, 0, buffer, (uint)n);
+				NativeWindowMethods.GetFontDataApi(dc, Defs.TagTTC, 0, buffer, (uint)n);
 				Reader reader = new Reader(new MemoryStream(buffer));
 
 				// Skips the collection tag and version to reach the font count and offset list.
@@ -1373,7 +1373,7 @@ namespace Infragistics.Documents.Reports.TTF
 			else
 			{
 				for (int i = 0; i < this._length; i++)
-					this._offsets[i] = (uint)reader.ReadUInt();
+					this._offsets[i] = reader.ReadUInt();
 			}
 		}
 		#endregion Methods...

@@ -130,7 +130,7 @@ namespace Infragistics.Documents.Reports.Utils
             public void Update(byte[] buffer, int offset, int size)
             {
                 uint s1 = _value & 0xffff;
-                uint s2 = (uint)(_value >> 16);
+                uint s2 = _value >> 16;
 
                 while (size > 0)
                 {
@@ -143,7 +143,7 @@ namespace Infragistics.Documents.Reports.Utils
                     while (n-- > 0)
                     {
                         s1 = s1 + (uint)(buffer[offset++] & 0xff);
-                        s2 = s2 + (uint)s1;
+                        s2 = s2 + s1;
                     }
                     s1 %= Base;
                     s2 %= Base;

@@ -75,7 +75,7 @@ namespace Infragistics.Documents.Reports.WMF
         public override void Load(Reader reader) 
         {
             // The height sign is dropped; a height of -32768 stays negative after the cast.
-            _height = (short)Math.Abs(reader.ReadShort());
+            _height = Math.Abs(reader.ReadShort());
             reader.Stream.Position += 2;
             // Escapement is stored in tenths of a degree; for example 900 gives 90 degrees.
             _angle = reader.ReadShort() / 10.0f;

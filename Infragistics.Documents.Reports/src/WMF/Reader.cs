@@ -53,10 +53,10 @@ namespace Infragistics.Documents.Reports.WMF
         }
         public int ReadInt() 
         {
-            int a = (int)_stream.ReadByte();
-            int b = (int)_stream.ReadByte();
-            int c = (int)_stream.ReadByte();
-            int d = (int)_stream.ReadByte();
+            int a = _stream.ReadByte();
+            int b = _stream.ReadByte();
+            int c = _stream.ReadByte();
+            int d = _stream.ReadByte();
             b <<= 8;
             c <<= 16;
             d <<= 24;
@@ -75,8 +75,8 @@ namespace Infragistics.Documents.Reports.WMF
         }
         public short ReadShort() 
         {
-            int low = (int)_stream.ReadByte();
-            int high = (int)_stream.ReadByte();
+            int low = _stream.ReadByte();
+            int high = _stream.ReadByte();
             high <<= 8;
             // The cast to short makes values from 0x8000 up negative, for example 0xFFFF becomes
             // -1.

@@ -251,7 +251,7 @@ namespace Infragistics.Documents.Reports.Report.Table
 			float max = 0;
 			for( int i = 0; i < this._cells.Count; i++ )
 			{
-				TableCell cell = (TableCell)this._cells[ i ];
+				TableCell cell = this._cells[ i ];
 				Bounds bounds = cell.GetBounds( composition, graphics );
 
 				min += bounds.Min;
@@ -422,7 +422,7 @@ namespace Infragistics.Documents.Reports.Report.Table
 
 						for( int i = 0; !@break && i < this._cells.Count; i++ )
 						{
-							TableCell tableCell = (TableCell)this._cells[ i ];
+							TableCell tableCell = this._cells[ i ];
 							if( !tableCell.Measured )
 							{
 								switch( tableCell.Width.Type )
@@ -546,7 +546,7 @@ namespace Infragistics.Documents.Reports.Report.Table
 								for( int i = count; i < composition.Content.Count; i++ )
 								{
 									// Assumes one area per cell, in cell order, starting at count.
-									TableCell tableCell = (TableCell)this._cells[ i - count ];
+									TableCell tableCell = this._cells[ i - count ];
 									Area area = composition.Content[ i ];
 
 									area.Height = rowHeight;
@@ -592,7 +592,7 @@ namespace Infragistics.Documents.Reports.Report.Table
 
 						for( int i = 0; i < this._cells.Count; i++ )
 						{
-							TableCell tableCell = (TableCell)this._cells[ i ];
+							TableCell tableCell = this._cells[ i ];
                             bool draw = true;
 
 							if( !tableCell.Measured )
@@ -678,7 +678,7 @@ namespace Infragistics.Documents.Reports.Report.Table
 
 							for( int i = count; i < composition.Content.Count; i++ )
                             {
-								TableCell tableCell = (TableCell)this._cells[ i - count ];
+								TableCell tableCell = this._cells[ i - count ];
 								Area area = composition.Content[ i ];
 
 								area.Height = rowHeight;

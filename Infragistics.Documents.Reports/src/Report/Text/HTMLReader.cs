@@ -382,7 +382,7 @@ namespace Infragistics.Documents.Reports.Report.Text
                             // bold, italic and underline flags stay as they are.
                             if (stack.Count > 0)
                             {
-                                FontState state = (FontState)stack.Pop();
+                                FontState state = stack.Pop();
                                 fName = state.Name;
                                 fSize = state.Size;
                                 fColor = state.Color;
@@ -411,7 +411,7 @@ namespace Infragistics.Documents.Reports.Report.Text
         {
             // One brush per colour, so equal colours share a brush instance.
             if (_brushHash.ContainsKey(color))
-                return (Brush)_brushHash[color];
+                return _brushHash[color];
 
             SolidColorBrush brush = new SolidColorBrush(color);
             _brushHash.Add(color, brush);
@@ -423,7 +423,7 @@ namespace Infragistics.Documents.Reports.Report.Text
             // Same cache as the overload below, but the fonts it makes never get preferences.
             FontHashKey key = new FontHashKey(name, size, style);
             if (_fontHash.ContainsKey(key))
-                return (Font)_fontHash[key];
+                return _fontHash[key];
 
             Font font = new Font(name, size, style);
             _fontHash.Add(key, font);
@@ -437,7 +437,7 @@ namespace Infragistics.Documents.Reports.Report.Text
             FontHashKey key = new FontHashKey(name, size, style);
             
             if (_fontHash.ContainsKey(key))
-                return (Font)_fontHash[key];
+                return _fontHash[key];
 
             Font font = new Font(name, size, style);
             if (fontPreferences != null)
@@ -452,7 +452,7 @@ namespace Infragistics.Documents.Reports.Report.Text
             // the same Style instance.
             ShortStyleHashKey key = new ShortStyleHashKey(font, brush);
             if (_styleHash.ContainsKey(key))
-                return (Style)_styleHash[key];
+                return _styleHash[key];
 
             Style style = new Style(font, brush);
             _styleHash.Add(key, style);

@@ -126,10 +126,10 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 							case 3:
 							{
-								string source = GetAttribute( "Source", (string)null );
+								string source = GetAttribute( "Source", null );
 
-								ImageConverter converter = LoadImageConverter( Converter.Split( GetAttribute( "Converter", (string)null ) ) );
-								ImageCompressor compressor = LoadImageCompressor( Converter.Split( GetAttribute( "Compressor", (string)null ) ) );
+								ImageConverter converter = LoadImageConverter( Converter.Split( GetAttribute( "Converter", null ) ) );
+								ImageCompressor compressor = LoadImageCompressor( Converter.Split( GetAttribute( "Compressor", null ) ) );
 
 								Infragistics.Documents.Reports.Graphics.Image image = GetImage( source, converter, compressor );
 
@@ -146,7 +146,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 							case 4:
 							{
-								string source = GetAttribute( "Source", (string)null );
+								string source = GetAttribute( "Source", null );
 
 								Metafile meta = GetMetafile( source );
 
@@ -293,7 +293,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 							{
 								// The new container is created under the Name attribute, which may
 								// be absent.
-								LoadContainer( _container.AddContainer( GetAttribute( "Name", (string)null ) ) );
+								LoadContainer( _container.AddContainer( GetAttribute( "Name", null ) ) );
 								continue;
 							}
 
@@ -306,7 +306,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 								// The Container attribute is resolved through _containers, so the
 								// named container must already be registered there when this
 								// element is read.
-								LoadCondition( _container.AddCondition( _containers[ GetAttribute( "Container" , (string)null ) ], GetAttribute( "Fit", false ) ) );
+								LoadCondition( _container.AddCondition( _containers[ GetAttribute( "Container" , null ) ], GetAttribute( "Fit", false ) ) );
 								continue;
 							}
 
@@ -391,7 +391,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 				font.Name,
 				font.Size,
 				font.Style | FontStyle.Bold,
-				(string)null
+				null
 			), brush );
 
 			#endregion // Preparations
@@ -603,25 +603,25 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			if ( path.Length > 0 )
 				path += ".";
 
-			LoadHorizontalBorders( category, properties, Converter.Split( GetAttribute( path + "Horizontal", (string)null ) ) );
+			LoadHorizontalBorders( category, properties, Converter.Split( GetAttribute( path + "Horizontal", null ) ) );
 			LoadHorizontalBorders( category, path + "Horizontal", properties );
 
-			LoadVerticalBorders( category, properties, Converter.Split( GetAttribute( path + "Vertical", (string)null ) ) );
+			LoadVerticalBorders( category, properties, Converter.Split( GetAttribute( path + "Vertical", null ) ) );
 			LoadVerticalBorders( category, path + "Vertical", properties );
 
-			LoadBorder( category + "Left", properties, Converter.Split( GetAttribute( path + "Left", (string)null ) ) );
+			LoadBorder( category + "Left", properties, Converter.Split( GetAttribute( path + "Left", null ) ) );
 			LoadBorder( category + "Left", path + "Left", properties );
 
-			LoadBorder( category + "Right", properties, Converter.Split( GetAttribute( path + "Right", (string)null ) ) );
+			LoadBorder( category + "Right", properties, Converter.Split( GetAttribute( path + "Right", null ) ) );
 			LoadBorder( category + "Right", path + "Right", properties );
 
-			LoadBorder( category + "Top", properties, Converter.Split( GetAttribute( path + "Top", (string)null ) ) );
+			LoadBorder( category + "Top", properties, Converter.Split( GetAttribute( path + "Top", null ) ) );
 			LoadBorder( category + "Top", path + "Top", properties );
 
-			LoadBorder( category + "Bottom", properties, Converter.Split( GetAttribute( path + "Bottom", (string)null ) ) );
+			LoadBorder( category + "Bottom", properties, Converter.Split( GetAttribute( path + "Bottom", null ) ) );
 			LoadBorder( category + "Bottom", path + "Bottom", properties );
 
-			LoadCorners( category + "Corners", properties, Converter.Split( GetAttribute( path + "Corners", (string)null ) ) );
+			LoadCorners( category + "Corners", properties, Converter.Split( GetAttribute( path + "Corners", null ) ) );
 			LoadCorners( category + "Corners", path + "Corners", properties );
 
 			// Child elements are read only at top level. Nested borders come only from dotted
@@ -737,7 +737,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 		{
 			// A named brush needs a non-empty Id that is not yet declared. A missing or duplicate
 			// Id throws ArgumentException instead of replacing the earlier brush.
-			string id = GetAttribute( "Id", (string)null );
+			string id = GetAttribute( "Id", null );
 
 			if ( string.IsNullOrEmpty( id ) || _linkedBrushes.ContainsKey( id ) )
 				throw new ArgumentException( "Id" );
@@ -825,7 +825,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 					if ( Enum.IsDefined( typeof( HatchStyle ), values[ 0 ] ) )
 					{
 						properties.SetValue( category + "Type", "Hatch" );
-						properties.SetValue( category + "Style", (string)values[ 0 ] );
+						properties.SetValue( category + "Style", values[ 0 ] );
 						properties.SetValue( category + "ForeColor", Color.Parse( values[ 1 ] ) );
 						properties.SetValue( category + "BackColor", Color.Parse( values[ 2 ] ) );
 						properties.SetValue( category + "Sealed", values[ 3 ] );
@@ -869,7 +869,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 			// Reference
 
-			string reference = GetAttribute( path + "Reference", (string)null );
+			string reference = GetAttribute( path + "Reference", null );
 
 			if ( reference != null )
 			{
@@ -905,8 +905,8 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 				case BrushType.SolidColor:
 				{
-					properties.SetValue( category + "Color", GetAttribute( path + "Color", (Color)properties.GetValue( category + "Color", Colors.Black ) ) );
-					properties.SetValue( category + "Sealed", GetAttribute( path + "Sealed", (bool)properties.GetValue( category + "Sealed", false ) ) );
+					properties.SetValue( category + "Color", GetAttribute( path + "Color", properties.GetValue( category + "Color", Colors.Black ) ) );
+					properties.SetValue( category + "Sealed", GetAttribute( path + "Sealed", properties.GetValue( category + "Sealed", false ) ) );
 					break;
 				}
 
@@ -942,10 +942,10 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 				case BrushType.LinearGradientDirect:
 				{
-					LoadRectangle( category + "Rectangle", properties, Converter.Split( GetAttribute( path + "Rectangle", (string)null ) ) );
+					LoadRectangle( category + "Rectangle", properties, Converter.Split( GetAttribute( path + "Rectangle", null ) ) );
 					LoadRectangle( category + "Rectangle", path + "Rectangle", properties );
 
-					LoadMatrix( category + "Transform", properties, Converter.Split( GetAttribute( path + "Transform", (string)null ) ) );
+					LoadMatrix( category + "Transform", properties, Converter.Split( GetAttribute( path + "Transform", null ) ) );
 					LoadMatrix( category + "Transform", path + "Transform", properties );
 
 					properties.SetValue( category + "Sealed", GetAttribute( path + "Sealed", properties.GetValue( category + "Sealed", false ) ) );
@@ -966,7 +966,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 					// forms are applied. Whichever of these is present last wins.
 					SetPoint( category + "Center", properties, 0.5F, 0.5F );
 
-					LoadPoint( category + "Center", properties, Converter.Split( GetAttribute( path + "Center", (string)null ) ) );
+					LoadPoint( category + "Center", properties, Converter.Split( GetAttribute( path + "Center", null ) ) );
 					LoadPoint( category + "Center", path + "Center", properties );
 
 					// The radii default to 0.5. Together with the 0.5,0.5 centre, that default
@@ -976,7 +976,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 					SetPoint( category + "Focus", properties, 0.5F, 0.5F );
 
-					LoadPoint( category + "Focus", properties, Converter.Split( GetAttribute( path + "Focus", (string)null ) ) );
+					LoadPoint( category + "Focus", properties, Converter.Split( GetAttribute( path + "Focus", null ) ) );
 					LoadPoint( category + "Focus", path + "Focus", properties );
 
 					properties.SetValue( category + "Sealed", GetAttribute( path + "Sealed", properties.GetValue( category + "Sealed", false ) ) );
@@ -992,7 +992,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 				{
 					SetPoint( category + "Center", properties, 0.5F, 0.5F );
 
-					LoadPoint( category + "Center", properties, Converter.Split( GetAttribute( path + "Center", (string)null ) ) );
+					LoadPoint( category + "Center", properties, Converter.Split( GetAttribute( path + "Center", null ) ) );
 					LoadPoint( category + "Center", path + "Center", properties );
 
 					properties.SetValue( category + "RadiusX", GetAttribute( path + "RadiusX", (float)properties.GetValue( category + "RadiusX", 0.5F ) ) );
@@ -1000,10 +1000,10 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 					SetPoint( category + "Focus", properties, 0.5F, 0.5F );
 
-					LoadPoint( category + "Focus", properties, Converter.Split( GetAttribute( path + "Focus", (string)null ) ) );
+					LoadPoint( category + "Focus", properties, Converter.Split( GetAttribute( path + "Focus", null ) ) );
 					LoadPoint( category + "Focus", path + "Focus", properties );
 
-					LoadMatrix( category + "Transform", properties, Converter.Split( GetAttribute( path + "Transform", (string)null ) ) );
+					LoadMatrix( category + "Transform", properties, Converter.Split( GetAttribute( path + "Transform", null ) ) );
 					LoadMatrix( category + "Transform", path + "Transform", properties );
 
 					properties.SetValue( category + "Sealed", GetAttribute( path + "Sealed", properties.GetValue( category + "Sealed", false ) ) );
@@ -1017,9 +1017,9 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 				case BrushType.Texture:
 				{
-					properties.SetValue( category + "Source", GetAttribute( path + "Source", (string)properties.GetValue( category + "Source", (string)null ) ) );
-					properties.SetValue( category + "Converter", GetAttribute( path + "Converter", (string)properties.GetValue( category + "Converter", (string)null ) ) );
-					properties.SetValue( category + "Compressor", GetAttribute( path + "Compressor", (string)properties.GetValue( category + "Compressor", (string)null ) ) );
+					properties.SetValue( category + "Source", GetAttribute( path + "Source", properties.GetValue( category + "Source", (string)null ) ) );
+					properties.SetValue( category + "Converter", GetAttribute( path + "Converter", properties.GetValue( category + "Converter", (string)null ) ) );
+					properties.SetValue( category + "Compressor", GetAttribute( path + "Compressor", properties.GetValue( category + "Compressor", (string)null ) ) );
 					properties.SetValue( category + "Angle", GetAttribute( path + "Angle", (float)properties.GetValue( category + "Angle", 0F ) ) );
 					// Scale defaults to 1 and offset to 0, which leaves the texture untransformed.
 					properties.SetValue( category + "ScaleX", GetAttribute( path + "ScaleX", (float)properties.GetValue( category + "ScaleX", 1F ) ) );
@@ -1036,11 +1036,11 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 				case BrushType.TextureDirect:
 				{
-					properties.SetValue( category + "Source", GetAttribute( path + "Source", (string)properties.GetValue( category + "Source", (string)null ) ) );
-					properties.SetValue( category + "Converter", GetAttribute( path + "Converter", (string)properties.GetValue( category + "Converter", (string)null ) ) );
-					properties.SetValue( category + "Compressor", GetAttribute( path + "Compressor", (string)properties.GetValue( category + "Compressor", (string)null ) ) );
+					properties.SetValue( category + "Source", GetAttribute( path + "Source", properties.GetValue( category + "Source", (string)null ) ) );
+					properties.SetValue( category + "Converter", GetAttribute( path + "Converter", properties.GetValue( category + "Converter", (string)null ) ) );
+					properties.SetValue( category + "Compressor", GetAttribute( path + "Compressor", properties.GetValue( category + "Compressor", (string)null ) ) );
 
-					LoadMatrix( category + "Transform", properties, Converter.Split( GetAttribute( path + "Transform", (string)null ) ) );
+					LoadMatrix( category + "Transform", properties, Converter.Split( GetAttribute( path + "Transform", null ) ) );
 					LoadMatrix( category + "Transform", path + "Transform", properties );
 
 					properties.SetValue( category + "Sealed", GetAttribute( path + "Sealed", properties.GetValue( category + "Sealed", false ) ) );

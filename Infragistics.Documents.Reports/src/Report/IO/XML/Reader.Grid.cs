@@ -242,26 +242,26 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 					properties.SetValue(category + "Source", GetAttribute(path + "Source", properties.GetValue(category + "Source", (string)null)));
 					properties.SetValue(category + "Name",GetAttribute(path + "Name",properties.GetValue(category + "Name", "Arial")));
 					properties.SetValue(category + "Size",GetAttribute(path + "Size",properties.GetValue(category + "Size", (float)12F)));
-					properties.SetValue(category + "Bold",GetAttribute(path + "Bold",properties.GetValue(category + "Bold", (bool)false)));
-					properties.SetValue(category + "Italic",GetAttribute(path + "Italic",properties.GetValue(category + "Italic", (bool)false)));
-					properties.SetValue(category + "Strikeout",GetAttribute(path + "Strikeout",properties.GetValue(category + "Strikeout", (bool)false)));
-					properties.SetValue(category + "DoubleStrikeout",GetAttribute(path + "DoubleStrikeout",properties.GetValue(category + "DoubleStrikeout", (bool)false)));
-					properties.SetValue(category + "Underline",GetAttribute(path + "Underline",properties.GetValue(category + "Underline", (bool)false)));
-					properties.SetValue(category + "DoubleUnderline",GetAttribute(path + "DoubleUnderline",properties.GetValue(category + "DoubleUnderline", (bool)false)));
-					properties.SetValue(category + "Subscript",GetAttribute(path + "Subscript",properties.GetValue(category + "Subscript", (bool)false)));
-					properties.SetValue(category + "Superscript",GetAttribute(path + "Superscript",properties.GetValue(category + "Superscript", (bool)false)));
-					properties.SetValue(category + "AllCaps",GetAttribute(path + "AllCaps",properties.GetValue(category + "AllCaps", (bool)false)));
-					properties.SetValue(category + "SmallCaps",GetAttribute(path + "SmallCaps",properties.GetValue(category + "SmallCaps", (bool)false)));
+					properties.SetValue(category + "Bold",GetAttribute(path + "Bold",properties.GetValue(category + "Bold", false)));
+					properties.SetValue(category + "Italic",GetAttribute(path + "Italic",properties.GetValue(category + "Italic", false)));
+					properties.SetValue(category + "Strikeout",GetAttribute(path + "Strikeout",properties.GetValue(category + "Strikeout", false)));
+					properties.SetValue(category + "DoubleStrikeout",GetAttribute(path + "DoubleStrikeout",properties.GetValue(category + "DoubleStrikeout", false)));
+					properties.SetValue(category + "Underline",GetAttribute(path + "Underline",properties.GetValue(category + "Underline", false)));
+					properties.SetValue(category + "DoubleUnderline",GetAttribute(path + "DoubleUnderline",properties.GetValue(category + "DoubleUnderline", false)));
+					properties.SetValue(category + "Subscript",GetAttribute(path + "Subscript",properties.GetValue(category + "Subscript", false)));
+					properties.SetValue(category + "Superscript",GetAttribute(path + "Superscript",properties.GetValue(category + "Superscript", false)));
+					properties.SetValue(category + "AllCaps",GetAttribute(path + "AllCaps",properties.GetValue(category + "AllCaps", false)));
+					properties.SetValue(category + "SmallCaps",GetAttribute(path + "SmallCaps",properties.GetValue(category + "SmallCaps", false)));
 					properties.SetValue(category + "Sealed", GetAttribute(path + "Sealed", properties.GetValue(category + "Sealed", false)));
 					// Embed and Subset are set only when their attribute is present, so their
 					// absence stays distinguishable from an explicit false.
 					if (ContainsAttribute(path + "Embed"))
 					{
-						properties.SetValue(category + "Embed",GetAttribute(path + "Embed",properties.GetValue(category + "Embed", (bool)false)));
+						properties.SetValue(category + "Embed",GetAttribute(path + "Embed",properties.GetValue(category + "Embed", false)));
 					}
 					if (ContainsAttribute(path + "Subset"))
 					{
-						properties.SetValue(category + "Subset",GetAttribute(path + "Subset",properties.GetValue(category + "Subset", (bool)false)));
+						properties.SetValue(category + "Subset",GetAttribute(path + "Subset",properties.GetValue(category + "Subset", false)));
 					}
 				}
 			}

@@ -147,7 +147,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
             alphabet.Alignment = (AlphabetAlignment) Enum.Parse(typeof (AlphabetAlignment), GetAttribute("Alignment", alphabet.Alignment.ToString()));
 
             PropertyCollection properties = new PropertyCollection();
-            LoadIndents("Indents", properties, Converter.Split(GetAttribute("Indents", (string) null)));
+            LoadIndents("Indents", properties, Converter.Split(GetAttribute("Indents", null)));
             LoadIndents("Indents", "Indents", properties);
 
             if (!_reader.IsEmptyElement)
@@ -191,7 +191,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
             level.Style = LoadStyle(level.Style);
 
             PropertyCollection properties = new PropertyCollection();
-            LoadIndents("Indents", properties, Converter.Split(GetAttribute("Indents", (string)null)));
+            LoadIndents("Indents", properties, Converter.Split(GetAttribute("Indents", null)));
             LoadIndents("Indents", "Indents", properties);
 
             if (!_reader.IsEmptyElement)

@@ -109,13 +109,13 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			if (ContainsAttribute("Borders", "Default"))
 				page.Borders = new Borders();
 			else
-				LoadBorders("Borders", properties, Converter.Split(GetAttribute("Borders", (string)null)));
+				LoadBorders("Borders", properties, Converter.Split(GetAttribute("Borders", null)));
 			if (!ContainsAttribute("Margins", "Default"))
-				LoadMargins("Margins", properties, Converter.Split(GetAttribute("Margins", (string)null)));
+				LoadMargins("Margins", properties, Converter.Split(GetAttribute("Margins", null)));
 			if (!ContainsAttribute("Paddings", "Default"))
-				LoadPaddings("Paddings", properties, Converter.Split(GetAttribute("Paddings", (string)null)));
+				LoadPaddings("Paddings", properties, Converter.Split(GetAttribute("Paddings", null)));
 			if (!ContainsAttribute("Background", "Default"))
-				LoadBackground("Background", properties, Converter.Split(GetAttribute("Background", (string)null)));
+				LoadBackground("Background", properties, Converter.Split(GetAttribute("Background", null)));
 			LoadBorders("Borders", "Borders", properties);
 			LoadMargins("Margins", "Margins", properties);
 			LoadPaddings("Paddings", "Paddings", properties);
@@ -156,14 +156,14 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 										LoadText(page.AddText(GetAttribute("Left", 0f), GetAttribute("Top", 0f), GetAttribute("Angle", 0f)));
 										break;
 									case 7:
-										var ps = GetAttribute("Source", (string)null);
-										var tc = LoadImageConverter(Converter.Split(GetAttribute("Converter", (string)null)));
-										var ic = LoadImageCompressor(Converter.Split(GetAttribute("Compressor", (string)null)));
+										var ps = GetAttribute("Source", null);
+										var tc = LoadImageConverter(Converter.Split(GetAttribute("Converter", null)));
+										var ic = LoadImageCompressor(Converter.Split(GetAttribute("Compressor", null)));
 										var i = GetImage(ps, tc, ic);
 										LoadImage(page.AddImage(i, GetAttribute("Left", 0f), GetAttribute("Top", 0f), GetAttribute("Angle", 0f)));
 										break;
 									case 8:
-										LoadMetafile(page.AddMetafile(GetMetafile(GetAttribute("Source", (string)null)), GetAttribute("Left", 0f), GetAttribute("Top", 0f), GetAttribute("Angle", 0f)));
+										LoadMetafile(page.AddMetafile(GetMetafile(GetAttribute("Source", null)), GetAttribute("Left", 0f), GetAttribute("Top", 0f), GetAttribute("Angle", 0f)));
 										break;
 									case 9:
 										LoadRule(page.AddRule(GetAttribute("Left", 0f), GetAttribute("Top", 0f), GetAttribute("Angle", 0f)));
@@ -266,7 +266,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			numbering.OffsetX = GetAttribute("OffsetX", numbering.OffsetX);
 			numbering.OffsetY = GetAttribute("OffsetY", numbering.OffsetY);
 			var properties = new PropertyCollection();
-			LoadAlignment("Alignment", properties, Converter.Split(GetAttribute("Alignment", (string)null)));
+			LoadAlignment("Alignment", properties, Converter.Split(GetAttribute("Alignment", null)));
 			LoadAlignment("Alignment", "Alignment", properties);
 			if (!_reader.IsEmptyElement)
 			{
@@ -350,9 +350,9 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 		private void LoadPath(IPath path)
 		{
 			var properties = new PropertyCollection();
-			LoadPen("Pen", properties, Converter.Split(GetAttribute("Pen", (string)null)));
+			LoadPen("Pen", properties, Converter.Split(GetAttribute("Pen", null)));
 			LoadPen("Pen", "Pen", properties);
-			LoadBrush("Brush", properties, Converter.Split(GetAttribute("Brush", (string)null)));
+			LoadBrush("Brush", properties, Converter.Split(GetAttribute("Brush", null)));
 			LoadBrush("Brush", "Brush", properties);
 			if (!_reader.IsEmptyElement)
 			{
@@ -465,7 +465,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 		private void LoadPen()
 		{
-			var id = GetAttribute("Id", (string)null);
+			var id = GetAttribute("Id", null);
 			// Every shared pen needs a non-empty id that no earlier pen used, so a duplicate id
 			// fails the whole load rather than replacing the first pen.
 			if (string.IsNullOrEmpty(id) || _linkedPens.ContainsKey(id))
@@ -542,7 +542,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			// A Reference attribute replaces every other pen attribute on this path. The first
 			// character is dropped before the lookup, so "#thin" looks up "thin". An id that is
 			// not registered leaves the properties unchanged.
-			var reference = GetAttribute(path + "Reference", (string)null);
+			var reference = GetAttribute(path + "Reference", null);
 			if (reference != null)
 			{
 				var id = reference.Substring(1);
@@ -616,9 +616,9 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			pie.EndAngle = GetAttribute("EndAngle", 0f);
 			pie.Angle = GetAttribute("Angle", 0f);
 			var properties = new PropertyCollection();
-			LoadPen("Pen", properties, Converter.Split(GetAttribute("Pen", (string)null)));
+			LoadPen("Pen", properties, Converter.Split(GetAttribute("Pen", null)));
 			LoadPen("Pen", "Pen", properties);
-			LoadBrush("Brush", properties, Converter.Split(GetAttribute("Brush", (string)null)));
+			LoadBrush("Brush", properties, Converter.Split(GetAttribute("Brush", null)));
 			LoadBrush("Brush", "Brush", properties);
 			if (!_reader.IsEmptyElement)
 			{
@@ -681,13 +681,13 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 		private void LoadPolygon(IPolygon polygon)
 		{
 			// The points are replaced only when the attribute is present and parses.
-			var points = PointCollection.Parse(GetAttribute("Points", (string)null));
+			var points = PointCollection.Parse(GetAttribute("Points", null));
 			if (points != null)
 				polygon.Points = points.ToArray();
 			var properties = new PropertyCollection();
-			LoadPen("Pen", properties, Converter.Split(GetAttribute("Pen", (string)null)));
+			LoadPen("Pen", properties, Converter.Split(GetAttribute("Pen", null)));
 			LoadPen("Pen", "Pen", properties);
-			LoadBrush("Brush", properties, Converter.Split(GetAttribute("Brush", (string)null)));
+			LoadBrush("Brush", properties, Converter.Split(GetAttribute("Brush", null)));
 			LoadBrush("Brush", "Brush", properties);
 			if (!_reader.IsEmptyElement)
 			{
@@ -725,13 +725,13 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 		private void LoadPolyline(IPolyline polyline)
 		{
-			var points = PointCollection.Parse(GetAttribute("Points", (string)null));
+			var points = PointCollection.Parse(GetAttribute("Points", null));
 			if (points != null)
 				polyline.Points = points.ToArray();
 			var properties = new PropertyCollection();
 			// A polyline only takes the pen shorthand and Pen child elements. It has no brush
 			// because it is not filled.
-			LoadPen("Pen", properties, Converter.Split(GetAttribute("Pen", (string)null)));
+			LoadPen("Pen", properties, Converter.Split(GetAttribute("Pen", null)));
 			if (!_reader.IsEmptyElement)
 			{
 				var loop = true;
@@ -898,13 +898,13 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 		{
 			// The transparent color is set only when the attribute is given, so an existing
 			// setting survives otherwise.
-			var transparentColor = GetAttribute("TransparentColor", (string)null);
+			var transparentColor = GetAttribute("TransparentColor", null);
 			if (transparentColor != null)
 				image.SetTransparentColor(transparentColor);
 			image.Alpha = GetAttribute("Alpha", image.Alpha);
 			image.Stretch = GetAttribute("Stretch", image.Stretch);
 			var properties = new PropertyCollection();
-			LoadMargins("Margins", properties, Converter.Split(GetAttribute("Margins", (string)null)));
+			LoadMargins("Margins", properties, Converter.Split(GetAttribute("Margins", null)));
 			LoadMargins("Margins", "Margins", properties);
 			if (!_reader.IsEmptyElement)
 			{

@@ -34,7 +34,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			// The Id is required and must be unique across all resource kinds, since fonts, images
 			// and metafiles share one dictionary. A missing, empty or repeated Id throws before
 			// any data is read.
-			var id=GetAttribute("Id",(string)null);
+			var id=GetAttribute("Id",null);
 			if(string.IsNullOrEmpty(id)|| _resources.ContainsKey(id))
 			{
 				throw new ArgumentException("Id");
@@ -125,15 +125,15 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			// Each layout setting is read twice: first from the shorthand attribute split into
 			// parts, then from prefixed attributes on the same element. The later read can
 			// override single parts of the shorthand.
-			LoadAlignment("Alignment",p,Converter.Split(GetAttribute("Alignment",(string)null)));
+			LoadAlignment("Alignment",p,Converter.Split(GetAttribute("Alignment",null)));
 			LoadAlignment("Alignment","Alignment",p);
-			LoadBorders("Borders",p,Converter.Split(GetAttribute("Borders",(string)null)));
+			LoadBorders("Borders",p,Converter.Split(GetAttribute("Borders",null)));
 			LoadBorders("Borders","Borders",p);
-			LoadMargins("Margins",p,Converter.Split(GetAttribute("Margins",(string)null)));
+			LoadMargins("Margins",p,Converter.Split(GetAttribute("Margins",null)));
 			LoadMargins("Margins","Margins",p);
-			LoadPaddings("Paddings",p,Converter.Split(GetAttribute("Paddings",(string)null)));
+			LoadPaddings("Paddings",p,Converter.Split(GetAttribute("Paddings",null)));
 			LoadPaddings("Paddings","Paddings",p);
-			LoadBackground("Background",p,Converter.Split(GetAttribute("Background",(string)null)));
+			LoadBackground("Background",p,Converter.Split(GetAttribute("Background",null)));
 			LoadBackground("Background","Background",p);
 			// An empty element has no content and no layout children, so the loop is skipped and
 			// only the attribute-based settings are applied.
@@ -175,15 +175,15 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 									{
 										// The text content is passed when the item is created, and
 										// LoadQuickText then reads the rest of its attributes.
-										var q=rotator.AddQuickText(GetAttribute("Content",(string)null));
+										var q=rotator.AddQuickText(GetAttribute("Content",null));
 										LoadQuickText(q);
 										break;
 									}
 									case 8:
 									{
-										var s=GetAttribute("Source",(string)null);
-										var c=LoadImageConverter(Converter.Split(GetAttribute("Converter",(string)null)));
-										var m=LoadImageCompressor(Converter.Split(GetAttribute("Compressor",(string)null)));
+										var s=GetAttribute("Source",null);
+										var c=LoadImageConverter(Converter.Split(GetAttribute("Converter",null)));
+										var m=LoadImageCompressor(Converter.Split(GetAttribute("Compressor",null)));
 										// Image elements name a stored resource by Source and may
 										// name a converter and compressor. GetImage resolves
 										// these, so the resource must appear earlier in the
@@ -213,9 +213,9 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 									}
 									case 12:
 									{
-										var s=GetAttribute("Source",(string)null);
-										var c=LoadImageConverter(Converter.Split(GetAttribute("Converter",(string)null)));
-										var m=LoadImageCompressor(Converter.Split(GetAttribute("Compressor",(string)null)));
+										var s=GetAttribute("Source",null);
+										var c=LoadImageConverter(Converter.Split(GetAttribute("Converter",null)));
+										var m=LoadImageCompressor(Converter.Split(GetAttribute("Compressor",null)));
 										var i=GetImage(s,c,m);
 										var q=rotator.AddImage(i);
 										LoadImage(q);
@@ -223,7 +223,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 									}
 									case 13:
 									{
-										var m=GetMetafile(GetAttribute("Source",(string)null));
+										var m=GetMetafile(GetAttribute("Source",null));
 										var q=rotator.AddMetafile(m);
 										LoadMetafile(q);
 										break;
@@ -290,14 +290,14 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 									}
 									case 24:
 									{
-										var n=GetAttribute("Name",(string)null);
+										var n=GetAttribute("Name",null);
 										var q=rotator.AddContainer(n);
 										LoadContainer(q);
 										break;
 									}
 									case 25:
 									{
-										var n=GetAttribute("Container",(string)null);
+										var n=GetAttribute("Container",null);
 										// The Container attribute must name a container loaded
 										// earlier; the dictionary indexer throws if that name is
 										// missing.
@@ -363,7 +363,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 		{
 			PropertyCollection p=new PropertyCollection();
 			LoadPen("Pen","",p);
-			LoadVerticalMargins("Margins",p,Converter.Split(GetAttribute("Margins",(string)null)));
+			LoadVerticalMargins("Margins",p,Converter.Split(GetAttribute("Margins",null)));
 			LoadVerticalMargins("Margins","Margins",p);
 			if(!_reader.IsEmptyElement)
 			{
@@ -420,17 +420,17 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			// case included, or Enum.Parse throws.
 			o.PageOrientation=(PageOrientation)Enum.Parse(typeof(PageOrientation),GetAttribute("PageOrientation","Portrait"),false);
 			PropertyCollection p=new PropertyCollection();
-			LoadPageSize("PageSize",p,Converter.Split(GetAttribute("PageSize",(string)null)));
+			LoadPageSize("PageSize",p,Converter.Split(GetAttribute("PageSize",null)));
 			LoadPageSize("PageSize","PageSize",p);
-			LoadAlignment("PageAlignment",p,Converter.Split(GetAttribute("PageAlignment",(string)null)));
+			LoadAlignment("PageAlignment",p,Converter.Split(GetAttribute("PageAlignment",null)));
 			LoadAlignment("PageAlignment","PageAlignment",p);
-			LoadBorders("PageBorders",p,Converter.Split(GetAttribute("PageBorders",(string)null)));
+			LoadBorders("PageBorders",p,Converter.Split(GetAttribute("PageBorders",null)));
 			LoadBorders("PageBorders","PageBorders",p);
-			LoadMargins("PageSpacings",p,Converter.Split(GetAttribute("PageSpacings",(string)null)));
+			LoadMargins("PageSpacings",p,Converter.Split(GetAttribute("PageSpacings",null)));
 			LoadMargins("PageSpacings","PageSpacings",p);
-			LoadPaddings("PagePaddings",p,Converter.Split(GetAttribute("PagePaddings",(string)null)));
+			LoadPaddings("PagePaddings",p,Converter.Split(GetAttribute("PagePaddings",null)));
 			LoadPaddings("PagePaddings","PagePaddings",p);
-			LoadBackground("PageBackground",p,Converter.Split(GetAttribute("PageBackground",(string)null)));
+			LoadBackground("PageBackground",p,Converter.Split(GetAttribute("PageBackground",null)));
 			LoadBackground("PageBackground","PageBackground",p);
 			if(!_reader.IsEmptyElement)
 			{
@@ -522,15 +522,15 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 									}
 									case 16:
 									{
-										var q=o.AddQuickText(GetAttribute("Content",(string)null));
+										var q=o.AddQuickText(GetAttribute("Content",null));
 										LoadQuickText(q);
 										break;
 									}
 									case 17:
 									{
-										var s=GetAttribute("Source",(string)null);
-										var c=LoadImageConverter(Converter.Split(GetAttribute("Converter",(string)null)));
-										var m=LoadImageCompressor(Converter.Split(GetAttribute("Compressor",(string)null)));
+										var s=GetAttribute("Source",null);
+										var c=LoadImageConverter(Converter.Split(GetAttribute("Converter",null)));
+										var m=LoadImageCompressor(Converter.Split(GetAttribute("Compressor",null)));
 										var i=GetImage(s,c,m);
 										var q=o.AddQuickImage(i);
 										LoadQuickImage(q);
@@ -556,9 +556,9 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 									}
 									case 21:
 									{
-										var s=GetAttribute("Source",(string)null);
-										var c=LoadImageConverter(Converter.Split(GetAttribute("Converter",(string)null)));
-										var m=LoadImageCompressor(Converter.Split(GetAttribute("Compressor",(string)null)));
+										var s=GetAttribute("Source",null);
+										var c=LoadImageConverter(Converter.Split(GetAttribute("Converter",null)));
+										var m=LoadImageCompressor(Converter.Split(GetAttribute("Compressor",null)));
 										var i=GetImage(s,c,m);
 										var q=o.AddImage(i);
 										LoadImage(q);
@@ -566,7 +566,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 									}
 									case 22:
 									{
-										var m=GetMetafile(GetAttribute("Source",(string)null));
+										var m=GetMetafile(GetAttribute("Source",null));
 										var q=o.AddMetafile(m);
 										LoadMetafile(q);
 										break;
@@ -651,14 +651,14 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 									}
 									case 36:
 									{
-										var n=GetAttribute("Name",(string)null);
+										var n=GetAttribute("Name",null);
 										var q=o.AddContainer(n);
 										LoadContainer(q);
 										break;
 									}
 									case 37:
 									{
-										var n=GetAttribute("Container",(string)null);
+										var n=GetAttribute("Container",null);
 										var c=_containers[n];
 										var f=GetAttribute("Fit",false);
 										var q=o.AddCondition(c,f);
@@ -750,15 +750,15 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			// Stretch keeps the segment's current value when the attribute is missing.
 			segment.Stretch=GetAttribute("Stretch",segment.Stretch);
 			PropertyCollection p=new PropertyCollection();
-			LoadAlignment("Alignment",p,Converter.Split(GetAttribute("Alignment",(string)null)));
+			LoadAlignment("Alignment",p,Converter.Split(GetAttribute("Alignment",null)));
 			LoadAlignment("Alignment","Alignment",p);
-			LoadBorders("Borders",p,Converter.Split(GetAttribute("Borders",(string)null)));
+			LoadBorders("Borders",p,Converter.Split(GetAttribute("Borders",null)));
 			LoadBorders("Borders","Borders",p);
-			LoadMargins("Margins",p,Converter.Split(GetAttribute("Margins",(string)null)));
+			LoadMargins("Margins",p,Converter.Split(GetAttribute("Margins",null)));
 			LoadMargins("Margins","Margins",p);
-			LoadPaddings("Paddings",p,Converter.Split(GetAttribute("Paddings",(string)null)));
+			LoadPaddings("Paddings",p,Converter.Split(GetAttribute("Paddings",null)));
 			LoadPaddings("Paddings","Paddings",p);
-			LoadBackground("Background",p,Converter.Split(GetAttribute("Background",(string)null)));
+			LoadBackground("Background",p,Converter.Split(GetAttribute("Background",null)));
 			LoadBackground("Background","Background",p);
 			if(!_reader.IsEmptyElement)
 			{
@@ -817,15 +817,15 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 										break;
 									case 9:
 									{
-										var q=segment.AddQuickText(GetAttribute("Content",(string)null));
+										var q=segment.AddQuickText(GetAttribute("Content",null));
 										LoadQuickText(q);
 										break;
 									}
 									case 10:
 									{
-										var s=GetAttribute("Source",(string)null);
-										var c=LoadImageConverter(Converter.Split(GetAttribute("Converter",(string)null)));
-										var m=LoadImageCompressor(Converter.Split(GetAttribute("Compressor",(string)null)));
+										var s=GetAttribute("Source",null);
+										var c=LoadImageConverter(Converter.Split(GetAttribute("Converter",null)));
+										var m=LoadImageCompressor(Converter.Split(GetAttribute("Compressor",null)));
 										var i=GetImage(s,c,m);
 										var q=segment.AddQuickImage(i);
 										LoadQuickImage(q);
@@ -851,9 +851,9 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 									}
 									case 14:
 									{
-										var s=GetAttribute("Source",(string)null);
-										var c=LoadImageConverter(Converter.Split(GetAttribute("Converter",(string)null)));
-										var m=LoadImageCompressor(Converter.Split(GetAttribute("Compressor",(string)null)));
+										var s=GetAttribute("Source",null);
+										var c=LoadImageConverter(Converter.Split(GetAttribute("Converter",null)));
+										var m=LoadImageCompressor(Converter.Split(GetAttribute("Compressor",null)));
 										var i=GetImage(s,c,m);
 										var q=segment.AddImage(i);
 										LoadImage(q);
@@ -861,7 +861,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 									}
 									case 15:
 									{
-										var m=GetMetafile(GetAttribute("Source",(string)null));
+										var m=GetMetafile(GetAttribute("Source",null));
 										var q=segment.AddMetafile(m);
 										LoadMetafile(q);
 										break;
@@ -946,14 +946,14 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 									}
 									case 29:
 									{
-										var n=GetAttribute("Name",(string)null);
+										var n=GetAttribute("Name",null);
 										var q=segment.AddContainer(n);
 										LoadContainer(q);
 										break;
 									}
 									case 30:
 									{
-										var n=GetAttribute("Container",(string)null);
+										var n=GetAttribute("Container",null);
 										var c=_containers[n];
 										var f=GetAttribute("Fit",false);
 										var q=segment.AddCondition(c,f);
@@ -1040,15 +1040,15 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 			footer.Repeat=GetAttribute("Repeat",footer.Repeat);
 			footer.Height=LoadHeight(footer.Height);
 			PropertyCollection p=new PropertyCollection();
-			LoadAlignment("Alignment",p,Converter.Split(GetAttribute("Alignment",(string)null)));
+			LoadAlignment("Alignment",p,Converter.Split(GetAttribute("Alignment",null)));
 			LoadAlignment("Alignment","Alignment",p);
-			LoadBorders("Borders",p,Converter.Split(GetAttribute("Borders",(string)null)));
+			LoadBorders("Borders",p,Converter.Split(GetAttribute("Borders",null)));
 			LoadBorders("Borders","Borders",p);
-			LoadMargins("Margins",p,Converter.Split(GetAttribute("Margins",(string)null)));
+			LoadMargins("Margins",p,Converter.Split(GetAttribute("Margins",null)));
 			LoadMargins("Margins","Margins",p);
-			LoadPaddings("Paddings",p,Converter.Split(GetAttribute("Paddings",(string)null)));
+			LoadPaddings("Paddings",p,Converter.Split(GetAttribute("Paddings",null)));
 			LoadPaddings("Paddings","Paddings",p);
-			LoadBackground("Background",p,Converter.Split(GetAttribute("Background",(string)null)));
+			LoadBackground("Background",p,Converter.Split(GetAttribute("Background",null)));
 			LoadBackground("Background","Background",p);
 			if(!_reader.IsEmptyElement)
 			{
@@ -1086,15 +1086,15 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 									// this switch is ignored.
 									case 7:
 									{
-										var q=footer.AddQuickText(GetAttribute("Content",(string)null));
+										var q=footer.AddQuickText(GetAttribute("Content",null));
 										LoadQuickText(q);
 										break;
 									}
 									case 8:
 									{
-										var s=GetAttribute("Source",(string)null);
-										var c=LoadImageConverter(Converter.Split(GetAttribute("Converter",(string)null)));
-										var m=LoadImageCompressor(Converter.Split(GetAttribute("Compressor",(string)null)));
+										var s=GetAttribute("Source",null);
+										var c=LoadImageConverter(Converter.Split(GetAttribute("Converter",null)));
+										var m=LoadImageCompressor(Converter.Split(GetAttribute("Compressor",null)));
 										var i=GetImage(s,c,m);
 										var q=footer.AddQuickImage(i);
 										LoadQuickImage(q);
@@ -1120,9 +1120,9 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 									}
 									case 12:
 									{
-										var s=GetAttribute("Source",(string)null);
-										var c=LoadImageConverter(Converter.Split(GetAttribute("Converter",(string)null)));
-										var m=LoadImageCompressor(Converter.Split(GetAttribute("Compressor",(string)null)));
+										var s=GetAttribute("Source",null);
+										var c=LoadImageConverter(Converter.Split(GetAttribute("Converter",null)));
+										var m=LoadImageCompressor(Converter.Split(GetAttribute("Compressor",null)));
 										var i=GetImage(s,c,m);
 										var q=footer.AddImage(i);
 										LoadImage(q);
@@ -1130,7 +1130,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 									}
 									case 13:
 									{
-										var m=GetMetafile(GetAttribute("Source",(string)null));
+										var m=GetMetafile(GetAttribute("Source",null));
 										var q=footer.AddMetafile(m);
 										LoadMetafile(q);
 										break;
@@ -1209,7 +1209,7 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 									}
 									case 26:
 									{
-										var n=GetAttribute("Name",(string)null);
+										var n=GetAttribute("Name",null);
 										var q=footer.AddContainer(n);
 										LoadContainer(q);
 										break;
