@@ -324,13 +324,13 @@ namespace Infragistics.Documents.Reports.Report.Grid
             {
                 case WidthType.Fixed:
                 {
-                    w1 = ((FixedWidth)(object)_width).Value;
+                    w1 = ((FixedWidth)_width).Value;
                     w2 = w1;
                 }
                 break;
                 case WidthType.Relative:
                 {
-                    RelativeWidth relativeWidth = (RelativeWidth)(object)_width;
+                    RelativeWidth relativeWidth = (RelativeWidth)_width;
 
                     // Relative width is the percentage of the scene width left after the margins.
                     // Example: scene 600, margins 10+10, 50% gives 290.
@@ -405,14 +405,14 @@ namespace Infragistics.Documents.Reports.Report.Grid
             {
                 case WidthType.Fixed:
                 {
-                    contentWidth = ((FixedWidth)(object)_width).Value;
+                    contentWidth = ((FixedWidth)_width).Value;
 
                     AdjustBounds(composition, graphics, boundsManager);
                 }
                 break;
                 case WidthType.Relative:
                 {
-                    RelativeWidth relativeWidth = (RelativeWidth)(object)_width;
+                    RelativeWidth relativeWidth = (RelativeWidth)_width;
 
                     contentWidth = composition.Scene.Width;
 
@@ -470,12 +470,12 @@ namespace Infragistics.Documents.Reports.Report.Grid
             {
                 case HeightType.Fixed:
                 {
-                    contentHeight = ((FixedHeight)(object)_height).Value;
+                    contentHeight = ((FixedHeight)_height).Value;
                 }
                 break;
                 case HeightType.Relative:
                 {
-                    RelativeHeight relativeHeight = (RelativeHeight)(object)_height;
+                    RelativeHeight relativeHeight = (RelativeHeight)_height;
 
                     contentHeight = composition.ResidualHeight;
 
@@ -726,7 +726,7 @@ namespace Infragistics.Documents.Reports.Report.Grid
                             {
                                 case WidthType.Fixed:
                                 {
-                                    column.ActiveWidth = ((FixedWidth)(object)column.Width).Value;
+                                    column.ActiveWidth = ((FixedWidth)column.Width).Value;
                                 }
                                 break;
                                 case WidthType.Relative:
@@ -1101,7 +1101,7 @@ namespace Infragistics.Documents.Reports.Report.Grid
                                             {
                                                 area.ResetScene();
 
-                                                Composition container = (Composition)(object)area;
+                                                Composition container = (Composition)area;
 
                                                 Composition.AlignHorizontal(container, cell.AlignmentResolved, Layout.Vertical);
                                                 Composition.AlignVertical(container, cell.AlignmentResolved, Layout.Vertical);
@@ -1371,7 +1371,7 @@ namespace Infragistics.Documents.Reports.Report.Grid
                                             {
                                                 area.ResetScene();
 
-                                                Composition container = (Composition)(object)area;
+                                                Composition container = (Composition)area;
 
                                                 Composition.AlignHorizontal(container, cell.AlignmentResolved, Layout.Vertical);
                                                 Composition.AlignVertical(container, cell.AlignmentResolved, Layout.Vertical);
@@ -1452,7 +1452,7 @@ namespace Infragistics.Documents.Reports.Report.Grid
                                             {
                                                 area.ResetScene();
 
-                                                Composition container = (Composition)(object)area;
+                                                Composition container = (Composition)area;
 
                                                 Composition.AlignHorizontal(container, cell.AlignmentResolved, Layout.Vertical);
                                                 Composition.AlignVertical(container, cell.AlignmentResolved, Layout.Vertical);
