@@ -68,8 +68,7 @@ internal class Reader
 		b3 <<= 16;
 		b2 <<= 8;
 
-		int n = b4 | b3 | b2 | b1;
-		return n;
+		return b4 | b3 | b2 | b1;
 	}
 
 	/// <summary>
@@ -97,8 +96,7 @@ internal class Reader
 		b3 <<= 16;
 		b2 <<= 8;
 
-		uint n = (uint)(b4 | b3 | b2 | b1);
-		return n;
+		return (uint)(b4 | b3 | b2 | b1);
 	}
 
 	public ushort ReadUShort()

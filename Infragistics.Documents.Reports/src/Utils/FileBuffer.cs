@@ -123,8 +123,7 @@ namespace Infragistics.Documents.Reports.Utils
 			b3 <<= 16;
 			b2 <<= 8;
 
-			int n = b4 | b3 | b2 | b1;
-			return n;
+			return b4 | b3 | b2 | b1;
 		}
 
 		public short ReadShort()
