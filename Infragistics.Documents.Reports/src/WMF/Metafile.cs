@@ -732,33 +732,33 @@ namespace Infragistics.Documents.Reports.WMF
                             yValue = _state.TranslateY(yValue);
                             xValue = _state.TranslateX(xValue);
 
-                            short count1 = reader.ReadShort();
-                            short count2 = reader.ReadShort();
+                            short length = reader.ReadShort();
+                            short options = reader.ReadShort();
 
                             // When either of these option bits is set, an 8-byte clipping
                             // rectangle follows and is skipped.
-                            if ((count2 & 6) != 0)
+                            if ((options & 6) != 0)
                             {
                                 _stream.Position += 8;
                             }
 
-                            if (count1 < 0)
+                            if (length < 0)
                             {
                                 break;
                             }
 
-                            byte[] text1 = new byte[count1];
-                            for (short i = 0; i < count1; i++)
+                            byte[] text = new byte[length];
+                            for (short i = 0; i < length; i++)
                             {
-                                text1[i] = (byte)reader.ReadByte();
+                                text[i] = (byte)reader.ReadByte();
                             }
 
-                            if (count1 == 0 || (count1 == 1 && text1[0] <= 32))
+                            if (length == 0 || (length == 1 && text[0] <= 32))
                             {
                                 break;
                             }
 
-                            DrawText(graphics, xValue, yValue, text1, fontMapper);
+                            DrawText(graphics, xValue, yValue, text, fontMapper);
 
                             break;
                         }

@@ -746,7 +746,7 @@ namespace Infragistics.Documents.Reports.Report.List
 						}
 					case MeasureState.Layout:
 						{
-							bool flag = false;
+							bool brk = false;
 							// The marker is the index of the first child not yet laid out, so
 							// measuring resumes there after a break.
 							int index = _marker;
@@ -754,7 +754,7 @@ namespace Infragistics.Documents.Reports.Report.List
 
 							if (_keepSolid)
 							{
-								while (!flag && index < count)
+								while (!brk && index < count)
 								{
 									Element element = _content[index];
 
@@ -789,7 +789,7 @@ namespace Infragistics.Documents.Reports.Report.List
 
 										// Already on a fresh page, keeping the item whole cannot
 										// work, so it splits after the children that fit.
-										flag = true;
+										brk = true;
 									}
 									else if (result == MeasureResult.Ok || result == MeasureResult.PageBreak)
 									{
@@ -801,7 +801,7 @@ namespace Infragistics.Documents.Reports.Report.List
 							{
 								bool freshBreak =_freshBreak;
 
-								while (!flag && index < count)
+								while (!brk && index < count)
 								{
 									Element element = _content[index];
 
@@ -820,7 +820,7 @@ namespace Infragistics.Documents.Reports.Report.List
 
 											if (index < count)
 											{
-												flag = true;
+												brk = true;
 											}
 										}
 										else
@@ -835,7 +835,7 @@ namespace Infragistics.Documents.Reports.Report.List
 												index++;
 											}
 
-											flag = true;
+											brk = true;
 										}
 									}
 									else
@@ -875,7 +875,7 @@ namespace Infragistics.Documents.Reports.Report.List
 
 							_marker = index;
 
-							if (flag == true)
+							if (brk == true)
 							{
 								_state = MeasureState.FreshBreak;
 

@@ -602,14 +602,14 @@ namespace Infragistics.Documents.Reports.Report.QuickTable
 						break;
 
 					case MeasureState.Flush:
-						int num = _marker;
+						int index = _marker;
 						int elems = _content.Count;
 
 						// Flush mode forces every remaining child in with MasterFlush, without
 						// breaking.
-						for (; num < elems; ++num)
+						for (; index < elems; ++index)
 						{
-							Element element = _content[num];
+							Element element = _content[index];
 							element.Measure(comp, graphics, MeasureMode.MasterFlush);
 						}
 
@@ -621,7 +621,7 @@ namespace Infragistics.Documents.Reports.Report.QuickTable
 						if (comp.Content.Count == 0)
 							comp.Empty = true;
 
-						_marker = num;
+						_marker = index;
 						_state = MeasureState.End;
 						break;
 				}
