@@ -682,7 +682,7 @@ namespace Infragistics.Documents.Reports.Report
 			}
 
 			// Calculate the height of the container.
-			float height = 65535;
+			float height = Area.MaxHeight;
 			switch (_height.Type)
 			{
 				case HeightType.Fixed:

@@ -42,7 +42,7 @@ namespace Infragistics.Documents.Reports.Report
 
 			// This value is used only for Auto height in MasterFlush mode, where the residual
 			// height is not taken.
-			float height = 65535.0f;
+			float height = Area.MaxHeight;
 
 
 

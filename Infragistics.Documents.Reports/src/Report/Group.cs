@@ -531,7 +531,7 @@ namespace Infragistics.Documents.Reports.Report
 
 			// An Auto height measured as MasterFlush keeps this very large value, so the content
 			// is never cut by the space left on the page.
-			float height = 65535;
+			float height = Area.MaxHeight;
 			switch (this._height.Type)
 			{
 			case HeightType.Fixed:

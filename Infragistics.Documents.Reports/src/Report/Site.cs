@@ -284,7 +284,7 @@ namespace Infragistics.Documents.Reports.Report
 
 			// Default height when no rule sets one, as for Auto during a master flush, where
 			// content grows freely.
-			float height = 65535f;
+			float height = Area.MaxHeight;
 
 			switch ( _height.Type )
 			{

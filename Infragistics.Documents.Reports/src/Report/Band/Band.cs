@@ -727,7 +727,7 @@ namespace Infragistics.Documents.Reports.Report.Band
                 width = 0;
             }
             // height
-            float height = 65535f;
+            float height = Area.MaxHeight;
             switch (this._height.Type)
             {
                 case HeightType.Fixed:

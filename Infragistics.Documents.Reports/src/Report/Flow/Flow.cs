@@ -745,7 +745,7 @@ namespace Infragistics.Documents.Reports.Report.Flow
 
 			// 65535 serves as an effectively unbounded height for Auto in MasterFlush mode, where
 			// the residual page height must not limit the content.
-			float height = 65535.0F;
+			float height = Area.MaxHeight;
 			switch ( _height.Type )
 			{
 				case HeightType.Fixed:

@@ -464,7 +464,7 @@ namespace Infragistics.Documents.Reports.Report.Grid
 
             // height
 
-            float contentHeight = 65535.0f;
+            float contentHeight = Area.MaxHeight;
 
             switch (_height.Type)
             {

@@ -283,7 +283,7 @@ namespace Infragistics.Documents.Reports.Report.List
 
 			// Large starting height used when nothing limits it, which is the Auto height during
 			// MasterFlush.
-			float height = 65535f;
+			float height = Area.MaxHeight;
 
 			switch (_height.Type)
 			{

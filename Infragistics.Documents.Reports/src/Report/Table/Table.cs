@@ -380,7 +380,7 @@ namespace Infragistics.Documents.Reports.Report.Table
             }
             // Large sentinel value used only for Auto height in MasterFlush mode, where the
             // content grows without any page limit.
-            float height = 65535F;
+            float height = Area.MaxHeight;
             switch (_height.Type)
             {
                 case HeightType.Fixed:

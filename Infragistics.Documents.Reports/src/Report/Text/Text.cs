@@ -993,7 +993,7 @@ namespace Infragistics.Documents.Reports.Report.Text
 			}
 
 			// 65535 acts as an effectively unbounded height for Auto height during master flush.
-			float height = 65535;
+			float height = Area.MaxHeight;
 			switch (_height.Type)
 			{
 				case HeightType.Fixed :
