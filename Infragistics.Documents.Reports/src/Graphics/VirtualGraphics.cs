@@ -119,7 +119,7 @@ namespace Infragistics.Documents.Reports.Graphics
 						// widened by 15% to stand in for synthetic bolding.
 						if (requiredBold && !fontBold)
 						{
-							_boldFactor = 1.15f;
+							_boldFactor = Utils.Defs.BoldFactor;
 						}
 						else
 						{
