@@ -14,8 +14,8 @@ namespace Infragistics.Documents.Reports.PDF
 	/// </summary>
 	internal class Font
 	{
-		private const int FirstCode = 32;
-		private const int LastCode = 255;
+		internal const int FirstCode = 32;
+		internal const int LastCode = 255;
 
 		private int _index;
 		private TTF.Font _ttf;
@@ -296,7 +296,7 @@ namespace Infragistics.Documents.Reports.PDF
 		private bool _winAnsi;
 		private Dictionary<char, int> _codes = new Dictionary<char, int>();
 		private SortedDictionary<int, char> _chars = new SortedDictionary<int, char>();
-		private int _next = 32;
+		private int _next = Font.FirstCode;
 
 		public Encoding(bool winAnsi)
 		{
@@ -310,7 +310,7 @@ namespace Infragistics.Documents.Reports.PDF
 
 		public bool Full
 		{
-			get { return _next > 255; }
+			get { return _next > Font.LastCode; }
 		}
 
 		public int FirstIndex
@@ -319,7 +319,7 @@ namespace Infragistics.Documents.Reports.PDF
 			{
 				foreach (int code in _chars.Keys)
 					return code;
-				return 32;
+				return Font.FirstCode;
 			}
 		}
 
@@ -327,7 +327,7 @@ namespace Infragistics.Documents.Reports.PDF
 		{
 			get
 			{
-				int last = 32;
+				int last = Font.FirstCode;
 				foreach (int code in _chars.Keys)
 					last = code;
 				return last;
