@@ -9,9 +9,9 @@ internal class AssemblyRef
 	/// second base name here changes lookup precedence.
 	/// </summary>
 	public const string BaseResourceName = "Infragistics.Documents.Reports.strings";
-	private const string AssemblyPrefix = "Fensarix";
-	internal const string AssemblyName = "Fensarix.Documents.Reports.v16.2";
-	internal const string AssemblyProduct = "Fensarix.Documents.Reports";
+	private const string AssemblyPrefix = "Infragistics";
+	internal const string AssemblyName = "Infragistics.Documents.Reports.v16.2";
+	internal const string AssemblyProduct = "Infragistics.Documents.Reports";
 	internal const string AssemblyDescriptionBase = "Infragistics.Documents.Reports class library";
 	internal const string Configuration = "Release";
 	internal const string ProductTitleSuffix = "";
