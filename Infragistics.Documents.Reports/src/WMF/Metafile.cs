@@ -234,22 +234,16 @@ namespace Infragistics.Documents.Reports.WMF
                     case 0x0418:
                         {
                             // Bottom right.
-                            float temp1 = _state.TranslateY(reader.ReadShort());
-                            float temp2 = _state.TranslateX(reader.ReadShort());
+                            float boxBottom = _state.TranslateY(reader.ReadShort());
+                            float boxRight = _state.TranslateX(reader.ReadShort());
 
                             // Top left.
-                            float temp3 = _state.TranslateY(reader.ReadShort());
-                            float temp4 = _state.TranslateX(reader.ReadShort());
-
-                            // Convert the points into X, Y, width, height.
-                            float actualX1 = temp4;
-                            float actualY1 = temp3;
-                            float actualWidth1 = temp2 - temp4;
-                            float actualHeight1 = temp1 - temp3;
+                            float boxTop = _state.TranslateY(reader.ReadShort());
+                            float boxLeft = _state.TranslateX(reader.ReadShort());
 
                             graphics.Brush = _state.Brush.GetBrush(_state);
                             graphics.Pen = _state.Pen.GetPen(_state);
-                            graphics.DrawEllipse(actualX1, actualY1, actualWidth1, actualHeight1, PaintMode.Both);
+                            graphics.DrawEllipse(boxLeft, boxTop, boxRight - boxLeft, boxBottom - boxTop, PaintMode.Both);
                             break;
                         }
                     case 0x0213:
@@ -279,162 +273,144 @@ namespace Infragistics.Documents.Reports.WMF
                     case 0x0817:
                         {
                             // End point.
-                            float temp1 = _state.TranslateY(reader.ReadShort());
-                            float temp2 = _state.TranslateX(reader.ReadShort());
+                            float endY = _state.TranslateY(reader.ReadShort());
+                            float endX = _state.TranslateX(reader.ReadShort());
 
                             // Start point.
-                            float temp3 = _state.TranslateY(reader.ReadShort());
-                            float temp4 = _state.TranslateX(reader.ReadShort());
+                            float startY = _state.TranslateY(reader.ReadShort());
+                            float startX = _state.TranslateX(reader.ReadShort());
 
                             // Bottom right.
-                            float temp5 = _state.TranslateY(reader.ReadShort());
-                            float temp6 = _state.TranslateX(reader.ReadShort());
+                            float boxBottom = _state.TranslateY(reader.ReadShort());
+                            float boxRight = _state.TranslateX(reader.ReadShort());
 
                             // Top left.
-                            float temp7 = _state.TranslateY(reader.ReadShort());
-                            float temp8 = _state.TranslateX(reader.ReadShort());
+                            float boxTop = _state.TranslateY(reader.ReadShort());
+                            float boxLeft = _state.TranslateX(reader.ReadShort());
 
-                            float centerX = (temp8 + temp6) / 2;
-                            float centerY = (temp7 + temp5) / 2;
+                            float centerX = (boxLeft + boxRight) / 2;
+                            float centerY = (boxTop + boxBottom) / 2;
                             // Angles are taken about the rectangle centre with y flipped, so
                             // counter-clockwise is positive.
-                            float startAngle = CalculateAngle(0, 0, temp4 - centerX,
-                                centerY - temp3);
-                            float sweepAngle = CalculateAngle(0, 0, temp2 - centerX,
-                                centerY - temp1);
-
-                            // Convert the points into X, Y, width, height.
-                            float actualX = temp8;
-                            float actualY = temp7;
-                            float actualWidth = temp6 - temp8;
-                            float actualHeight = temp5 - temp7;
+                            float startAngle = CalculateAngle(0, 0, startX - centerX,
+                                centerY - startY);
+                            float sweepAngle = CalculateAngle(0, 0, endX - centerX,
+                                centerY - endY);
 
                             graphics.Pen = _state.Pen.GetPen(_state);
-                            graphics.DrawArc(actualX, actualY, actualWidth, actualHeight,
+                            graphics.DrawArc(boxLeft, boxTop, boxRight - boxLeft, boxBottom - boxTop,
                                 startAngle, sweepAngle, PaintMode.Stroke);
                             break;
                         }
                     case 0x0830:
                         {
                             // End point 1.
-                            float temp1 = _state.TranslateY(reader.ReadShort());
-                            float temp2 = _state.TranslateX(reader.ReadShort());
+                            float endY = _state.TranslateY(reader.ReadShort());
+                            float endX = _state.TranslateX(reader.ReadShort());
 
                             // Start point 1.
-                            float temp3 = _state.TranslateY(reader.ReadShort());
-                            float temp4 = _state.TranslateX(reader.ReadShort());
+                            float startY = _state.TranslateY(reader.ReadShort());
+                            float startX = _state.TranslateX(reader.ReadShort());
 
                             // Bottom right.
-                            float temp5 = _state.TranslateY(reader.ReadShort());
-                            float temp6 = _state.TranslateX(reader.ReadShort());
+                            float boxBottom = _state.TranslateY(reader.ReadShort());
+                            float boxRight = _state.TranslateX(reader.ReadShort());
 
                             // Top left.
-                            float temp7 = _state.TranslateY(reader.ReadShort());
-                            float temp8 = _state.TranslateX(reader.ReadShort());
+                            float boxTop = _state.TranslateY(reader.ReadShort());
+                            float boxLeft = _state.TranslateX(reader.ReadShort());
 
-                            float centerX1 = (temp8 + temp6) / 2;
-                            float centerY1 = (temp7 + temp5) / 2;
-                            float startAngle1 = CalculateAngle(0, 0, temp4 - centerX1,
-                                centerY1 - temp3);
-                            float sweepAngle1 = CalculateAngle(0, 0, temp2 - centerX1,
-                                centerY1 - temp1);
-
-                            // Convert the points into X, Y, width, height.
-                            float actualX1 = temp8;
-                            float actualY1 = temp7;
-                            float actualWidth1 = temp6 - temp8;
-                            float actualHeight1 = temp5 - temp7;
+                            float centerX = (boxLeft + boxRight) / 2;
+                            float centerY = (boxTop + boxBottom) / 2;
+                            float startAngle = CalculateAngle(0, 0, startX - centerX,
+                                centerY - startY);
+                            float sweepAngle = CalculateAngle(0, 0, endX - centerX,
+                                centerY - endY);
 
                             graphics.Brush = _state.Brush.GetBrush(_state);
                             graphics.Pen = _state.Pen.GetPen(_state);
-                            graphics.DrawChord(actualX1, actualY1, actualWidth1, actualHeight1,
-                                startAngle1, sweepAngle1, PaintMode.Both);
+                            graphics.DrawChord(boxLeft, boxTop, boxRight - boxLeft, boxBottom - boxTop,
+                                startAngle, sweepAngle, PaintMode.Both);
                             break;
                         }
                     case 0x081A:
                         {
                             // End point 2.
-                            float temp1 = _state.TranslateY(reader.ReadShort());
-                            float temp2 = _state.TranslateX(reader.ReadShort());
+                            float endY = _state.TranslateY(reader.ReadShort());
+                            float endX = _state.TranslateX(reader.ReadShort());
 
                             // Start point 2.
-                            float temp3 = _state.TranslateY(reader.ReadShort());
-                            float temp4 = _state.TranslateX(reader.ReadShort());
+                            float startY = _state.TranslateY(reader.ReadShort());
+                            float startX = _state.TranslateX(reader.ReadShort());
 
                             // Bottom right.
-                            float temp5 = _state.TranslateY(reader.ReadShort());
-                            float temp6 = _state.TranslateX(reader.ReadShort());
+                            float boxBottom = _state.TranslateY(reader.ReadShort());
+                            float boxRight = _state.TranslateX(reader.ReadShort());
 
                             // Top left.
-                            float temp7 = _state.TranslateY(reader.ReadShort());
-                            float temp8 = _state.TranslateX(reader.ReadShort());
+                            float boxTop = _state.TranslateY(reader.ReadShort());
+                            float boxLeft = _state.TranslateX(reader.ReadShort());
 
-                            float centerX2 = (temp8 + temp6) / 2;
-                            float centerY2 = (temp7 + temp5) / 2;
-                            float startAngle2 = CalculateAngle(0, 0, temp4 - centerX2,
-                                centerY2 - temp3);
-                            float sweepAngle2 = CalculateAngle(0, 0, temp2 - centerX2,
-                                centerY2 - temp1);
-
-                            // Convert the points into X, Y, width, height.
-                            float actualX2 = temp8;
-                            float actualY2 = temp7;
-                            float actualWidth2 = temp6 - temp8;
-                            float actualHeight2 = temp5 - temp7;
+                            float centerX = (boxLeft + boxRight) / 2;
+                            float centerY = (boxTop + boxBottom) / 2;
+                            float startAngle = CalculateAngle(0, 0, startX - centerX,
+                                centerY - startY);
+                            float sweepAngle = CalculateAngle(0, 0, endX - centerX,
+                                centerY - endY);
 
                             graphics.Brush = _state.Brush.GetBrush(_state);
                             graphics.Pen = _state.Pen.GetPen(_state);
-                            graphics.DrawArc(actualX2, actualY2, actualWidth2, actualHeight2,
-                                startAngle2, sweepAngle2, PaintMode.Both);
+                            graphics.DrawArc(boxLeft, boxTop, boxRight - boxLeft, boxBottom - boxTop,
+                                startAngle, sweepAngle, PaintMode.Both);
                             break;
                         }
                     case 0x0324:
                         {
-                            short length1 = reader.ReadShort();
+                            short length = reader.ReadShort();
                             // A negative count is skipped; the record is still passed over through
                             // nextPosition.
-                            if (length1 < 0)
+                            if (length < 0)
                             {
                                 break;
                             }
-                            Point[] points1 = new Point[length1];
-                            for (short i = 0; i < length1; i++)
+                            Point[] points = new Point[length];
+                            for (short i = 0; i < length; i++)
                             {
-                                short tempX1 = reader.ReadShort();
-                                short tempY1 = reader.ReadShort();
+                                short pointX = reader.ReadShort();
+                                short pointY = reader.ReadShort();
                                 if (i == 0)
                                 {
                                     // The current position is set to the first vertex here, but to
                                     // the last vertex for polylines below.
-                                    _state.Position = new Point(tempX1, tempY1);
+                                    _state.Position = new Point(pointX, pointY);
                                 }
-                                points1[i] = new Point(_state.TranslateX(tempX1), _state.TranslateY(tempY1));
+                                points[i] = new Point(_state.TranslateX(pointX), _state.TranslateY(pointY));
                             }
                             graphics.Brush = _state.Brush.GetBrush(_state);
                             graphics.Pen = _state.Pen.GetPen(_state);
-                            graphics.DrawPolygon(points1, PaintMode.Both);
+                            graphics.DrawPolygon(points, PaintMode.Both);
                             break;
                         }
                     case 0x0325:
                         {
-                            short length2 = reader.ReadShort();
-                            if (length2 < 0)
+                            short length = reader.ReadShort();
+                            if (length < 0)
                             {
                                 break;
                             }
-                            Point[] points2 = new Point[length2];
-                            for (short i = 0; i < length2; i++)
+                            Point[] points = new Point[length];
+                            for (short i = 0; i < length; i++)
                             {
-                                short tempX2 = reader.ReadShort();
-                                short tempY2 = reader.ReadShort();
-                                if (i == length2 - 1)
+                                short pointX = reader.ReadShort();
+                                short pointY = reader.ReadShort();
+                                if (i == length - 1)
                                 {
-                                    _state.Position = new Point(tempX2, tempY2);
+                                    _state.Position = new Point(pointX, pointY);
                                 }
-                                points2[i] = new Point(_state.TranslateX(tempX2), _state.TranslateY(tempY2));
+                                points[i] = new Point(_state.TranslateX(pointX), _state.TranslateY(pointY));
                             }
                             graphics.Pen = _state.Pen.GetPen(_state);
-                            graphics.DrawLines(points2);
+                            graphics.DrawLines(points);
                             break;
                         }
                     case 0x0538:
@@ -491,22 +467,16 @@ namespace Infragistics.Documents.Reports.WMF
                     case 0x041B:
                         {
                             // Bottom right.
-                            float temp1 = _state.TranslateY(reader.ReadShort());
-                            float temp2 = _state.TranslateX(reader.ReadShort());
+                            float boxBottom = _state.TranslateY(reader.ReadShort());
+                            float boxRight = _state.TranslateX(reader.ReadShort());
 
                             // Top left.
-                            float temp3 = _state.TranslateY(reader.ReadShort());
-                            float temp4 = _state.TranslateX(reader.ReadShort());
-
-                            // Convert the points into X, Y, width, height.
-                            float actualX2 = temp4;
-                            float actualY2 = temp3;
-                            float actualWidth2 = temp2 - temp4;
-                            float actualHeight2 = temp1 - temp3;
+                            float boxTop = _state.TranslateY(reader.ReadShort());
+                            float boxLeft = _state.TranslateX(reader.ReadShort());
 
                             graphics.Brush = _state.Brush.GetBrush(_state);
                             graphics.Pen = _state.Pen.GetPen(_state);
-                            graphics.DrawRectangle(actualX2, actualY2, actualWidth2, actualHeight2, PaintMode.Both);
+                            graphics.DrawRectangle(boxLeft, boxTop, boxRight - boxLeft, boxBottom - boxTop, PaintMode.Both);
                             break;
                         }
                     case 0x0127:
@@ -546,27 +516,21 @@ namespace Infragistics.Documents.Reports.WMF
                         {
                             // Corner ellipse sizes are converted without the offset, since they
                             // are lengths and not positions.
-                            float temp1 = reader.ReadShort() * _state.ScaleY / _state.ExtentY;
-                            float temp2 = reader.ReadShort() * _state.ScaleX / _state.ExtentX;
+                            float cornerHeight = reader.ReadShort() * _state.ScaleY / _state.ExtentY;
+                            float cornerWidth = reader.ReadShort() * _state.ScaleX / _state.ExtentX;
 
                             // Bottom right.
-                            float temp3 = _state.TranslateY(reader.ReadShort());
-                            float temp4 = _state.TranslateX(reader.ReadShort());
+                            float boxBottom = _state.TranslateY(reader.ReadShort());
+                            float boxRight = _state.TranslateX(reader.ReadShort());
 
                             // Top left.
-                            float temp5 = _state.TranslateY(reader.ReadShort());
-                            float temp6 = _state.TranslateX(reader.ReadShort());
-
-                            // Convert the points into X, Y, width, height.
-                            float actualX1 = temp6;
-                            float actualY1 = temp5;
-                            float actualWidth1 = temp4 - temp6;
-                            float actualHeight1 = temp3 - temp5;
+                            float boxTop = _state.TranslateY(reader.ReadShort());
+                            float boxLeft = _state.TranslateX(reader.ReadShort());
 
                             graphics.Brush = _state.Brush.GetBrush(_state);
                             graphics.Pen = _state.Pen.GetPen(_state);
-                            graphics.DrawRoundedRect(actualX1, actualY1, actualWidth1, actualHeight1,
-                                temp2, temp1, PaintMode.Both);
+                            graphics.DrawRoundedRect(boxLeft, boxTop, boxRight - boxLeft, boxBottom - boxTop,
+                                cornerWidth, cornerHeight, PaintMode.Both);
                             break;
                         }
                     case 0x001E:
@@ -661,14 +625,12 @@ namespace Infragistics.Documents.Reports.WMF
                             float actualWidth = reader.ReadShort() * _state.ScaleX / _state.ExtentX;
 
                             // Top left.
-                            float yValue1 = _state.TranslateY(reader.ReadShort());
-                            float xValue1 = _state.TranslateX(reader.ReadShort());
-                            float actualX = xValue1;
-                            float actualY = yValue1;
+                            float imageTop = _state.TranslateY(reader.ReadShort());
+                            float imageLeft = _state.TranslateX(reader.ReadShort());
 
                             Image image = new Image();
                             image.Load(reader);
-                            graphics.DrawImage(image.GetImage(), actualX, actualY, actualWidth, actualHeight);
+                            graphics.DrawImage(image.GetImage(), imageLeft, imageTop, actualWidth, actualHeight);
                             break;
                         }
 
