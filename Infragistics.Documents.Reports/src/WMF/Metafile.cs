@@ -200,9 +200,9 @@ namespace Infragistics.Documents.Reports.WMF
                         Add(brush);
                         break;
                     case 0x0142:
-                        Brush brush2 = new Brush();
-                        brush2.Load(reader);
-                        Add(brush2);
+                        Brush patternBrush = new Brush();
+                        patternBrush.Load(reader);
+                        Add(patternBrush);
                         break;
                     case 0x02FB:
                         Font font = new Font();
@@ -481,19 +481,19 @@ namespace Infragistics.Documents.Reports.WMF
                         }
                     case 0x0127:
                         {
-                            short index1 = reader.ReadShort();
+                            short savedDC = reader.ReadShort();
                             int limit = 0;
-                            if (index1 < 0)
+                            if (savedDC < 0)
                             {
                                 // A negative value means restore that many levels back, capped at
                                 // the stack depth.
-                                limit = Math.Min((short)-index1, (short)_states.Count);
+                                limit = Math.Min((short)-savedDC, (short)_states.Count);
                             }
                             else
                             {
                                 // A positive value means restore down to that stack depth; for
                                 // example depth 5 with value 2 pops 3 states.
-                                limit = Math.Max(_states.Count - index1, 0);
+                                limit = Math.Max(_states.Count - savedDC, 0);
                             }
 
                             // Nothing to restore stops playback entirely, not just this record.

@@ -959,11 +959,11 @@ namespace Infragistics.Documents.Reports.Report.Grid
                                         flushCell.Measure(composition, graphics, MeasureMode.Normal);
                                     }
 
-                                    int contentCount2 = composition.Content.Count;
+                                    int contentCountAfter = composition.Content.Count;
 
                                     // Nothing was added: the cell placed nothing, so a placeholder
                                     // is made below.
-                                    if (contentCount < contentCount2)
+                                    if (contentCount < contentCountAfter)
                                     {
                                         // Проверка пустоты возвращенной области
                                         flushArea = composition.Content[composition.Content.Count - 1];

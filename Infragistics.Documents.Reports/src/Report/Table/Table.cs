@@ -939,10 +939,10 @@ namespace Infragistics.Documents.Reports.Report.Table
                     case MeasureState.Flush:
                         // Flush lays out all remaining rows with no breaking; this is used for
                         // fixed or relative heights and for flush modes.
-                        int i1 = _marker;
-                        for (int j = _rows.Count; i1 < j; i1++)
+                        int index = _marker;
+                        for (int rowCount = _rows.Count; index < rowCount; index++)
                         {
-                            TableRow current = _rows[i1];
+                            TableRow current = _rows[index];
                             current.Measure(projCurrent, graphics, MeasureMode.MasterFlush);
                         }
 
@@ -1017,7 +1017,7 @@ namespace Infragistics.Documents.Reports.Report.Table
                                 composition.ActiveHeight += _margins.Top + _margins.Bottom;
                             }
                         }
-                        _marker = i1;
+                        _marker = index;
                         _state = MeasureState.End;
                         break;
                 }

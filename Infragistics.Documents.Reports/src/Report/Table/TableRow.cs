@@ -617,12 +617,12 @@ namespace Infragistics.Documents.Reports.Report.Table
                                 // An area is taken from the cell only if its Measure actually
                                 // appended one. Otherwise a framed placeholder is drawn in its
                                 // place.
-                                int count2 = composition.Content.Count;
+                                int countBefore = composition.Content.Count;
 
 								tableCell.Measure( composition, graphics, MeasureMode.MasterFlush );
 
-                                int count3 = composition.Content.Count;
-                                if( count2 < count3 )
+                                int countAfter = composition.Content.Count;
+                                if( countBefore < countAfter )
                                 {
                                     Area area = composition.Content[ composition.Content.Count - 1 ];
                                     if( !area.Empty )

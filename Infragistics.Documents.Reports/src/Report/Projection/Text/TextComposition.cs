@@ -833,9 +833,9 @@ namespace Infragistics.Documents.Reports.Report.Projection.Text
 					case UnitType.Word:
 						Word word = new Word(_style, _hyperlink);
 						
-						int cc = reader.ReadInt();
+						int charCount = reader.ReadInt();
 						
-						for (int j = 0; j < cc; j++)
+						for (int j = 0; j < charCount; j++)
 							word.Text.Add(reader.ReadChar());
 						
 						unit = word;
@@ -844,9 +844,9 @@ namespace Infragistics.Documents.Reports.Report.Projection.Text
 					case UnitType.MixedWord:
 						MixedWord mixedWord = new MixedWord(_style, _hyperlink);
 						
-						int ccc1 = reader.ReadInt();
+						int brickCount = reader.ReadInt();
 						
-						for (int j = 0; j < ccc1; j++)
+						for (int j = 0; j < brickCount; j++)
 						{
 							_style = null;
 							_hyperlink = null;
@@ -866,9 +866,9 @@ namespace Infragistics.Documents.Reports.Report.Projection.Text
 							brick.Width = reader.ReadFloat();
 							brick.Height = reader.ReadFloat();
 							brick.Ascent = reader.ReadFloat();
-							int ccc2 = reader.ReadInt();
+							int brickCharCount = reader.ReadInt();
 							
-							for (int k = 0; k < ccc2; k++)
+							for (int k = 0; k < brickCharCount; k++)
 							{
 								char c = reader.ReadChar();
 								brick.Text.Add(c);
