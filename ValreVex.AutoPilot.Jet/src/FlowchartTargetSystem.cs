@@ -11,7 +11,7 @@ namespace ValreVex.AutoPilot.Jet
 		Gsc,
 		ArcSolo,
 
-		// Other names the Jet designer (007) uses for the systems above. A flowchart for AutoPilot
+		// Other names the Jet designer uses for the systems above. A flowchart for AutoPilot
 		// itself runs in the Jet engine; an ARC Plus macro takes absolute timing before firmware 3
 		// and relative timing from it on, and the designer's two ARC Plus kinds (a unit's macro and
 		// one restored from the library) are those two, so saving either goes to the unit; the

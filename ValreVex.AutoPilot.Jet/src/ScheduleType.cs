@@ -17,7 +17,7 @@ namespace ValreVex.AutoPilot.Jet
 		Daily = Time,
 		Hourly = Calendar,
 
-		// Other names the Jet designer (007) uses: no schedule and never run are on demand, a fixed
+		// Other names the Jet designer uses: no schedule and never run are on demand, a fixed
 		// rate or a run every so many seconds is the interval.
 		None = OnDemand,
 		RunNever = OnDemand,

@@ -18,7 +18,7 @@ namespace ValreVex.AutoPilot.Logging
     /// </summary>
     SQL,
     /// <summary>
-    /// The name a new report (038 Report) gives the current logs.
+    /// The name a new Report gives the current logs.
     /// </summary>
     ActiveDatabase = Live
   }

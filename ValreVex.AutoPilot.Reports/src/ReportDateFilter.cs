@@ -10,7 +10,7 @@ namespace ValreVex.AutoPilot.Reports
         RecentPeriod,
         PriorPeriod,
         UnitToDate,
-        // The names 001's report wizard gives the same filters.
+        // The names the report wizard gives the same filters.
         FixedDates = Range,
         RecentData = RecentPeriod,
         ToDate = UnitToDate

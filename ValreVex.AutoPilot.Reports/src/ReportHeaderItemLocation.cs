@@ -9,7 +9,7 @@ namespace ValreVex.AutoPilot.Reports
         PageHeader,
         PageFooter,
         ReportFooter,
-        // The names 001's report wizard lists for the same places.
+        // The names the report wizard lists for the same places.
         TopOfReport = ReportHeader,
         TopOfEachPage = PageHeader,
         BottomOfEachPage = PageFooter,

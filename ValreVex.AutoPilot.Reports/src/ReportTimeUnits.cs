@@ -12,11 +12,11 @@ namespace ValreVex.AutoPilot.Reports
         Month,
 		Year,
 		/// <summary>
-		/// A count of readings rather than a span of time: 001's report wizard sets it for the
+		/// A count of readings rather than a span of time: the report wizard sets it for the
 		/// telemetry summary, where one printed row takes that many readings.
 		/// </summary>
 		Samples,
-		// The plural names 001's report wizard lists for the units above.
+		// The plural names the report wizard lists for the units above.
 		Minutes = Minute,
 		Hours = Hour,
 		Days = Day,

@@ -17,7 +17,7 @@ namespace ValreVex.AutoPilot.Jet.ObjectSettings
 		ArcSolo = 0x10,
 		All = JetNative | ArcPlusVersion2 | ArcPlusVersion3 | Gsc | ArcSolo,
 
-		// Other names the Jet designer (007) uses: a monitor flowchart runs in AutoPilot's Jet
+		// Other names the Jet designer uses: a monitor flowchart runs in AutoPilot's Jet
 		// engine watching the unit, a controller flowchart runs on the unit as a macro.
 		ArcPlusMonitor = JetNative,
 		ArcSoloMonitor = JetNative,
@@ -236,7 +236,7 @@ namespace ValreVex.AutoPilot.Jet.ObjectSettings
         Maximized,
         AutoPilotView,
 
-        // The name 001's MainForm uses: the view shown in AutoPilot's main window.
+        // The name MainForm uses: the view shown in AutoPilot's main window.
         MainWindow = AutoPilotView
     }
 }
