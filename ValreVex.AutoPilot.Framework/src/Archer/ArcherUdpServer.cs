@@ -221,7 +221,7 @@ namespace ValreVex.AutoPilot.Framework.Archer
                                 {
                                     if (archerSite.Connection.MyIPEndPoint.Address.GetAddressBytes().SequenceEqual(remoteEP.Address.GetAddressBytes()))
                                     {
-                                        if (44444 == remoteEP.Port)
+                                        if (ArcherPort == remoteEP.Port)
                                         {
                                             site = archerSite;
                                             break;
