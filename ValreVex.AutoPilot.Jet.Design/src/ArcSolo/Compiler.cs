@@ -486,7 +486,7 @@ namespace ValreVex.AutoPilot.Jet.Design.ArcSolo
         }
 
         [LineCompiler(typeof(IfValueSettings))]
-        public byte[] compileifvalue(IFlowchartObject line)
+        public byte[] CompileIfValue(IFlowchartObject line)
         {
             if (line == null) throw new ArgumentNullException("line");
 
