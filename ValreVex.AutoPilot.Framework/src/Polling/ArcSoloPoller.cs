@@ -208,8 +208,8 @@ namespace ValreVex.AutoPilot.Framework.Polling
 			}
 
 			var status = packet[packetIndex++];
-			var m_isMuted = ((status & MutedBitmask) == MutedBitmask);
-			var m_isHidden = ((status & HiddenBitmask) == HiddenBitmask);
+			var isMuted = ((status & MutedBitmask) == MutedBitmask);
+			var isHidden = ((status & HiddenBitmask) == HiddenBitmask);
 			var decimalPlaces= packet[packetIndex++];
 			// pull out the value
 			var temp = BitConverter.ToInt16(packet, packetIndex);
@@ -235,12 +235,12 @@ namespace ValreVex.AutoPilot.Framework.Polling
 					break;
 			}
 
-			((ArcSoloMeterChannel)m_ArcSolo.MeterChannels[channel]).IsMuted = m_isMuted;
+			((ArcSoloMeterChannel)m_ArcSolo.MeterChannels[channel]).IsMuted = isMuted;
 
 			// The site is notified only when visibility actually changes, not on every poll.
-			if (((ArcSoloMeterChannel)m_ArcSolo.MeterChannels[channel]).Visible != !m_isHidden)
+			if (((ArcSoloMeterChannel)m_ArcSolo.MeterChannels[channel]).Visible != !isHidden)
 			{
-				((ArcSoloMeterChannel)m_ArcSolo.MeterChannels[channel]).SetVisible(!m_isHidden);
+				((ArcSoloMeterChannel)m_ArcSolo.MeterChannels[channel]).SetVisible(!isHidden);
 				m_ArcSolo.MySite.RemoteConfigurationChanged();
 			}
 
