@@ -184,10 +184,10 @@ namespace ValreVex.AutoPilot.Logging
                     using (DataSet eventsData = CreateDataSet(connection, query))
                     {
                         //for each event 
-                        foreach (var pttEvent in eventsData.Tables[0].Rows)
+                        foreach (DataRow pttEvent in eventsData.Tables[0].Rows)
                         {
                             //Get the PTT data objects.
-                            object PttEventId = ((DataRow) pttEvent)["rowid"];
+                            object PttEventId = pttEvent["rowid"];
 
                             DateTime now = DateTime.Now;
                             query =
@@ -610,9 +610,9 @@ namespace ValreVex.AutoPilot.Logging
                 {
                     using (var eventTable = CreateDataSet(connection, query))
                     {
-                        foreach (var pttEvent in eventTable.Tables[0].Rows)
+                        foreach (DataRow pttEvent in eventTable.Tables[0].Rows)
                         {
-                            long PttEventNumber = (long)((DataRow) pttEvent)["rowid"];
+                            long PttEventNumber = (long)pttEvent["rowid"];
 
                             list.Add(PttEventNumber);
                         }
@@ -690,15 +690,15 @@ namespace ValreVex.AutoPilot.Logging
                         {
                             // A row that fails to convert, for example one with a NULL power, is
                             // skipped so the rest of the event still loads.
-                            foreach (var dataRow in table.Tables[0].Rows)
+                            foreach (DataRow dataRow in table.Tables[0].Rows)
                             {
                                 try
                                 {
                                     var pttDatabaseRow =
-                                        new PttDatabaseRow((DateTime) ((DataRow) dataRow)["UTCDateTime"],
-                                            (float) (double) ((DataRow) dataRow)["FwdPower"],
-                                            (float) (double) ((DataRow) dataRow)["RefPower"],
-                                            (bool) ((DataRow) dataRow)["PttStatus"],
+                                        new PttDatabaseRow((DateTime) dataRow["UTCDateTime"],
+                                            (float) (double) dataRow["FwdPower"],
+                                            (float) (double) dataRow["RefPower"],
+                                            (bool) dataRow["PttStatus"],
                                             minimumPowerForVswr);
 
                                     list.Add(pttDatabaseRow);
