@@ -648,7 +648,7 @@ namespace ValreVex.AutoPilot.Logging
                     // and ref 4 give 0.2, and VSWR = 1.2/0.8 = 1.5. When ref equals fwd the
                     // divisor is 0 and the result is infinity; when ref exceeds fwd the result is
                     // negative.
-                    double vswr = (Math.Sqrt((double)(RefPower / FwdPower)));
+                    double vswr = Math.Sqrt(RefPower / FwdPower);
                     return (float)((1.0 + vswr) / (1.0 - vswr));
                 }
                 else
