@@ -41,7 +41,7 @@ namespace ValreVex.AutoPilot.Jet.Engine.ExecutionHelpers
             }
 
             // Stays on this step until fresh data arrives or the deadline passes.
-            if (((IUnitValueProvider)m_macro).LastUpdate >= m_maxAge)
+            if (m_macro.LastUpdate >= m_maxAge)
             {
                 result = base.Tick();
             }

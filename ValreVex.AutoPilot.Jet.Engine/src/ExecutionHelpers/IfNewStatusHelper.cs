@@ -40,7 +40,7 @@ namespace ValreVex.AutoPilot.Jet.Engine.ExecutionHelpers
             // keep the step waiting.
             if (m_refreshed)
             {
-                if (((IUnitValueProvider)m_channel).LastUpdate >= m_refreshDueDate)
+                if (m_channel.LastUpdate >= m_refreshDueDate)
                 {
                     result = base.Tick();
                 }

@@ -40,7 +40,7 @@ namespace ValreVex.AutoPilot.Jet.Engine.ExecutionHelpers
             {
                 // Only updates made after the refresh point count, so a value read before the
                 // delay is never used.
-                if (((IUnitValueProvider)m_channel).LastUpdate >= m_refreshDueDate)
+                if (m_channel.LastUpdate >= m_refreshDueDate)
                 {
                     result = base.Tick();
                 }

@@ -38,7 +38,7 @@ namespace ValreVex.AutoPilot.Jet.Engine.ExecutionHelpers
 
             // The cast assumes every command channel also implements IUnitValueProvider; otherwise
             // it throws and Run wraps it as an unexpected error.
-            if (((IUnitValueProvider)m_channel).LastUpdate >= m_maxAge)
+            if (m_channel.LastUpdate >= m_maxAge)
             {
                 result = base.Tick();
             }

@@ -36,7 +36,7 @@ namespace ValreVex.AutoPilot.Jet.Engine.ExecutionHelpers
             }
 
             // Until this holds or the timeout passes, Stay keeps the flowchart on this step.
-            if (((IUnitValueProvider)m_channel).LastUpdate >= m_maxAge)
+            if (m_channel.LastUpdate >= m_maxAge)
             {
                 result = base.Tick();
             }
