@@ -24,10 +24,8 @@ namespace ValreVex.AutoPilot.Jet.ObjectSettings
         public override string GetDescription()
         {
             var channel = this.GetChannel();
-            // The cast assumes GetChannel from the status base returns an IStatusChannel whenever
-            // it is not null.
-            string onString = channel != null ? ((IStatusChannel)channel).LabelOn : "Channel " + (this.ChannelNumber + 1) + " On";
-            string offString = channel != null ? ((IStatusChannel)channel).LabelOff : "Channel " + (this.ChannelNumber + 1) + " Off";
+            string onString = channel != null ? channel.LabelOn : "Channel " + (this.ChannelNumber + 1) + " On";
+            string offString = channel != null ? channel.LabelOff : "Channel " + (this.ChannelNumber + 1) + " Off";
 
             // The slash is dropped if either label is empty, so "Off/On" never becomes "/On".
             string separator = string.IsNullOrEmpty(onString) || string.IsNullOrEmpty(offString) ? "" : "/";
