@@ -600,10 +600,10 @@ namespace ValreVex.AutoPilot.Jet.Design
                     // If the site is offline it is connected here for the save and disconnected
                     // again afterwards, so its prior state is kept. Declining the connecting
                     // dialog aborts without writing.
-                    if ((Mtarget.MyUnit as ArcPlusUnit).MySite.SiteConnectionState != SiteConnectionState.Connected)
+                    if (Mtarget.MyUnit.MySite.SiteConnectionState != SiteConnectionState.Connected)
                     {
                         needToDisconnect = true;
-                        using (ArcPlusConnectingDialog dlg = new ArcPlusConnectingDialog((Mtarget.MyUnit as ArcPlusUnit).MySite, false))
+                        using (ArcPlusConnectingDialog dlg = new ArcPlusConnectingDialog(Mtarget.MyUnit.MySite, false))
                         {
                             if (dlg.ShowDialog() != DialogResult.OK)
                             {
@@ -700,15 +700,15 @@ namespace ValreVex.AutoPilot.Jet.Design
                     // even if the timeout expires.
                     if (needToDisconnect)
                     {
-                        ArcSite parentSite = (Mtarget.MyUnit as ArcPlusUnit).MySite;
-                        (Mtarget.MyUnit as ArcPlusUnit).MySite.Connection.FlushQueue();
+                        ArcSite parentSite = Mtarget.MyUnit.MySite;
+                        Mtarget.MyUnit.MySite.Connection.FlushQueue();
 
                         Timeout timeout = new Timeout(new System.TimeSpan(0, 0, 60));
                         while (parentSite.Connection.MessageQueue.Count != 0 && !timeout.Expired)
                         {
                             System.Threading.Thread.Sleep(10);
                         }
-                        (Mtarget.MyUnit as ArcPlusUnit).MySite.Disconnect();
+                        Mtarget.MyUnit.MySite.Disconnect();
                     }
                 }
             }

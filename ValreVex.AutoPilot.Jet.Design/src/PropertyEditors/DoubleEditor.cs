@@ -22,8 +22,8 @@ namespace ValreVex.AutoPilot.Jet.Design.PropertyEditors {
     // Setting Minimum, Maximum and Value below raises ValueChanged, and this flag keeps those
     // changes from being written back as user edits.
     this.m_ignoreChanges = true;
-    this.nudEditor.Minimum = (decimal)this.TargetProperty.Info.MinValue;
-    this.nudEditor.Maximum = (decimal)this.TargetProperty.Info.MaxValue;
+    this.nudEditor.Minimum = this.TargetProperty.Info.MinValue;
+    this.nudEditor.Maximum = this.TargetProperty.Info.MaxValue;
     this.nudEditor.DecimalPlaces = this.GetDecimalPlaces();
     // The stored value is clamped and written back before it reaches the control, because
     // NumericUpDown throws outside Minimum..Maximum. For example, a stored 150 with a maximum of
