@@ -138,7 +138,7 @@ namespace ValreVex.AutoPilot.Jet.Engine
                 try
                 {
                     byte[] padding;
-                    ActiveFlowchart fc = (ActiveFlowchart)NativeCompiler.Load(flowchart.FileName, out padding);
+                    ActiveFlowchart fc = NativeCompiler.Load(flowchart.FileName, out padding);
 
                     fc.Schedule.LastRun = lastRun;
                     NativeCompiler.Save(fc, padding, flowchart.FileName);
@@ -165,7 +165,7 @@ namespace ValreVex.AutoPilot.Jet.Engine
                 try
                 {
                     byte[] padding;
-                    ActiveFlowchart fc = (ActiveFlowchart)NativeCompiler.Load(flowchart.FileName, out padding);
+                    ActiveFlowchart fc = NativeCompiler.Load(flowchart.FileName, out padding);
 
                     fc.LastError = lastError;
                     fc.LastErrorTime = lastErrorTime;
