@@ -326,11 +326,11 @@ namespace ValreVex.AutoPilot.VirtualChannels
 		{
 			if (condition == false)
 			{
-				return (object)falseValue;
+				return falseValue;
 			}
 			else
 			{
-				return (object)trueValue;
+				return trueValue;
 			}
 		}
 
