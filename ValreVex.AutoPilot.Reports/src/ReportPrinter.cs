@@ -265,7 +265,7 @@ namespace ValreVex.AutoPilot.Reports
             }
             // The height is count lines, including blank rows in between, not just the lines that
             // were drawn.
-            return (double)(count * f.Height);
+            return count * f.Height;
         }
 
         private double DrawReportHeader(ReportGraphics g, double x, double y, double maxWidth)
@@ -291,9 +291,9 @@ namespace ValreVex.AutoPilot.Reports
             GetHeaderLines(ReportHeaderItemLocation.ReportFooter, ref count, m_myReport.ReportFooterText);
             if (count > 0)
             {
-                height += (double)m_fonts.Footer.Height;
+                height += m_fonts.Footer.Height;
                 // A blank line is kept above the report footer.
-                y += (double)m_fonts.Footer.Height;
+                y += m_fonts.Footer.Height;
                 height += this.DrawReportHeaderLines(g, m_fonts.Footer, x, y, maxWidth, ReportHeaderItemLocation.ReportFooter, m_myReport.ReportFooterText);
             }
             return height;

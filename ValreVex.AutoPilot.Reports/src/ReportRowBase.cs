@@ -72,7 +72,7 @@ namespace ValreVex.AutoPilot.Reports
         {
             // If parameter is null return false.
             ReportRowBase other = obj as ReportRowBase;
-            if (other != (ReportRowBase)null)
+            if (other != null)
             {
                 // Return true if the fields match:
                 return Timestamp.Equals(other.Timestamp);
@@ -110,7 +110,7 @@ namespace ValreVex.AutoPilot.Reports
         public static bool operator < (ReportRowBase a, ReportRowBase b)
         {
             // A null counts as less than anything, including another null.
-            if (a == (ReportRowBase)null)
+            if (a == null)
                 return true;
 
             return (a.CompareTo(b) < 0);
@@ -118,7 +118,7 @@ namespace ValreVex.AutoPilot.Reports
 
         public static bool operator > (ReportRowBase a, ReportRowBase b)
         {
-            if (a == (ReportRowBase)null)
+            if (a == null)
                 return false;
 
             return (a.CompareTo(b) > 0);

@@ -32,7 +32,7 @@ namespace ValreVex.AutoPilot.Reports
             if (result == 0)
             {
                 SiteRowBase otherRow = other as SiteRowBase;
-                if (otherRow != (SiteRowBase)null)
+                if (otherRow != null)
                 {
                     result = SiteId.CompareTo(otherRow.SiteId);
                 }

@@ -49,7 +49,7 @@ namespace ValreVex.AutoPilot.Reports
             if (result == 0)
             {
                 VirtualStatusChangeRow otherRow = other as VirtualStatusChangeRow;
-                if (otherRow != (VirtualStatusChangeRow)null)
+                if (otherRow != null)
                 {
                     result = StatusLabel.CompareTo(otherRow.StatusLabel);
                 }
