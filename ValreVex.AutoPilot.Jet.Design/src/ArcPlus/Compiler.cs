@@ -11,7 +11,7 @@ using InputChannelType = ValreVex.RemoteControls.ArcPlus.Macros.InputChannelType
 // The flowchart's own settings, not the unit's or the object model's of the same names.
 using AlarmSeverity = ValreVex.AutoPilot.Jet.ObjectSettings.AlarmSeverity;
 using EmailSettings = ValreVex.AutoPilot.Jet.ObjectSettings.EmailSettings;
-// The macro schedule dialog stands in the ARC Solo macros part; ARC Plus macros take the same schedule.
+// The macro schedule dialog stands in the ARC Solo macros namespace; ARC Plus macros take the same schedule.
 using MacroScheduleDialog = ValreVex.RemoteControls.ArcSolo.Macros.MacroScheduleDialog;
 
 namespace ValreVex.AutoPilot.Jet.Design.ArcPlus
