@@ -96,8 +96,7 @@ namespace ValreVex.AutoPilot.Framework
             {
                 assemblies.Add(item.Assembly);
             }
-            // The cast picks the assembly overload instead of recursing into this one.
-            Initialize((IEnumerable<Assembly>)assemblies);
+            Initialize(assemblies);
         }
 
         /// <summary>Initializes the Site Manager without searching any assemblies.</summary>
