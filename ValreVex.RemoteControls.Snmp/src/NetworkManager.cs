@@ -272,7 +272,7 @@ namespace ValreVex.RemoteControls.Snmp
                             {
                                 //Timeout
                                 m_pingBusy = false;
-                                site.MainUnit.RegisterPingResponse(999999);
+                                site.MainUnit.RegisterPingResponse(SnmpUnit.NoResponsePing);
                             }
                         }
                     }
@@ -469,7 +469,7 @@ namespace ValreVex.RemoteControls.Snmp
                 else
                 {
                     //Timeout
-                    site.MainUnit.RegisterPingResponse(999999);
+                    site.MainUnit.RegisterPingResponse(SnmpUnit.NoResponsePing);
                 }
             }
 

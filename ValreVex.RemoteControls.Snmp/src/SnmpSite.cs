@@ -28,7 +28,7 @@ namespace ValreVex.RemoteControls.Snmp
             // tracked per channel, not per site.
             SiteConnectionState = SiteConnectionState.Connected;
             ConnectionTime = DateTime.Now;
-            NetworkName = "Network Devices";
+            NetworkName = SnmpNetwork.SnmpNetworkName;
         }
 
         public void RaiseConfigurationChanged()

@@ -52,7 +52,7 @@ namespace ValreVex.RemoteControls.Snmp {
         
         public override string NetworkName {
             get {
-                return "Network Devices";
+                return SnmpNetwork.SnmpNetworkName;
             }
         }
         
