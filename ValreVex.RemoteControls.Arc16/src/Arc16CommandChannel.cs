@@ -16,8 +16,8 @@ namespace ValreVex.RemoteControls.Arc16
         {
             // Channel numbers are zero-based and must be below 16. Negative values are not
             // rejected here.
-            if (channelNumber >= 16) throw new ArgumentOutOfRangeException("channelNumber", channelNumber,
-                "Value must be less than " + 16);
+            if (channelNumber >= Arc16Unit.Arc16ChannelCount) throw new ArgumentOutOfRangeException("channelNumber", channelNumber,
+                "Value must be less than " + Arc16Unit.Arc16ChannelCount);
             ChannelNumber = channelNumber;
             // Default labels are one-based, so channel 0 is shown as "1 Raise".
             RaiseLabel = (channelNumber + 1) + " Raise";

@@ -17,8 +17,8 @@ namespace ValreVex.RemoteControls.Arc16
 
         public Arc16MeterChannel(Arc16Unit myUnit, int channelNumber) : base(myUnit)
         {
-            if (channelNumber >= 16) throw new ArgumentOutOfRangeException("channelNumber", channelNumber,
-                "Value must be less than " + 16);
+            if (channelNumber >= Arc16Unit.Arc16ChannelCount) throw new ArgumentOutOfRangeException("channelNumber", channelNumber,
+                "Value must be less than " + Arc16Unit.Arc16ChannelCount);
             ChannelNumber = channelNumber;
             MaximumValue = 100.0f;
             // Default limits are ordered 20 < 40 < 60 < 80 within the range up to 100.

@@ -342,7 +342,7 @@ namespace ValreVex.RemoteControls.Arc16
             using (Units.CreateReaderLock())
             {
                 int count = 0;
-                int total = Units.Count * 16 * 2;
+                int total = Units.Count * Arc16Unit.Arc16ChannelCount * 2;
                 foreach (Arc16Unit unit in Units)
                 {
                     count += unit.AllChannelValuesReceived() ? 32 : unit.CountReceivedValues();

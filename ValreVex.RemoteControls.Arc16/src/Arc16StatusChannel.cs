@@ -41,10 +41,10 @@ namespace ValreVex.RemoteControls.Arc16
         /// </summary>
         public Arc16StatusChannel(Arc16Unit myUnit, int channelNumber) : base(myUnit)
         {
-            if (channelNumber >= 16)
+            if (channelNumber >= Arc16Unit.Arc16ChannelCount)
             {
                 throw new ArgumentOutOfRangeException(
-                    "channelNumber", channelNumber, "Value must be less than " + 16);
+                    "channelNumber", channelNumber, "Value must be less than " + Arc16Unit.Arc16ChannelCount);
             }
 
             ChannelNumber = channelNumber;
