@@ -1601,12 +1601,12 @@ namespace ValreVex.Core.UI.Design
                 if (front)
                 {
                     // If the control is not an EditorControl, the cast yields null.
-                    actions.Add(new UndoableBringToFront((object)selectedControls[i] as EditorControl, this));
+                    actions.Add(new UndoableBringToFront(selectedControls[i] as EditorControl, this));
                     selectedControls[i].BringToFront();
                 }
                 else
                 {
-                    actions.Add(new UndoableSendToBack((object)selectedControls[i] as EditorControl, this));
+                    actions.Add(new UndoableSendToBack(selectedControls[i] as EditorControl, this));
                     selectedControls[i].SendToBack();
                 }
             }

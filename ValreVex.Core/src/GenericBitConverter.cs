@@ -185,7 +185,7 @@ namespace ValreVex.Core
                 throw new System.ArgumentNullException("buffer");
             if (startIndex < 0 || startIndex >= buffer.Length)
                 throw new System.ArgumentOutOfRangeException("startIndex");
-            return (byte)buffer[startIndex];
+            return buffer[startIndex];
         }
 
         private static byte[] GetBytes(byte value)

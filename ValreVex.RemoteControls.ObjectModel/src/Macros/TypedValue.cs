@@ -125,7 +125,7 @@ namespace ValreVex.RemoteControls.ObjectModel.Macros
             //Get the magnitude value
             var num2 = BitConverter.ToInt16(data, 1);
             //Compute and return the float
-            return (float) (num2/Math.Pow(10, (double)num));
+            return (float) (num2/Math.Pow(10, num));
         }
 
         /// <summary>

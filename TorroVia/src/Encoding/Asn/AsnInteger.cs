@@ -39,8 +39,8 @@ namespace TorroVia.Encoding.Asn
 
             buffer.Write((byte) (value & 0xff));
 
-            for( ; bits > 0; bits = (uint) (bits >> 8)) {
-                value = (int) (value >> 8);
+            for( ; bits > 0; bits = bits >> 8) {
+                value = value >> 8;
                 buffer.Write((byte) (value & 0xff));
                 length++;
             }

@@ -34,7 +34,7 @@ namespace TorroVia.Encoding.Asn
             ByteBuffer result = new ByteBuffer();
 
             result.Write((byte) (subidCopy & 0x7f));
-            while( (subidCopy = (uint) (subidCopy >> 7)) > 0 ) {
+            while( (subidCopy = subidCopy >> 7) > 0 ) {
                 result.Write((byte) ((subidCopy |0x80) & 0xff));
             }
 
@@ -110,10 +110,10 @@ namespace TorroVia.Encoding.Asn
                 ByteBuffer subidbuffer = new ByteBuffer(temp,0,(int)length);
                 uint subid = ParseSubId(subidbuffer);
                 // Splits the first subidentifier back into two arcs. For example, 43 gives 1.3.
-                uint d = (uint) (subid % 40);
+                uint d = subid % 40;
 
-                uint major = (uint) ((subid - d) / 40);
-                uint minor = (uint) (subid % 40);
+                uint major = (subid - d) / 40;
+                uint minor = subid % 40;
 
                 oid += major;
                 oid += ".";
