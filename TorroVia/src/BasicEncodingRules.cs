@@ -216,8 +216,8 @@ namespace TorroVia
 			if(soid.Length > 0)
 			{
 				bool stop = false;
-				uint num = 0;
-				uint num2 = 0;
+				uint subid = 0;
+				uint byteCount = 0;
 				bool writeit;
 				for(int i = soid.Length - 1; !stop; i--)
 				{
@@ -225,31 +225,31 @@ namespace TorroVia
 					if(i == 0)
 					{
 						stop = true;
-						num = UInt32.Parse(soid[i]);
-						num *= 40;
+						subid = UInt32.Parse(soid[i]);
+						subid *= 40;
 						if(soid.Length > 1)
 						{
-							num += UInt32.Parse(soid[i+1]);
+							subid += UInt32.Parse(soid[i+1]);
 						}
 						writeit = true;
 					}
 					else if(i > 1)
 					{
-						num = UInt32.Parse(soid[i]);
+						subid = UInt32.Parse(soid[i]);
 						writeit = true;
 					}
 					if(writeit)
 					{
-						num2++;
-						memorystream.WriteByte((byte)(num & 0x7F));
-						while((num = (num >> 7)) != 0)
+						byteCount++;
+						memorystream.WriteByte((byte)(subid & 0x7F));
+						while((subid = (subid >> 7)) != 0)
 						{
-							num2++;
-							memorystream.WriteByte((byte)(num | 0x80));
+							byteCount++;
+							memorystream.WriteByte((byte)(subid | 0x80));
 						}
 					}
 				}
-				byte[] length = FromLength(num2);
+				byte[] length = FromLength(byteCount);
 				byte[] overalldata = ReverseMemoryStreamBuffer(memorystream);
 				memorystream.SetLength(0);
 				memorystream.Write(length, 0, length.Length);

@@ -191,9 +191,9 @@ public static class TimeZoneConverter
                 // The walk starts the day before the 1st and counts matching weekdays until the
                 // day-th one. For example, day 2 with dayOfWeek 0 gives the second Sunday.
                 tran = tran.AddDays(-1);
-                var num = 0;
+                var matchingWeekdays = 0;
 
-                while (num < time.day)
+                while (matchingWeekdays < time.day)
                 {
                     tran = tran.AddDays(1);
 
@@ -202,7 +202,7 @@ public static class TimeZoneConverter
                         continue;
                     }
 
-                    num++;
+                    matchingWeekdays++;
                 }
             }
 

@@ -96,16 +96,16 @@ namespace ValreVex.RemoteControls.Arc16.IO
 
         private void HandleBadPacket()
         {
-            var num = m_packetIndex + 1;
-            if (num > m_packetBuffer.Length)
+            var badByteCount = m_packetIndex + 1;
+            if (badByteCount > m_packetBuffer.Length)
             {
-                num = m_packetBuffer.Length;
+                badByteCount = m_packetBuffer.Length;
             }
 
-            GarbageBytes += num;
-            byte[] array = new byte[num];
-            Buffer.BlockCopy(m_packetBuffer, 0, array, 0, num);
-            OnBadPacketReceived(new PacketAssembledEventArgs(array));
+            GarbageBytes += badByteCount;
+            byte[] badBytes = new byte[badByteCount];
+            Buffer.BlockCopy(m_packetBuffer, 0, badBytes, 0, badByteCount);
+            OnBadPacketReceived(new PacketAssembledEventArgs(badBytes));
             this.Reset();
         }
     }

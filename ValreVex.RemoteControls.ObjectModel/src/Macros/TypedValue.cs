@@ -121,11 +121,11 @@ namespace ValreVex.RemoteControls.ObjectModel.Macros
             }
 
             //Get the decimal point shift amount
-            var num = (int) data[0];
+            var decimalShift = (int) data[0];
             //Get the magnitude value
-            var num2 = BitConverter.ToInt16(data, 1);
+            var magnitude = BitConverter.ToInt16(data, 1);
             //Compute and return the float
-            return (float) (num2/Math.Pow(10, num));
+            return (float) (magnitude/Math.Pow(10, decimalShift));
         }
 
         /// <summary>
