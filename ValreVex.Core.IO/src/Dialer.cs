@@ -221,7 +221,7 @@ namespace ValreVex.Core.IO
 			return ConnectionResult.Connected;
 		}
 
-		public static ConnectionResult ParseConnectionReponse(string response, out int baudRate)
+		public static ConnectionResult ParseConnectionResponse(string response, out int baudRate)
 		{
 			if (String.IsNullOrEmpty(response))
 			{
@@ -319,7 +319,7 @@ namespace ValreVex.Core.IO
             int baudRate;
             // Uses DialTimeout rather than ResponseTimeout. BaudRate is updated even on failure,
             // where it becomes 0.
-            ConnectionResult result = ParseConnectionReponse(GetResponse("ATDT" + m_phoneNumber, m_modem.DialTimeout), out baudRate);
+            ConnectionResult result = ParseConnectionResponse(GetResponse("ATDT" + m_phoneNumber, m_modem.DialTimeout), out baudRate);
 			BaudRate = baudRate;
 			return result;
 		}
