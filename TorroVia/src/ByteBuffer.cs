@@ -69,9 +69,9 @@ namespace TorroVia
 				// need to resize the internal buffer
 				int extra = amountneeded - freespace;
 
-				int trand = (extra / _blocksize);
-				trand++;
-				int newsize = _buffersize + (trand * _blocksize);
+				int blocksToAdd = (extra / _blocksize);
+				blocksToAdd++;
+				int newsize = _buffersize + (blocksToAdd * _blocksize);
 				byte[] newbuffer = new byte[newsize];
 
 				if(_buffer != null)
