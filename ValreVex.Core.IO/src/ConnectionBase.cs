@@ -299,7 +299,7 @@ namespace ValreVex.Core.IO
             ConnectionStateChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        #region Process Releated
+        #region Process Related
 
         /// <summary>
 		/// Called when the connection receives data.

@@ -33,7 +33,7 @@ namespace ValreVex.RemoteControls.Arc16
 
         public long ValueReceivedCount { get; set; }
 
-        #region Consructors
+        #region Constructors
 
         /// <summary>
         /// Only the upper bound is checked; labels are numbered from 1, so channel 0 gets "1
