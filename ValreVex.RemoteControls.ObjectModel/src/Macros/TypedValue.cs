@@ -65,7 +65,7 @@ namespace ValreVex.RemoteControls.ObjectModel.Macros
         {
             // Exactly DataSize bytes are required. The buffer is copied so the caller's array
             // stays independent of this value.
-            if (data == null || data.Length != 3)
+            if (data == null || data.Length != DataSize)
             {
                 throw new ArgumentException("data", "Invalid length");
             }
@@ -104,7 +104,7 @@ namespace ValreVex.RemoteControls.ObjectModel.Macros
         /// </summary>
         private TypedValue(MacroValueType valueType)
         {
-            m_data = new byte[3];
+            m_data = new byte[DataSize];
             ValueType = valueType;
         }
 
@@ -115,7 +115,7 @@ namespace ValreVex.RemoteControls.ObjectModel.Macros
         {
             // Byte 0 is the decimal shift and bytes 1 and 2 hold a signed 16-bit magnitude. For
             // example, bytes {1, 125, 0} give 125 / 10^1 = 12.5.
-            if(data == null || data.Length < 3)
+            if(data == null || data.Length < DataSize)
             {
                 throw new ArgumentException("data", "Invalid length");
             }
@@ -153,7 +153,7 @@ namespace ValreVex.RemoteControls.ObjectModel.Macros
             }
 
             //Create a byte array to hold the result
-            var b = new byte[3];
+            var b = new byte[DataSize];
 
             //Set the decimal shift, and magnitude in the data
             b[0] = (byte)index;

@@ -43,12 +43,12 @@ namespace ValreVex.RemoteControls.ObjectModel.Macros
         public byte[] GetBytes()
         {
             var deviceData = new byte[DataSize];
-            Buffer.BlockCopy(LeftValue.GetBytes(), 0, deviceData, 0, 3);
+            Buffer.BlockCopy(LeftValue.GetBytes(), 0, deviceData, 0, TypedValue.DataSize);
             // For example, operator 2 with left type 1 and right type 3 packs as 2 + 64 + 48 =
             // 114. Operator must stay within 0 to 15 and each type within 0 to 3 to keep the
             // fields apart.
             deviceData[3] = (byte)(Operator + ((int)(byte)LeftValue.ValueType << 6) + ((int)(byte)RightValue.ValueType << 4));
-            Buffer.BlockCopy(RightValue.GetBytes(), 0, deviceData, 4, 3);
+            Buffer.BlockCopy(RightValue.GetBytes(), 0, deviceData, 4, TypedValue.DataSize);
 
             return deviceData;
         }
@@ -57,8 +57,8 @@ namespace ValreVex.RemoteControls.ObjectModel.Macros
         {
             // Only 2 bits are taken, so only MacroValueType values 0 to 3 can come off the wire.
             var valueTypeInt = (data[valueTypeOffset] >> valueTypeBitOffset) & 0x03;
-            var typedValueData = new byte[3];
-            Buffer.BlockCopy(data, dataOffset, typedValueData, 0, 3);
+            var typedValueData = new byte[TypedValue.DataSize];
+            Buffer.BlockCopy(data, dataOffset, typedValueData, 0, TypedValue.DataSize);
             return new TypedValue((MacroValueType) valueTypeInt, typedValueData);
         }
     }
