@@ -47,7 +47,7 @@ namespace ValreVex.RemoteControls.Arc16.IO
                 bool badPacket = false;
                 if (m_packetIndex == 0)
                 {
-                    if (((b & 224) >> 5) == 7)
+                    if (((b & 224) >> 5) == Packet.HeaderId)
                     {
                         // Format bits is 1st 3 bits of the fisrt byte of the packet
                         // Format bits = 111 for commands do 224 = 11100000 = 1 << 7 + 1 << 6 + 1 << 5
