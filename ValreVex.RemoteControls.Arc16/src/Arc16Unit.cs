@@ -326,7 +326,7 @@ namespace ValreVex.RemoteControls.Arc16
 
         internal bool AllChannelsReceived()
         {
-            bool easyIndicator = true;
+            bool receivedEnoughValues = true;
             bool oneReceived = false;
             foreach (IArc16InputChannel channel in GetInputChannels())
             {
@@ -336,11 +336,11 @@ namespace ValreVex.RemoteControls.Arc16
                 }
                 if (channel.ValueReceived && channel.ValueReceivedCount < MinChannelReceiveCount)
                 {
-                    easyIndicator = false;
+                    receivedEnoughValues = false;
                     break;
                 }
             }
-            return (easyIndicator && oneReceived);
+            return (receivedEnoughValues && oneReceived);
         }
 
         #endregion Internal Methods
