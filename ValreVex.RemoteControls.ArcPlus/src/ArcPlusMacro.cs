@@ -95,7 +95,7 @@ namespace ValreVex.RemoteControls.ArcPlus
             MyUnit.SendCommand(new MsgSetParameter(new Pid(command, PidChannelNumber), new byte[0]));
         }
 
-        /// <summary>Each macro line is a nine-byte command record (036 MacroCommand).</summary>
+        /// <summary>Each macro line is a nine-byte command record (a MacroCommand).</summary>
         private const int LineLength = 9;
 
         /// <summary>The macro's lines as the unit holds them.</summary>

@@ -173,7 +173,7 @@ namespace ValreVex.RemoteControls.ArcSolo.Macros
         /// </summary>
         EmailReport = 0x25,
 
-        // The names the Jet designer's ARC Solo compiler (007) gives these same commands.
+        // The names the Jet designer's ARC Solo compiler gives these same commands.
         Goto = GotoLine,
         Email = SendEmail
     }

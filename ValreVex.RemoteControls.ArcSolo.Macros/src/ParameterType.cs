@@ -191,7 +191,7 @@ namespace ValreVex.RemoteControls.ArcSolo.Macros
         /// </summary>
         EmailTemplate = 0x23,
 
-        // The names the Jet designer's ARC Solo compiler (007) gives these same parameters.
+        // The names the Jet designer's ARC Solo compiler gives these same parameters.
         Goto = GotoLine,
         SiteId = Site,
         RelationalOperator = Operator,

@@ -28,13 +28,13 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
         /// Must stay last so it equals the number of file names and matches nothing.
         /// </summary>
         Invalid,
-        // Part 018's names for the files above.
+        // The Gsc classes' names for the files above.
         Command = Commands,
         CommandMacro = Commands,
         DISPDEF = DisplaySettings,
         // The block a G-Link unit's firmware is uploaded as.
         ApplicationBlock = GLinkFirmware,
-        // Names part 018 uses that have no entry in SetFile.FileNames: they stand apart from the
+        // Names the Gsc classes use that have no entry in SetFile.FileNames: they stand apart from the
         // file indexes. Firmware labels the progress of a firmware load over the serial port;
         // InitilizationHistory is a block whose file name no file gives.
         Firmware = 0x100,

@@ -8,7 +8,7 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
       System,
       Status,
       Meter,
-      // Part 018's name for the alarm that carries only its message.
+      // The Gsc classes' name for the alarm that carries only its message.
       UserAlarm = System,
    }
 }

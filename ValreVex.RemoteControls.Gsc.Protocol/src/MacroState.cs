@@ -8,7 +8,7 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
       None,
       Started = 'C',
       Stopped = 'P',
-      // Part 018's name for a started macro.
+      // The Gsc classes' name for a started macro.
       Running = Started,
    }
 }

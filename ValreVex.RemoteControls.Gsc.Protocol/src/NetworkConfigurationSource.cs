@@ -8,7 +8,7 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
       Requested,
       UnitsAdded,
       UnitsRemoved,
-      // Part 018's names: a scan (the answer to a query) lists every unit present; an automatic
+      // The Gsc classes' names: a scan (the answer to a query) lists every unit present; an automatic
       // report lists the units added.
       Scan = Requested,
       Auto = UnitsAdded,

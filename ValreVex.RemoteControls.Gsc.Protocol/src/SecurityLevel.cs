@@ -10,7 +10,7 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
       Observer,
       // The fourth level after these three; its name gives its place.
       FourthLevel = 3,
-      // Part 018's name for level 0, the only one that may write an alias or load firmware.
+      // The Gsc classes' name for level 0, the only one that may write an alias or load firmware.
       User1 = System,
       // Other versions' names for the watch-only level: no commands, no macros.
       LocalReadOnly = Observer,

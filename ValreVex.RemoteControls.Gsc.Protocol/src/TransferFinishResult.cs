@@ -8,7 +8,7 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
       Success,
       Failure,
       Abort = 0x03,
-      // Part 018's Uploader sends the block again on this answer; no file gives its code, so it
+      // The Gsc Uploader sends the block again on this answer; no file gives its code, so it
       // stands apart from the codes above.
       ChecksumError = 0x100,
    }

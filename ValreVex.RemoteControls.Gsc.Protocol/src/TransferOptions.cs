@@ -16,7 +16,7 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
       UseRle = 1,
       UseCrc = 2,
       /// <summary>
-      /// Part 018's name: a block request asks for the CRC the same way.
+      /// The Gsc classes' name: a block request asks for the CRC the same way.
       /// </summary>
       RequestCrc = UseCrc,
    }

@@ -13,10 +13,10 @@ namespace ValreVex.RemoteControls.Gsc.Protocol
       AC8 = 0x20,
       VoiceInterface = 0x40,
       IO8 = 0x80,
-      // Part 018's name for the GX-128: the site's 128-channel server unit, which gets no
+      // The Gsc classes' name for the GX-128: the site's 128-channel server unit, which gets no
       // navigator node of its own.
       GSC128Server = GX128,
-      // Unit kinds part 018 names whose type code no file gives: kept apart from the wire's
+      // Unit kinds the Gsc classes name whose type code no file gives: kept apart from the wire's
       // one-byte codes (0x100 and up), so no unit read from an alias takes them.
       AlarmPanel = 0x100,
       AnalogInput = 0x101,
