@@ -21,6 +21,6 @@ namespace ValreVex.RemoteControls.ArcSolo
         MacroDone = 12,
         Error = 13,
 
-        Uninitialized = (int)255
+        Uninitialized = 255
     }
 }
