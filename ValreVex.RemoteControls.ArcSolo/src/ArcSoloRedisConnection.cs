@@ -20,7 +20,7 @@ namespace ValreVex.RemoteControls.ArcSolo
 {
     public class ArcSoloRedisConnection:IJsonConnection, IConnection
     {
-        private object obj = new object();
+        private object pidCountLock = new object();
         private ConnectionMultiplexer redis;                  
         private readonly string hostName;
         private readonly int port;
@@ -49,7 +49,7 @@ namespace ValreVex.RemoteControls.ArcSolo
         {
             get
             {
-                lock(obj)
+                lock(pidCountLock)
                 { 
                     // Read under the same lock that guards the increments, so a caller never sees
                     // a half-updated pair. Example: after GetValues requests 48 pids and 10 have
@@ -389,7 +389,7 @@ namespace ValreVex.RemoteControls.ArcSolo
         {
             // The whole reconciliation runs under the same lock as the pid counters, including
             // every Redis round trip inside it.
-            lock (obj)
+            lock (pidCountLock)
             {
                 var db = redis.GetDatabase();
                 var id = m_Site.Units[0].UnitId;
@@ -707,7 +707,7 @@ namespace ValreVex.RemoteControls.ArcSolo
             var b = (byte[])await db.HashGetAsync(key, hashField);
             var values = new ArcSoloResponse();
             values.Parameters.Add(new PidValue(pid, b));
-            lock (obj)
+            lock (pidCountLock)
             {
                 PidsReceived++;
             }
@@ -733,7 +733,7 @@ namespace ValreVex.RemoteControls.ArcSolo
             {
                 values.Parameters.Add(new PidValue(new Pid(block, list[i].Parameter, channel), (byte[])byteArray[i]));
             }
-            lock (obj)
+            lock (pidCountLock)
             {
                 PidsReceived++;
             }
@@ -748,7 +748,7 @@ namespace ValreVex.RemoteControls.ArcSolo
             var b = (byte[])redis.GetDatabase().HashGet(key, hashField);
             var values = new ArcSoloResponse();
             values.Parameters.Add(new PidValue(pid, b));
-            lock (obj)
+            lock (pidCountLock)
             {
                 PidsReceived++;
             }
