@@ -20,8 +20,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         public const string MinimumVersionForSnmpTraps = "5.0.9.0";
         public const string MinimumVersionForDeviceSnmpVersion = "5.0.16.1";
         /// <summary>
-        /// These limits are repeated as literals in CreateDefaultData and the constructor, so a
-        /// change here must be made there too.
+        /// The number of device slots and of entries in each OID table that the constructor builds.
         /// </summary>
         public const int MaxDevices = 50;
         public const int MaxOids = 0x100;
@@ -94,16 +93,16 @@ namespace ValreVex.RemoteControls.ArcPlus
             base.CreateDefaultData();
             // Counts here must match the collection sizes built in the constructor: 50 devices,
             // 256 per OID and string table, 128 v1 traps, 32 v2 traps.
-            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerDeviceSettings), 0, 0x32);
-            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerMeterOidSettings), 0, 0x100);
-            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerStatusSettings), 0, 0x100);
-            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerRaiseOnSettings), 0, 0x100);
-            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerRaiseOffSettings), 0, 0x100);
-            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerLowerOnSettings), 0, 0x100);
-            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerLowerOffSettings), 0, 0x100);
-            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerStringSettings), 0, 0x100);
-            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerV1TrapSetting), 0, 0x80);
-            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerV2TrapSetting), 0, 0x20);
+            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerDeviceSettings), 0, MaxDevices);
+            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerMeterOidSettings), 0, MaxOids);
+            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerStatusSettings), 0, MaxOids);
+            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerRaiseOnSettings), 0, MaxOids);
+            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerRaiseOffSettings), 0, MaxOids);
+            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerLowerOnSettings), 0, MaxOids);
+            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerLowerOffSettings), 0, MaxOids);
+            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerStringSettings), 0, SnmpAsManagerStringSettings.MaxSnmpStrings);
+            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerV1TrapSetting), 0, SnmpAsManagerV1TrapSetting.MaxV1Traps);
+            base.ArcData.CreateDefaultPidProperties(typeof(SnmpAsManagerV2TrapSetting), 0, SnmpAsManagerV2TrapSetting.MaxV2Traps);
         }
 
         /// <summary>
@@ -115,73 +114,73 @@ namespace ValreVex.RemoteControls.ArcPlus
             this.Devices = new ArcPlusSettingsCollection<SnmpAsManagerDeviceSettings>();
             this.Devices.Clear();
             // The byte counter stays below 255, so the increment cannot wrap.
-            for (byte i = 0; i < 50; i = (byte) (i + 1))
+            for (byte i = 0; i < MaxDevices; i = (byte) (i + 1))
             {
                 SnmpAsManagerDeviceSettings aiDevice = new SnmpAsManagerDeviceSettings(myArcPlus, i);
                 this.Devices.Add(aiDevice);
             }
             this.MeterOids = new ArcPlusSettingsCollection<SnmpAsManagerInput>();
             this.MeterOids.Clear();
-            for (ushort j = 0; j < 0x100; j = (ushort) (j + 1))
+            for (ushort j = 0; j < MaxOids; j = (ushort) (j + 1))
             {
                 SnmpAsManagerMeterOidSettings miMeterOid = new SnmpAsManagerMeterOidSettings(myArcPlus, j);
                 this.MeterOids.Add(miMeterOid);
             }
             this.StatusOids = new ArcPlusSettingsCollection<SnmpAsManagerInput>();
             this.StatusOids.Clear();
-            for (ushort k = 0; k < 0x100; k = (ushort) (k + 1))
+            for (ushort k = 0; k < MaxOids; k = (ushort) (k + 1))
             {
                 SnmpAsManagerStatusSettings status = new SnmpAsManagerStatusSettings(myArcPlus, k);
                 this.StatusOids.Add(status);
             }
             this.RaiseOnOids = new ArcPlusSettingsCollection<SnmpAsManagerOutputOidSetting>();
             this.RaiseOnOids.Clear();
-            for (ushort m = 0; m < 0x100; m = (ushort) (m + 1))
+            for (ushort m = 0; m < MaxOids; m = (ushort) (m + 1))
             {
                 SnmpAsManagerRaiseOnSettings ro = new SnmpAsManagerRaiseOnSettings(myArcPlus, m);
                 this.RaiseOnOids.Add(ro);
             }
             this.RaiseOffOids = new ArcPlusSettingsCollection<SnmpAsManagerOutputOidSetting>();
             this.RaiseOffOids.Clear();
-            for (ushort n = 0; n < 0x100; n = (ushort) (n + 1))
+            for (ushort n = 0; n < MaxOids; n = (ushort) (n + 1))
             {
-                SnmpAsManagerRaiseOffSettings settings4 = new SnmpAsManagerRaiseOffSettings(myArcPlus, n);
-                this.RaiseOffOids.Add(settings4);
+                SnmpAsManagerRaiseOffSettings rf = new SnmpAsManagerRaiseOffSettings(myArcPlus, n);
+                this.RaiseOffOids.Add(rf);
             }
             this.LowerOnOids = new ArcPlusSettingsCollection<SnmpAsManagerOutputOidSetting>();
             this.LowerOnOids.Clear();
-            for (ushort num3 = 0; num3 < 0x100; num3 = (ushort) (num3 + 1))
+            for (ushort p = 0; p < MaxOids; p = (ushort) (p + 1))
             {
-                SnmpAsManagerLowerOnSettings settings5 = new SnmpAsManagerLowerOnSettings(myArcPlus, num3);
-                this.LowerOnOids.Add(settings5);
+                SnmpAsManagerLowerOnSettings lo = new SnmpAsManagerLowerOnSettings(myArcPlus, p);
+                this.LowerOnOids.Add(lo);
             }
             this.LowerOffOids = new ArcPlusSettingsCollection<SnmpAsManagerOutputOidSetting>();
             this.LowerOffOids.Clear();
-            for (ushort num4 = 0; num4 < 0x100; num4 = (ushort) (num4 + 1))
+            for (ushort q = 0; q < MaxOids; q = (ushort) (q + 1))
             {
-                SnmpAsManagerLowerOffSettings settings6 = new SnmpAsManagerLowerOffSettings(myArcPlus, num4);
-                this.LowerOffOids.Add(settings6);
+                SnmpAsManagerLowerOffSettings lf = new SnmpAsManagerLowerOffSettings(myArcPlus, q);
+                this.LowerOffOids.Add(lf);
             }
             this.Strings = new ArcPlusSettingsCollection<SnmpAsManagerStringSettings>();
             this.Strings.Clear();
-            for (ushort num5 = 0; num5 < 0x100; num5 = (ushort) (num5 + 1))
+            for (ushort r = 0; r < SnmpAsManagerStringSettings.MaxSnmpStrings; r = (ushort) (r + 1))
             {
-                SnmpAsManagerStringSettings item = new SnmpAsManagerStringSettings(myArcPlus, num5);
+                SnmpAsManagerStringSettings item = new SnmpAsManagerStringSettings(myArcPlus, r);
                 this.Strings.Add(item);
             }
             this.V1Traps = new ArcPlusSettingsCollection<SnmpAsManagerV1TrapSetting>();
             this.V1Traps.Clear();
-            for (ushort num6 = 0; num6 < 0x80; num6 = (ushort) (num6 + 1))
+            for (ushort s = 0; s < SnmpAsManagerV1TrapSetting.MaxV1Traps; s = (ushort) (s + 1))
             {
-                SnmpAsManagerV1TrapSetting setting7 = new SnmpAsManagerV1TrapSetting(myArcPlus, num6);
-                this.V1Traps.Add(setting7);
+                SnmpAsManagerV1TrapSetting v1Trap = new SnmpAsManagerV1TrapSetting(myArcPlus, s);
+                this.V1Traps.Add(v1Trap);
             }
             this.V2Traps = new ArcPlusSettingsCollection<SnmpAsManagerV2TrapSetting>();
             this.V2Traps.Clear();
-            for (ushort num7 = 0; num7 < 0x20; num7 = (ushort) (num7 + 1))
+            for (ushort t = 0; t < SnmpAsManagerV2TrapSetting.MaxV2Traps; t = (ushort) (t + 1))
             {
-                SnmpAsManagerV2TrapSetting setting8 = new SnmpAsManagerV2TrapSetting(myArcPlus, num7);
-                this.V2Traps.Add(setting8);
+                SnmpAsManagerV2TrapSetting v2Trap = new SnmpAsManagerV2TrapSetting(myArcPlus, t);
+                this.V2Traps.Add(v2Trap);
             }
         }
 
