@@ -1213,9 +1213,9 @@ namespace ValreVex.RemoteControls.ArcPlus
             UserList = new ArcPlusSettingsCollection<User>();
             FrontPanelLeds = new ArcPlusSettingsCollection<Led>();
             TimerChannels = new ArcPlusSettingsCollection<ArcPlusTimerChannel>();
-            MacroMessages = new UserMessageCollection<MacroMessage>( 256, 86 );
+            MacroMessages = new UserMessageCollection<MacroMessage>( 256, MacroMessage.MessageLength );
             MacroVariableNames = new ArcPlusSettingsCollection<MacroVariableName>();
-            AlarmUserMessages = new UserMessageCollection<UserMessage>( 10, 21 );
+            AlarmUserMessages = new UserMessageCollection<UserMessage>( UserMessage.MaxMessages, UserMessage.MessageLength );
             PlusXDevices = new ArcPlusSettingsCollection<PlusXDevice>();
             EmailTemplates = new ArcPlusSettingsCollection<EmailTemplate>();
             ChannelBanks = new ChannelBankCollection( this );
@@ -1578,7 +1578,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 
             // The 1024 entries are built in a separate list and swapped in at the end, so SiteList
             // is never seen half-filled.
-            for ( int i = 0; i < 1024; i++ )
+            for ( int i = 0; i < SiteListItem.MaxSites; i++ )
             {
                 SiteListItem item = new SiteListItem( this );
                 item.SiteListIndex = i;
@@ -2031,7 +2031,7 @@ namespace ValreVex.RemoteControls.ArcPlus
             FrontPanelLeds.Clear();
 
             // add the leds...
-            for (int i = 0; i < 16; i++)
+            for (int i = 0; i < Led.FrontPanelLeds; i++)
             {
                 var led = new Led( this );
                 led.LedIndex = (ushort)i;
@@ -2084,7 +2084,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             EmailTemplates.Clear();
 
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < EmailTemplate.MaxTemplates; i++)
             {
                 var tvm = new EmailTemplate( this );
                 tvm.Index = i;
@@ -2098,7 +2098,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 
             // The index is a UInt16 because ApiSettings takes it in its constructor as the
             // setting's number.
-            for ( UInt16 i = 0; i < 10; i++ )
+            for ( UInt16 i = 0; i < ApiSettings.MaxApiTokens; i++ )
             {
                 var api = new ApiSettings( this, i );
                 ApiSetting.Add( api );
@@ -2127,7 +2127,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             AlarmUserMessages.Clear();
 
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < UserMessage.MaxMessages; i++)
             {
                 var um = new UserMessage( this );
                 um.ListIndex = (byte)i;
@@ -2142,7 +2142,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             PlusXDevices.Clear();
 
-            for (int i = 0; i < 32; i++)
+            for (int i = 0; i < PlusXDevice.MaxDevices; i++)
             {
                 var xDevice = new PlusXDevice( this );
                 xDevice.DeviceIndex = (byte)i;

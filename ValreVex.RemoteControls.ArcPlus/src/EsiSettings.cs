@@ -320,7 +320,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 				dialout.ListNumber = (byte)i;
 				DialoutLists.Add(dialout);
 				// Twelve phone-number slots per dial-out list.
-				for (int j = 0; j < 12; j++)
+				for (int j = 0; j < EsiPhoneNumber.MaxPhoneNumbers; j++)
 				{
 					EsiPhoneNumber number = new EsiPhoneNumber(dialout);
 					number.ListIndex = (byte)j;
@@ -330,7 +330,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 
 			SitePresets.Clear();
 			// Presets use indices 0..97, which fit in the byte ListIndex.
-			for (int i = 0; i < 98; i++)
+			for (int i = 0; i < EsiSitePreset.MaxPresets; i++)
 			{
 				EsiSitePreset sitePreset = new EsiSitePreset(MyArcPlus);
 				sitePreset.ListIndex = (byte)i;
@@ -338,7 +338,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 			}
 
 			MacroPresets.Clear();
-			for (int i = 0; i < 98; i++)
+			for (int i = 0; i < EsiMacroPreset.MaxPresets; i++)
 			{
 				EsiMacroPreset macroPreset = new EsiMacroPreset(MyArcPlus);
 				macroPreset.ListIndex = (byte)i;

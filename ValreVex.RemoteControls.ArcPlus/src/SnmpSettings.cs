@@ -156,7 +156,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 
             CustomTraps.Clear();
             // Always builds 64 custom trap entries, indexed 0 to 63.
-            for (int i = 0; i < 64; i++)
+            for (int i = 0; i < CustomSnmpTrap.MaxCustomSnmpTraps; i++)
             {
                 CustomTraps.Add(new CustomSnmpTrap(MyArcPlus, i));
             }
