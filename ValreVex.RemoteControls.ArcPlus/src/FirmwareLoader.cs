@@ -618,12 +618,12 @@ namespace ValreVex.RemoteControls.ArcPlus
 
 		private int FindTailStart()
 		{
-			const int s_tailLength = 1024;
+			const int tailLength = 1024;
 
 			//search backwards to find tail start
 			byte[] data = FastArray.CloneBuffer( m_fileData );
 			Array.Reverse( data );
-			string tailSample = Encoding.UTF8.GetString( data, 1, s_tailLength );
+			string tailSample = Encoding.UTF8.GetString( data, 1, tailLength );
 			string tailReverse = ">liat<";
 			// The +1 adds back the skipped final byte, and adding the marker length gives the
 			// distance from the end of the file to the marker's '<'. For example, with a 5000-byte
