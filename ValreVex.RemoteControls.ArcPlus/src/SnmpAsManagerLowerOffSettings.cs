@@ -14,79 +14,79 @@ namespace ValreVex.RemoteControls.ArcPlus
     {
         #region Public Properties
 
-        [PidProperty((PidParameter)0x1F76, 1, "5.0.7.0")]
+        [PidProperty(PidParameter.SnmpAsManagerLowerOffDevice, 1, "5.0.7.0")]
         [RequiredPidProperty]
         public override byte DeviceAgent
         {
             get
             {
-                return ArcData[(PidParameter)0x1F76, this].ToByte();
+                return ArcData[PidParameter.SnmpAsManagerLowerOffDevice, this].ToByte();
             }
             set
             {
-                ArcData[(PidParameter)0x1F76, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerLowerOffDevice, this].SetData(value);
             }
         }
 
         /// <summary>
         /// The OID tail field holds 16 bytes; OidLength says how many of them are used.
         /// </summary>
-        [PidProperty((PidParameter)0x1F77, 16, "5.0.7.0")]
+        [PidProperty(PidParameter.SnmpAsManagerLowerOffOid, 16, "5.0.7.0")]
         [RequiredPidProperty]
         public override byte[] Oid
         {
             get
             {
-                return ArcData[(PidParameter)0x1F77, this].Data;
+                return ArcData[PidParameter.SnmpAsManagerLowerOffOid, this].Data;
             }
             set
             {
-                ArcData[(PidParameter)0x1F77, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerLowerOffOid, this].SetData(value);
             }
         }
 
         /// <summary>
         /// The argument is 4 bytes wide, so it can carry an IP address or a 32-bit integer.
         /// </summary>
-        [PidProperty((PidParameter)0x1F7A, 4, "5.0.7.0")]
+        [PidProperty(PidParameter.SnmpAsManagerLowerOffDataArgument, 4, "5.0.7.0")]
         [RequiredPidProperty]
         public override Int32 DataArgument
         {
             get
             {
-                return ArcData[(PidParameter)0x1F7A, this].ToInteger();
+                return ArcData[PidParameter.SnmpAsManagerLowerOffDataArgument, this].ToInteger();
             }
             set
             {
-                ArcData[(PidParameter)0x1F7A, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerLowerOffDataArgument, this].SetData(value);
             }
         }
 
-        [PidProperty((PidParameter)0x1F79, 1, "5.0.7.0")]
+        [PidProperty(PidParameter.SnmpAsManagerLowerOffDataType, 1, "5.0.7.0")]
         [RequiredPidProperty]
         public override SnmpCommandDataType DataType
         {
             get
             {
-                return (SnmpCommandDataType)ArcData[(PidParameter)0x1F79, this].ToByte();
+                return (SnmpCommandDataType)ArcData[PidParameter.SnmpAsManagerLowerOffDataType, this].ToByte();
             }
             set
             {
-                ArcData[(PidParameter)0x1F79, this].SetData((byte)value);
+                ArcData[PidParameter.SnmpAsManagerLowerOffDataType, this].SetData((byte)value);
             }
         }
 
-        [PidProperty((PidParameter)0x1F78, 1, "5.0.7.0")]
+        [PidProperty(PidParameter.SnmpAsManagerLowerOffOidLength, 1, "5.0.7.0")]
         [RequiredPidProperty]
         public override byte OidLength
         {
             get
             {
-                return ArcData[(PidParameter)0x1F78, this].ToByte();
+                return ArcData[PidParameter.SnmpAsManagerLowerOffOidLength, this].ToByte();
             }
             set
             {
-                ArcData[(PidParameter)0x1F78, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerLowerOffOidLength, this].SetData(value);
             }
         }
 

@@ -14,79 +14,79 @@ namespace ValreVex.RemoteControls.ArcPlus
     {
         #region Public Properties
 
-        [PidProperty((PidParameter)0x1F71, 1, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerLowerDevice, 1, "5.0.2.4")]
         [RequiredPidProperty]
         public override byte DeviceAgent
         {
             get
             {
-                return ArcData[(PidParameter)0x1F71, this].ToByte();
+                return ArcData[PidParameter.SnmpAsManagerLowerDevice, this].ToByte();
             }
             set
             {
-                ArcData[(PidParameter)0x1F71, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerLowerDevice, this].SetData(value);
             }
         }
 
         /// <summary>
         /// The OID tail field holds 16 bytes; OidLength says how many of them are used.
         /// </summary>
-        [PidProperty((PidParameter)0x1F72, 16, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerLowerOid, 16, "5.0.2.4")]
         [RequiredPidProperty]
         public override byte[] Oid
         {
             get
             {
-                return ArcData[(PidParameter)0x1F72, this].Data;
+                return ArcData[PidParameter.SnmpAsManagerLowerOid, this].Data;
             }
             set
             {
-                ArcData[(PidParameter)0x1F72, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerLowerOid, this].SetData(value);
             }
         }
 
         /// <summary>
         /// The argument is 4 bytes wide, so it can carry an IP address or a 32-bit integer.
         /// </summary>
-        [PidProperty((PidParameter)0x1F75, 4, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerLowerDataArgument, 4, "5.0.2.4")]
         [RequiredPidProperty]
         public override Int32 DataArgument
         {
             get
             {
-                return ArcData[(PidParameter)0x1F75, this].ToInteger();
+                return ArcData[PidParameter.SnmpAsManagerLowerDataArgument, this].ToInteger();
             }
             set
             {
-                ArcData[(PidParameter)0x1F75, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerLowerDataArgument, this].SetData(value);
             }
         }
         
-        [PidProperty((PidParameter)0x1F74, 1, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerLowerDataType, 1, "5.0.2.4")]
         [RequiredPidProperty]
         public override SnmpCommandDataType DataType
         {
             get
             {
-                return (SnmpCommandDataType)ArcData[(PidParameter)0x1F74, this].ToByte();
+                return (SnmpCommandDataType)ArcData[PidParameter.SnmpAsManagerLowerDataType, this].ToByte();
             }
             set
             {
-                ArcData[(PidParameter)0x1F74, this].SetData((byte)value);
+                ArcData[PidParameter.SnmpAsManagerLowerDataType, this].SetData((byte)value);
             }
         }
 
-        [PidProperty((PidParameter)0x1F73, 1, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerLowerOidLength, 1, "5.0.2.4")]
         [RequiredPidProperty]
         public override byte OidLength
         {
             get
             {
-                return ArcData[(PidParameter)0x1F73, this].ToByte();
+                return ArcData[PidParameter.SnmpAsManagerLowerOidLength, this].ToByte();
             }
             set
             {
-                ArcData[(PidParameter)0x1F73, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerLowerOidLength, this].SetData(value);
             }
         }
 

@@ -21,13 +21,13 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// </summary>
         /// <value>The Device Agent address.</value>
         [RequiredPidProperty]
-        [PidProperty((PidParameter)0x1F71, 1, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerLowerDevice, 1, "5.0.2.4")]
         public override byte DeviceAgent
         {
             // Same layout as the raise settings, but reads parameter 0x1F71 so raise and lower
             // target their agents independently.
-            get { return (byte)this.ArcData[(PidParameter)0x1F71, this].ToByte(); }
-            set { this.ArcData[(PidParameter)0x1F71, this].SetData(value); }
+            get { return (byte)this.ArcData[PidParameter.SnmpAsManagerLowerDevice, this].ToByte(); }
+            set { this.ArcData[PidParameter.SnmpAsManagerLowerDevice, this].SetData(value); }
         }
 
         /// <summary>
@@ -35,25 +35,25 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// </summary>
         /// <value>The Object Identifier of the variable to send.</value>
         [RequiredPidProperty]
-        [PidProperty((PidParameter)0x1F72, 16, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerLowerOid, 16, "5.0.2.4")]
         public override byte[] Oid
         {
             // Up to 16 bytes are declared; only the first OidLength bytes count as the identifier.
-            get { return (byte[])this.ArcData[(PidParameter)0x1F72, this].Data; }
-            set { this.ArcData[(PidParameter)0x1F72, this].SetData(value); }
+            get { return (byte[])this.ArcData[PidParameter.SnmpAsManagerLowerOid, this].Data; }
+            set { this.ArcData[PidParameter.SnmpAsManagerLowerOid, this].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets the integer variable.
         /// </summary>
         /// <value>The integer variable.</value>
-        [PidProperty((PidParameter)0x1F75, 4, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerLowerDataArgument, 4, "5.0.2.4")]
         [RequiredPidProperty]
         public override int DataArgument
         {
             // Stored in four bytes and read back through ToInteger with a cast to int.
-            get { return (int)this.ArcData[(PidParameter)0x1F75, this].ToInteger(); }
-            set { this.ArcData[(PidParameter)0x1F75, this].SetData(value); }
+            get { return (int)this.ArcData[PidParameter.SnmpAsManagerLowerDataArgument, this].ToInteger(); }
+            set { this.ArcData[PidParameter.SnmpAsManagerLowerDataArgument, this].SetData(value); }
         }
 
         /// <summary>
@@ -61,13 +61,13 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// </summary>
         /// <value>The type of the data.</value>
         [RequiredPidProperty]
-        [PidProperty((PidParameter)0x1F74, 1, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerLowerDataType, 1, "5.0.2.4")]
         public override SnmpCommandDataType DataType
         {
             // Written as a byte through an explicit cast, so the enum must keep values that fit in
             // one byte.
-            get { return (SnmpCommandDataType)this.ArcData[(PidParameter)0x1F74, this].ToByte(); }
-            set { this.ArcData[(PidParameter)0x1F74, this].SetData((byte)value); }
+            get { return (SnmpCommandDataType)this.ArcData[PidParameter.SnmpAsManagerLowerDataType, this].ToByte(); }
+            set { this.ArcData[PidParameter.SnmpAsManagerLowerDataType, this].SetData((byte)value); }
         }
 
         /// <summary>
@@ -75,13 +75,13 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// </summary>
         /// <value>The Object Identifier length of the variable to send.</value>
         [RequiredPidProperty]
-        [PidProperty((PidParameter)0x1F73, 1, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerLowerOidLength, 1, "5.0.2.4")]
         public override byte OidLength
         {
             // Must agree with the bytes actually held in Oid, since the two are stored as separate
             // parameters.
-            get { return (byte)this.ArcData[(PidParameter)0x1F73, this].ToByte(); }
-            set { this.ArcData[(PidParameter)0x1F73, this].SetData(value); }
+            get { return (byte)this.ArcData[PidParameter.SnmpAsManagerLowerOidLength, this].ToByte(); }
+            set { this.ArcData[PidParameter.SnmpAsManagerLowerOidLength, this].SetData(value); }
         }
 
         #endregion // Properties

@@ -20,62 +20,62 @@ namespace ValreVex.RemoteControls.ArcPlus
 
         #region Public Properties
 
-        [PidProperty((PidParameter)0x1F41, 1, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerMeterDevice, 1, "5.0.2.4")]
         [RequiredPidProperty]
         public override byte DeviceAgent
         {
             get
             {
-                return ArcData[(PidParameter)0x1F41, this].ToByte();
+                return ArcData[PidParameter.SnmpAsManagerMeterDevice, this].ToByte();
             }
             set
             {
-                ArcData[(PidParameter)0x1F41, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerMeterDevice, this].SetData(value);
             }
         }
 
-        [PidProperty((PidParameter)0x1F43, 1, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerMeterOidLength, 1, "5.0.2.4")]
         [RequiredPidProperty]
         public override byte OidLength
         {
             get
             {
-                return ArcData[(PidParameter)0x1F43, this].ToByte();
+                return ArcData[PidParameter.SnmpAsManagerMeterOidLength, this].ToByte();
             }
             set
             {
-                ArcData[(PidParameter)0x1F43, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerMeterOidLength, this].SetData(value);
             }
         }
 
         /// <summary>
         /// The OID tail field holds 16 bytes; OidLength says how many of them are used.
         /// </summary>
-        [PidProperty((PidParameter)0x1F42, 16, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerMeterOid, 16, "5.0.2.4")]
         [RequiredPidProperty]
         public override byte[] Oid
         {
             get
             {
-                return ArcData[(PidParameter)0x1F42, this].Data;
+                return ArcData[PidParameter.SnmpAsManagerMeterOid, this].Data;
             }
             set
             {
-                ArcData[(PidParameter)0x1F42, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerMeterOid, this].SetData(value);
             }
         }
 
-        [PidProperty((PidParameter)0x1F44, 1, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerMeterDataType, 1, "5.0.2.4")]
         [RequiredPidProperty]
         public override SnmpDataTypes DataType
         {
             get
             {
-                return (SnmpDataTypes)ArcData[(PidParameter)0x1F44, this].ToByte();
+                return (SnmpDataTypes)ArcData[PidParameter.SnmpAsManagerMeterDataType, this].ToByte();
             }
             set
             {
-                ArcData[(PidParameter)0x1F44, this].SetData((byte)value);
+                ArcData[PidParameter.SnmpAsManagerMeterDataType, this].SetData((byte)value);
             }
         }
 
@@ -83,17 +83,17 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// The meaning depends on DataType: a scale index, a value to match, or an index into the
         /// string table.
         /// </summary>
-        [PidProperty((PidParameter)0x1F45, 2, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerMeterDataArgument, 2, "5.0.2.4")]
         [RequiredPidProperty]
         public override Int16 DataArgument
         {
             get
             {
-                return ArcData[(PidParameter)0x1F45, this].ToShort();
+                return ArcData[PidParameter.SnmpAsManagerMeterDataArgument, this].ToShort();
             }
             set
             {
-                ArcData[(PidParameter)0x1F45, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerMeterDataArgument, this].SetData(value);
             }
         }
         #endregion

@@ -14,79 +14,79 @@ namespace ValreVex.RemoteControls.ArcPlus
     {
         #region Public Properties
 
-        [PidProperty((PidParameter)0x1F66, 1, "5.0.7.0")]
+        [PidProperty(PidParameter.SnmpAsManagerRaiseOffDevice, 1, "5.0.7.0")]
         [RequiredPidProperty]
         public override byte DeviceAgent
         {
             get
             {
-                return ArcData[(PidParameter)0x1F66, this].ToByte();
+                return ArcData[PidParameter.SnmpAsManagerRaiseOffDevice, this].ToByte();
             }
             set
             {
-                ArcData[(PidParameter)0x1F66, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerRaiseOffDevice, this].SetData(value);
             }
         }
 
         /// <summary>
         /// The OID tail field holds 16 bytes; OidLength says how many of them are used.
         /// </summary>
-        [PidProperty((PidParameter)0x1F67, 16, "5.0.7.0")]
+        [PidProperty(PidParameter.SnmpAsManagerRaiseOffOid, 16, "5.0.7.0")]
         [RequiredPidProperty]
         public override byte[] Oid
         {
             get
             {
-                return ArcData[(PidParameter)0x1F67, this].Data;
+                return ArcData[PidParameter.SnmpAsManagerRaiseOffOid, this].Data;
             }
             set
             {
-                ArcData[(PidParameter)0x1F67, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerRaiseOffOid, this].SetData(value);
             }
         }
 
         /// <summary>
         /// The argument is 4 bytes wide, so it can carry an IP address or a 32-bit integer.
         /// </summary>
-        [PidProperty((PidParameter)0x1F6A, 4, "5.0.7.0")]
+        [PidProperty(PidParameter.SnmpAsManagerRaiseOffDataArgument, 4, "5.0.7.0")]
         [RequiredPidProperty]
         public override Int32 DataArgument
         {
             get
             {
-                return ArcData[(PidParameter)0x1F6A, this].ToInteger();
+                return ArcData[PidParameter.SnmpAsManagerRaiseOffDataArgument, this].ToInteger();
             }
             set
             {
-                ArcData[(PidParameter)0x1F6A, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerRaiseOffDataArgument, this].SetData(value);
             }
         }
 
-        [PidProperty((PidParameter)0x1F69, 1, "5.0.7.0")]
+        [PidProperty(PidParameter.SnmpAsManagerRaiseOffDataType, 1, "5.0.7.0")]
         [RequiredPidProperty]
         public override SnmpCommandDataType DataType
         {
             get
             {
-                return (SnmpCommandDataType)ArcData[(PidParameter)0x1F69, this].ToByte();
+                return (SnmpCommandDataType)ArcData[PidParameter.SnmpAsManagerRaiseOffDataType, this].ToByte();
             }
             set
             {
-                ArcData[(PidParameter)0x1F69, this].SetData((byte)value);
+                ArcData[PidParameter.SnmpAsManagerRaiseOffDataType, this].SetData((byte)value);
             }
         }
 
-        [PidProperty((PidParameter)0x1F68, 1, "5.0.7.0")]
+        [PidProperty(PidParameter.SnmpAsManagerRaiseOffOidLength, 1, "5.0.7.0")]
         [RequiredPidProperty]
         public override byte OidLength
         {
             get
             {
-                return ArcData[(PidParameter)0x1F68, this].ToByte();
+                return ArcData[PidParameter.SnmpAsManagerRaiseOffOidLength, this].ToByte();
             }
             set
             {
-                ArcData[(PidParameter)0x1F68, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerRaiseOffOidLength, this].SetData(value);
             }
         }
 

@@ -14,79 +14,79 @@ namespace ValreVex.RemoteControls.ArcPlus
     {
         #region Public Properties
 
-        [PidProperty((PidParameter)0x1F61, 1, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerRaiseDevice, 1, "5.0.2.4")]
         [RequiredPidProperty]
         public override byte DeviceAgent
         {
             get
             {
-                return ArcData[(PidParameter)0x1F61, this].ToByte();
+                return ArcData[PidParameter.SnmpAsManagerRaiseDevice, this].ToByte();
             }
             set
             {
-                ArcData[(PidParameter)0x1F61, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerRaiseDevice, this].SetData(value);
             }
         }
 
         /// <summary>
         /// The OID tail field holds 16 bytes; OidLength says how many of them are used.
         /// </summary>
-        [PidProperty((PidParameter)0x1F62, 16, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerRaiseOid, 16, "5.0.2.4")]
         [RequiredPidProperty]
         public override byte[] Oid
         {
             get
             {
-                return ArcData[(PidParameter)0x1F62, this].Data;
+                return ArcData[PidParameter.SnmpAsManagerRaiseOid, this].Data;
             }
             set
             {
-                ArcData[(PidParameter)0x1F62, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerRaiseOid, this].SetData(value);
             }
         }
 
         /// <summary>
         /// The argument is 4 bytes wide, so it can carry an IP address or a 32-bit integer.
         /// </summary>
-        [PidProperty((PidParameter)0x1F65, 4, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerRaiseDataArgument, 4, "5.0.2.4")]
         [RequiredPidProperty]
         public override Int32 DataArgument
         {
             get
             {
-                return ArcData[(PidParameter)0x1F65, this].ToInteger();
+                return ArcData[PidParameter.SnmpAsManagerRaiseDataArgument, this].ToInteger();
             }
             set
             {
-                ArcData[(PidParameter)0x1F65, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerRaiseDataArgument, this].SetData(value);
             }
         }
 
-        [PidProperty((PidParameter)0x1F64, 1, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerRaiseDataType, 1, "5.0.2.4")]
         [RequiredPidProperty]
         public override SnmpCommandDataType DataType
         {
             get
             {
-                return (SnmpCommandDataType)ArcData[(PidParameter)0x1F64, this].ToByte();
+                return (SnmpCommandDataType)ArcData[PidParameter.SnmpAsManagerRaiseDataType, this].ToByte();
             }
             set
             {
-                ArcData[(PidParameter)0x1F64, this].SetData((byte)value);
+                ArcData[PidParameter.SnmpAsManagerRaiseDataType, this].SetData((byte)value);
             }
         }
 
-        [PidProperty((PidParameter)0x1F63, 1, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerRaiseOidLength, 1, "5.0.2.4")]
         [RequiredPidProperty]
         public override byte OidLength
         {
             get
             {
-                return ArcData[(PidParameter)0x1F63, this].ToByte();
+                return ArcData[PidParameter.SnmpAsManagerRaiseOidLength, this].ToByte();
             }
             set
             {
-                ArcData[(PidParameter)0x1F63, this].SetData(value);
+                ArcData[PidParameter.SnmpAsManagerRaiseOidLength, this].SetData(value);
             }
         }
 

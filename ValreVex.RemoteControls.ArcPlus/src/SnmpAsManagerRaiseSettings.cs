@@ -20,28 +20,28 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// Gets or sets the Device Agent address.
         /// </summary>
         /// <value>The Device Agent address.</value>
-        [PidProperty((PidParameter)0x1F61, 1, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerRaiseDevice, 1, "5.0.2.4")]
         [RequiredPidProperty]
         public override byte DeviceAgent
         {
             // The stored value is read back through ToByte and narrowed to a single byte, matching
             // the one-byte size declared for this parameter.
-            get { return (byte)this.ArcData[(PidParameter)0x1F61, this].ToByte(); }
-            set { this.ArcData[(PidParameter)0x1F61, this].SetData(value); }
+            get { return (byte)this.ArcData[PidParameter.SnmpAsManagerRaiseDevice, this].ToByte(); }
+            set { this.ArcData[PidParameter.SnmpAsManagerRaiseDevice, this].SetData(value); }
         }
 
         /// <summary>
         /// Gets or sets the Object Identifier of the variable to send.
         /// </summary>
         /// <value>The Object Identifier of the variable to send.</value>
-        [PidProperty((PidParameter)0x1F62, 16, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerRaiseOid, 16, "5.0.2.4")]
         [RequiredPidProperty]
         public override byte[] Oid
         {
             // Returns the raw stored data cast to a byte array; OidLength, not the array length,
             // says how many of the up to 16 declared bytes are in use.
-            get { return (byte[])this.ArcData[(PidParameter)0x1F62, this].Data; }
-            set { this.ArcData[(PidParameter)0x1F62, this].SetData(value); }
+            get { return (byte[])this.ArcData[PidParameter.SnmpAsManagerRaiseOid, this].Data; }
+            set { this.ArcData[PidParameter.SnmpAsManagerRaiseOid, this].SetData(value); }
         }
 
         /// <summary>
@@ -49,12 +49,12 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// </summary>
         /// <value>The integer variable.</value>
         [RequiredPidProperty]
-        [PidProperty((PidParameter)0x1F65, 4, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerRaiseDataArgument, 4, "5.0.2.4")]
         public override int DataArgument
         {
             // The integer sent to the agent; its four-byte size matches the width of an Int32.
-            get { return (int)this.ArcData[(PidParameter)0x1F65, this].ToInteger(); }
-            set { this.ArcData[(PidParameter)0x1F65, this].SetData(value); }
+            get { return (int)this.ArcData[PidParameter.SnmpAsManagerRaiseDataArgument, this].ToInteger(); }
+            set { this.ArcData[PidParameter.SnmpAsManagerRaiseDataArgument, this].SetData(value); }
         }
 
         /// <summary>
@@ -62,13 +62,13 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// </summary>
         /// <value>The type of the data.</value>
         [RequiredPidProperty]
-        [PidProperty((PidParameter)0x1F64, 1, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerRaiseDataType, 1, "5.0.2.4")]
         public override SnmpCommandDataType DataType
         {
             // The type is kept as one byte, so any byte value casts to SnmpCommandDataType even if
             // it names no defined member.
-            get { return (SnmpCommandDataType)this.ArcData[(PidParameter)0x1F64, this].ToByte(); }
-            set { this.ArcData[(PidParameter)0x1F64, this].SetData((byte)value); }
+            get { return (SnmpCommandDataType)this.ArcData[PidParameter.SnmpAsManagerRaiseDataType, this].ToByte(); }
+            set { this.ArcData[PidParameter.SnmpAsManagerRaiseDataType, this].SetData((byte)value); }
         }
 
         /// <summary>
@@ -76,13 +76,13 @@ namespace ValreVex.RemoteControls.ArcPlus
         /// </summary>
         /// <value>The Object Identifier length of the variable to send.</value>
         [RequiredPidProperty]
-        [PidProperty((PidParameter)0x1f63, 1, "5.0.2.4")]
+        [PidProperty(PidParameter.SnmpAsManagerRaiseOidLength, 1, "5.0.2.4")]
         public override byte OidLength
         {
             // Kept separately from Oid so the unit knows how many bytes of the fixed 16-byte field
             // to send.
-            get { return (byte)this.ArcData[(PidParameter)0x1f63, this].ToByte(); }
-            set { this.ArcData[(PidParameter)0x1f63, this].SetData(value); }
+            get { return (byte)this.ArcData[PidParameter.SnmpAsManagerRaiseOidLength, this].ToByte(); }
+            set { this.ArcData[PidParameter.SnmpAsManagerRaiseOidLength, this].SetData(value); }
         }
 
         #endregion // Properties
