@@ -19,7 +19,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Macros
         {
             // The date part becomes today's date on reading, so only the time survives a round
             // trip.
-            Value = DateTime.Today.Add(TimeSpan.FromSeconds((Int32)br.ReadInt32()));
+            Value = DateTime.Today.Add(TimeSpan.FromSeconds(br.ReadInt32()));
         }
     }
 }

@@ -27,7 +27,7 @@ namespace ValreVex.RemoteControls.ArcPlus.PlusX {
 
 			DeviceId = deviceId;
 			// The caller's array is copied, so later changes to it do not alter this packet.
-			Data = FastArray.CloneBuffer(data as byte[]);
+			Data = FastArray.CloneBuffer(data);
 		}
 
 		public override byte[] GetBytes() {

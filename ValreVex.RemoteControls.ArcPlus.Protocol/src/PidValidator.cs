@@ -337,7 +337,7 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol
                         // data. One entry is written for each corrected byte.
                         LogValidationError(Pid, Data, location);
                         value = (byte)validator.Default;
-                        Data[i] = (byte)value;
+                        Data[i] = value;
                         t = true;
                     }
                 }

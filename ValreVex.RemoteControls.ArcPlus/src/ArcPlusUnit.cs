@@ -2289,7 +2289,7 @@ namespace ValreVex.RemoteControls.ArcPlus
             {
                 // Only poll data responses are handled; every other message type in the packet is
                 // ignored.
-                if ( (ArcMessageType)Msg.MessageType == ArcMessageType.ResponsePollingData )
+                if ( Msg.MessageType == ArcMessageType.ResponsePollingData )
                 {
                     ProcessPollingData( Msg as MsgPollingDataResponse );
                 }
@@ -2944,10 +2944,10 @@ namespace ValreVex.RemoteControls.ArcPlus
             {
                 // ChannelNumber from the capture is used directly as an index into the channel
                 // collections. It must be below the channel count, or this throws.
-                snapshot.MeterName = MeterChannels[(int)snapshot.ChannelNumber].Label;
-                snapshot.MeterUnits = MeterChannels[(int)snapshot.ChannelNumber].Units;
-                snapshot.StatusMessage = snapshot.StatusValue ? ((ArcPlusStatusChannel)StatusChannels[(int)snapshot.ChannelNumber]).LabelOn
-                    : ((ArcPlusStatusChannel)StatusChannels[(int)snapshot.ChannelNumber]).LabelOff;
+                snapshot.MeterName = MeterChannels[snapshot.ChannelNumber].Label;
+                snapshot.MeterUnits = MeterChannels[snapshot.ChannelNumber].Units;
+                snapshot.StatusMessage = snapshot.StatusValue ? ((ArcPlusStatusChannel)StatusChannels[snapshot.ChannelNumber]).LabelOn
+                    : ((ArcPlusStatusChannel)StatusChannels[snapshot.ChannelNumber]).LabelOff;
                 list.Add( snapshot );
             }
         }

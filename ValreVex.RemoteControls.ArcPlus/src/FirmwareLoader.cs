@@ -1427,7 +1427,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 					m_site.Connection.PacketReceived -= new EventHandler<PacketEventArgs<Packet>>( Connection_PacketReceived );
 					m_site.Connection.PacketReceived -= new EventHandler<PacketEventArgs<Packet>>( ReceiveAck );
 				}
-				( ( IDisposable )m_site ).Dispose();
+				m_site.Dispose();
 			}
 			if( m_thread != null )
 			{

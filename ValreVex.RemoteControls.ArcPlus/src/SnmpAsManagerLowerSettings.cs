@@ -26,7 +26,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             // Same layout as the raise settings, but reads parameter 0x1F71 so raise and lower
             // target their agents independently.
-            get { return (byte)this.ArcData[PidParameter.SnmpAsManagerLowerDevice, this].ToByte(); }
+            get { return this.ArcData[PidParameter.SnmpAsManagerLowerDevice, this].ToByte(); }
             set { this.ArcData[PidParameter.SnmpAsManagerLowerDevice, this].SetData(value); }
         }
 
@@ -39,7 +39,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         public override byte[] Oid
         {
             // Up to 16 bytes are declared; only the first OidLength bytes count as the identifier.
-            get { return (byte[])this.ArcData[PidParameter.SnmpAsManagerLowerOid, this].Data; }
+            get { return this.ArcData[PidParameter.SnmpAsManagerLowerOid, this].Data; }
             set { this.ArcData[PidParameter.SnmpAsManagerLowerOid, this].SetData(value); }
         }
 
@@ -51,8 +51,8 @@ namespace ValreVex.RemoteControls.ArcPlus
         [RequiredPidProperty]
         public override int DataArgument
         {
-            // Stored in four bytes and read back through ToInteger with a cast to int.
-            get { return (int)this.ArcData[PidParameter.SnmpAsManagerLowerDataArgument, this].ToInteger(); }
+            // Stored in four bytes and read back through ToInteger.
+            get { return this.ArcData[PidParameter.SnmpAsManagerLowerDataArgument, this].ToInteger(); }
             set { this.ArcData[PidParameter.SnmpAsManagerLowerDataArgument, this].SetData(value); }
         }
 
@@ -80,7 +80,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             // Must agree with the bytes actually held in Oid, since the two are stored as separate
             // parameters.
-            get { return (byte)this.ArcData[PidParameter.SnmpAsManagerLowerOidLength, this].ToByte(); }
+            get { return this.ArcData[PidParameter.SnmpAsManagerLowerOidLength, this].ToByte(); }
             set { this.ArcData[PidParameter.SnmpAsManagerLowerOidLength, this].SetData(value); }
         }
 

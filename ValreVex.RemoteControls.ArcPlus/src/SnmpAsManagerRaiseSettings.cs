@@ -24,9 +24,9 @@ namespace ValreVex.RemoteControls.ArcPlus
         [RequiredPidProperty]
         public override byte DeviceAgent
         {
-            // The stored value is read back through ToByte and narrowed to a single byte, matching
-            // the one-byte size declared for this parameter.
-            get { return (byte)this.ArcData[PidParameter.SnmpAsManagerRaiseDevice, this].ToByte(); }
+            // The stored value is read back through ToByte, matching the one-byte size declared
+            // for this parameter.
+            get { return this.ArcData[PidParameter.SnmpAsManagerRaiseDevice, this].ToByte(); }
             set { this.ArcData[PidParameter.SnmpAsManagerRaiseDevice, this].SetData(value); }
         }
 
@@ -38,9 +38,9 @@ namespace ValreVex.RemoteControls.ArcPlus
         [RequiredPidProperty]
         public override byte[] Oid
         {
-            // Returns the raw stored data cast to a byte array; OidLength, not the array length,
+            // Returns the raw stored data; OidLength, not the array length,
             // says how many of the up to 16 declared bytes are in use.
-            get { return (byte[])this.ArcData[PidParameter.SnmpAsManagerRaiseOid, this].Data; }
+            get { return this.ArcData[PidParameter.SnmpAsManagerRaiseOid, this].Data; }
             set { this.ArcData[PidParameter.SnmpAsManagerRaiseOid, this].SetData(value); }
         }
 
@@ -53,7 +53,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         public override int DataArgument
         {
             // The integer sent to the agent; its four-byte size matches the width of an Int32.
-            get { return (int)this.ArcData[PidParameter.SnmpAsManagerRaiseDataArgument, this].ToInteger(); }
+            get { return this.ArcData[PidParameter.SnmpAsManagerRaiseDataArgument, this].ToInteger(); }
             set { this.ArcData[PidParameter.SnmpAsManagerRaiseDataArgument, this].SetData(value); }
         }
 
@@ -81,7 +81,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             // Kept separately from Oid so the unit knows how many bytes of the fixed 16-byte field
             // to send.
-            get { return (byte)this.ArcData[PidParameter.SnmpAsManagerRaiseOidLength, this].ToByte(); }
+            get { return this.ArcData[PidParameter.SnmpAsManagerRaiseOidLength, this].ToByte(); }
             set { this.ArcData[PidParameter.SnmpAsManagerRaiseOidLength, this].SetData(value); }
         }
 

@@ -341,7 +341,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         private void MyArcPlusSite_UnitDataUpdate(object sender, DataUpdateEventArgs e)
         {
             // Every data update passes through here; only the time-and-date parameter is handled.
-            if ((ObjectModel.PidParameter)e.PidValue.Pid.Parameter == PidParameter.TimeAndDate)
+            if (e.PidValue.Pid.Parameter == PidParameter.TimeAndDate)
             {
                 DateTime dt = ArcTime.GetDateTime(e.PidValue.ToUInt32());
                 // Converted to local time so it compares correctly with DateTime.Now.

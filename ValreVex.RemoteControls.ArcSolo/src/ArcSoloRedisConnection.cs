@@ -904,7 +904,7 @@ namespace ValreVex.RemoteControls.ArcSolo
             var g = Int32.Parse(p.Substring(3, 2), System.Globalization.NumberStyles.HexNumber);
             var b = Int32.Parse(p.Substring(5, 2), System.Globalization.NumberStyles.HexNumber);
 
-            return System.Drawing.Color.FromArgb(0xFF, (int)r, (int)g, (int)b);
+            return System.Drawing.Color.FromArgb(0xFF, r, g, b);
         }
 
         public void PollAlarms()

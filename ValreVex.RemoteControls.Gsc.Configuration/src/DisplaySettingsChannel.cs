@@ -66,7 +66,7 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
                 // and written back as 2.
                 if (m_decimalPlaces >= Count)
                 {
-                    return (byte)2;
+                    return 2;
                 }
 
                 return m_decimalPlaces;

@@ -127,7 +127,7 @@ namespace ValreVex.RemoteControls.Gsc.IO
             else if (m_packetType == PacketType.RealTime && m_packetIndex == 1)
             {
                 // length = ((number of analog ports + number of digital ports) * 2) + 6
-                m_packetLength = (((byte)value & 0x0F) * 2) + 6;
+                m_packetLength = ((value & 0x0F) * 2) + 6;
 
                 // Real-time length uses only the low nibble of byte 1. For example, a low nibble
                 // of 3 gives 3*2+6 = 12; any nibble above 5 gives more than 16 and is rejected.

@@ -162,7 +162,7 @@ namespace ValreVex.RemoteControls.Gsc
                     // If every segment is already stored, the unit is told to abort; otherwise it
                     // is asked to resend, with 255 as the sequence value.
                     TransferDataResult result = (m_currentSegment == m_expectedSegments) ? TransferDataResult.Abort : TransferDataResult.Resend;
-                    MySite.Connection.SendPacket(new Protocol.TransferDataAck(m_address, result, (ushort)255), TryCount > 1);
+                    MySite.Connection.SendPacket(new Protocol.TransferDataAck(m_address, result, 255), TryCount > 1);
                 }
             }
             else

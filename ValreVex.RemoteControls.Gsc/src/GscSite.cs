@@ -638,7 +638,7 @@ public GscSite(IXPathNavigable xml)
                         && GetUnit(nodeAddress) == null)
                     {
                         AddedUnitProcessor processor = new AddedUnitProcessor(
-                            new GscUnit(this, nodeAddress, new GscAlias((uint)0)));
+                            new GscUnit(this, nodeAddress, new GscAlias(0)));
                         processor.RunConnection();
                     }
                 }
