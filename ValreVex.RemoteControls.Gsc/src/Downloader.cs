@@ -218,7 +218,7 @@ namespace ValreVex.RemoteControls.Gsc
             if (packet != null && packet.BlockName == m_setFileName)
             {
                 // Segments are numbered with 16-bit sequence values of 245 bytes each.
-                const long maxBlockSize = (ushort.MaxValue + 1L) * 245;
+                const long maxBlockSize = (ushort.MaxValue + 1L) * Packet.MaxDataSize;
                 // The limit is 65,536 segments of 245 bytes, i.e. 16,056,320 bytes; negative or
                 // larger sizes are ignored and the state times out instead.
                 long announcedSize = packet.BlockSize;
@@ -244,7 +244,7 @@ namespace ValreVex.RemoteControls.Gsc
                 m_data = new byte[m_blockSize];
                 // Segments are 245 bytes, the last one shorter, e.g. 500 bytes give 3 segments of
                 // 245, 245 and 10.
-                m_expectedSegments = (int)Math.Ceiling((double)m_blockSize / 245);
+                m_expectedSegments = (int)Math.Ceiling((double)m_blockSize / Packet.MaxDataSize);
                 m_expectedCrc = packet.Crc;
 
                 // If we got back the packet then continue.
@@ -261,17 +261,17 @@ namespace ValreVex.RemoteControls.Gsc
             if (dataTransfer != null)
             {
                 // Make sure the sequence number is in proper range and of the right size.
-                int expected = m_data.Length - ((int)dataTransfer.Sequence * 245);
-                if (expected > 245)
+                int expected = m_data.Length - ((int)dataTransfer.Sequence * Packet.MaxDataSize);
+                if (expected > Packet.MaxDataSize)
                 {
-                    expected = 245;
+                    expected = Packet.MaxDataSize;
                 }
 
                 // Only a repeat of a stored segment or the next one is accepted; later sequences
                 // are dropped so the buffer never has gaps.
                 if (dataTransfer.Sequence <= m_currentSegment && dataTransfer.Data.Length == expected)
                 {
-                    dataTransfer.Data.CopyTo(m_data, dataTransfer.Sequence * 245);
+                    dataTransfer.Data.CopyTo(m_data, dataTransfer.Sequence * Packet.MaxDataSize);
                     m_currentSegment = dataTransfer.Sequence + 1;
                     if (m_currentSegment == m_expectedSegments)
                     {

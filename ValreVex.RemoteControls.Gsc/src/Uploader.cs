@@ -40,7 +40,7 @@ namespace ValreVex.RemoteControls.Gsc
             m_setFile = setFileName;
             m_setFileName = SetFile.FileNames[(int) m_setFile];
             m_address = uploader.CreatePacketAddress();
-            m_expectedSegments = (int) Math.Ceiling(m_data.Length / 245.0);
+            m_expectedSegments = (int) Math.Ceiling(m_data.Length / (double)Packet.MaxDataSize);
         }
 
         public Uploader(SetFileName setFileName, IWritable setFile, IFileUploader uploader, IGscConnection connection, IAutoResponseTime responseTime)
@@ -98,13 +98,13 @@ namespace ValreVex.RemoteControls.Gsc
 
         private void SendCurrentSegment()
         {
-            Int32 segmentLength = m_data.Length - m_currentSegment * 245;
-            if (segmentLength > 245)
+            Int32 segmentLength = m_data.Length - m_currentSegment * Packet.MaxDataSize;
+            if (segmentLength > Packet.MaxDataSize)
             {
-                segmentLength = 245;
+                segmentLength = Packet.MaxDataSize;
             }
             Byte[] segment = new Byte[segmentLength];
-            Buffer.BlockCopy(m_data, m_currentSegment * 245, segment, 0, segmentLength);
+            Buffer.BlockCopy(m_data, m_currentSegment * Packet.MaxDataSize, segment, 0, segmentLength);
             MyConnection.SendPacket(new TransferData(m_address, segment, (UInt16) m_currentSegment), TryCount > 1);
             m_uploader.OnFileTransferProgress
                 (m_setFile
