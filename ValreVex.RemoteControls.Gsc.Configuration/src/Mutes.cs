@@ -23,8 +23,8 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
         public Mutes(byte[] buffer)
         {
             int index = 0;
-            this.MuteChannels = new ChannelMuteSettings[64];
-            for (int i = 0; i < 64; i++)
+            this.MuteChannels = new ChannelMuteSettings[ChannelMuteSettings.MuteCount];
+            for (int i = 0; i < ChannelMuteSettings.MuteCount; i++)
             {
                 this.MuteChannels[i] = new ChannelMuteSettings(buffer, ref index);
             }
@@ -34,7 +34,7 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
             // 256 is 64 × 4. A change to the mute record size means this number must change too.
             byte[] buffer = new byte[256];
             int index = 0;
-            for (int i = 0; i < 64; i++)
+            for (int i = 0; i < ChannelMuteSettings.MuteCount; i++)
             {
                 this.MuteChannels[i].CopyToArray(buffer, ref index);
             }

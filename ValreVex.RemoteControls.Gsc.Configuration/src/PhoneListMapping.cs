@@ -19,9 +19,9 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
         #region Public Methods
         public PhoneListMapping(byte[] buffer)
         {
-            this.Units = new PhoneListMappingUnit[16];
+            this.Units = new PhoneListMappingUnit[PhoneListMappingUnit.UnitCount];
             int index = 0;
-            for (int i = 0; i < 16; i++)
+            for (int i = 0; i < PhoneListMappingUnit.UnitCount; i++)
             {
                 this.Units[i] = new PhoneListMappingUnit(buffer, ref index);
             }
@@ -32,7 +32,7 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
             byte[] buffer = new byte[32 * 16];
 
             int index = 0;
-            for (int i = 0; i < 16; i++)
+            for (int i = 0; i < PhoneListMappingUnit.UnitCount; i++)
             {
                 this.Units[i].CopyToArray(buffer, ref index);
             }

@@ -27,7 +27,7 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
         public Status()
         {
             // Slots start null; callers must fill all sixteen before GetBytes.
-            Channels = new StatusChannelSettings[16];
+            Channels = new StatusChannelSettings[StatusChannelSettings.StatusChannelCount];
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
             Int32 index = 0;
 
             // Reads sixteen consecutive channel records, each advancing index by its own size.
-            for (Int32 i = 0; i < 16; ++i)
+            for (Int32 i = 0; i < StatusChannelSettings.StatusChannelCount; ++i)
             {
                 Channels[i] = new StatusChannelSettings(buffer, ref index);
             }
@@ -56,7 +56,7 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
             
             Int32 index = 0;
 
-            for (Int32 i = 0; i < 16; ++i)
+            for (Int32 i = 0; i < StatusChannelSettings.StatusChannelCount; ++i)
             {
                 Channels[i].CopyToArray(buffer, ref index);
             }

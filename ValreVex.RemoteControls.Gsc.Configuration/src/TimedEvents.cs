@@ -28,10 +28,10 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
         public TimedEvents(Byte[] buffer)
         {
             Int32 index = 0;
-            Events = new TimedEvent[64];
+            Events = new TimedEvent[TimedEvent.TimedEventsCount];
 
             // Always reads exactly sixty-four events; a shorter buffer throws.
-            for (Int32 i = 0; i < 64; ++i)
+            for (Int32 i = 0; i < TimedEvent.TimedEventsCount; ++i)
             {
                 Events[i] = new TimedEvent(buffer, ref index);
             }
@@ -45,7 +45,7 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
             // Sixty-four events at 9 bytes each give 576 bytes.
             Byte[] buffer = new Byte[576];
             Int32 index = 0;
-            for (Int32 i = 0; i < 64; ++i)
+            for (Int32 i = 0; i < TimedEvent.TimedEventsCount; ++i)
             {
                 Events[i].CopyToArray(buffer, ref index);
             }

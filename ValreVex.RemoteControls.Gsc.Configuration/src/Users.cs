@@ -24,9 +24,9 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
         #region Public Methods
         public Users(byte[] buffer)
         {
-            this.GscUsers = new GscUser[32];
+            this.GscUsers = new GscUser[GscUser.UserCount];
             int index = 0;
-            for (int i = 0; i < 32; i++)
+            for (int i = 0; i < GscUser.UserCount; i++)
             {
                 this.GscUsers[i] = new GscUser(buffer, ref index);
             }
@@ -36,7 +36,7 @@ namespace ValreVex.RemoteControls.Gsc.Configuration
             // 1344 must stay equal to 32 × the user record size.
             byte[] buffer = new byte[1344];
             int index = 0;
-            for (int i = 0; i < 32; i++)
+            for (int i = 0; i < GscUser.UserCount; i++)
             {
                 this.GscUsers[i].CopyToArray(buffer, ref index);
             }
