@@ -215,20 +215,20 @@ namespace ValreVex.RemoteControls.ArcPlus
                     return settings.Index;
                 }
             }
-            foreach (SnmpAsManagerStringSettings settings2 in this.Strings)
+            foreach (SnmpAsManagerStringSettings settings in this.Strings)
             {
                 // Empty or control-character entries count as free, so the first of these is
                 // overwritten.
-                if (string.IsNullOrEmpty(settings2.String) || ContainsControlCharacters(settings2.String))
+                if (string.IsNullOrEmpty(settings.String) || ContainsControlCharacters(settings.String))
                 {
-                    settings2.String = str;
-                    return settings2.Index;
+                    settings.String = str;
+                    return settings.Index;
                 }
             }
             // Starts from all 256 indexes and strikes out each one a meter, status or command
             // channel uses as its string argument.
             List<int> unusedStringIndex = new List<int>();
-            for (int i = 0; i < 0x100; i++)
+            for (int i = 0; i < SnmpAsManagerStringSettings.MaxSnmpStrings; i++)
             {
                 unusedStringIndex.Add(i);
             }
@@ -239,11 +239,11 @@ namespace ValreVex.RemoteControls.ArcPlus
                     unusedStringIndex.Remove(input.DataArgument);
                 }
             }
-            foreach (SnmpAsManagerInput input2 in this.StatusOids)
+            foreach (SnmpAsManagerInput input in this.StatusOids)
             {
-                if (input2.DataType == SnmpAsManagerInput.SnmpDataTypes.MatchByString)
+                if (input.DataType == SnmpAsManagerInput.SnmpDataTypes.MatchByString)
                 {
-                    unusedStringIndex.Remove(input2.DataArgument);
+                    unusedStringIndex.Remove(input.DataArgument);
                 }
             }
             this.RemoveUsedStrings(unusedStringIndex, this.RaiseOnOids);
@@ -299,7 +299,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                 message = "Invalid OID.  OIDs must have at least 3 numbers separated by periods.";
                 return NormalizeResult.InvalidOid;
             }
-            if (NewOid.Length > 0x20)
+            if (NewOid.Length > MaxOidLength)
             {
                 message = "The new OID is too long.";
                 return NormalizeResult.TooLong;
@@ -318,40 +318,40 @@ namespace ValreVex.RemoteControls.ArcPlus
             itemList.Sort(new Comparison<OidListItem>(this.OidListItemSorter));
             // If even the longest OID fits in 16 bytes, no prefix is needed and each OID is stored
             // whole.
-            if (itemList[0].FullOid.Length <= 0x10)
+            if (itemList[0].FullOid.Length <= MaxOidSuffixLength)
             {
-                settings.OidPrefix = new byte[0x10];
+                settings.OidPrefix = new byte[SnmpAsManagerDeviceSettings.MaxOidPrefixLength];
                 settings.OidPrefixLength = 0;
-                foreach (OidListItem item2 in itemList)
+                foreach (OidListItem listItem in itemList)
                 {
-                    switch (item2.ChannelType)
+                    switch (listItem.ChannelType)
                     {
                         case OidChannelType.Status:
-                            this.StatusOids[item2.OidIndex].OidLength = (byte) item2.FullOid.Length;
-                            this.StatusOids[item2.OidIndex].Oid = item2.FullOid;
-                            this.StatusOids[item2.OidIndex].DeviceAgent = settings.Index;
+                            this.StatusOids[listItem.OidIndex].OidLength = (byte) listItem.FullOid.Length;
+                            this.StatusOids[listItem.OidIndex].Oid = listItem.FullOid;
+                            this.StatusOids[listItem.OidIndex].DeviceAgent = settings.Index;
                             break;
 
                         case OidChannelType.Meter:
-                            this.MeterOids[item2.OidIndex].OidLength = (byte) item2.FullOid.Length;
-                            this.MeterOids[item2.OidIndex].Oid = item2.FullOid;
-                            this.MeterOids[item2.OidIndex].DeviceAgent = settings.Index;
+                            this.MeterOids[listItem.OidIndex].OidLength = (byte) listItem.FullOid.Length;
+                            this.MeterOids[listItem.OidIndex].Oid = listItem.FullOid;
+                            this.MeterOids[listItem.OidIndex].DeviceAgent = settings.Index;
                             break;
 
                         case OidChannelType.RaiseOn:
-                            this.AssignOidToChannel(this.RaiseOnOids[item2.OidIndex], settings, item2);
+                            this.AssignOidToChannel(this.RaiseOnOids[listItem.OidIndex], settings, listItem);
                             break;
 
                         case OidChannelType.LowerOn:
-                            this.AssignOidToChannel(this.LowerOnOids[item2.OidIndex], settings, item2);
+                            this.AssignOidToChannel(this.LowerOnOids[listItem.OidIndex], settings, listItem);
                             break;
 
                         case OidChannelType.RaiseOff:
-                            this.AssignOidToChannel(this.RaiseOffOids[item2.OidIndex], settings, item2);
+                            this.AssignOidToChannel(this.RaiseOffOids[listItem.OidIndex], settings, listItem);
                             break;
 
                         case OidChannelType.LowerOff:
-                            this.AssignOidToChannel(this.LowerOffOids[item2.OidIndex], settings, item2);
+                            this.AssignOidToChannel(this.LowerOffOids[listItem.OidIndex], settings, listItem);
                             break;
                     }
                 }
@@ -365,22 +365,22 @@ namespace ValreVex.RemoteControls.ArcPlus
             }
             // Prefix length is the longest OID's length minus 16, so that OID's suffix is exactly
             // 16 bytes. Example: a 22-byte longest OID gives a 6-byte prefix.
-            byte[] dst = new byte[itemList[0].FullOid.Length - 0x10];
-            Array.Copy(itemList[0].FullOid, dst, itemList[0].FullOid.Length - 0x10);
-            foreach (OidListItem item3 in itemList)
+            byte[] dst = new byte[itemList[0].FullOid.Length - MaxOidSuffixLength];
+            Array.Copy(itemList[0].FullOid, dst, itemList[0].FullOid.Length - MaxOidSuffixLength);
+            foreach (OidListItem listItem in itemList)
             {
                 // A non-empty OID shorter than the prefix cannot share it; empty OIDs are skipped
                 // here and below.
-                if ((item3.FullOid.Length > 0) && (item3.FullOid.Length < dst.Length))
+                if ((listItem.FullOid.Length > 0) && (listItem.FullOid.Length < dst.Length))
                 {
                     message = "The OIDs for this device must be split into 2 devices.";
                     return NormalizeResult.NeedToSplitDevice;
                 }
-                if (item3.FullOid.Length >= dst.Length)
+                if (listItem.FullOid.Length >= dst.Length)
                 {
                     for (int i = 0; i < dst.Length; i++)
                     {
-                        if (item3.FullOid[i] != dst[i])
+                        if (listItem.FullOid[i] != dst[i])
                         {
                             // One OID differs within the prefix bytes, so a single prefix cannot
                             // serve all of them.
@@ -392,42 +392,42 @@ namespace ValreVex.RemoteControls.ArcPlus
             }
             settings.OidPrefixLength = (byte) dst.Length;
             settings.OidPrefix = dst;
-            foreach (OidListItem item4 in itemList)
+            foreach (OidListItem listItem in itemList)
             {
-                if (item4.FullOid.Length >= dst.Length)
+                if (listItem.FullOid.Length >= dst.Length)
                 {
-                    byte[] buffer3 = new byte[item4.FullOid.Length - dst.Length];
-                    Array.Copy(item4.FullOid, dst.Length, buffer3, 0, item4.FullOid.Length - dst.Length);
-                    switch (item4.ChannelType)
+                    byte[] suffix = new byte[listItem.FullOid.Length - dst.Length];
+                    Array.Copy(listItem.FullOid, dst.Length, suffix, 0, listItem.FullOid.Length - dst.Length);
+                    switch (listItem.ChannelType)
                     {
                         case OidChannelType.Status:
-                            this.StatusOids[item4.OidIndex].OidLength = (byte) (item4.FullOid.Length - dst.Length);
-                            this.StatusOids[item4.OidIndex].Oid = buffer3;
+                            this.StatusOids[listItem.OidIndex].OidLength = (byte) (listItem.FullOid.Length - dst.Length);
+                            this.StatusOids[listItem.OidIndex].Oid = suffix;
                             break;
 
                         case OidChannelType.Meter:
-                            this.MeterOids[item4.OidIndex].OidLength = (byte) (item4.FullOid.Length - dst.Length);
-                            this.MeterOids[item4.OidIndex].Oid = buffer3;
+                            this.MeterOids[listItem.OidIndex].OidLength = (byte) (listItem.FullOid.Length - dst.Length);
+                            this.MeterOids[listItem.OidIndex].Oid = suffix;
                             break;
 
                         case OidChannelType.RaiseOn:
-                            this.RaiseOnOids[item4.OidIndex].OidLength = (byte) (item4.FullOid.Length - dst.Length);
-                            this.RaiseOnOids[item4.OidIndex].Oid = buffer3;
+                            this.RaiseOnOids[listItem.OidIndex].OidLength = (byte) (listItem.FullOid.Length - dst.Length);
+                            this.RaiseOnOids[listItem.OidIndex].Oid = suffix;
                             break;
 
                         case OidChannelType.LowerOn:
-                            this.LowerOnOids[item4.OidIndex].OidLength = (byte) (item4.FullOid.Length - dst.Length);
-                            this.LowerOnOids[item4.OidIndex].Oid = buffer3;
+                            this.LowerOnOids[listItem.OidIndex].OidLength = (byte) (listItem.FullOid.Length - dst.Length);
+                            this.LowerOnOids[listItem.OidIndex].Oid = suffix;
                             break;
 
                         case OidChannelType.RaiseOff:
-                            this.RaiseOffOids[item4.OidIndex].OidLength = (byte) (item4.FullOid.Length - dst.Length);
-                            this.RaiseOffOids[item4.OidIndex].Oid = buffer3;
+                            this.RaiseOffOids[listItem.OidIndex].OidLength = (byte) (listItem.FullOid.Length - dst.Length);
+                            this.RaiseOffOids[listItem.OidIndex].Oid = suffix;
                             break;
 
                         case OidChannelType.LowerOff:
-                            this.LowerOffOids[item4.OidIndex].OidLength = (byte) (item4.FullOid.Length - dst.Length);
-                            this.LowerOffOids[item4.OidIndex].Oid = buffer3;
+                            this.LowerOffOids[listItem.OidIndex].OidLength = (byte) (listItem.FullOid.Length - dst.Length);
+                            this.LowerOffOids[listItem.OidIndex].Oid = suffix;
                             break;
                     }
                 }
@@ -499,7 +499,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                 {
                     // Entries whose stored suffix or the device prefix exceed 16 bytes are skipped
                     // as out of range.
-                    if ((input.DeviceAgent == Device.Index) && ((input.OidLength <= 0x10) && (Device.OidPrefixLength <= 0x10)))
+                    if ((input.DeviceAgent == Device.Index) && ((input.OidLength <= MaxOidSuffixLength) && (Device.OidPrefixLength <= SnmpAsManagerDeviceSettings.MaxOidPrefixLength)))
                     {
                         OidListItem item = CreateOidListItem(Device, (SnmpAsManagerMeterOidSettings) input);
                         if (((ArcPlusMeterChannel) base.MyArcPlus.MeterChannels[input.Index]).VirtualChannelMode == VirtualChannelMode.Snmp)
@@ -509,16 +509,16 @@ namespace ValreVex.RemoteControls.ArcPlus
                     }
                 }
             }
-            foreach (SnmpAsManagerInput input2 in this.StatusOids)
+            foreach (SnmpAsManagerInput input in this.StatusOids)
             {
-                if ((ChannelType != OidChannelType.Status) || (input2.Index != OidIndex))
+                if ((ChannelType != OidChannelType.Status) || (input.Index != OidIndex))
                 {
-                    if ((input2.DeviceAgent == Device.Index) && ((input2.OidLength <= 0x10) && (Device.OidPrefixLength <= 0x10)))
+                    if ((input.DeviceAgent == Device.Index) && ((input.OidLength <= MaxOidSuffixLength) && (Device.OidPrefixLength <= SnmpAsManagerDeviceSettings.MaxOidPrefixLength)))
                     {
-                        OidListItem item2 = CreateOidListItem(Device, (SnmpAsManagerStatusSettings) input2);
-                        if (((ArcPlusStatusChannel) base.MyArcPlus.StatusChannels[input2.Index]).VirtualChannelMode == VirtualChannelMode.Snmp)
+                        OidListItem item = CreateOidListItem(Device, (SnmpAsManagerStatusSettings) input);
+                        if (((ArcPlusStatusChannel) base.MyArcPlus.StatusChannels[input.Index]).VirtualChannelMode == VirtualChannelMode.Snmp)
                         {
-                            listOfOidItems.Add(item2);
+                            listOfOidItems.Add(item);
                         }
                     }
                 }
@@ -527,17 +527,17 @@ namespace ValreVex.RemoteControls.ArcPlus
             {
                 this.CreateListItemFromOid(ChannelType, OidChannelType.RaiseOn, OidIndex, Device, listOfOidItems, setting);
             }
-            foreach (SnmpAsManagerOutputOidSetting setting2 in this.RaiseOffOids)
+            foreach (SnmpAsManagerOutputOidSetting setting in this.RaiseOffOids)
             {
-                this.CreateListItemFromOid(ChannelType, OidChannelType.RaiseOff, OidIndex, Device, listOfOidItems, setting2);
+                this.CreateListItemFromOid(ChannelType, OidChannelType.RaiseOff, OidIndex, Device, listOfOidItems, setting);
             }
-            foreach (SnmpAsManagerOutputOidSetting setting3 in this.LowerOnOids)
+            foreach (SnmpAsManagerOutputOidSetting setting in this.LowerOnOids)
             {
-                this.CreateListItemFromOid(ChannelType, OidChannelType.LowerOn, OidIndex, Device, listOfOidItems, setting3);
+                this.CreateListItemFromOid(ChannelType, OidChannelType.LowerOn, OidIndex, Device, listOfOidItems, setting);
             }
-            foreach (SnmpAsManagerOutputOidSetting setting4 in this.LowerOffOids)
+            foreach (SnmpAsManagerOutputOidSetting setting in this.LowerOffOids)
             {
-                this.CreateListItemFromOid(ChannelType, OidChannelType.LowerOff, OidIndex, Device, listOfOidItems, setting4);
+                this.CreateListItemFromOid(ChannelType, OidChannelType.LowerOff, OidIndex, Device, listOfOidItems, setting);
             }
             return listOfOidItems;
         }
@@ -550,7 +550,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             if ((ChannelType != TargetChannelType) || (oid.Index != OidIndex))
             {
-                if ((oid.DeviceAgent == Device.Index) && ((oid.OidLength <= 0x10) && (Device.OidPrefixLength <= 0x10)))
+                if ((oid.DeviceAgent == Device.Index) && ((oid.OidLength <= MaxOidSuffixLength) && (Device.OidPrefixLength <= SnmpAsManagerDeviceSettings.MaxOidPrefixLength)))
                 {
                     ArcPlusCommandChannel channel = (ArcPlusCommandChannel) base.MyArcPlus.CommandChannels[oid.Index];
                     OidListItem item = CreateOidListItem(Device, oid, TargetChannelType);
@@ -631,12 +631,12 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             SnmpAsManagerDeviceSettings emptyDeviceForTemp = null;
             byte[] suffix;
-            foreach (SnmpAsManagerDeviceSettings settings2 in this.Devices)
+            foreach (SnmpAsManagerDeviceSettings settings in this.Devices)
             {
                 // A slot is free when its name is empty or control characters.
-                if (string.IsNullOrEmpty(settings2.Name) || ContainsControlCharacters(settings2.Name))
+                if (string.IsNullOrEmpty(settings.Name) || ContainsControlCharacters(settings.Name))
                 {
-                    emptyDeviceForTemp = settings2;
+                    emptyDeviceForTemp = settings;
                     break;
                 }
             }
@@ -651,7 +651,7 @@ namespace ValreVex.RemoteControls.ArcPlus
             emptyDeviceForTemp.WriteString = device.WriteString;
             // The prefix takes whatever exceeds 16 bytes so the suffix stays at most 16. Example:
             // 20 bytes gives a 4-byte prefix and a 16-byte suffix.
-            emptyDeviceForTemp.OidPrefixLength = (Oid.Length > 0x10) ? ((byte) (Oid.Length - 0x10)) : ((byte) 0);
+            emptyDeviceForTemp.OidPrefixLength = (Oid.Length > MaxOidSuffixLength) ? ((byte) (Oid.Length - MaxOidSuffixLength)) : ((byte) 0);
             emptyDeviceForTemp.OidPrefix = new byte[emptyDeviceForTemp.OidPrefixLength];
             Array.Copy(Oid, emptyDeviceForTemp.OidPrefix, (int) emptyDeviceForTemp.OidPrefixLength);
             switch (ChannelType)
