@@ -127,7 +127,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                 Clear();
             }
             // Update list of alarms
-            for (ushort i = 0; i < 256; i++)
+            for (ushort i = 0; i < AlarmData.MaxAlarms; i++)
             {
                 MyUnit.MySite.Connection.QueueMessage(new MsgSubscribeOneShot(new Pid(PidParameter.SystemAlarm, i)),
                     MyUnit.SiteLetter);
@@ -142,7 +142,7 @@ namespace ValreVex.RemoteControls.ArcPlus
                 RemoveRedisAlarms();
             }
             // Update list of alarms
-            for (ushort i = 0; i < 256; i++)
+            for (ushort i = 0; i < AlarmData.MaxAlarms; i++)
             {
                 MyUnit.MySite.Connection.QueueMessage(new MsgSubscribeOneShot(new Pid(PidParameter.SystemAlarm, i)),
                     MyUnit.SiteLetter);
@@ -212,7 +212,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 							var newAlarm = new ArcPlusAlarm(this, 0, e.PidValue.Data);
 							newAlarm.IsNew = true;
 							Insert(newAlarm);
-							while (Count > 256)
+							while (Count > AlarmData.MaxAlarms)
 							{
 								RemoveAt(Count - 1);
 							}

@@ -847,7 +847,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 			// The step waits until 256 entries have arrived. On a receive timeout the handler may
 			// choose to ignore the missing PIDs. Otherwise a TimeoutException is thrown, and
 			// RunConnection handles it.
-			while (m_site.ArcPlus.EventList.Count < 256)
+			while (m_site.ArcPlus.EventList.Count < EventData.MaxEvents)
 			{
 				if (m_site.Connection.ReceiveTimeoutExpired())
 				{
@@ -892,7 +892,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 				foreach (ArcUnit unit in m_site.Units)
 				{
 					unit.AlarmList.RefreshData();
-					while (unit.AlarmList.Count < 256)
+					while (unit.AlarmList.Count < AlarmData.MaxAlarms)
 					{
 						if (m_site.Connection.ReceiveTimeoutExpired())
 						{
@@ -944,7 +944,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 				{
 					// The existing entries are kept while the list is refreshed.
 					unit.AlarmList.RefreshDataWithoutClear();
-					while (unit.AlarmList.Count < 256)
+					while (unit.AlarmList.Count < AlarmData.MaxAlarms)
 					{
 						if (m_site.Connection.ReceiveTimeoutExpired())
 						{

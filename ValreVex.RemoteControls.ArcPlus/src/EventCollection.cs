@@ -171,7 +171,7 @@ namespace ValreVex.RemoteControls.ArcPlus
             }
 
             //// Send a request for events.
-            for (int i = 0; i < 256; i++)
+            for (int i = 0; i < EventData.MaxEvents; i++)
             {
                 // One one-shot read is requested per slot 0 to 255, matching the 256-entry cap;
                 // each reply's channel becomes that event's ListIndex.
@@ -206,7 +206,7 @@ namespace ValreVex.RemoteControls.ArcPlus
         {
             lock (this.m_sync)
             {
-                while (this.Count > 256)
+                while (this.Count > EventData.MaxEvents)
                 {
                     // Removes from the end, which in ascending order is the highest ListIndex.
                     this.RemoveAt(this.Count - 1);
