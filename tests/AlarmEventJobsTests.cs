@@ -13,7 +13,7 @@ using static ValreVex.Tests.NavigatorJobsTests;
 namespace ValreVex.Tests
 {
     /// <summary>
-    /// Job 20: the dialogs that AddEvent and AlarmMuting open, filled in and confirmed as a user
+    /// The dialogs that AddEvent and AlarmMuting open, filled in and confirmed as a user
     /// does.
     /// </summary>
     public class AlarmEventJobsTests

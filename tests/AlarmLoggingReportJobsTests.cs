@@ -18,9 +18,9 @@ using Xunit;
 namespace ValreVex.Tests
 {
     /// <summary>
-    /// Jobs 17-27 (alarms, logging, reports) driven the way the main program's commands drive
-    /// them. Job 24 (the log viewer) is ViewsTests.LogViewerShowsTheUnitsLoggedEventsAndStatusChangesOfItsDays.
-    /// Jobs 26 and 27 (printing, and the e-mailed PDF) need a printer: ReportPrintJobsTests.
+    /// Alarms, logging and reports driven the way the main program's commands drive
+    /// them. The log viewer is tested in ViewsTests.LogViewerShowsTheUnitsLoggedEventsAndStatusChangesOfItsDays.
+    /// Printing, and the e-mailed PDF, need a printer: ReportPrintJobsTests.
     /// </summary>
     // These jobs share the program's singletons (site manager, logger and its primary database,
     // SMTP queue) with other tests, so they run on their own, after the parallel ones.
@@ -95,7 +95,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 17: the Alarms pane (MainForm binds it to every network) shows the new alarm that a
+        /// The Alarms pane (MainForm binds it to every network) shows the new alarm that a
         /// connected ARC Solo unit reports, under the unit's name, and the Events pane its event;
         /// Clear All clears the alarm on the unit and, with Show Cleared off, the cleared row is hidden.
         /// The unit's events keep its time, and a reconnect adds none of them again.
@@ -148,7 +148,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 18: View Network Alarms opens the alarm list of that network with the alarms its
+        /// View Network Alarms opens the alarm list of that network with the alarms its
         /// units already hold, and not those of other networks.
         /// </summary>
         [Fact]
@@ -173,7 +173,7 @@ namespace ValreVex.Tests
             });
         }
             /// <summary>
-        /// Job 19: Tools > Alarm Relationships opens the saved relationships; a subordinate alarm
+        /// Tools > Alarm Relationships opens the saved relationships; a subordinate alarm
         /// added under a root shows under it, takes its network, site, alarm type and channel from
         /// the lists, and is saved with its windows in milliseconds; the file reads back.
         /// </summary>
@@ -281,7 +281,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 21: with logging enabled (Tools > Enable Logging) the logger that MainForm starts
+        /// With logging enabled (Tools > Enable Logging) the logger that MainForm starts
         /// connects a unit when it is due (here one just made as the ARC Solo wizard makes it, on
         /// the stand-in unit), logs it into the SQLite log database and the text log, and
         /// schedules its next log.
@@ -334,7 +334,7 @@ namespace ValreVex.Tests
             }
         }
             /// <summary>
-        /// Job 22: Log Now (QuickLog) logs the selected unit at once (here one made as the ARC Solo
+        /// Log Now (QuickLog) logs the selected unit at once (here one made as the ARC Solo
         /// wizard makes it, connected to the stand-in unit); Configure Logging's dialog writes the
         /// unit's schedule back on OK.
         /// </summary>
@@ -391,7 +391,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 23: Tools > Archive moves the logged data older than the chosen date from the live
+        /// Tools > Archive moves the logged data older than the chosen date from the live
         /// log database to the archive file, and keeps the newer data live.
         /// </summary>
         [Fact]
@@ -448,7 +448,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 25: Edit Report opens the report's file in the wizard; Finish saves what the pages
+        /// Edit Report opens the report's file in the wizard; Finish saves what the pages
         /// show back to that file.
         /// </summary>
         [Fact]

@@ -15,7 +15,7 @@ using Xunit;
 namespace ValreVex.Tests
 {
     /// <summary>
-    /// ARC Plus protocol rules (017) that can be reached without a licensed packet or message:
+    /// ARC Plus protocol rules that can be reached without a licensed packet or message:
     /// PID encoding, PID values, event records and the serial packet CRC.
     /// </summary>
     public class ArcPlusTests

@@ -55,7 +55,7 @@ namespace ValreVex.Tests
     }
 
     /// <summary>
-    /// Polling an ARC Solo over UDP (job 11) and the commands sent the same way while the site is
+    /// Polling an ARC Solo over UDP and the commands sent the same way while the site is
     /// only poll-connected; the test plays the unit on a UDP port of 127.0.0.1.
     /// </summary>
     public class ArcSoloUdpPollTests
@@ -272,7 +272,7 @@ namespace ValreVex.Tests
         }
     }
 
-    /// <summary>An ARC Solo over HTTP (job 9), against the stand-in unit.</summary>
+    /// <summary>An ARC Solo over HTTP, against the stand-in unit.</summary>
     public class ArcSoloHttpTests
     {
         /// <summary>
@@ -300,7 +300,7 @@ namespace ValreVex.Tests
     }
 
     /// <summary>
-    /// An ARC Solo reached over Redis (job 9): the connection stops at the unit's NocLicense /
+    /// An ARC Solo reached over Redis: the connection stops at the unit's NocLicense /
     /// ArcadiaLicense check (nothing here passes it); behind that check it reads the unit's hashes,
     /// keyed "&lt;serial&gt;:&lt;block&gt;:&lt;channel&gt;" with one field per parameter.
     /// </summary>
@@ -383,7 +383,7 @@ namespace ValreVex.Tests
     }
 
     /// <summary>
-    /// ARC Solo macro lines (job 32, saving a flowchart to the unit): each command is compiled to
+    /// ARC Solo macro lines (saving a flowchart to the unit): each command is compiled to
     /// the unit's 9-byte line and read back to the text the designer shows.
     /// </summary>
     public class ArcSoloMacroTests

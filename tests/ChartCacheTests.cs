@@ -8,7 +8,7 @@ using Xunit;
 namespace ValreVex.Tests
 {
     /// <summary>
-    /// The chart cache (029) that the custom views' charts draw from keeps a line's points across a
+    /// The chart cache that the custom views' charts draw from keeps a line's points across a
     /// restart: written to the user's chart cache file and restored into the line of the same source,
     /// file name and duration.
     /// </summary>

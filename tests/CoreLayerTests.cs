@@ -17,8 +17,8 @@ using Xunit;
 namespace ValreVex.Tests
 {
     /// <summary>
-    /// The core layer's rules that connections, packets and logging rest on (parts 009, 010, 014,
-    /// 040), reached without a licensed object.
+    /// The core layer's rules that connections, packets and logging rest on (ValreVex.Core, Core.IO,
+    /// ArcPlus.Esi and Gsc.Protocol), reached without a licensed object.
     /// </summary>
     // Shares the static ApplicationLog.LogPath with MainProgramTests: the two must not run at once.
     [Collection("ApplicationLog")]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace ValreVex.Tests
 {
-    /// <summary>The rules the issue-12 dialogs hold.</summary>
+    /// <summary>The rules the program's dialogs hold.</summary>
     public class DialogsTests
     {
         private static readonly Assembly Program = typeof(ApplicationLog).Assembly;
@@ -28,7 +28,7 @@ namespace ValreVex.Tests
             Assert.NotNull(validate.Invoke(null, new object[] { "Uptime", "sysUpTime", "" }));
             Assert.NotNull(validate.Invoke(null, new object[] { "Port", "1.3.6.1", "x" }));
 
-            // Job 7: after its warning the dialog stays open with the name typed, and takes the OID then.
+            // After its warning the dialog stays open with the name typed, and takes the OID then.
             NavigatorJobsTests.OnSta(() =>
             {
                 var dialog = (Form)Activator.CreateInstance(Program.GetType("ValreVex.AutoPilot.Wizards.Snmp.NewOidDialog", true), true);

@@ -8,7 +8,7 @@ using static ValreVex.Tests.NavigatorJobsTests;
 
 namespace ValreVex.Tests
 {
-    /// <summary>Job 23's Export (Tools > Export Logged Data), driven through its dialog.</summary>
+    /// <summary>Export (Tools > Export Logged Data), driven through its dialog.</summary>
     [Collection("Alarm, logging and report jobs")]
     public class ExportJobsTests
     {

@@ -15,8 +15,8 @@ using Xunit;
 namespace ValreVex.Tests
 {
     /// <summary>
-    /// The GSC configuration files as a connected site keeps them (job 12, sync configuration;
-    /// job 17, alarms): the on-disk cache of each unit's blocks and the alarm queue a unit sends.
+    /// The GSC configuration files as a connected site keeps them (sync configuration and
+    /// alarms): the on-disk cache of each unit's blocks and the alarm queue a unit sends.
     /// Neither needs a licensed object.
     /// </summary>
     // The program's start (MainProgramTests) points the static CacheManager at the user's cache
@@ -102,7 +102,7 @@ namespace ValreVex.Tests
     }
 
     /// <summary>
-    /// Connecting a GSC site (job 9) builds the connection its settings name, where the component
+    /// Connecting a GSC site builds the connection its settings name, where the component
     /// licence refuses it.
     /// </summary>
     public class GscConnectionTests

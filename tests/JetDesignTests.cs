@@ -14,7 +14,7 @@ using Xunit;
 
 namespace ValreVex.Tests
 {
-    /// <summary>The Jet designer (007): its saved block layout, flowcharts compiled into unit macros, the AutoPilot schedule dialog.</summary>
+    /// <summary>The Jet designer: its saved block layout, flowcharts compiled into unit macros, the AutoPilot schedule dialog.</summary>
     public class JetDesignTests
     {
         /// <summary>The designer's layout bytes, as FlowchartSerializer writes them for a file or a unit macro.</summary>
@@ -189,7 +189,7 @@ namespace ValreVex.Tests
             return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
-        /// <summary>Job 32: the Jet designer window opens with its panes and closes, on an STA thread as the program's Main runs it.</summary>
+        /// <summary>The Jet designer window opens with its panes and closes, on an STA thread as the program's Main runs it.</summary>
         [Fact]
         public void DesignerWindowOpensAndCloses()
         {

@@ -36,7 +36,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Start (issue 11): Program.Main's application object takes the command line into
+        /// Start: Program.Main's application object takes the command line into
         /// OnInitialize (/Diagnostics reaches it), shows the splash screen and creates the main
         /// window, whose constructor runs to its end (sites loaded, navigators built), with the
         /// seven docked panes shown. The start leaves the program's singletons running, so it runs
@@ -113,7 +113,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 39: the application event list shows what the program logged, and events written
+        /// The application event list shows what the program logged, and events written
         /// while it is open.
         /// </summary>
         [Fact]

@@ -14,7 +14,7 @@ using Xunit;
 namespace ValreVex.Tests
 {
     /// <summary>
-    /// The navigator and connection jobs (JOBS.md A and B) as the commands run them: the node,
+    /// The navigator and connection jobs as the commands run them: the node,
     /// wizard or dialog the command creates and the method its handler calls. Modal dialogs are
     /// answered by a timer on the same thread, as a user would click them.
     /// </summary>
@@ -120,7 +120,7 @@ namespace ValreVex.Tests
             return unit;
         }
 
-        /// <summary>Job 1: OpenDefaultViewNewWindow on a unit node shows the unit's default view.</summary>
+        /// <summary>OpenDefaultViewNewWindow on a unit node shows the unit's default view.</summary>
         [Fact]
         public void UnitNodeOpensTheUnitsDefaultViewInANewWindow()
         {
@@ -182,7 +182,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 9: Connect on a unit node goes through ConnectionManager to the site, and the
+        /// Connect on a unit node goes through ConnectionManager to the site, and the
         /// component licence's refusal reaches the user in a message and the application log.
         /// </summary>
         [Fact]
@@ -217,7 +217,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 11: Poll Channels on an ARC Plus node: the channels ticked in SelectPollChannels
+        /// Poll Channels on an ARC Plus node: the channels ticked in SelectPollChannels
         /// become the unit's polled channels.
         /// </summary>
         [Fact]
@@ -321,7 +321,7 @@ namespace ValreVex.Tests
             }
         }
 
-        /// <summary>Job 3: Edit Network renames an ARC Plus network through its wizard.</summary>
+        /// <summary>Edit Network renames an ARC Plus network through its wizard.</summary>
         [Fact]
         public void ArcPlusNetworkWizardRenamesTheEditedNetwork()
         {
@@ -371,7 +371,7 @@ namespace ValreVex.Tests
             }
         }
 
-        /// <summary>Job 4: New ARC-16 Network adds the network with the connection given.</summary>
+        /// <summary>New ARC-16 Network adds the network with the connection given.</summary>
         [Fact]
         public void Arc16NetworkWizardAddsTheNetwork()
         {
@@ -420,7 +420,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 5: New GSC Site adds the site as its own network, over TCP. Job 8: renaming the
+        /// New GSC Site adds the site as its own network, over TCP. Renaming the
         /// network (as RenameNetwork does) renames the site, whose name is what is saved and shown.
         /// </summary>
         [Fact]
@@ -467,7 +467,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 6: New ARC Solo Network adds the network, its site and unit; the name the unit
+        /// New ARC Solo Network adds the network, its site and unit; the name the unit
         /// gives on connecting is saved with the network, so it shows at the next start.
         /// </summary>
         [Fact]
@@ -487,7 +487,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 7: New Network Device (pinging only) adds the device to the SNMP network and
+        /// New Network Device (pinging only) adds the device to the SNMP network and
         /// writes the network devices file the program loads.
         /// </summary>
         [Fact]
@@ -542,7 +542,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 10: the incoming-call settings Options saves start a listener on each modem; a
+        /// The incoming-call settings Options saves start a listener on each modem; a
         /// modem this machine lacks is logged, and the disconnect period is taken.
         /// </summary>
         [Fact]
@@ -593,7 +593,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 14: with time sync on (Options > General), the timer MainForm starts syncs each
+        /// With time sync on (Options > General), the timer MainForm starts syncs each
         /// connected site that is due and stamps it; a site not connected is left alone.
         /// </summary>
         [Fact]
@@ -634,7 +634,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 15: Traffic Monitor on a unit node opens the site's monitor; a packet the
+        /// Traffic Monitor on a unit node opens the site's monitor; a packet the
         /// connection hands it shows as a row, and double-clicking the row opens PacketViewer
         /// with its bytes.
         /// </summary>
@@ -676,7 +676,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 8: renaming a network with "update logs, custom views and reports" moves the
+        /// Renaming a network with "update logs, custom views and reports" moves the
         /// network's report items to the new name (NetworkMigrator, as RenameNetwork calls it).
         /// </summary>
         [Fact]
@@ -701,7 +701,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 2: FlexNewFolder adds a folder to the custom navigator and saves it; the next
+        /// FlexNewFolder adds a folder to the custom navigator and saves it; the next
         /// start loads it back as a folder node. A Resources node dragged without a click first
         /// is selected before the manager's drag start reads the selection; a custom view dropped
         /// on the navigator's empty space is added after the folder and saved.
@@ -742,7 +742,7 @@ namespace ValreVex.Tests
                     viewNode.Selected = true;
                     Call(manager, "SiteManager_FlexTree_DragDrop", flex, new DragEventArgs(new DataObject(resources.SelectedNodes), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
                     WaitFor(() => File.ReadAllText(backup).Contains("View1"));
-                    // Job 30: Edit > Unlink Custom View acts on the navigator's selected folder,
+                    // Edit > Unlink Custom View acts on the navigator's selected folder,
                     // though the open menu holds the focus.
                     var folder = flex.Nodes[0];
                     Call(folder, "SetCustomViewFile", view);
@@ -768,7 +768,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 12: Sync Configuration marks every configuration block of the site to be read
+        /// Sync Configuration marks every configuration block of the site to be read
         /// again, without the prompt a change reported by the unit brings, and starts the
         /// synchronizer (which reads once the site is logged in).
         /// </summary>
@@ -798,7 +798,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 8: Rename on a custom view node asks the new name in RenameDialog and renames the
+        /// Rename on a custom view node asks the new name in RenameDialog and renames the
         /// file and the custom navigator's node of it; Delete, confirmed, removes the file and
         /// that node.
         /// </summary>

@@ -9,8 +9,8 @@ using AlarmType = ValreVex.RemoteControls.ObjectModel.AlarmType;
 namespace ValreVex.Tests
 {
     /// <summary>
-    /// Rules that read the object model's kinds and states: selective alarm e-mail (job 35) and
-    /// an ARC Plus capture block taken into telemetry snapshots for the log (job 22).
+    /// Rules that read the object model's kinds and states: selective alarm e-mail and
+    /// an ARC Plus capture block taken into telemetry snapshots for the log.
     /// </summary>
     public class ObjectModelEnumsTests
     {

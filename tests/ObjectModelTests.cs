@@ -8,7 +8,7 @@ using Xunit;
 namespace ValreVex.Tests
 {
     /// <summary>
-    /// The unit and channel model the navigator, logging, reports and Jet rest on (039), through
+    /// The unit and channel model the navigator, logging, reports and Jet rest on, through
     /// minimal subclasses of its abstract unit and channel classes.
     /// </summary>
     public class ObjectModelTests

@@ -31,10 +31,10 @@ using Xunit;
 namespace ValreVex.Tests
 {
     /// <summary>
-    /// Jobs 34-40 (virtual channels, e-mail alerts, options and the rest) driven through the main
-    /// program's own classes. Job 39 (application event list) is
-    /// MainProgramTests.ApplicationEventListShowsLoggedAndNewEvents; the virtual channel formula of
-    /// job 34 is FrameworkTests.VirtualChannelFormulaReadsALiveMeterAndFailsWhenTheSiteIsDown.
+    /// Virtual channels, e-mail alerts, options and the rest driven through the main
+    /// program's own classes. The application event list is tested in
+    /// MainProgramTests.ApplicationEventListShowsLoggedAndNewEvents; the virtual channel formula
+    /// in FrameworkTests.VirtualChannelFormulaReadsALiveMeterAndFailsWhenTheSiteIsDown.
     /// The SMTP manager and the program settings are shared, so SmtpTests runs apart from these.
     /// </summary>
     [Collection("Smtp")]
@@ -196,7 +196,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 34: the Virtual Channels pane's tools follow the AutoPilot licence: with no licence
+        /// The Virtual Channels pane's tools follow the AutoPilot licence: with no licence
         /// New, Edit, Rename and Logging stay off and only Delete is offered; a locked
         /// configuration turns Delete off too.
         /// </summary>
@@ -242,7 +242,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 35: with the SMTP server of Options > Email, a unit's new alarm (one the stand-in ARC
+        /// With the SMTP server of Options > Email, a unit's new alarm (one the stand-in ARC
         /// Solo unit reports after connecting) is e-mailed to the global recipients and to the
         /// selective list whose channel definition names that unit.
         /// </summary>
@@ -302,7 +302,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 36: values edited on the Options tabs reach the settings and, on OK, the parts that
+        /// Values edited on the Options tabs reach the settings and, on OK, the parts that
         /// read them: the logger (hidden channels), the Jet engine, the SMTP manager and the text log.
         /// </summary>
         [Fact]
@@ -323,7 +323,7 @@ namespace ValreVex.Tests
                         {
                             Assert.True(page.RectangleToClient(control.RectangleToScreen(control.ClientRectangle)).Bottom <= page.ClientSize.Height, control.Name);
                         }
-                        // Job 28: the Resources tab shows the startup view's box and "..." button.
+                        // The Resources tab shows the startup view's box and "..." button.
                         Tab(options, "tpgNavigator");
                         page = Field<TabPage>(options, "tpgNavigator");
                         foreach (Control control in new[] { Field<Control>(options, "txtStartupView"), Field<Control>(options, "btnBrowseStartupView") })
@@ -358,7 +358,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 37: a password set on the Security tab locks the configuration; reopening the tab
+        /// A password set on the Security tab locks the configuration; reopening the tab
         /// keeps it (the placeholder is never saved as a password); clearing the box removes it.
         /// </summary>
         [Fact]
@@ -409,7 +409,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 38: the window layout the user changed (a pane closed, one unpinned, the alarms
+        /// The window layout the user changed (a pane closed, one unpinned, the alarms
         /// taller) is saved as the main window saves it on exit and comes back in the next one, and
         /// Reset Windows then gives the designed layout. The alarm grid's layout, saved as MainForm
         /// saves it on close, comes back into a new grid on start; a layout saved for the other
@@ -452,7 +452,7 @@ namespace ValreVex.Tests
                         Assert.Equal(DockedLocation.DockedRight, dock.ControlPanes[key].DockAreaPane.DockedLocation);
                     }
 
-                    // Jobs 31, 33, 34: an unpinned pane slides back in while the mouse is elsewhere, and
+                    // An unpinned pane slides back in while the mouse is elsewhere, and
                     // flies out and stays out while the mouse rests on its tab.
                     Cursor.Position = form.PointToScreen(new Point(300, 300));
                     Assert.True(WaitFor(() => dock.FlyoutPane == null));
@@ -498,7 +498,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 38: Customize (and Options) is refused while the configuration is locked, and opens
+        /// Customize (and Options) is refused while the configuration is locked, and opens
         /// the toolbar list once it is unlocked.
         /// </summary>
         [Fact]
@@ -519,7 +519,7 @@ namespace ValreVex.Tests
                 locked.SetValue(form, true, null);
                 List<string> shown = NavigatorJobsTests.Answering(f => f.Close(), () => Invoke(handler.GetType(), handler, "Customize", null, null));
                 Assert.Contains("Please unlock AutoPilot configuration", Assert.Single(shown));
-                // Job 37: so is Tools > Options, whose Security tab could drop the password.
+                // So is Tools > Options, whose Security tab could drop the password.
                 shown = NavigatorJobsTests.Answering(f => f.Close(), () => Invoke(handler.GetType(), handler, "Options", null, null));
                 Assert.Contains("The configuration is locked.", Assert.Single(shown));
 
@@ -530,7 +530,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 40: a licence file whose key is not valid grants nothing, and a key typed in Help >
+        /// A licence file whose key is not valid grants nothing, and a key typed in Help >
         /// Licensing that is not valid for the company is refused; a licence of another company is
         /// not added.
         /// </summary>

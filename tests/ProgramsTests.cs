@@ -42,7 +42,7 @@ namespace ValreVex.Tests
             return Path.Combine(Path.GetTempPath(), "programs-" + Guid.NewGuid().ToString("N"));
         }
 
-        // 044 as a user runs it: every view under the user's views folder (subfolders too) is
+        // UpdateCustomViewFormat as a user runs it: every view under the user's views folder (subfolders too) is
         // opened in the editor and, being of an older form, written again with a backup beside it.
         [Fact]
         public void UpdateCustomViewFormatWritesEveryViewOfTheViewsFolderAgain()
@@ -93,7 +93,7 @@ namespace ValreVex.Tests
             }
         }
 
-        // Runs 044 for the user whose home is given and returns what it printed.
+        // Runs UpdateCustomViewFormat for the user whose home is given and returns what it printed.
         private static string RunUpdateCustomViewFormat(string home)
         {
             var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateCustomViewFormat.exe") + "\"")
@@ -114,7 +114,7 @@ namespace ValreVex.Tests
             }
         }
 
-        // 023's window opens the view named on its command line once the networks are loaded.
+        // The AutoPilot Viewer's window opens the view named on its command line once the networks are loaded.
         [Fact]
         public void ViewerWindowShowsTheViewFileItWasGiven()
         {

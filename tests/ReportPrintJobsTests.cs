@@ -19,7 +19,7 @@ using Xunit;
 namespace ValreVex.Tests
 {
     /// <summary>
-    /// Jobs 26 and 27: printing a report and e-mailing it as PDF. Mono's PrintDocument prints through
+    /// Printing a report and e-mailing it as PDF. Mono's PrintDocument prints through
     /// CUPS, so these need a default printer (.ci/test.sh sets up the CUPS-PDF queue "PDF").
     /// </summary>
     [Collection("Smtp")]
@@ -49,7 +49,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 26: Print sends the report's pages, page footer included, to the default printer; a landscape report
+        /// Print sends the report's pages, page footer included, to the default printer; a landscape report
         /// previews and prints on landscape pages, each with every column and its page number.
         /// </summary>
         [Fact]
@@ -103,7 +103,7 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
-        /// Job 27: a scheduled e-mail sends the report as a PDF attachment through the SMTP queue, printing nothing;
+        /// A scheduled e-mail sends the report as a PDF attachment through the SMTP queue, printing nothing;
         /// the report shows a meter of a unit made as the ARC Solo wizard makes it, once connected
         /// to the stand-in unit. Its schedule page shows the next time it writes, and a report given
         /// no frequency is not sent again within the hour.

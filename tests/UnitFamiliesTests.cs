@@ -11,7 +11,7 @@ using Xunit;
 namespace ValreVex.Tests
 {
     /// <summary>
-    /// GSC configuration files as the unit sends and takes them (job 12, sync configuration):
+    /// GSC configuration files as the unit sends and takes them (sync configuration):
     /// the macros file keeps each macro's name and tokens and a compressed block of the sources.
     /// </summary>
     public class GscConfigurationFileTests
@@ -103,7 +103,7 @@ namespace ValreVex.Tests
     }
 
     /// <summary>
-    /// Network devices (job 16): the SNMP manager reads values from an agent, Debian's snmpd on
+    /// Network devices: the SNMP manager reads values from an agent, Debian's snmpd on
     /// 127.0.0.1:16161 with tests/snmpd.conf (.ci/test.sh starts it; the fixture starts it when
     /// nothing answers there).
     /// </summary>
@@ -229,7 +229,7 @@ namespace ValreVex.Tests
     }
 
     /// <summary>
-    /// Framing of the bytes GSC and ARC-16 units send (job 9, connections; job 15, traffic
+    /// Framing of the bytes GSC and ARC-16 units send (connections and the traffic
     /// monitor): the assemblers cut packets out of the stream before any packet object (and its
     /// licence) is made.
     /// </summary>

@@ -14,7 +14,7 @@ using static ValreVex.Tests.NavigatorJobsTests;
 namespace ValreVex.Tests
 {
     /// <summary>
-    /// Job 13: PlusBus Status and Unit Properties, clicked with a unit selected in the navigator:
+    /// PlusBus Status and Unit Properties, clicked with a unit selected in the navigator:
     /// MainToolbarHandler opens the dialog of the selected unit.
     /// </summary>
     [Collection("Alarm, logging and report jobs")]
