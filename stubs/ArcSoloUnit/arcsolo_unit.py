@@ -1,7 +1,8 @@
 #!/usr/bin/env python3
-"""Stand-in ARC Solo unit (a script, not the device): serves over HTTP, behind Basic authentication, the JSON
-files that AutoPilot's ARC Solo connection reads, shaped as 024's DataContract classes (IO/ConfigJson.cs) read
-them, and applies the "Name=value" settings posted to Set.json (commands, Jet runs, alarm clears, configuration).
+"""Stand-in ARC Solo unit (a script, not the device): serves over HTTP, behind Basic authentication, the JSON files
+that AutoPilot's ARC Solo connection reads, shaped as the DataContract classes of ValreVex.RemoteControls.ArcSolo
+(src/IO/ConfigJson.cs) read them, and applies the "Name=value" settings posted to Set.json (commands, Jet runs,
+alarm clears, configuration).
 Meter 1 ramps from 60 up past its high critical limit (90) every 2*ALARM_AFTER seconds: crossing the limit raises
 a critical alarm and logs an event; falling back makes the alarm inactive. The other meters and the status inputs
 change with time.

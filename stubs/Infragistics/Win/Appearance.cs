@@ -1,6 +1,7 @@
-// Stand-in for the Infragistics core (Infragistics.Win appearances): a plain replacement written from
-// the callers in parts 032 and 033, not the maker's code. An appearance is a set of optional drawing
-// values; MergeData copies the values that are set and still requested into an AppearanceData.
+// Stand-in for the Infragistics core (Infragistics.Win appearances): a plain replacement written from the
+// callers in Infragistics.Win.UltraWinDock and Infragistics.Win.UltraWinMaskedEdit, not the maker's code. An
+// appearance is a set of optional drawing values; MergeData copies the values that are set and still
+// requested into an AppearanceData.
 using System;
 using System.ComponentModel;
 using System.Drawing;

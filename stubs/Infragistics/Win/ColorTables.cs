@@ -1,5 +1,6 @@
 // Stand-in for the Infragistics core (Infragistics.Win colour tables of the Office 2003, Office 2007 and
-// Visual Studio looks): plain colours, written from the callers in part 032, not the maker's code.
+// Visual Studio looks): plain colours, written from the callers in Infragistics.Win.UltraWinDock, not the
+// maker's code.
 using System;
 using System.Drawing;
 

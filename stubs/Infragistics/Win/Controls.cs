@@ -1,6 +1,7 @@
-// Stand-in for the Infragistics core (Infragistics.Win control bases): a plain replacement written from
-// the callers in parts 032 and 033, not the maker's code. A control element fills its control, lays its
-// children out before it draws, and takes the control's mouse events to the element under the mouse.
+// Stand-in for the Infragistics core (Infragistics.Win control bases): a plain replacement written from the
+// callers in Infragistics.Win.UltraWinDock and Infragistics.Win.UltraWinMaskedEdit, not the maker's code. A
+// control element fills its control, lays its children out before it draws, and takes the control's mouse
+// events to the element under the mouse.
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -1,5 +1,6 @@
 // Stand-in for the Infragistics core (Infragistics.Win.DrawUtility): plain System.Drawing drawing of
-// backgrounds, borders and text, written from the callers in parts 032 and 033, not the maker's code.
+// backgrounds, borders and text, written from the callers in Infragistics.Win.UltraWinDock and
+// Infragistics.Win.UltraWinMaskedEdit, not the maker's code.
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -1,6 +1,6 @@
 // Stand-in for the Infragistics core (Infragistics.Win image, text, button, scroll-button and splitter
-// elements): plain System.Drawing elements written from the callers in parts 032 and 033, not the maker's
-// code.
+// elements): plain System.Drawing elements written from the callers in Infragistics.Win.UltraWinDock and
+// Infragistics.Win.UltraWinMaskedEdit, not the maker's code.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;

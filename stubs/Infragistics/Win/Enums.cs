@@ -1,5 +1,5 @@
-// Stand-in for the Infragistics core (Infragistics.Win enumerations): written from the callers in parts
-// 032 and 033, not the maker's code.
+// Stand-in for the Infragistics core (Infragistics.Win enumerations): written from the callers in
+// Infragistics.Win.UltraWinDock and Infragistics.Win.UltraWinMaskedEdit, not the maker's code.
 using System;
 
 namespace Infragistics.Win

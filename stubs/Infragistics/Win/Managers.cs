@@ -1,5 +1,5 @@
 // Stand-in for the Infragistics core (Infragistics.Win docking-area order, bitmap regions and drop-downs):
-// written from the callers in part 032, not the maker's code.
+// written from the callers in Infragistics.Win.UltraWinDock, not the maker's code.
 using System;
 using System.Collections;
 using System.Drawing;

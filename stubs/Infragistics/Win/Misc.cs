@@ -1,5 +1,5 @@
-// Stand-in for the Infragistics core (Infragistics.Win tool tip, drop shadow, serialization binder,
-// utilities and XP themes): written from the callers in part 032, not the maker's code.
+// Stand-in for the Infragistics core (Infragistics.Win tool tip, drop shadow, serialization binder, utilities
+// and XP themes): written from the callers in Infragistics.Win.UltraWinDock, not the maker's code.
 using System;
 using System.Collections;
 using System.ComponentModel;

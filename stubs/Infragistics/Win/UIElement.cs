@@ -1,7 +1,8 @@
 // Stand-in for the Infragistics core (Infragistics.Win UI elements): a plain renderer written from the
-// callers in parts 032 and 033, not the maker's code. An element is a rectangle of a control with child
-// elements; PositionChildElements lays the children out, drawing goes through System.Drawing, and the
-// control element routes the control's mouse messages to the element under the mouse.
+// callers in Infragistics.Win.UltraWinDock and Infragistics.Win.UltraWinMaskedEdit, not the maker's code. An
+// element is a rectangle of a control with child elements; PositionChildElements lays the children out,
+// drawing goes through System.Drawing, and the control element routes the control's mouse messages to the
+// element under the mouse.
 using System;
 using System.Collections;
 using System.Drawing;

@@ -1,5 +1,6 @@
 // Stand-in for the Infragistics core (Infragistics.Win.UltraMessageBox): the message box the dock manager
-// shows, written from the callers in part 032, not the maker's code. It shows the system message box.
+// shows, written from the callers in Infragistics.Win.UltraWinDock, not the maker's code. It shows the system
+// message box.
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraMessageBox

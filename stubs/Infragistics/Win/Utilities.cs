@@ -1,5 +1,5 @@
 // Stand-in for the Infragistics core (Infragistics.Win.Utilities): helpers written from the callers in
-// part 032, not the maker's code.
+// Infragistics.Win.UltraWinDock, not the maker's code.
 using System;
 using System.Collections;
 using System.ComponentModel;

@@ -1,5 +1,5 @@
 // Stand-in for the Infragistics core (Infragistics.Win.ValueList): a list of value/text items, written from
-// the callers in part 032 and the controls stand-in, not the maker's code.
+// the callers in Infragistics.Win.UltraWinDock and the controls stand-in, not the maker's code.
 using System;
 using Infragistics.Shared;
 

@@ -1,6 +1,7 @@
-// Stand-in for the Infragistics core (Infragistics.Win.AppStyling): written from the callers in parts 032
-// and 033, not the maker's code. No application style library is loaded in this stand-in, so a role
-// resolves no values and the control's own settings apply.
+// Stand-in for the Infragistics core (Infragistics.Win.AppStyling): written from the callers in
+// Infragistics.Win.UltraWinDock and Infragistics.Win.UltraWinMaskedEdit, not the maker's code. No application
+// style library is loaded in this stand-in, so a role resolves no values and the control's own settings
+// apply.
 using System;
 using System.Collections;
 using System.ComponentModel;

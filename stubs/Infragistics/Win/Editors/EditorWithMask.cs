@@ -1,9 +1,9 @@
 // Stand-in for the Infragistics core (Infragistics.Win.EditorWithMask and its mask types): a plain masked
-// text editor written from the callers in part 033, not the maker's code. The mask is a string of
-// placeholders ('#', '9', 'n' and the date/time letters take a digit; 'a', 'A' a letter or digit; '&', 'C'
-// any character; '?', 'L' a letter) and literals ('\' makes the next character a literal). The editor keeps
-// one character per placeholder, takes typed characters at the caret and shows the text with prompt
-// characters in the empty places.
+// text editor written from the callers in Infragistics.Win.UltraWinMaskedEdit, not the maker's code. The mask
+// is a string of placeholders ('#', '9', 'n' and the date/time letters take a digit; 'a', 'A' a letter or
+// digit; '&', 'C' any character; '?', 'L' a letter) and literals ('\' makes the next character a literal).
+// The editor keeps one character per placeholder, takes typed characters at the caret and shows the text with
+// prompt characters in the empty places.
 using System;
 using System.Collections;
 using System.Drawing;

@@ -1,6 +1,7 @@
-// Stand-in for the Infragistics core (Infragistics.Win embeddable editors): the editor and owner bases
-// that part 033 builds on, written from its callers, not the maker's code. An editor shows and edits one
-// value for an owner; the owner answers the editor's questions (data type, mask, colours, read-only).
+// Stand-in for the Infragistics core (Infragistics.Win embeddable editors): the editor and owner bases that
+// Infragistics.Win.UltraWinMaskedEdit builds on, written from its callers, not the maker's code. An editor
+// shows and edits one value for an owner; the owner answers the editor's questions (data type, mask, colours,
+// read-only).
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -1,6 +1,7 @@
-// Stand-in for the Infragistics core (Infragistics.Win.UltraWinEditors.EditorButtonControlBase): the
-// base of the editor controls that part 033 derives from, written from its callers, not the maker's code.
-// The control shows its editor through its control element and hands its owner information out.
+// Stand-in for the Infragistics core (Infragistics.Win.UltraWinEditors.EditorButtonControlBase): the base of
+// the editor controls that Infragistics.Win.UltraWinMaskedEdit derives from, written from its callers, not
+// the maker's code. The control shows its editor through its control element and hands its owner information
+// out.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

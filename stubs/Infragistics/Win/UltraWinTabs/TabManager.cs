@@ -1,7 +1,8 @@
 // Stand-in for the Infragistics core (Infragistics.Win.UltraWinTabs): a plain tab strip written from the
-// callers in part 032, not the maker's code. The tab manager measures the visible tabs of its provider
-// in one row (or column), lays them out in a tab area element, draws them through System.Drawing and
-// selects a tab when it is clicked (or, for a provider that auto-selects, when the mouse rests on it).
+// callers in Infragistics.Win.UltraWinDock, not the maker's code. The tab manager measures the visible tabs
+// of its provider in one row (or column), lays them out in a tab area element, draws them through
+// System.Drawing and selects a tab when it is clicked (or, for a provider that auto-selects, when the mouse
+// rests on it).
 using System;
 using System.Collections;
 using System.ComponentModel;
