@@ -776,7 +776,7 @@ namespace ValreVex.Tests
         public void SyncConfigurationMarksEveryBlockWithoutPrompting()
         {
             ArcPlusUnit unit = ArcPlusSite(2000);
-            var site = (ArcSite)unit.MySite;
+            var site = unit.MySite;
             int detected = 0;
             site.ConfigurationSynchronizer.ConfigurationChangeDetected += delegate { detected++; };
             List<string> shown = null;

@@ -112,7 +112,7 @@ namespace Infragistics.Win.UltraWinDataSource
 		{
 			object v;
 			if (m_values.TryGetValue(column, out v)) return v;
-			return column.DefaultValue ?? (column.DataType != null && column.DataType.IsValueType && !column.AllowDBNull ? Activator.CreateInstance(column.DataType) : (object)DBNull.Value);
+			return column.DefaultValue ?? (column.DataType != null && column.DataType.IsValueType && !column.AllowDBNull ? Activator.CreateInstance(column.DataType) : DBNull.Value);
 		}
 		public object GetCellValue(string key) { return GetCellValue(Band.Columns[key]); }
 		public object GetCellValue(int index) { return GetCellValue(Band.Columns[index]); }
