@@ -199,7 +199,7 @@ namespace ValreVex.Tests
                 refused = refused.InnerException;
             }
             Assert.IsType<LicenseException>(refused);
-            Assert.Throws<LicenseException>(() => new RedisArcConnection("127.0.0.1", 6379, 1));
+            Assert.Throws<LicenseException>(() => new RedisArcConnection("127.0.0.1", LocalRedis.Port, 1));
         }
 
         [Fact]
