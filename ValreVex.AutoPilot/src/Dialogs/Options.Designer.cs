@@ -1679,7 +1679,7 @@ namespace ValreVex.AutoPilot.Dialogs
 			this.chkUseDefaultCustomViewFolder.TabIndex = 0;
 			this.chkUseDefaultCustomViewFolder.Text = "Use default Custom View folder";
 			this.chkUseDefaultCustomViewFolder.UseVisualStyleBackColor = true;
-			this.chkUseDefaultCustomViewFolder.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+			this.chkUseDefaultCustomViewFolder.CheckedChanged += new System.EventHandler(this.chkUseDefaultCustomViewFolder_CheckedChanged);
 			// 
 			// tpgNavigator
 			// 
@@ -2336,7 +2336,7 @@ namespace ValreVex.AutoPilot.Dialogs
 			this.btnBrowseLogLocation.TabIndex = 4;
 			this.btnBrowseLogLocation.Text = "Browse...";
 			this.btnBrowseLogLocation.UseVisualStyleBackColor = true;
-			this.btnBrowseLogLocation.Click += new System.EventHandler(this.button1_Click);
+			this.btnBrowseLogLocation.Click += new System.EventHandler(this.btnBrowseLogLocation_Click);
 			// 
 			// lbxAvailableDrives
 			// 

@@ -260,7 +260,7 @@ namespace ValreVex.AutoPilot.Dialogs
             }
         }
 
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void chkUseDefaultCustomViewFolder_CheckedChanged(object sender, EventArgs e)
         {
             ToggleCustomViewControls();
         }
@@ -313,7 +313,7 @@ namespace ValreVex.AutoPilot.Dialogs
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnBrowseLogLocation_Click(object sender, EventArgs e)
         {
             using (SaveFileDialog dialog = new SaveFileDialog())
             {
