@@ -8,7 +8,7 @@ namespace ValreVex.AutoPilot.Dialogs
 {
     /// <summary>
     /// Archive (Tools): moves the logged data older than a date from the live log database to an
-    /// archive file (.db, or .zip compressed) with 008's DatabaseArchiver, showing its progress.
+    /// archive file (.db, or .zip compressed) with the logging library's DatabaseArchiver, showing its progress.
     /// </summary>
     internal class ArchiveDialog : Form
     {
