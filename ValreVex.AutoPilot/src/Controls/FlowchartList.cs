@@ -196,7 +196,7 @@ namespace ValreVex.AutoPilot.Controls
                 UltraGridRow row = null;
 
                 // Try to get the object under the mouse pointer
-                Infragistics.Win.UIElement objectUnderPointer = ((UltraGridBase) this.grdFlowcharts).DisplayLayout.UIElement.ElementFromPoint(new Point(e.X, e.Y));
+                Infragistics.Win.UIElement objectUnderPointer = this.grdFlowcharts.DisplayLayout.UIElement.ElementFromPoint(new Point(e.X, e.Y));
 
                 // Clicks on headers or empty space yield no row, so no menu is requested.
                 row = objectUnderPointer.GetContext(typeof (UltraGridRow)) as UltraGridRow;

@@ -427,7 +427,7 @@ namespace ValreVex.AutoPilot.Dialogs
 
         private void grdAlarms_AfterCellUpdate(object sender, CellEventArgs e)
         {
-            UltraGridRow row = e.Cell.Row as UltraGridRow;
+            UltraGridRow row = e.Cell.Row;
 
             // RowType 2 is the error mark set by ValidateRow. Any edit in the row restores the
             // root (0) or subordinate (1) icon, even if fields are still missing. RowType is

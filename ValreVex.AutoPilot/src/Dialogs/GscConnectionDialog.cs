@@ -142,11 +142,11 @@ namespace ValreVex.AutoPilot.Dialogs
 			{
 				case 0:
 					settings.Method = ConnectionMethod.Direct;
-					settings.Comport = (string)this.cboComPort.Text;
+					settings.Comport = this.cboComPort.Text;
 					break;
 				case 1:
 					settings.Method = ConnectionMethod.Dialup;
-					settings.ModemName = (string)this.cboModem.Text;
+					settings.ModemName = this.cboModem.Text;
 					settings.PhoneNumber = this.txtPhoneNumber.Text;
 					settings.InitializationString = this.txtInitString.Text;
 					break;

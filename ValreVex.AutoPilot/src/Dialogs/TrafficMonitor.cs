@@ -45,9 +45,8 @@ namespace ValreVex.AutoPilot.Dialogs
         {
             InitializeComponent();
             m_site = site;
-            // Any state other than Disconnected counts as connected here. The cast throws
-            // InvalidCastException if the site does not also implement IRemoteControlSite.
-            m_connected = (((IRemoteControlSite) site).SiteConnectionState != SiteConnectionState.NotConnected);
+            // Any state other than Disconnected counts as connected here.
+            m_connected = (site.SiteConnectionState != SiteConnectionState.NotConnected);
         }
 
         /// <summary>
@@ -96,29 +95,29 @@ namespace ValreVex.AutoPilot.Dialogs
             // removed. A site of none of these types unsubscribes nothing.
             if (m_site is ArcSite)
             {
-                ((IRemoteControlSite) m_site).ConnectionStateChanged -= arcSite_BasicConnectionStateChanged;
+                m_site.ConnectionStateChanged -= arcSite_BasicConnectionStateChanged;
 
                 if (m_connected)
                 {
-                    this.UnregisterEvents(((ArcSite) (IRemoteControlSite) m_site));
+                    this.UnregisterEvents((ArcSite) m_site);
                 }
             }
             else if (m_site is GscSite)
             {
-                ((IRemoteControlSite) m_site).ConnectionStateChanged -= gscSite_BasicConnectionStateChanged;
+                m_site.ConnectionStateChanged -= gscSite_BasicConnectionStateChanged;
 
                 if (m_connected)
                 {
-                    this.UnregisterEvents((GscSite) (IRemoteControlSite) m_site);
+                    this.UnregisterEvents((GscSite) m_site);
                 }
             }
             else if (m_site is Arc16Site)
             {
-                ((IRemoteControlSite) m_site).ConnectionStateChanged -= arc16Site_ConnectionStateChanged;
+                m_site.ConnectionStateChanged -= arc16Site_ConnectionStateChanged;
 
                 if (m_connected)
                 {
-                    this.UnregisterEvents((Arc16Site) (IRemoteControlSite) m_site);
+                    this.UnregisterEvents((Arc16Site) m_site);
                 }
             }
         }
@@ -291,7 +290,7 @@ namespace ValreVex.AutoPilot.Dialogs
                     packetType = hasNack ? MonitorPacketType.Nack : MonitorPacketType.Ack;
                 }
 
-                this.Enqueue(e.Timestamp, m.ToString(), packetType, ((IWritable) m).GetBytes());
+                this.Enqueue(e.Timestamp, m.ToString(), packetType, m.GetBytes());
             }
         }
 
@@ -306,7 +305,7 @@ namespace ValreVex.AutoPilot.Dialogs
 
             foreach (var m in packet.Messages)
             {
-                this.Enqueue(e.Timestamp, m.ToString(), MonitorPacketType.Send, ((IWritable) m).GetBytes());
+                this.Enqueue(e.Timestamp, m.ToString(), MonitorPacketType.Send, m.GetBytes());
             }
         }
 

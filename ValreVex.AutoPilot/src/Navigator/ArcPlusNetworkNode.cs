@@ -83,14 +83,14 @@ namespace ValreVex.AutoPilot.Navigator
             // while it is enumerated.
             using (NodeData.Sites.CreateReaderLock())
             {
-                // Each site must also implement IRemoteControlSite, or the casts below throw.
+                // Each site must also implement IUserConnectable, or the loop's cast throws.
                 foreach (IUserConnectable site in NodeData.Sites)
                 {
-                    if (((IRemoteControlSite)site).SiteConnectionState == SiteConnectionState.Connected)
+                    if (site.SiteConnectionState == SiteConnectionState.Connected)
                         site.Disconnect();
                     // The state is read again after Disconnect, so a site still Connecting is
                     // cancelled rather than left half-open.
-                    if (((IRemoteControlSite)site).SiteConnectionState == SiteConnectionState.Connecting)
+                    if (site.SiteConnectionState == SiteConnectionState.Connecting)
                         site.CancelConnection();
                 }
             }

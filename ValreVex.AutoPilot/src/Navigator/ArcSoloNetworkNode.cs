@@ -68,7 +68,7 @@ namespace ValreVex.AutoPilot.Navigator
                 foreach (IUserConnectable site in NodeData.Sites)
                 {
                     // Only open sites are disconnected. Closed or pending sites are skipped.
-                    if (((IRemoteControlSite)site).SiteConnectionState == SiteConnectionState.Connected)
+                    if (site.SiteConnectionState == SiteConnectionState.Connected)
                     {
                         site.Disconnect();
                     }

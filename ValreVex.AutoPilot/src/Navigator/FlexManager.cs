@@ -483,7 +483,7 @@ namespace ValreVex.AutoPilot.Navigator
         {
             if (newItem is DisplayableUnitNode)
             {
-                DataNodeBase<IUnit> unitNode = (DataNodeBase<IUnit>)(newItem as DisplayableUnitNode);
+                DataNodeBase<IUnit> unitNode = newItem as DisplayableUnitNode;
                 unitNode.NodeData.AlarmList.NewAlarm += new EventHandler<AlarmEventArgs>(AlarmList_NewAlarm);
                 // Cleared and removed alarms reuse the new-alarm handler, since all three only
                 // need the icons recomputed.
@@ -920,7 +920,7 @@ namespace ValreVex.AutoPilot.Navigator
                     AttachEventHandlers(NodeToDrop as IFlexNode);
                     if (DropNode != null)
                     {
-                        (NodeToDrop as UltraTreeNode).Reposition(DropNode, pos);
+                        NodeToDrop.Reposition(DropNode, pos);
                     }
                     NodeToDrop.ExpandAll();
                 }
@@ -928,11 +928,11 @@ namespace ValreVex.AutoPilot.Navigator
                 {
                     if (DropNode != null)
                     {
-                        (n as UltraTreeNode).Reposition(DropNode, pos);
+                        n.Reposition(DropNode, pos);
                     }
                     else
                     {
-                        (n as UltraTreeNode).Reposition(SiteManager.FlexTree.Nodes[SiteManager.FlexTree.Nodes.Count - 1], NodePosition.Next);
+                        n.Reposition(SiteManager.FlexTree.Nodes[SiteManager.FlexTree.Nodes.Count - 1], NodePosition.Next);
                     }
                 }
             }
@@ -944,7 +944,7 @@ namespace ValreVex.AutoPilot.Navigator
 
                 if (DropNode != null)
                 {
-                    ((NodeToDrop as UltraTreeNode)).Reposition(DropNode, pos);
+                    NodeToDrop.Reposition(DropNode, pos);
                 }
             }
         }
@@ -972,19 +972,19 @@ namespace ValreVex.AutoPilot.Navigator
         {
             if (Node is ArcPlusFlexNode)
             {
-                return new ArcPlusFlexNode((ArcPlusNode)(Node as ArcPlusFlexNode));
+                return new ArcPlusFlexNode(Node as ArcPlusFlexNode);
             }
             if (Node is ArcSoloFlexNode)
             {
-                return new ArcSoloFlexNode((ArcSoloNode)(Node as ArcSoloFlexNode));
+                return new ArcSoloFlexNode(Node as ArcSoloFlexNode);
             }
             if (Node is CustomViewFlexNode)
             {
-                return new CustomViewFlexNode((CustomViewNode)(Node as CustomViewFlexNode));
+                return new CustomViewFlexNode(Node as CustomViewFlexNode);
             }
             if (Node is ReportFlexNode)
             {
-                return new ReportFlexNode((ReportNode)(Node as ReportFlexNode));
+                return new ReportFlexNode(Node as ReportFlexNode);
             }
             if (Node is SnmpUnitFlexNode)
             {
@@ -1007,7 +1007,7 @@ namespace ValreVex.AutoPilot.Navigator
         {
             if (Node is IFlexNode)
             {
-                return new NavigatorNodeBase[] { Node as NavigatorNodeBase };
+                return new NavigatorNodeBase[] { Node };
             }
 
             if (Node is ArcPlusNode)

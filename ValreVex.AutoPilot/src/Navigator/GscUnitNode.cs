@@ -31,7 +31,7 @@ namespace ValreVex.AutoPilot.Navigator
             }
             set
             {
-                base.NodeData = (RemoteControls.ObjectModel.IUnit)value;
+                base.NodeData = value;
             }
         }
 

@@ -227,7 +227,7 @@ namespace ValreVex.AutoPilot.Wizards {
 			txtNetworkName.Text = networkName;
 			TSite conSettings = (TSite)network.Sites[0];
 			txtHostName.Text = conSettings.PrimaryConnection.HostName;
-			txtPassword.Text = (string)conSettings.PrimaryConnection.Password;
+			txtPassword.Text = conSettings.PrimaryConnection.Password;
 			txtUserName.Text = conSettings.PrimaryConnection.Username;
 			chkUseSSL.Checked = conSettings.PrimaryConnection.UseSsl;
 			updPort.Value = conSettings.PrimaryConnection.Port;
