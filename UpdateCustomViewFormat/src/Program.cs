@@ -31,7 +31,7 @@ namespace UpdateCustomViewFormat {
 
         private static void UpgradeCustomViewFiles()
         {
-            Console.WriteLine(String.Format("Upgrading the Custom View Files..."));
+            Console.WriteLine("Upgrading the Custom View Files...");
 
 	    // Search pattern for saved custom view files. With SearchOption.AllDirectories below,
 	    // subfolders of the views folder are searched too.

@@ -391,7 +391,7 @@ namespace ValreVex.AutoPilot.Viewer
             // Only IUserConnectable sites subscribe to this handler, so the cast holds.
             IUserConnectable site = (IUserConnectable)sender;
 
-            if (((IRemoteControlSite)site).SiteConnectionState == SiteConnectionState.Disconnected)
+            if (site.SiteConnectionState == SiteConnectionState.Disconnected)
             {
                 site.Connect();
             }
