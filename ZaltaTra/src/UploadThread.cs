@@ -74,11 +74,11 @@ namespace ZaltaTra
 
         public class ProgressEventArgs : EventArgs
         {
-            public ProgressEventArgs(string s, float a, float b)
+            public ProgressEventArgs(string stateName, float stateProgress, float overallProgress)
             {
-                StateProgress = a;
-                OverallProgress = b;
-                StateName = s;
+                StateProgress = stateProgress;
+                OverallProgress = overallProgress;
+                StateName = stateName;
             }
 
             public float StateProgress { get; set; }
@@ -117,14 +117,14 @@ namespace ZaltaTra
         /// Overall progress counts finished steps plus the current step's share; with 4 steps, step
         /// index 2 at 0.5 gives 2/4 + 0.5/4 = 0.625.
         /// </summary>
-        protected void OnProgress(float a)
+        protected void OnProgress(float stateProgress)
         {
-            float b = (float)m_CurrentStateIndex / (float)m_States.Count;
-            b += a / m_States.Count;
-            string s = m_States[m_CurrentStateIndex].Name;
+            float overallProgress = (float)m_CurrentStateIndex / (float)m_States.Count;
+            overallProgress += stateProgress / m_States.Count;
+            string stateName = m_States[m_CurrentStateIndex].Name;
             if (Progress != null)
             {
-                Progress(this,new ProgressEventArgs(s, a, b));
+                Progress(this,new ProgressEventArgs(stateName, stateProgress, overallProgress));
             }
         }
 
