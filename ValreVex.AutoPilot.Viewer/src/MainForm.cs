@@ -35,18 +35,18 @@ namespace ValreVex.AutoPilot.Viewer
                 return;
             }
 
-            string args1 = "";
+            string fileName = "";
             // Joins the arguments with single spaces so that a path split by the shell is rebuilt,
             // e.g. "C:\My" and "View.cv" become "C:\My View.cv".
             for (int i = 0; i < args.Length; i++)
             {
                 if (i > 0)
-                    args1 += " ";
+                    fileName += " ";
 
-                args1 += args[i];
+                fileName += args[i];
             }
 
-            MainForm form = new MainForm(args1);
+            MainForm form = new MainForm(fileName);
 
             Application.Run(form);
         }
