@@ -206,8 +206,8 @@ namespace ValreVex.AutoPilot
             Program.MyApplication.ShuttingDown = true;
             this.Hide();
 
-            Settings.Default.DockingAlarmList = GridLayout.Save(almAlarms, 1);
-            Settings.Default.DockingEventLIst = GridLayout.Save(evlEvents, 0);
+            Settings.Default.DockingAlarmList = GridLayout.Save(almAlarms, GridLayout.Types.Alarms);
+            Settings.Default.DockingEventLIst = GridLayout.Save(evlEvents, GridLayout.Types.Events);
 
             Settings.Default.ShowClearedAlarms = almAlarms.ShowClearedAlarms;
             Settings.Default.ShowActiveAlarmsOnly = almAlarms.ShowActiveOnly;
