@@ -456,8 +456,7 @@ namespace ValreVex.AutoPilot
             }
             else
             {
-                var frm = FindOpenCustomViewWindow(fileName);
-                return frm;
+                return FindOpenCustomViewWindow(fileName);
             }
         }
 
