@@ -429,7 +429,7 @@ namespace ValreVex.AutoPilot
             // forms must be created and shown there.
             if (this.InvokeRequired)
             {
-                this.Invoke(new DisplayCustomViewDelgate(DisplayCustomView), fileName, state, SetLocationAndSize, Top, Left, Width, Height);
+                this.Invoke(new DisplayCustomViewDelegate(DisplayCustomView), fileName, state, SetLocationAndSize, Top, Left, Width, Height);
             }
             else
             {
