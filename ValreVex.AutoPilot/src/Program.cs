@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using Log4Net = log4net;
+using log4net.Config;
 using ValreVex.Core.ApplicationEvents;
 using Infragistics.Win;
 
@@ -19,7 +19,7 @@ namespace ValreVex.AutoPilot
 			Application.SetUnhandledExceptionMode(UnhandledExceptionMode.Automatic);
 
 			// The path is relative, so log4net.config is read from the current working directory.
-			Log4Net.Config.XmlConfigurator.Configure(new System.IO.FileInfo("log4net.config"));
+			XmlConfigurator.Configure(new System.IO.FileInfo("log4net.config"));
 
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
