@@ -669,9 +669,9 @@ namespace ValreVex.AutoPilot
             FlexManager.DeleteNode(Node);
         }
 
-        internal void DeleteFileNode(string p)
+        internal void DeleteFileNode(string fileName)
         {
-            FlexManager.Remove(p);
+            FlexManager.Remove(fileName);
         }
     }
 }
