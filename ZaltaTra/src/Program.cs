@@ -18,7 +18,7 @@ namespace ZaltaTra
             // the form.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new Form1());
+            Application.Run(new MainForm());
         }
 
     }

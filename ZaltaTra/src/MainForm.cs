@@ -8,11 +8,11 @@ namespace ZaltaTra
     /// The window: picks the HEX, BIN or ZIP file and the unit, builds the upload steps and runs
     /// them, showing each step's progress and the overall progress.
     /// </summary>
-    public partial class Form1 : Form
+    public partial class MainForm : Form
     {
         private UploadThread m_Upload;
 
-        public Form1()
+        public MainForm()
         {
             InitializeComponent();
         }
@@ -55,7 +55,7 @@ namespace ZaltaTra
                 m_Upload.Cancel();
         }
 
-        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (m_Upload != null)
                 m_Upload.Cancel();
