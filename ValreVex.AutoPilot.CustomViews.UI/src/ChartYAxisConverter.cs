@@ -1,127 +1,67 @@
-using System;
-using System.Collections;
-using System.ComponentModel;
-using System.ComponentModel.Design.Serialization;
-using System.Drawing;
-using System.Globalization;
-using System.Linq;
-using System.Reflection;
-
 namespace ValreVex.AutoPilot.CustomViews.UI
 {
-    /// <summary>
-    /// Provides a cleaner menu behavior for the ChartXAxis and ChartYAxis menu items 
-    /// </summary>
-    public class ChartXAxisConverter : ChartYAxisConverter<ChartXAxis>
+    public class ChartYAxisConverter : System.ComponentModel.ExpandableObjectConverter
     {
-    }
-
-    /// <summary>
-    /// Converts <typeparamref name="TAxisType"/> to an expanded list of properties and provides 
-    /// the ability to reset the axis back to its original state
-    /// </summary>
-    /// <typeparam name="TAxisType">Either the ChartXAxis or ChartYAxis</typeparam>
-    public class ChartYAxisConverter<TAxisType> : ExpandableObjectConverter
-        where TAxisType : ChartYAxis, new()
-    {
-        /// <summary>
-        /// Only InstanceDescriptor is claimed, so the designer serializes axes through the
-        /// constructor call built in ConvertTo.
-        /// </summary>
-        public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
+        public override bool CanConvertTo(System.ComponentModel.ITypeDescriptorContext context, System.Type destinationType)
         {
-            if (destinationType == typeof(InstanceDescriptor))
-            {
+            // Only InstanceDescriptor is reported, so the designer writes the axis as a single
+            // constructor call.
+            if (destinationType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor))
                 return true;
-            }
 
             return false;
         }
-        
-        public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
-        {
-            if (destinationType == typeof(InstanceDescriptor))
-            {
-                // The cast throws if value is not a TAxisType; the converter is only meant for the
-                // axis type it is declared with.
-                var axis = (TAxisType)value;
 
-                // The Type array must match a public constructor parameter for parameter and in
-                // order, and the argument array must follow the same order. If they drift apart,
-                // GetConstructor returns null and no usable descriptor is produced.
-                return new InstanceDescriptor(
-                    value.GetType().GetConstructor(
-                        new Type[]
-                        {
-                            typeof(bool),   // TickVisible
-                            typeof(int),    // TickCount
-                            typeof(int),    // TickLength
-                            typeof(bool),   // LabelsVisible
-                            typeof(int),    // TickOffset
-                            typeof(int),    // LabelMargin
-                            typeof(bool),   // AxisVisible
-                            typeof(Color),  // AxisColor
-                            typeof(Color),  // TickColor
-                            typeof(string), // UnitsLabel
-                            typeof(int),    // DecimalPlaces
-                            typeof(float),  // MinimumValue
-                            typeof(float),  // MaximumValue
-                            typeof(bool)    // Autoscale
-                        }),
-                    new object[]
+        public override object ConvertTo(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, System.Type destinationType)
+        {
+            if (destinationType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor))
+            {
+                ChartYAxis chartYAxis = (ChartYAxis)value;
+                // The type array must match a public ChartYAxis constructor exactly in count,
+                // order and types; if it drifts, GetConstructor returns null and designer
+                // serialization of the axis fails. The value array follows the same order, for
+                // example TickCount second and AutoScale last.
+                return new System.ComponentModel.Design.Serialization.InstanceDescriptor((System.Reflection.MemberInfo)value.GetType().GetConstructor(new System.Type[14] { typeof(bool), typeof(int), typeof(int), typeof(bool), typeof(int), typeof(int), typeof(bool), typeof(System.Drawing.Color), typeof(System.Drawing.Color), typeof(string), typeof(int), typeof(float), typeof(float), typeof(bool) }), (System.Collections.ICollection)new object[14]
                     {
-                        axis.ShowTicks,
-                        axis.TickCount,
-                        axis.TickLength,
-                        axis.ShowLabels,
-                        axis.TickOffset,
-                        axis.LabelMargin,
-                        axis.Visible,
-                        axis.Color,
-                        axis.TickColor,
-                        axis.UnitsLabel,
-                        axis.DecimalPlaces,
-                        axis.Min,
-                        axis.Max,
-                        axis.AutoScale
+            (object) chartYAxis.ShowTicks,
+            (object) chartYAxis.TickCount,
+            (object) chartYAxis.TickLength,
+            (object) chartYAxis.ShowLabels,
+            (object) chartYAxis.TickOffset,
+            (object) chartYAxis.LabelMargin,
+            (object) chartYAxis.Visible,
+            (object) chartYAxis.Color,
+            (object) chartYAxis.TickColor,
+            (object) chartYAxis.UnitsLabel,
+            (object) chartYAxis.DecimalPlaces,
+            (object) chartYAxis.Min,
+            (object) chartYAxis.Max,
+            (object) chartYAxis.AutoScale
                     });
             }
-
-            // Other destination types, such as string, fall back to ExpandableObjectConverter.
             return base.ConvertTo(context, culture, value, destinationType);
         }
 
-        /// <summary>
-        /// Returning true makes the property grid rebuild the axis through CreateInstance whenever
-        /// a child property is edited.
-        /// </summary>
-        public override bool GetCreateInstanceSupported(ITypeDescriptorContext context)
+        public override bool GetCreateInstanceSupported(System.ComponentModel.ITypeDescriptorContext context)
         {
+            // Lets the property grid rebuild the axis whenever a sub-property is edited.
             return true;
         }
 
-        /// <summary>
-        /// Creates an instance of the correct chart axis type
-        /// </summary>
-        public override object CreateInstance(ITypeDescriptorContext context, IDictionary propertyValues)
+        public override object CreateInstance(System.ComponentModel.ITypeDescriptorContext context, System.Collections.IDictionary propertyValues)
         {
-            // A fresh axis starts from its own defaults, so any property missing from
-            // propertyValues keeps its default value.
-            var axis = new TAxisType();
-
-            var type = typeof(TAxisType);
+            // Starts from default settings, so any property missing from the dictionary keeps its
+            // default value.
+            ChartYAxis chartYaxis = new ChartYAxis();
+            System.Type type = typeof(ChartYAxis);
             if (propertyValues != null)
             {
-                foreach (DictionaryEntry kvp in propertyValues)
-                {
-                    // Each key is looked up as a property name on TAxisType. A key with no
-                    // matching property makes GetProperty return null and the call throws; a
-                    // read-only property also throws.
-                    type.GetProperty(kvp.Key.ToString()).SetValue(axis, kvp.Value, null);
-                }
+                // Each key must name a public property of ChartYAxis; an unknown name makes
+                // GetProperty return null and the call throws.
+                foreach (System.Collections.DictionaryEntry propertyValue in propertyValues)
+                    type.GetProperty(propertyValue.Key.ToString()).SetValue((object)chartYaxis, propertyValue.Value, (object[])null);
             }
-
-            return axis;
+            return (object)chartYaxis;
         }
     }
 }
