@@ -11,8 +11,6 @@ namespace Infragistics.Shared
 	/// </summary>
 	internal sealed class SR
 	{
-		private const string BaseName = "Infragistics.Win.UltraWinDock.strings";
-
 		private static ResourceManager resources;
 
 		private static ResourceManager Resources
@@ -20,7 +18,7 @@ namespace Infragistics.Shared
 			get
 			{
 				if (resources == null)
-					resources = new ResourceManager(BaseName, typeof(SR).Assembly);
+					resources = new ResourceManager(AssemblyRef.BaseResourceName, typeof(SR).Assembly);
 				return resources;
 			}
 		}
