@@ -289,6 +289,22 @@ namespace ValreVex.Tests
         }
 
         [Fact]
+        public void ReloadingANetworkKeepsOneUnitPerSiteLetter()
+        {
+            string text = "<Network NetworkName='N'><SiteList /><Sites>"
+                + "<Site Alias='12'><SiteLetter>0</SiteLetter><IPAddress>10.0.0.5</IPAddress></Site>"
+                + "<Site Alias='40'><SiteLetter>1</SiteLetter><IPAddress>10.0.0.5</IPAddress></Site>"
+                + "</Sites></Network>";
+            var xml = new System.Xml.XPath.XPathDocument(new System.IO.StringReader(text)).CreateNavigator().SelectSingleNode("Network");
+            ArcPlusNetwork network = new ArcPlusNetwork(xml);
+            network.LoadXml(xml);
+
+            ArcSite site = (ArcSite)network.Sites.Cast<IRemoteControlSite>().Single();
+            Assert.Equal(2, site.Units.Count);
+            Assert.NotNull(site.Arc16A);
+        }
+
+        [Fact]
         public void ChannelUpdatesStayOnWhileAnyListenerWantsThem()
         {
             ArcSite site = new ArcSite();

@@ -236,9 +236,10 @@ namespace ValreVex.RemoteControls.ArcPlus
                 throw new ArcPlusNotFoundException();
             }
 
-            // A new unit is built for every expansion entry, but for Unit1 only when the site has
-            // no units yet; a reused site reloads its existing unit instead.
-            if (siteLetter != Protocol.Packets.ArcUnitNumber.Unit1 || site.Units.Count == 0)
+            // A new unit is built for an expansion entry only when the site has no unit of that
+            // letter yet, and for Unit1 only when the site has no units yet; a reused site
+            // reloads its existing Unit1 instead.
+            if (siteLetter != Protocol.Packets.ArcUnitNumber.Unit1 ? site.GetUnit(siteLetter) == null : site.Units.Count == 0)
             {
                 ArcUnit unit;
 
