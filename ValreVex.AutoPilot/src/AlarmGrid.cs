@@ -787,14 +787,17 @@ namespace ValreVex.AutoPilot
                 {
                     FormatRow(row);
                 }
-                if (!updating)
-                {
-                    grdAlarms.EndUpdate();
-                }
             }
             catch (Exception e)
             {
                 ApplicationLog.WriteEntry(e);
+            }
+            finally
+            {
+                if (!updating)
+                {
+                    grdAlarms.EndUpdate();
+                }
             }
         }
 
