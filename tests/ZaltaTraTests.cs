@@ -173,5 +173,23 @@ namespace ValreVex.Tests
                 File.Delete(bin);
             }
         }
+
+        [Fact]
+        public void HexFileWithoutProductTagAndATrailingEmptyLineIsPlanned()
+        {
+            string hex = Path.Combine(Path.GetTempPath(), "zaltatra-" + Guid.NewGuid().ToString("N") + ".hex");
+            try
+            {
+                string error;
+                File.WriteAllText(hex, HexFile(new byte[40]) + "\r\n");
+                List<UploadStateBase> states = CreateUploadStates.Create("127.0.0.1", "", "", hex, 69, 21, out error);
+                Assert.Equal("", error);
+                Assert.Equal(new[] { "Uploading application...", "Waiting for reboot...", "Waiting for pings..." }, states.Select(s => s.Name).ToArray());
+            }
+            finally
+            {
+                File.Delete(hex);
+            }
+        }
     }
 }

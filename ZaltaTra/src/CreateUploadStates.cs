@@ -237,8 +237,8 @@ namespace ZaltaTra
             while ((line = sr.ReadLine()) != null)
             {
                 // Only Intel HEX data records, with record type "00" at characters 7 and 8, are
-                // scanned. Other record types carry no product text.
-                if (line[7] == '0' && line[8] == '0')
+                // scanned. Other record types, and empty or shorter lines, carry no product text.
+                if (line.Length > 8 && line[7] == '0' && line[8] == '0')
                 {
                     // Data bytes start at character 9. The final two characters are the record
                     // checksum and are skipped.
