@@ -302,6 +302,29 @@ namespace ValreVex.Tests
         }
 
         [Fact]
+        public void PidValidatorLogReadsBackTheEntriesItWrote()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "CoreLayerTests-" + Guid.NewGuid() + ".txt");
+            PidValidatorLog.LogPath = path;
+            var written = new ManualResetEventSlim();
+            EventHandler handler = (s, e) => written.Set();
+            PidValidatorLog.NewPidCorruptionEvent += handler;
+            try
+            {
+                PidValidatorLog.WriteEntry(EventLogEntryType.Warning, "Corrupt data from an ARC Plus cleaned Pid: 3:4:5 = 01-2C");
+                Assert.True(written.Wait(Wait));
+                IApplicationEvent read = Assert.Single(PidValidatorLog.ReadEvents());
+                Assert.Equal("Corrupt data from an ARC Plus cleaned Pid: 3:4:5 = 01-2C", read.Message);
+            }
+            finally
+            {
+                PidValidatorLog.NewPidCorruptionEvent -= handler;
+                PidValidatorLog.LogPath = null;
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void GenericBitConverterRefusesTypesItCannotConvert()
         {
             Assert.Equal(-12345, GenericBitConverter.GetValue<int>(GenericBitConverter.GetBytes(-12345)));

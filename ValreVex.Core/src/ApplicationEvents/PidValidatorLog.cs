@@ -151,14 +151,16 @@ namespace ValreVex.Core.ApplicationEvents {
 
             lock (s_lock) {
                 try {
-                    XmlDocument document = OpenApplicationEventList(path);
-                    foreach (XmlNode eventNode in document.DocumentElement.ChildNodes) {
+                    // WriteEntry keeps plain text: a header line, then a "timestamp, version, message, data"
+                    // line for each entry. The type is not kept; the entries are warnings of cleaned data.
+                    foreach (string line in File.ReadAllLines(path)) {
                         try {
-                            DateTime timestamp = DateTime.Parse(eventNode.SelectSingleNode("Timestamp").InnerText);
-                            string version = eventNode.SelectSingleNode("Version").InnerText;
-                            string message = eventNode.SelectSingleNode("Message").InnerText;
-                            EventLogEntryType type = (EventLogEntryType)int.Parse(eventNode.SelectSingleNode("EventType").InnerText);
-                            string extendedDataBase64Encoded = eventNode.SelectSingleNode("Data").InnerText;
+                            int versionStart = line.IndexOf(", ") + 2, messageStart = line.IndexOf(", ", versionStart) + 2, dataStart = line.LastIndexOf(", ") + 2;
+                            DateTime timestamp = DateTime.Parse(line.Substring(0, versionStart - 2));
+                            string version = line.Substring(versionStart, messageStart - versionStart - 2);
+                            string message = line.Substring(messageStart, dataStart - messageStart - 2);
+                            EventLogEntryType type = EventLogEntryType.Warning;
+                            string extendedDataBase64Encoded = line.Substring(dataStart);
                             byte[] extendedData = extendedDataBase64Encoded.Length == 0 ? null : Convert.FromBase64String(extendedDataBase64Encoded);
 
                             list.Add(new ApplicationEvent(timestamp, version, message, type, extendedData));
@@ -168,7 +170,8 @@ namespace ValreVex.Core.ApplicationEvents {
                         catch (ArgumentException) { }
                     }
                 }
-                catch (XmlException) { }
+                catch (IOException) { }
+                catch (UnauthorizedAccessException) { }
             }
             list.Sort(delegate (IApplicationEvent a, IApplicationEvent b) { return a.Timestamp.CompareTo(b.Timestamp); });
             return list;
