@@ -184,6 +184,35 @@ namespace ValreVex.Tests
 
         }
     
+        /// <summary>Edits answered No at the editor's "Save changes?" leave the calendar the engine reads as it was saved.</summary>
+        [Fact]
+        public void CalendarEditsDiscardedOnCloseAreNotKept()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "JetDesignTests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var saved = new ValreVex.AutoPilot.Jet.Calendars.FlowchartCalendar { FileName = Path.Combine(folder, "Plant.xml"), Id = 1 };
+            saved[0][FlowchartCalendarTime.Sunrise] = new DateTime(2000, 1, 1, 7, 0, 0);
+            saved.Save();
+            try
+            {
+                ValreVex.AutoPilot.Jet.Calendars.CalendarManager.Load(folder);
+                NavigatorJobsTests.OnSta(() =>
+                {
+                    var editor = new CalendarEditor();
+                    editor.Show();
+                    NavigatorJobsTests.Field<Infragistics.Win.UltraWinToolbars.ComboBoxTool>(editor, "m_calendarList").SelectedIndex = 0;
+                    NavigatorJobsTests.Field<Infragistics.Win.UltraWinDataSource.UltraDataSource>(editor, "udsCalendar").Rows[0]["Sunrise"] = new DateTime(2000, 1, 1, 9, 30, 0);
+                    Assert.Single(NavigatorJobsTests.Answering(f => f.DialogResult = DialogResult.No, editor.Close));
+                });
+                Assert.Equal(new DateTime(2000, 1, 1, 7, 0, 0), ValreVex.AutoPilot.Jet.Calendars.CalendarManager.Calendars.GetCalendarById(1)[0][FlowchartCalendarTime.Sunrise]);
+            }
+            finally
+            {
+                ValreVex.AutoPilot.Jet.Calendars.CalendarManager.Calendars.Clear();
+                Directory.Delete(folder, true);
+            }
+        }
+
         private static object Field(object owner, string name)
         {
             return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);

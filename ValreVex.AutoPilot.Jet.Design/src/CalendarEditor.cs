@@ -236,6 +236,14 @@ namespace ValreVex.AutoPilot.Jet.Design
 				{
 					okay = this.SaveCalendar();
 				}
+				else if(File.Exists(this.m_calendar.FileName))
+				{
+					// Edits go straight into the calendar the engine reads, so No puts back the
+					// saved times.
+					foreach(KeyValuePair<int, IDictionary<FlowchartCalendarTime, DateTime>> month in new FlowchartCalendar(this.m_calendar.FileName))
+						this.m_calendar[month.Key] = month.Value;
+					this.LoadCalendar();
+				}
 			}
 
 			return okay;
