@@ -29,6 +29,49 @@ namespace ValreVex.Tests
             }
         }
 
+        /// <summary>
+        /// The first page of the PDF as pdftoppm draws it, dpi / 72 pixels to a point.
+        /// </summary>
+        internal static System.Drawing.Bitmap RenderPage(string pdf, int dpi)
+        {
+            using (Process process = Process.Start("pdftoppm", "-r " + dpi + " -png -singlefile \"" + pdf + "\" \"" + pdf + "\""))
+                process.WaitForExit();
+            return new System.Drawing.Bitmap(pdf + ".png");
+        }
+
+        private static string FillPage(Brush brush, float x, float y, float width, float height, string name)
+        {
+            Report report = new Report();
+            ICanvas canvas = report.AddSection().AddPage(300, 300).AddCanvas(0, 0);
+            canvas.Brush = brush;
+            canvas.FillRectangle(x, y, width, height);
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), name + ".pdf");
+            report.Publish(path, FileFormat.PDF);
+            return path;
+        }
+
+        [Fact]
+        public void HorizontalBrickHatchHasAMortarLineEveryFourPointsInPdf()
+        {
+            string path = FillPage(new HatchBrush(HatchStyle.HorizontalBrick, Colors.Black, Colors.White), 40, 40, 64, 64, "report-library-brick");
+            using (System.Drawing.Bitmap page = RenderPage(path, 576))
+            {
+                int lines = 0;
+                bool wasDark = false;
+                for (int y = 42 * 8; y < 102 * 8; y++)
+                {
+                    bool dark = true;
+                    for (int x = 42 * 8; x < 102 * 8; x += 4)
+                        dark &= page.GetPixel(x, y).GetBrightness() < 0.5f;
+                    if (dark && !wasDark)
+                        lines++;
+                    wasDark = dark;
+                }
+                // 60 points of wall hold 15 courses of bricks, each under a mortar line.
+                Assert.Equal(15, lines);
+            }
+        }
+
         [Fact]
         public void ReportWithTextAndTableIsPublishedToPdf()
         {
