@@ -73,6 +73,24 @@ namespace ValreVex.Tests
         }
 
         [Fact]
+        public void GradientAtNinetyDegreesRunsFromTopToBottomOfItsAreaInPdf()
+        {
+            // The canvas stands away from the page's corner: the area is at 100,150 on the page.
+            Report report = new Report();
+            ICanvas canvas = report.AddSection().AddPage(300, 300).AddCanvas(50, 60);
+            canvas.Brush = new LinearGradientBrush(new Color(255, 0, 0), new Color(0, 0, 255), 90);
+            canvas.FillRectangle(50, 90, 160, 80);
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "report-library-gradient.pdf");
+            report.Publish(path, FileFormat.PDF);
+            using (System.Drawing.Bitmap page = RenderPage(path, 72))
+            {
+                System.Drawing.Color top = page.GetPixel(180, 152), bottom = page.GetPixel(180, 227);
+                Assert.True(top.R > 200 && top.B < 55, "top " + top);
+                Assert.True(bottom.B > 200 && bottom.R < 55, "bottom " + bottom);
+            }
+        }
+
+        [Fact]
         public void ReportWithTextAndTableIsPublishedToPdf()
         {
             Style style = new Style(new Font("DejaVu Sans", 11, FontFile), new SolidColorBrush(Colors.Black));

@@ -333,8 +333,8 @@ namespace Infragistics.Documents.Reports.Graphics
 			float scaleY = ( float )( width * Math.Abs( sinAngle ) + height * Math.Abs( cosAngle ) ) / height;
 
 			Matrix matrix = new Matrix();
-			// With prepending, the last step added applies first to a point. A point is moved to
-			// the center, rotated, scaled, then moved back.
+			// This Matrix's Prepend keeps the current matrix first, so the steps run in the order
+			// added: a point is moved to the center, scaled, rotated, then moved back.
 			matrix.Multiply( new Matrix( 1, 0, 0, 1, -centerX, -centerY ), MatrixOrder.Prepend );
 			matrix.Multiply( new Matrix( scaleX, 0, 0, scaleY, 0, 0 ), MatrixOrder.Prepend );
 			matrix.Multiply( new Matrix( cosAngle, sinAngle, -sinAngle, cosAngle, 0, 0 ), MatrixOrder.Prepend );

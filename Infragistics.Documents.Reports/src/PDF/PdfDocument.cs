@@ -752,7 +752,7 @@ namespace Infragistics.Documents.Reports.PDF
     
 					Matrix matrix = new Matrix();
 					matrix.Multiply( linearGradientDirect.Transform, MatrixOrder.Append );
-					matrix.Multiply( page.Graphics.Transformation, MatrixOrder.Append );
+					matrix.Multiply( page.Graphics.Transformation, MatrixOrder.Prepend );
 
 					pattern = new ShadingPattern( ++_indexes[3], axialShading );
 					pattern.Matrix = matrix;
@@ -778,12 +778,12 @@ namespace Infragistics.Documents.Reports.PDF
 
 					Matrix matrix = new Matrix();
 
-					matrix.Multiply( new Matrix( 1f, 0f, 0f, 1f, -radialGradientDirect.Center.X, -radialGradientDirect.Center.Y ), MatrixOrder.Append );
-					matrix.Multiply( new Matrix( sx, 0f, 0f, sy, 0f, 0f ), MatrixOrder.Append );
-					matrix.Multiply( new Matrix( 1f, 0f, 0f, 1f, radialGradientDirect.Center.X, radialGradientDirect.Center.Y ), MatrixOrder.Append );
+					matrix.Multiply( new Matrix( 1f, 0f, 0f, 1f, -radialGradientDirect.Center.X, -radialGradientDirect.Center.Y ), MatrixOrder.Prepend );
+					matrix.Multiply( new Matrix( sx, 0f, 0f, sy, 0f, 0f ), MatrixOrder.Prepend );
+					matrix.Multiply( new Matrix( 1f, 0f, 0f, 1f, radialGradientDirect.Center.X, radialGradientDirect.Center.Y ), MatrixOrder.Prepend );
 
-					matrix.Multiply( radialGradientDirect.Transform, MatrixOrder.Append );
-					matrix.Multiply( page.Graphics.Transformation, MatrixOrder.Append );
+					matrix.Multiply( radialGradientDirect.Transform, MatrixOrder.Prepend );
+					matrix.Multiply( page.Graphics.Transformation, MatrixOrder.Prepend );
 					
 					pattern = new ShadingPattern( ++_indexes[3], radialShading );
 					pattern.Matrix = matrix;
@@ -796,7 +796,7 @@ namespace Infragistics.Documents.Reports.PDF
 					TextureDirectBrush textureDirect = (TextureDirectBrush) brush;
 					Matrix matrix = new Matrix();
 					matrix.Multiply( textureDirect.Transform, MatrixOrder.Append );
-					matrix.Multiply( page.Graphics.Transformation, MatrixOrder.Append );
+					matrix.Multiply( page.Graphics.Transformation, MatrixOrder.Prepend );
 					
 					pattern = new TilingPattern( ++_indexes[3], textureDirect.Image );
 					pattern.Matrix = matrix;

@@ -175,7 +175,7 @@ namespace Infragistics.Documents.Reports.PDF.Operators
 				throw new ArgumentNullException("matrix");
 			_semaphore.Select(_state);
 			_state.Transform(matrix);
-			_matrix.Multiply(matrix, MatrixOrder.Prepend);
+			_matrix.Multiply(matrix, MatrixOrder.Append);
 		}
 
 		public void Translate(float offsetX, float offsetY)
