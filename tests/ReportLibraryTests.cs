@@ -91,6 +91,18 @@ namespace ValreVex.Tests
         }
 
         [Fact]
+        public void ChangingOneCellsSharedAlignmentLeavesTheOtherCellsAlone()
+        {
+            ITableRow row = new Report().AddSection().AddTable().AddRow();
+            ITableCell first = row.AddCell(), second = row.AddCell();
+            first.Alignment = ContentAlignment.Center;
+            second.Alignment = ContentAlignment.Center;
+            // The shared instance refuses the change; the cell takes a new ContentAlignment instead.
+            Assert.NotNull(Record.Exception(() => first.Alignment.Vertical = Alignment.Middle));
+            Assert.Equal(Alignment.Top, second.Alignment.Vertical);
+        }
+
+        [Fact]
         public void ReportWithTextAndTableIsPublishedToPdf()
         {
             Style style = new Style(new Font("DejaVu Sans", 11, FontFile), new SolidColorBrush(Colors.Black));

@@ -20,6 +20,16 @@ namespace Infragistics.Documents.Reports.Report
 
 // ----------------------------------------- CONSTRUCTORS -----------------------------------------
 
+		// The predefined instances are shared by every caller, so they are sealed: a change goes
+		// through a new instance instead of altering the alignment of every other user.
+		static ContentAlignment()
+		{
+			_alignmentLeft.Seal();
+			_alignmentCenter.Seal();
+			_alignmentRight.Seal();
+			_alignmentJustify.Seal();
+		}
+
 		/// <summary>
 		/// Initializes a new instance of the <see cref="ContentAlignment"/> class with default alignment.
 		/// </summary>
