@@ -768,6 +768,31 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
+        /// An ARC Plus network dropped on the custom navigator adds a node for the unit of each
+        /// of its sites, past a site that has no unit yet.
+        /// </summary>
+        [Fact]
+        public void NetworkDroppedOnTheCustomNavigatorAddsItsUnits()
+        {
+            var network = new ArcPlusNetwork(NewName("Plus"));
+            network.Sites.Add(new ArcSite());
+            ArcPlusUnit unit = ArcPlusSite(2000);
+            network.Sites.Add(unit.MySite);
+            WithOwnFiles(() => OnSta(() =>
+            {
+                object form = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(Program.GetType("ValreVex.AutoPilot.MainForm", true));
+                var flex = new Infragistics.Win.UltraWinTree.UltraTree();
+                var resources = new Infragistics.Win.UltraWinTree.UltraTree();
+                object manager = Create("ValreVex.AutoPilot.Navigator.FlexManager", form, flex, resources);
+                Call(manager, "Initialize", (IEnumerable<Type>)new[] { Program.GetType("ValreVex.AutoPilot.Navigator.FlexFolderNode", true) });
+                var node = resources.Nodes.Add((Infragistics.Win.UltraWinTree.UltraTreeNode)Create("ValreVex.AutoPilot.Navigator.ArcPlusNetworkNode", network));
+                node.Selected = true;
+                Call(manager, "SiteManager_FlexTree_DragDrop", flex, new DragEventArgs(new DataObject(resources.SelectedNodes), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                Assert.Same(unit, ((ValreVex.AutoPilot.Framework.Navigator.UnitNodeBase)Assert.Single(flex.Nodes.Cast<object>())).NodeData);
+            }), ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfiguration, ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfigurationBackup);
+        }
+
+        /// <summary>
         /// Sync Configuration marks every configuration block of the site to be read
         /// again, without the prompt a change reported by the unit brings, and starts the
         /// synchronizer (which reads once the site is logged in).

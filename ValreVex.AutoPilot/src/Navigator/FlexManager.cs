@@ -1033,27 +1033,26 @@ namespace ValreVex.AutoPilot.Navigator
             if (Node is NetworkNodeBase)
             {
                 var node = Node as NetworkNodeBase;
-                var returnNodes = new NavigatorNodeBase[node.NodeData.Sites.Count];
+                var returnNodes = new List<NavigatorNodeBase>();
 
-                // The array has one slot per site, and each unit overwrites that site's slot. Only
-                // the last ArcPlus or ArcSolo unit of a site is kept, and a site with neither
-                // leaves its slot null.
+                // Every ArcPlus or ArcSolo unit of every site gets a node; a site with neither
+                // adds none.
                 for (int i = 0; i < node.NodeData.Sites.Count; i++)
                 {
                     foreach (IUnit unit in node.NodeData.Sites[i].Units)
                     {
                         if (unit is ArcPlusUnit)
                         {
-                            returnNodes[i] = new ArcPlusFlexNode(new ArcPlusNode(unit as ArcPlusUnit));
+                            returnNodes.Add(new ArcPlusFlexNode(new ArcPlusNode(unit as ArcPlusUnit)));
                         }
                         if (unit is ArcSoloUnit)
                         {
-                            returnNodes[i] = new ArcSoloFlexNode(new ArcSoloNode(unit as ArcSoloUnit));
+                            returnNodes.Add(new ArcSoloFlexNode(new ArcSoloNode(unit as ArcSoloUnit)));
                         }
                     }
                 }
 
-                return returnNodes;
+                return returnNodes.ToArray();
             }
 
             return null;
