@@ -793,6 +793,46 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
+        /// A network device saved in the custom navigator is found again when loaded, and its
+        /// node's icon follows that device's pings.
+        /// </summary>
+        [Fact]
+        public void SavedNetworkDeviceNodeFollowsTheDevicesPings()
+        {
+            var network = new ValreVex.RemoteControls.Snmp.SnmpNetwork();
+            var site = new ValreVex.RemoteControls.Snmp.SnmpSite();
+            var unit = new ValreVex.RemoteControls.Snmp.SnmpUnit(site) { UnitName = NewName("Device") };
+            site.Units.Add(unit);
+            network.Sites.Add(site);
+            var networks = ValreVex.AutoPilot.Framework.SiteManager.Networks;
+            bool added = !networks.Contains(network.NetworkName);
+            if (added) networks.Add(network); else networks[network.NetworkName].Sites.Add(site);
+            try
+            {
+                OnSta(() =>
+                {
+                    var saved = new StringWriter();
+                    using (var xml = System.Xml.XmlWriter.Create(saved))
+                    {
+                        Call(Create("ValreVex.AutoPilot.Navigator.SnmpUnitFlexNode", Create("ValreVex.AutoPilot.Navigator.SnmpUnitNode", unit)), "Save", xml);
+                    }
+                    var doc = new System.Xml.XmlDocument();
+                    doc.LoadXml(saved.ToString());
+                    var node = (Infragistics.Win.UltraWinTree.UltraTreeNode)Create("ValreVex.AutoPilot.Navigator.SnmpUnitFlexNode", doc.DocumentElement);
+                    Assert.Same(unit, ((ValreVex.AutoPilot.Framework.Navigator.UnitNodeBase)node).NodeData);
+                    new Infragistics.Win.UltraWinTree.UltraTree().Nodes.Add(node);
+                    node.LeftImages.Clear();
+                    unit.RegisterPingResponse(5);
+                    Assert.Equal(1, node.LeftImages.Count);
+                });
+            }
+            finally
+            {
+                if (added) networks.Remove(network.NetworkName); else networks[network.NetworkName].Sites.Remove(site);
+            }
+        }
+
+        /// <summary>
         /// Sync Configuration marks every configuration block of the site to be read
         /// again, without the prompt a change reported by the unit brings, and starts the
         /// synchronizer (which reads once the site is logged in).

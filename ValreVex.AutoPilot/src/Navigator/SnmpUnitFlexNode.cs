@@ -45,8 +45,6 @@ namespace ValreVex.AutoPilot.Navigator
             // cannot be resolved.
             FlexManager.LoadNodes(this, parentNode);
 
-            this.SetIcon();
-
             if (SiteManager.Networks.Contains(network))
             {
                 INetwork ConnectedNetwork = SiteManager.Networks[network];
@@ -72,6 +70,8 @@ namespace ValreVex.AutoPilot.Navigator
                     }
                 }
             }
+
+            this.SetIcon();
         }
 
         /// <summary>

@@ -32,15 +32,18 @@ namespace ValreVex.AutoPilot.Navigator
             }
             set
             {
+                // The ping handler moves with the unit, so the icon follows the unit now shown.
+                NodeData.PingResponse -= new EventHandler( unit_PingResponse );
                 base.NodeData = value;
+                value.PingResponse += new EventHandler( unit_PingResponse );
             }
         }
 
         public SnmpUnitNode( SnmpUnit unit )
             : base( unit )
         {
-            // Handler is attached on creation and never removed here, so the unit keeps this node
-            // alive.
+            // Handler is attached on creation and removed only when the node takes another unit,
+            // so the unit keeps this node alive.
             unit.PingResponse += new EventHandler( unit_PingResponse );
         }
 
