@@ -28,11 +28,11 @@ namespace ValreVex.AutoPilot.Navigator
     class SnmpUnitFlexNode : SnmpUnitNode, IFlexNode, ISupportsSave, IDeletableNode
     {
         /// <summary>
-        /// Until a matching unit is found, the node keeps a placeholder unit with a null site, so a
-        /// missing network or unit name leaves it unbound but still loaded.
+        /// Until a matching unit is found, the node keeps a placeholder unit on a site of its own,
+        /// so a missing network or unit name leaves it unbound but still loaded.
         /// </summary>
         public SnmpUnitFlexNode(XmlNode parentNode)
-            : base(new SnmpUnit((SnmpSite)null))
+            : base(new SnmpUnit(new SnmpSite()))
         {
             string network = XmlProcessor.ReadValue(parentNode, "Network", "");
             string unitName = XmlProcessor.ReadValue(parentNode, "UnitName", "");
