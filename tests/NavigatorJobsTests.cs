@@ -854,6 +854,28 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
+        /// A saved ARC Solo unit whose network is no longer there loads unbound, and the custom
+        /// navigator's entries after it load too.
+        /// </summary>
+        [Fact]
+        public void NavigatorLoadsPastAnArcSoloNetworkThatIsGone()
+        {
+            string gone = NewName("Solo");
+            WithOwnFiles(() => OnSta(() =>
+            {
+                File.WriteAllText(ValreVex.AutoPilot.Framework.APPaths.UserFiles[ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfiguration],
+                    "<FlexDockConfig Version=\"1.0\"><Node Type=\"ArcSolo\"><Network>" + gone + "</Network><UnitName>Solo</UnitName></Node><Node Type=\"Folder\"><Name>Pumps</Name></Node></FlexDockConfig>");
+                object form = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(Program.GetType("ValreVex.AutoPilot.MainForm", true));
+                var flex = new Infragistics.Win.UltraWinTree.UltraTree();
+                object manager = Create("ValreVex.AutoPilot.Navigator.FlexManager", form, flex, new Infragistics.Win.UltraWinTree.UltraTree());
+                Call(manager, "Initialize", (IEnumerable<Type>)new[] { Program.GetType("ValreVex.AutoPilot.Navigator.FlexFolderNode", true) });
+                Call(manager, "Load");
+                Assert.Equal("Pumps", flex.Nodes[1].Text);
+                Call(manager, "Serialize", ValreVex.AutoPilot.Framework.APPaths.UserFiles[ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfiguration]);
+            }), ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfiguration, ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfigurationBackup);
+        }
+
+        /// <summary>
         /// Sync Configuration marks every configuration block of the site to be read
         /// again, without the prompt a change reported by the unit brings, and starts the
         /// synchronizer (which reads once the site is logged in).
