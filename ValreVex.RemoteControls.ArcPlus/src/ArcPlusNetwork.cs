@@ -236,10 +236,9 @@ namespace ValreVex.RemoteControls.ArcPlus
                 throw new ArcPlusNotFoundException();
             }
 
-            // A new unit is built for an expansion entry only when the site has no unit of that
-            // letter yet, and for Unit1 only when the site has no units yet; a reused site
+            // A new unit is built only when the site has no unit of that letter yet; a reused site
             // reloads its existing Unit1 instead.
-            if (siteLetter != Protocol.Packets.ArcUnitNumber.Unit1 ? site.GetUnit(siteLetter) == null : site.Units.Count == 0)
+            if (site.GetUnit(siteLetter) == null)
             {
                 ArcUnit unit;
 
