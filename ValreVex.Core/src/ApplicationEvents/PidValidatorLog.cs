@@ -32,31 +32,6 @@ namespace ValreVex.Core.ApplicationEvents {
             }
         }
 
-        private static XmlDocument OpenApplicationEventList(string path) {
-            XmlDocument list = new XmlDocument();
-            
-            bool createNew = true;
-            if(File.Exists(path)) {
-                try {
-                    list.Load(path);
-                    createNew = false;
-                }
-                catch (XmlException) { }
-                catch (IOException) { }
-                catch (System.Security.SecurityException) { }
-                catch (UnauthorizedAccessException) { }
-            }
-
-            if(createNew) {
-                list = new XmlDocument();
-                list.AppendChild(list.CreateXmlDeclaration("1.0", null, null));
-                XmlElement root = list.CreateElement("Events");
-                list.AppendChild(root);
-            }
-
-            return list;
-        }
-
         public static void WriteEntry(EventLogEntryType type, string message) {
             WriteEntry(type, "", message);
         }
