@@ -36,5 +36,22 @@ namespace ValreVex.Tests
             Assert.Throws<AsnException>(() => new AsnInteger().Decode(new ByteBuffer(truncated, true)));
             Assert.Throws<AsnException>(() => new AsnSequence().Decode(new ByteBuffer(new byte[] { 0x02, 0x01, 0x05 }, true)));
         }
+
+        [Fact]
+        public void EmptySequenceAndSetLeaveTheElementsAfterThem()
+        {
+            AsnApplication message = new AsnApplication();
+            message.AsnObjects.Add(new AsnSequence());
+            message.AsnObjects.Add(new AsnSet());
+            message.AsnObjects.Add(new AsnInteger(5));
+
+            AsnApplication read = new AsnApplication();
+            read.Decode(new ByteBuffer(message.Encode(), true));
+
+            Assert.Equal(3, read.AsnObjects.Count);
+            Assert.Equal(0, Assert.IsType<AsnSequence>(read.AsnObjects[0]).AsnObjects.Count);
+            Assert.Equal(0, Assert.IsType<AsnSet>(read.AsnObjects[1]).AsnObjects.Count);
+            Assert.Equal(5, Assert.IsType<AsnInteger>(read.AsnObjects[2]).Value);
+        }
     }
 }

@@ -57,9 +57,8 @@ namespace TorroVia.Encoding.Asn
 						data = buffer.Cut(0,buffer.Length);
 						indefinateFlag = true;
 					}
-					else // Null Value (octet 80)
+					else // Empty sequence (length 0): its length byte is already read
 					{
-                        buffer.Cut(0, 1); // *=* Get rid of NULL
 						return;
 					}
 				}

@@ -41,8 +41,7 @@ namespace TorroVia.Encoding.Asn
 				{
 					if(!AsnLength.Indefinate)
 					{
-						buffer.Cut(0,1); // zero-length sequence remove extra zero
-						return;
+						return; // empty set (length 0): its length byte is already read
 					}
 					else
 					{
