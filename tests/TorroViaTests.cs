@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
 using TorroVia;
 using TorroVia.Encoding.Asn;
 using Xunit;
@@ -52,6 +55,16 @@ namespace ValreVex.Tests
             Assert.Equal(0, Assert.IsType<AsnSequence>(read.AsnObjects[0]).AsnObjects.Count);
             Assert.Equal(0, Assert.IsType<AsnSet>(read.AsnObjects[1]).AsnObjects.Count);
             Assert.Equal(5, Assert.IsType<AsnInteger>(read.AsnObjects[2]).Value);
+        }
+
+        [Fact]
+        public void OidEndingInsideASubidentifierIsRefused()
+        {
+            Assert.Equal("1.3.6.1", BasicEncodingRules.ToOID(new MemoryStream(new byte[] { 0x03, 0x2B, 0x06, 0x01 })));
+
+            Task<string> truncated = Task.Run(() => BasicEncodingRules.ToOID(new MemoryStream(new byte[] { 0x03, 0x2B, 0x06, 0x81 })));
+            Assert.True(((IAsyncResult)truncated).AsyncWaitHandle.WaitOne(5000), "the decoder hangs");
+            Assert.IsType<EndOfStreamException>(truncated.Exception.InnerException);
         }
     }
 }

@@ -28,7 +28,10 @@ namespace TorroVia
 			while((val & 0x80) != 0)
 			{
 				ret <<= 7;
-				val = (byte)memorystream.ReadByte();
+				int next = memorystream.ReadByte();
+				if(next < 0)
+					throw new EndOfStreamException("The OID ends inside a subidentifier.");
+				val = (byte)next;
 				ret |= (byte)(val & 0x7F);
 			}
 
