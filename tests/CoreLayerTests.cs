@@ -415,5 +415,20 @@ namespace ValreVex.Tests
             while (cause is System.Reflection.TargetInvocationException) cause = cause.InnerException;
             Assert.IsType<LicenseException>(cause);
         }
+
+        // The shared Redis connection is kept per host and port: a second port of the same host
+        // gets a connection to that port, not the first port's.
+        [Fact]
+        public void RedisConnectionOfAnotherPortOfTheSameHostGoesToThatPort()
+        {
+            // Two ports where nothing listens.
+            var listeners = new[] { new TcpListener(IPAddress.Loopback, 0), new TcpListener(IPAddress.Loopback, 0) };
+            Array.ForEach(listeners, l => l.Start());
+            int[] ports = listeners.Select(l => ((IPEndPoint)l.LocalEndpoint).Port).ToArray();
+            Array.ForEach(listeners, l => l.Stop());
+
+            Assert.Equal(ports[0], ((IPEndPoint)RedisDictionary.Get("127.0.0.1", ports[0]).GetEndPoints().Single()).Port);
+            Assert.Equal(ports[1], ((IPEndPoint)RedisDictionary.Get("127.0.0.1", ports[1]).GetEndPoints().Single()).Port);
+        }
     }
 }

@@ -10,17 +10,18 @@ namespace ValreVex.Core.IO
         private static object sync = new object();
 
         /// <summary>
-        /// One multiplexer is shared per hostname across the process, so once a hostname is cached,
-        /// a different port is ignored. With abortConnect=false, Connect returns even while the
-        /// server is down. The lock is held during that connect.
+        /// One multiplexer is shared per hostname and port across the process. With
+        /// abortConnect=false, Connect returns even while the server is down. The lock is held
+        /// during that connect.
         /// </summary>
         public static ConnectionMultiplexer Get(string hostname, int port)
         {
             lock (sync)
             {
-                if (m_collection.ContainsKey(hostname)) return m_collection[hostname];
-                ConnectionMultiplexer connections = ConnectionMultiplexer.Connect(string.Concat(hostname, ":", port, ",abortConnect=false,syncTimeout=5000,connectTimeout=5000"));
-                m_collection.Add(hostname, connections);
+                string server = string.Concat(hostname, ":", port);
+                if (m_collection.ContainsKey(server)) return m_collection[server];
+                ConnectionMultiplexer connections = ConnectionMultiplexer.Connect(string.Concat(server, ",abortConnect=false,syncTimeout=5000,connectTimeout=5000"));
+                m_collection.Add(server, connections);
 
                 return connections;
             }
