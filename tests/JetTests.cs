@@ -6,6 +6,8 @@ using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Jet;
 using ValreVex.AutoPilot.Jet.Engine.ExecutionHelpers;
 using ValreVex.AutoPilot.Jet.ObjectSettings;
+using ValreVex.RemoteControls.ArcPlus;
+using ValreVex.RemoteControls.ObjectModel;
 using Xunit;
 
 namespace ValreVex.Tests
@@ -98,6 +100,36 @@ namespace ValreVex.Tests
 
             Assert.Equal(ActionExecutionResult.Error, result);
             Assert.Equal("Site 3 on Gone not found.", helper.LastError);
+        }
+
+        // If Relay State follows its operator: Off is not the raised relay's state, so "=" goes
+        // to the primary branch and "<>" to the alternate one.
+        [Fact]
+        public void IfRelayStateFollowsTheNotEqualOperator()
+        {
+            if (SiteManager.Networks == null) SiteManager.Initialize();
+            var network = new ArcPlusNetwork("Relay " + Guid.NewGuid().ToString("N").Substring(0, 8));
+            var site = new ArcSite();
+            var unit = new ArcPlusUnit(site);
+            site.Units.Add(unit);
+            unit.CreateDefaultUnit("Pump", 6, "");
+            network.Sites.Add(site);
+            SiteManager.Networks.Add(network);
+            try
+            {
+                ICommandChannel relay = unit.CommandChannels[0];
+                relay.RelayState = CommandRelayState.Raised;
+                ((UnitValueProviderBase)relay).SetValueReceived();
+                var settings = new IfRelayStateSettings(null) { NetworkName = network.NetworkName, SiteId = 6, ChannelNumber = 0, Value = RelayState.Off };
+                Assert.Equal(ActionExecutionResult.GotoPrimary, new IfRelayStateHelper(settings).Run());
+
+                settings.Operator = FlowchartEqualityOperator.NotEquals;
+                Assert.Equal(ActionExecutionResult.GotoAlternate, new IfRelayStateHelper(settings).Run());
+            }
+            finally
+            {
+                SiteManager.Networks.Remove(network.NetworkName);
+            }
         }
     }
 }

@@ -9,10 +9,10 @@ namespace ValreVex.AutoPilot.Jet.Engine.ExecutionHelpers {
         }
 
         /// <summary>
-        /// The operator is not consulted. The result is true only when the two values match.
+        /// Equals is true when the two values match; any other operator means not equal.
         /// </summary>
         protected bool Evaluate(bool actual, bool target) {
-            return actual == target;
+            return MySettings.Operator == FlowchartEqualityOperator.Equals ? actual == target : actual != target;
         }
     }
 }

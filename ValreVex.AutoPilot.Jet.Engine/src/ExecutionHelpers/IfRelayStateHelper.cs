@@ -58,13 +58,13 @@ namespace ValreVex.AutoPilot.Jet.Engine.ExecutionHelpers
             switch (m_channel.RelayState)
             {
                 case CommandRelayState.Off:
-                    result = MySettings.Value == RelayState.Off;
+                    result = Evaluate(true, MySettings.Value == RelayState.Off);
                     break;
                 case CommandRelayState.Raised:
-                    result = MySettings.Value == RelayState.Raised;
+                    result = Evaluate(true, MySettings.Value == RelayState.Raised);
                     break;
                 case CommandRelayState.Lowered:
-                    result = MySettings.Value == RelayState.Lowered;
+                    result = Evaluate(true, MySettings.Value == RelayState.Lowered);
                     break;
             }
 
