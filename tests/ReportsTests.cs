@@ -1,7 +1,12 @@
+using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
 using System.Globalization;
 using System.Threading;
+using ValreVex.AutoPilot.Framework;
 using ValreVex.AutoPilot.Reports;
+using ValreVex.RemoteControls.ObjectModel;
 using Xunit;
 
 namespace ValreVex.Tests
@@ -48,6 +53,30 @@ namespace ValreVex.Tests
             finally
             {
                 Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void WarningEventRowsTakeTheWarningColoursAndErrorRowsTheCriticalOnes()
+        {
+            if (SiteManager.Networks == null) SiteManager.Initialize();
+            var events = new DataTable();
+            events.Columns.Add("UTCDateTime", typeof(DateTime));
+            events.Columns.Add("NetworkName", typeof(string));
+            events.Columns.Add("UnitID", typeof(int));
+            events.Columns.Add("EventCategoryID", typeof(int));
+            events.Columns.Add("EventMessage", typeof(string));
+            foreach (var category in new[] { EventCategory.Warning, EventCategory.Error })
+            {
+                var row = new EventRow(new Report(), events.Rows.Add(DateTime.UtcNow, "Net", 1, (int)category, "Door"));
+                using (var bitmap = new Bitmap(400, 20))
+                using (var graphics = Graphics.FromImage(bitmap))
+                using (var font = new Font("Arial", 8F))
+                {
+                    row.Draw(new ReportGraphics(graphics), font, 0, 0, 400, 20);
+                    Color expected = category == EventCategory.Warning ? Report.WarningBackgroundColor : Report.CriticalBackgroundColor;
+                    Assert.Equal(expected.ToArgb(), bitmap.GetPixel(399, 10).ToArgb());
+                }
             }
         }
     }

@@ -62,13 +62,13 @@ namespace ValreVex.AutoPilot.Reports
             EventCategory category = Category;
             if (MyReport.ColorEvents)
             {
-                // Only the Warning and Error categories are coloured. Warning uses the critical
-                // colours and Error uses the warning colours.
+                // Only the Warning and Error categories are coloured. Error uses the critical
+                // colours and Warning uses the warning colours.
                 if (category == EventCategory.Warning ||
                     category == EventCategory.Error)
                 {
                     Color backColor;
-                    if (category == EventCategory.Warning)
+                    if (category == EventCategory.Error)
                     {
                         backColor = Report.CriticalBackgroundColor;
                         foreColor = Report.CriticalForegroundColor;
