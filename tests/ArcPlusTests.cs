@@ -43,6 +43,16 @@ namespace ValreVex.Tests
         }
 
         [Fact]
+        public void StatusHiddenPidIsReadInTheStatusClass()
+        {
+            // Status channel 3's hidden parameter as a unit sends it: class 0x04, member 0x80.
+            Pid parsed;
+            Assert.True(Pid.TryParse(BitConverter.GetBytes(0x04800003u), 0, PidLength.Normal, out parsed));
+            Assert.Equal(PidParameter.StatusHidden, parsed.Parameter);
+            Assert.Equal(PidBlockID.Status, parsed.BlockId);
+        }
+
+        [Fact]
         public void PidValueIsReadFromItsLengthPrefixedLayout()
         {
             Pid pid = new Pid(PidParameter.SiteName, 2);

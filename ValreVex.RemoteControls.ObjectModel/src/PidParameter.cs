@@ -213,11 +213,7 @@ namespace ValreVex.RemoteControls.ObjectModel
         kStatusSetFromMacro             = 0x0437,
         StatusBankBitmask               = 0x0438,
         StatusEmailWhenInactive         = 0x0439,
-        /// <summary>
-        /// This value has high byte 0x40, not 0x04, unlike OutputHidden at 0x0580 and AnalogHidden
-        /// at 0x0380, so it does not fall into the status class by its high byte.
-        /// </summary>
-        StatusHidden                    = 0x4080,
+        StatusHidden                    = 0x0480,
         StatusVisible                   = 0x04EE,
         StatusDebugEnable               = 0x04EF,
         StatusAll                       = 0x04FF,
