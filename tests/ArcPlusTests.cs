@@ -338,6 +338,19 @@ namespace ValreVex.Tests
         }
 
         [Fact]
+        public void AChangedParameterIsReportedByItsDictionary()
+        {
+            ArcSite site = new ArcSite();
+            ArcPlusUnit unit = new ArcPlusUnit(site);
+            site.Units.Add(unit);
+            unit.CreateDefaultUnit("Plant", 12, "");
+            ArcParameter changed = null;
+            unit.ArcData.PidChanged += (sender, e) => changed = e.ArcParameter;
+            unit.Alias = 13;
+            Assert.Same(unit.ArcData[PidParameter.SiteRemoteAlias], changed);
+        }
+
+        [Fact]
         public void EveryPidNameHasItsOwnCode()
         {
             // A received code is looked up by value; a name added on a code another name holds

@@ -333,19 +333,15 @@ namespace ValreVex.RemoteControls.ArcPlus
             return $"{Pid.Parameter.ToString().PadRight(40)} #{Pid.Channel.ToString().PadRight(5)} {HexFormatter.GetString(Data, 16, true, 16)}";
         }
 
-        /// <summary>
-        /// The dictionary is notified only when a local handler is subscribed. With no local
-        /// subscribers, the dictionary never hears of the change.
-        /// </summary>
         internal void OnPidChanged()
         {
             if (PidChanged != null)
             {
                 PidChanged(this, EventArgs.Empty); // fire local event
-
-                if (MyDictionary != null)
-                    MyDictionary.OnPidChanged(this); // fire event for the dictionary
             }
+
+            if (MyDictionary != null)
+                MyDictionary.OnPidChanged(this); // fire event for the dictionary
         }
 
         /// <summary>
