@@ -219,6 +219,20 @@ namespace ValreVex.Tests
         }
 
         [Fact]
+        public void AMissedPingKeepsAStatusChannelsState()
+        {
+            var unit = new SnmpUnit(new SnmpSite());
+            var status = new SnmpStatusChannel(unit) { OnString = "1" };
+            unit.StatusChannels.Add(status);
+            status.SetValue("1", true);
+
+            unit.RegisterPingResponse(SnmpUnit.NoResponsePing);
+
+            Assert.True(status.Value);
+            Assert.False(status.Online);
+        }
+
+        [Fact]
         public void OpaqueFloatChannelTakesTheBitsOfANegativeFloat()
         {
             var channel = new SnmpMeterChannel(new SnmpUnit(new SnmpSite())) { OpaqueFloat = true };

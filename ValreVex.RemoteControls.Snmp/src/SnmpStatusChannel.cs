@@ -59,7 +59,7 @@ namespace ValreVex.RemoteControls.Snmp
         /// <summary>
         /// Sets the value of the channel.
         /// </summary>
-        /// <param name="data">The 'object' passed here will be converted with ToString and compared with OnString.</param>
+        /// <param name="data">A bool is taken as the state; any other 'object' passed here will be converted with ToString and compared with OnString.</param>
         public void SetValue(object data, bool Online)
         {
             // A null value is ignored: Online is not updated and no event is raised.
@@ -73,7 +73,7 @@ namespace ValreVex.RemoteControls.Snmp
 
                 SetValueReceived();
 
-                bool networkValue = (data.ToString().Equals(OnString, StringComparison.CurrentCultureIgnoreCase));
+                bool networkValue = data is bool ? (bool)data : (data.ToString().Equals(OnString, StringComparison.CurrentCultureIgnoreCase));
                 // Computed before Value is overwritten. The event reports whether the state
                 // actually changed.
                 bool valueChanged = networkValue != Value;
