@@ -219,17 +219,22 @@ namespace ValreVex.Tests
         }
 
         [Fact]
-        public void AMissedPingKeepsAStatusChannelsState()
+        public void AMissedPingKeepsTheChannelsValues()
         {
             var unit = new SnmpUnit(new SnmpSite());
             var status = new SnmpStatusChannel(unit) { OnString = "1" };
+            var meter = new SnmpMeterChannel(unit) { ChannelNumber = 1, Multiplier = 0.5f };
             unit.StatusChannels.Add(status);
+            unit.MeterChannels.Add(meter);
             status.SetValue("1", true);
+            meter.SetValue("300", true);
 
             unit.RegisterPingResponse(SnmpUnit.NoResponsePing);
 
             Assert.True(status.Value);
             Assert.False(status.Online);
+            Assert.Equal(150f, meter.Value);
+            Assert.False(meter.Online);
         }
 
         [Fact]

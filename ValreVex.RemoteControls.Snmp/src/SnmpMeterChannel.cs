@@ -98,7 +98,7 @@ namespace ValreVex.RemoteControls.Snmp
         /// <summary>
         /// Sets the actual value.  This is called from the network manager.
         /// </summary>
-        /// <param name="data">The data.</param>
+        /// <param name="data">The data; a float is the channel's own value, already read and scaled.</param>
         /// <param name="Online">if set to <c>true</c> polling is online.</param>
         public void SetValue(object data, bool Online)
         {
@@ -106,7 +106,11 @@ namespace ValreVex.RemoteControls.Snmp
             try
             {
 
-                if (OpaqueFloat)
+                if (data is float)
+                {
+                    returnValue = (float)data;
+                }
+                else if (OpaqueFloat)
                 {
                     // The raw 32-bit integer, signed or unsigned, is reinterpreted as float bits; for
                     // example, 1065353216 (0x3F800000) becomes 1.0 and -1082130432 (0xBF800000) -1.0.
@@ -133,7 +137,7 @@ namespace ValreVex.RemoteControls.Snmp
 
                 // The multiplier scales the raw value; for example, a raw 2500 with a multiplier
                 // of 0.1 gives 250.
-                Value = returnValue * Multiplier;
+                Value = data is float ? returnValue : returnValue * Multiplier;
                 OnNewValue(
                     new NewValueEventArgs(
                         0,
