@@ -213,6 +213,28 @@ namespace ValreVex.Tests
             }
         }
 
+        // Format > Vertical Spacing > Remove stacks the selected controls edge to edge down from
+        // the topmost, as Horizontal Spacing > Remove does across.
+        [Fact]
+        public void EditorRemoveVerticalSpacingStacksTheSelectedControls()
+        {
+            NavigatorJobsTests.OnSta(() =>
+            {
+                var views = (IDefaultViewService)Activator.CreateInstance(Type.GetType("UpdateCustomViewFormat.DefaultViewService, UpdateCustomViewFormat", true), true);
+                using (var form = new EditorForm(new CustomViewReportPrinter(), views))
+                {
+                    form.Show();
+                    var editor = NavigatorJobsTests.Field<CustomViewEditor>(form, "ctrlEditor");
+                    StandardRectangle[] shapes = new[] { 10, 60, 150 }.Select(top => new StandardRectangle { Bounds = new Rectangle(20, top, 40, 20) }).ToArray();
+                    foreach (StandardRectangle shape in shapes)
+                        editor.Add(shape);
+                    editor.EditSelectAll();
+                    NavigatorJobsTests.Call(NavigatorJobsTests.Field<UltraToolbarsManager>(form, "mgrToolbars").Tools["VerticalRemove"], "OnItemClick");
+                    Assert.Equal(new[] { 10, 30, 50 }, shapes.Select(shape => shape.Top));
+                }
+            });
+        }
+
         internal static SqliteDatabase LogDatabase(string path, IEnumerable<ILogItem> items)
         {
             var database = new SqliteDatabase(path);

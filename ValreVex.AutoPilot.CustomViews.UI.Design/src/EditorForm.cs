@@ -1292,7 +1292,7 @@ namespace ValreVex.AutoPilot.CustomViews.UI.Design
 						this.ctrlEditor.VerticalSpacingDecrease();
 						break;
 					case "VerticalRemove":
-						this.ctrlEditor.VerticalSpacingDecrease();
+						this.ctrlEditor.VerticalSpacingRemove();
 						break;
 					case "CenterHorizontally":
 						this.ctrlEditor.CenterInFormHorizontally();
