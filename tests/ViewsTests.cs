@@ -235,6 +235,27 @@ namespace ValreVex.Tests
             });
         }
 
+        // Bind Command on a label that has no command, cancelled, leaves the label without one.
+        [Fact]
+        public void EditorBindCommandCancelledLeavesTheControlUnbound()
+        {
+            NavigatorJobsTests.OnSta(() =>
+            {
+                var views = (IDefaultViewService)Activator.CreateInstance(Type.GetType("UpdateCustomViewFormat.DefaultViewService, UpdateCustomViewFormat", true), true);
+                using (var form = new EditorForm(new CustomViewReportPrinter(), views))
+                {
+                    form.Show();
+                    var editor = NavigatorJobsTests.Field<CustomViewEditor>(form, "ctrlEditor");
+                    var label = new ValreVex.AutoPilot.CustomViews.UI.Label();
+                    editor.Add(label);
+                    editor.SetSelectedComponent(label);
+                    ToolBase bind = NavigatorJobsTests.Field<UltraToolbarsManager>(form, "mgrToolbars").Tools["BindCommand"];
+                    Assert.Single(NavigatorJobsTests.Answering(dialog => dialog.DialogResult = DialogResult.Cancel, () => NavigatorJobsTests.Call(bind, "OnItemClick")));
+                    Assert.Null(label.CommandAdaptor);
+                }
+            });
+        }
+
         internal static SqliteDatabase LogDatabase(string path, IEnumerable<ILogItem> items)
         {
             var database = new SqliteDatabase(path);

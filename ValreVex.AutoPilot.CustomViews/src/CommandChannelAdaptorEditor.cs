@@ -74,8 +74,10 @@ namespace ValreVex.AutoPilot.CustomViews
           // Raised only after every field is set, so listeners see the finished binding.
           adaptor.OnBindingChanged();
         }
+        else
+          adaptor = (CommandChannelAdaptor)value;
       }
-      // On cancel this returns the original value, or the seeded adaptor when the value was null.
+      // On cancel this returns the original value, null included.
       return adaptor;
     }
 
