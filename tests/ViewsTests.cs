@@ -256,6 +256,17 @@ namespace ValreVex.Tests
             });
         }
 
+        // A power monitor with forward power and no reflected power shows a matched load.
+        [Fact]
+        public void PowerMonitorWithNoReflectedPowerShowsVswrOneAndFullEfficiency()
+        {
+            using (var monitor = new CompositePowerMonitor { ForwardPower = 100, ReflectedPower = 0 })
+            {
+                Assert.Equal(1f, NavigatorJobsTests.Field<VswrMeter>(monitor, "m_vswr").Value);
+                Assert.Equal(100f, NavigatorJobsTests.Field<TextMeterDualInputs>(monitor, "m_efficiency").Value);
+            }
+        }
+
         internal static SqliteDatabase LogDatabase(string path, IEnumerable<ILogItem> items)
         {
             var database = new SqliteDatabase(path);

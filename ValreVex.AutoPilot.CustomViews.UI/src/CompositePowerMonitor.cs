@@ -1066,15 +1066,15 @@ namespace ValreVex.AutoPilot.CustomViews.UI
 				double forward = PowerConversion.ToWatts(this.ForwardPower, this.PowerUnits);
 				double reflected = PowerConversion.ToWatts(this.ReflectedPower, this.PowerUnits);
 
-				// A zero on either side sets all four derived meters to zero rather than calling
-				// the conversion helpers. A dead reflected channel therefore reads as VSWR 0, not
-				// 1, and a zero forward power never reaches a ratio of reflected to forward.
+				// A zero on either side sets the derived meters without calling the conversion
+				// helpers, so a zero forward power never reaches a ratio of reflected to forward.
+				// Zero reflected with forward power is a matched load: VSWR 1 and 100% efficiency.
 				if (forward == 0 || reflected == 0)
 				{
-					m_vswr.Value = 0;
+					m_vswr.Value = forward == 0 ? 0 : 1;
 					m_returnLoss.Value = 0;
 					m_rho.Value = 0;
-					m_efficiency.Value = 0;
+					m_efficiency.Value = forward == 0 ? 0 : 100;
 				}
 				else
 				{
