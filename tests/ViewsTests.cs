@@ -267,6 +267,34 @@ namespace ValreVex.Tests
             }
         }
 
+        // A status label whose unit goes into maintenance before the label has a window takes its
+        // On colours, as it does with one.
+        [Fact]
+        public void StatusLabelTakesItsOnColoursFromAChangeBeforeItHasAWindow()
+        {
+            if (SiteManager.Networks == null)
+                SiteManager.Initialize();
+            var network = new ValreVex.RemoteControls.Gsc.GscNetwork("Maintenance " + Guid.NewGuid().ToString("N").Substring(0, 8));
+            var site = new ValreVex.RemoteControls.Gsc.GscSite();
+            var unit = new ValreVex.RemoteControls.Gsc.GscUnit(site, 2, new ValreVex.RemoteControls.Gsc.Protocol.GscAlias(ValreVex.RemoteControls.Gsc.Protocol.UnitType.GX128, 0x123456));
+            site.Units.Add(unit);
+            network.Sites.Add(site);
+            SiteManager.Networks.Add(network);
+            try
+            {
+                using (var label = new StatusLabel { OnForeColor = Color.Red, OffForeColor = Color.Blue })
+                {
+                    label.ChannelAdaptor = new StatusChannelAdaptor(network.NetworkName, unit.UnitId, 0, false, StatusCondition.SiteInMaintenanceMode);
+                    unit.MaintenanceMode = true;
+                    Assert.Equal(Color.Red, label.ForeColor);
+                }
+            }
+            finally
+            {
+                SiteManager.Networks.Remove(network.NetworkName);
+            }
+        }
+
         internal static SqliteDatabase LogDatabase(string path, IEnumerable<ILogItem> items)
         {
             var database = new SqliteDatabase(path);

@@ -486,13 +486,15 @@ namespace ValreVex.AutoPilot.CustomViews.UI
                 return;
             }
             // InvokeRequired is false while no window handle exists, so this may run on the thread
-            // that raised the event. Only the field is stored then: SetValueProperties and
-            // InvalidateEx don't run, so BackColor, ForeColor and Caption are not reapplied until
-            // Value is next set.
+            // that raised the event. The field is stored and SetValueProperties reapplies BackColor,
+            // ForeColor and Caption then, but InvalidateEx doesn't run.
             if (!this.IsHandleCreated || FindForm() == null || !FindForm().IsHandleCreated)
             {
                 if (m_adaptor != null)
+                {
                     m_value = m_adaptor.Value;
+                    SetValueProperties();
+                }
                 return;
             }
             if (m_adaptor != null)
