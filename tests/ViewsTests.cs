@@ -235,9 +235,10 @@ namespace ValreVex.Tests
             });
         }
 
-        // Bind Command on a label that has no command, cancelled, leaves the label without one.
+        // Bind Command on a label and Bind Status on a LED, neither bound yet, cancelled, leave
+        // both unbound.
         [Fact]
-        public void EditorBindCommandCancelledLeavesTheControlUnbound()
+        public void EditorBindCancelledLeavesTheControlUnbound()
         {
             NavigatorJobsTests.OnSta(() =>
             {
@@ -247,11 +248,17 @@ namespace ValreVex.Tests
                     form.Show();
                     var editor = NavigatorJobsTests.Field<CustomViewEditor>(form, "ctrlEditor");
                     var label = new ValreVex.AutoPilot.CustomViews.UI.Label();
+                    var led = new RoundLed { Location = new Point(100, 0) };
                     editor.Add(label);
-                    editor.SetSelectedComponent(label);
-                    ToolBase bind = NavigatorJobsTests.Field<UltraToolbarsManager>(form, "mgrToolbars").Tools["BindCommand"];
-                    Assert.Single(NavigatorJobsTests.Answering(dialog => dialog.DialogResult = DialogResult.Cancel, () => NavigatorJobsTests.Call(bind, "OnItemClick")));
+                    editor.Add(led);
+                    foreach (string key in new[] { "BindCommand", "BindStatus" })
+                    {
+                        editor.SetSelectedComponent(key == "BindCommand" ? (IComponent)label : led);
+                        ToolBase bind = NavigatorJobsTests.Field<UltraToolbarsManager>(form, "mgrToolbars").Tools[key];
+                        Assert.Single(NavigatorJobsTests.Answering(dialog => dialog.DialogResult = DialogResult.Cancel, () => NavigatorJobsTests.Call(bind, "OnItemClick")));
+                    }
                     Assert.Null(label.CommandAdaptor);
+                    Assert.Null(led.ChannelAdaptor);
                 }
             });
         }

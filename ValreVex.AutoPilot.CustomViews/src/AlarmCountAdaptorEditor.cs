@@ -49,7 +49,7 @@ namespace ValreVex.AutoPilot.CustomViews
 				if (editor.ShowDialog() == DialogResult.OK)
 				{
 					// On OK a new adaptor replaces the old one rather than changing it, so the
-					// grid sees a new value; on cancel the original or seeded adaptor is returned.
+					// grid sees a new value; on cancel the original value is returned.
 					adaptor = new AlarmCountAdaptor();
 					adaptor.NetworkName = editor.Editor.Network;
 					adaptor.UnitNumber = editor.Editor.Unit;
@@ -63,6 +63,10 @@ namespace ValreVex.AutoPilot.CustomViews
 					// Raised only after all four binding values are set, so listeners see a
 					// complete binding.
 					adaptor.OnBindingChanged();
+				}
+				else
+				{
+					adaptor = (AlarmCountAdaptor)value;
 				}
 			}
 

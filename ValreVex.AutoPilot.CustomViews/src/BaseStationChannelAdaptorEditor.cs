@@ -49,8 +49,7 @@ namespace ValreVex.AutoPilot.CustomViews
 					dialog.Editor.SetSource(actualValue);
 				}
 
-				// On Cancel the original value is returned unchanged; a null input comes back as
-				// the prefilled adaptor, not null.
+				// On Cancel the original value is returned unchanged, null included.
 				if (dialog.ShowDialog() == DialogResult.OK)
 				{
 					// A fresh instance is built instead of mutating the passed one, so the
@@ -70,6 +69,10 @@ namespace ValreVex.AutoPilot.CustomViews
                     
                     // Raised after all four fields are set so listeners see a complete binding.
                     actualValue.OnBindingChanged();
+				}
+				else
+				{
+					actualValue = (BaseStationChannelAdaptor)value;
 				}
 			}
 			return actualValue;

@@ -84,10 +84,11 @@ namespace ValreVex.AutoPilot.CustomViews
                     // binding.
                     result.OnBindingChanged();
                 }
+                else
+                    result = (FlexNodeAdaptor)value;
             }
 
-            // On Cancel this is the passed value, or the newly built default when the value was
-            // null.
+            // On Cancel this is the passed value, null included.
             return result;
         }
 

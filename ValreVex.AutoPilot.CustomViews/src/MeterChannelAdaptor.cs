@@ -540,7 +540,7 @@ namespace ValreVex.AutoPilot.CustomViews
                 dlg.Editor.SetSource(adaptor);
 
                 // On OK a new adaptor is built instead of changing the one passed in. On cancel
-                // the passed or seeded adaptor is returned as it was.
+                // the passed value is returned as it was, null included.
                 if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     adaptor = new MeterChannelAdaptor();
@@ -562,6 +562,8 @@ namespace ValreVex.AutoPilot.CustomViews
                     adaptor.MeterSourceType = dlg.MeterSourceType;
                     adaptor.OnBindingChanged();
                 }
+                else
+                    adaptor = (MeterChannelAdaptor)value;
             }
 
             return adaptor;

@@ -270,6 +270,10 @@ namespace ValreVex.AutoPilot.CustomViews
 					// binding.
 					lds.OnBindingChanged();
 				}
+				else
+				{
+					lds = (PingAdaptor)value;
+				}
 			}
 
 			return lds;

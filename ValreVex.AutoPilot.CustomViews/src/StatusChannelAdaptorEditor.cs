@@ -54,6 +54,10 @@ namespace ValreVex.AutoPilot.CustomViews
 					previousCondition = dialog.StatusCondition;
 					adaptor.OnBindingChanged();
 				}
+				else
+				{
+					adaptor = (StatusChannelAdaptor)value;
+				}
 			}
 			return adaptor;
 		}

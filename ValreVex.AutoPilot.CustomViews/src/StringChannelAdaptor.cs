@@ -102,6 +102,10 @@ namespace ValreVex.AutoPilot.CustomViews
 					adaptor = new StringChannelAdaptor(dialog.Editor.Network, dialog.Editor.Unit, dialog.Editor.Channel, dialog.Editor.AutoSetProperties);
 					adaptor.OnBindingChanged();
 				}
+				else
+				{
+					adaptor = (StringChannelAdaptor)value;
+				}
 			}
 			return adaptor;
 		}

@@ -125,6 +125,10 @@ namespace ValreVex.AutoPilot.CustomViews
 					adaptor = new TimerChannelAdaptor(dialog.Editor.Network, dialog.Editor.Unit, dialog.Editor.Channel, dialog.Editor.AutoSetProperties);
 					adaptor.OnBindingChanged();
 				}
+				else
+				{
+					adaptor = (TimerChannelAdaptor)value;
+				}
 			}
 			return adaptor;
 		}
