@@ -876,6 +876,44 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
+        /// Favourites whose network or unit was not found at load are saved with the names they
+        /// were loaded with, so they bind again once the network or unit is back.
+        /// </summary>
+        [Fact]
+        public void UnboundFavouritesKeepTheirLinkWhenSaved()
+        {
+            string gone = NewName("Gone");
+            string[] entries =
+            {
+                "<Node Type=\"SnmpUnit\"><Network>Network Devices</Network><UnitName>" + gone + "</UnitName></Node>",
+                "<Node Type=\"ArcSolo\"><Network>" + gone + "</Network><UnitName>Solo</UnitName></Node>",
+                "<Node Type=\"ArcPlus\"><Network>" + gone + "</Network><Alias>12</Alias></Node>",
+                "<Node Type=\"GscUnit\"><Network>" + gone + "</Network><UnitName>Gsc</UnitName></Node>",
+            };
+            WithOwnFiles(() => OnSta(() =>
+            {
+                string path = ValreVex.AutoPilot.Framework.APPaths.UserFiles[ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfiguration];
+                File.WriteAllText(path, "<FlexDockConfig Version=\"1.0\">" + string.Concat(entries) + "</FlexDockConfig>");
+                object form = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(Program.GetType("ValreVex.AutoPilot.MainForm", true));
+                object manager = Create("ValreVex.AutoPilot.Navigator.FlexManager", form, new Infragistics.Win.UltraWinTree.UltraTree(), new Infragistics.Win.UltraWinTree.UltraTree());
+                Call(manager, "Initialize", (IEnumerable<Type>)new[] { Program.GetType("ValreVex.AutoPilot.Navigator.FlexFolderNode", true) });
+                Call(manager, "Load");
+                Call(manager, "Serialize", path);
+                var saved = new System.Xml.XmlDocument();
+                saved.Load(path);
+                var nodes = saved.DocumentElement.SelectNodes("Node");
+                Assert.Equal(entries.Length, nodes.Count);
+                for (int i = 0; i < entries.Length; i++)
+                {
+                    var entry = new System.Xml.XmlDocument();
+                    entry.LoadXml(entries[i]);
+                    foreach (System.Xml.XmlNode setting in entry.DocumentElement.ChildNodes)
+                        Assert.Equal(setting.OuterXml, nodes[i].SelectSingleNode(setting.Name).OuterXml);
+                }
+            }), ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfiguration, ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfigurationBackup);
+        }
+
+        /// <summary>
         /// Sync Configuration marks every configuration block of the site to be read
         /// again, without the prompt a change reported by the unit brings, and starts the
         /// synchronizer (which reads once the site is logged in).

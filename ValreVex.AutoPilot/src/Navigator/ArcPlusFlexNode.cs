@@ -22,6 +22,8 @@ namespace ValreVex.AutoPilot.Navigator
     [FlexTypeName("ArcPlus")]
     class ArcPlusFlexNode : ArcPlusNode, IFlexNode, ISupportsSave, IDeletableNode
     {
+        private ushort m_loadedAlias;
+
         /// <summary>
         /// Builds a node from a saved layout element, then binds it to the live unit whose network
         /// name and alias match the saved values.
@@ -31,6 +33,10 @@ namespace ValreVex.AutoPilot.Navigator
         {
             string network = XmlProcessor.ReadValue(parentNode, "Network", "");
             int alias = XmlProcessor.ReadValue(parentNode, "Alias", 0);
+            // The placeholder keeps the saved network, and Save the saved alias, so an unbound node
+            // saves the same link again.
+            NodeData.MySite.NetworkName = network;
+            m_loadedAlias = (ushort)alias;
 
             // A missing Guid gets a fresh one, so a layout saved without Guids still loads with a
             // distinct tag per node.
@@ -96,8 +102,9 @@ namespace ValreVex.AutoPilot.Navigator
             xml.WriteStartElement("Node");
             XmlProcessor.AddAttribute(xml, "Type", FlexTypeNameAttribute.ReadFlexTypeName(this));
 
-            // Falls back to 0 when reading the alias throws, so the element is still written.
-            ushort alias = 0;
+            // Falls back to the alias the node was loaded with (0 for a copied node) when reading
+            // the alias throws, as it does on the placeholder of an unbound node.
+            ushort alias = m_loadedAlias;
 
             try
             {

@@ -18,11 +18,12 @@ namespace ValreVex.AutoPilot.Navigator
 
         /// <summary>
         /// Rebuilds a favourite from saved XML. It starts with a placeholder unit on a site and
-        /// network of its own so the base has data, then binds to the first unit of the first
-        /// ArcSolo site in the saved network.
+        /// network of its own (named as saved, so an unbound favourite saves the same link again)
+        /// so the base has data, then binds to the first unit of the first ArcSolo site in the
+        /// saved network.
         /// </summary>
         public ArcSoloFlexNode(XmlNode parentNode) 
-            : base(new ArcSoloUnit(new ArcSoloSite(new ArcSoloNetwork())))        
+            : base(new ArcSoloUnit(new ArcSoloSite(new ArcSoloNetwork(XmlProcessor.ReadValue(parentNode, "Network", "")))))        
         {
             
             // A missing Network value falls back to empty, which matches no network and keeps the

@@ -27,6 +27,9 @@ namespace ValreVex.AutoPilot.Navigator
         {
             string netName = XmlProcessor.ReadValue( parentNode, "Network", "" );
             string unitName = XmlProcessor.ReadValue( parentNode, "UnitName", "" );
+            // The placeholder keeps the saved names, so an unbound node saves the same link again.
+            NodeData.MySite.NetworkName = netName;
+            NodeData.UnitName = unitName;
             // A missing Guid gets a fresh one, so older layouts still load with a unique tag.
             Tag = XmlProcessor.ReadValue( parentNode, "Guid", Guid.NewGuid().ToString() );
 

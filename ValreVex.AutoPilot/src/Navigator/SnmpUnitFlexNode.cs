@@ -29,13 +29,15 @@ namespace ValreVex.AutoPilot.Navigator
     {
         /// <summary>
         /// Until a matching unit is found, the node keeps a placeholder unit on a site of its own,
-        /// so a missing network or unit name leaves it unbound but still loaded.
+        /// so a missing network or unit name leaves it unbound but still loaded. The placeholder
+        /// takes the saved unit name, so an unbound node saves the same link again.
         /// </summary>
         public SnmpUnitFlexNode(XmlNode parentNode)
             : base(new SnmpUnit(new SnmpSite()))
         {
             string network = XmlProcessor.ReadValue(parentNode, "Network", "");
             string unitName = XmlProcessor.ReadValue(parentNode, "UnitName", "");
+            NodeData.UnitName = unitName;
 
             // A saved Guid is kept so the node's identity survives a reload; older entries without
             // one get a fresh Guid.
