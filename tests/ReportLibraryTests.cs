@@ -103,6 +103,18 @@ namespace ValreVex.Tests
         }
 
         [Fact]
+        public void ChangingOnePatternedTextsAlignmentLeavesTheOtherTextsAlone()
+        {
+            ISection section = new Report().AddSection();
+            IText first = section.AddText(), second = section.AddText();
+            first.ApplyPattern(new TextPattern());
+            second.ApplyPattern(new TextPattern());
+            // Both hold the pattern's shared Left preset, which refuses the change.
+            Assert.NotNull(Record.Exception(() => first.Alignment.Horizontal = Alignment.Center));
+            Assert.Equal(Alignment.Left, second.Alignment.Horizontal);
+        }
+
+        [Fact]
         public void ReportWithTextAndTableIsPublishedToPdf()
         {
             Style style = new Style(new Font("DejaVu Sans", 11, FontFile), new SolidColorBrush(Colors.Black));

@@ -10,14 +10,22 @@ namespace Infragistics.Documents.Reports.Report
 	{
 		#region "_alignmentConstants"
 		/// <summary>
-		/// Shared presets. Any change made through Horizontal or Vertical is subject to
-		/// VerifyNotSealed.
+		/// Shared presets, sealed, so a change through Horizontal or Vertical throws instead of
+		/// altering every text and pattern that uses them.
 		/// </summary>
 		private static TextAlignment _alignmentLeft    = new TextAlignment(Alignment.Left);
 		private static TextAlignment _alignmentCenter  = new TextAlignment(Alignment.Center);
 		private static TextAlignment _alignmentRight   = new TextAlignment(Alignment.Right);
 		private static TextAlignment _alignmentJustify = new TextAlignment(Alignment.Justify);
 		#endregion "_alignmentConstants"
+
+		static TextAlignment()
+		{
+			_alignmentLeft.Seal();
+			_alignmentCenter.Seal();
+			_alignmentRight.Seal();
+			_alignmentJustify.Seal();
+		}
 
 		private Alignment _h;
 		private Alignment _v;
