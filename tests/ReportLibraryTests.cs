@@ -115,6 +115,14 @@ namespace ValreVex.Tests
         }
 
         [Fact]
+        public void SelfClosingEncryptorKeepsItsCipher()
+        {
+            Report report = new Report();
+            report.Load(new System.IO.StringReader("<Report><Preferences><PDF><Encryptor Cipher=\"AES\"/></PDF></Preferences></Report>"));
+            Assert.Equal(Infragistics.Documents.Reports.PDF.CipherType.AES, report.Preferences.PDF.Encryptor.Cipher);
+        }
+
+        [Fact]
         public void ReportWithTextAndTableIsPublishedToPdf()
         {
             Style style = new Style(new Font("DejaVu Sans", 11, FontFile), new SolidColorBrush(Colors.Black));

@@ -412,13 +412,12 @@ namespace Infragistics.Documents.Reports.Report.IO.XML
 
 		private void LoadEncryptor(Preferences.PDF.IEncryptor encryptor)
 		{
-			// This return precedes the Cipher read, so a self-closing Encryptor element leaves
-			// Cipher unchanged even when the attribute is present.
-			if (_reader.IsEmptyElement) return;
-
 			// Parsed case-sensitively; a name that is not a CipherType member throws
-			// ArgumentException.
+			// ArgumentException. Read before the empty-element return, so a self-closing
+			// Encryptor element still sets its Cipher.
 			encryptor.Cipher = (Infragistics.Documents.Reports.PDF.CipherType)Enum.Parse(typeof(Infragistics.Documents.Reports.PDF.CipherType), GetAttribute("Cipher", "Default"), false);
+
+			if (_reader.IsEmptyElement) return;
 
 			while (true)
 			{
