@@ -122,6 +122,33 @@ namespace ValreVex.Tests
             Assert.Equal(Infragistics.Documents.Reports.PDF.CipherType.AES, report.Preferences.PDF.Encryptor.Cipher);
         }
 
+        /// <summary>
+        /// The bottom edge of each word's box on the first page, as pdftotext -bbox gives it.
+        /// </summary>
+        private static System.Collections.Generic.Dictionary<string, float> WordBottoms(string pdf)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("pdftotext", "-bbox \"" + pdf + "\" -");
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            var bottoms = new System.Collections.Generic.Dictionary<string, float>();
+            using (Process process = Process.Start(start))
+                foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(process.StandardOutput.ReadToEnd(), "yMax=\"([0-9.]+)\">([^<]*)</word>"))
+                    bottoms[m.Groups[2].Value] = float.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+            return bottoms;
+        }
+
+        [Fact]
+        public void QuickTextWindowsLineEndIsOneLineBreak()
+        {
+            Report report = new Report();
+            report.AddSection().AddQuickText("First\r\nSecond\nThird").Font = new Font("DejaVu Sans", 11, FontFile);
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "report-library-quicktext.pdf");
+            report.Publish(path, FileFormat.PDF);
+            var bottoms = WordBottoms(path);
+            float lineHeight = bottoms["Third"] - bottoms["Second"];
+            Assert.InRange(bottoms["Second"] - bottoms["First"], lineHeight - 1, lineHeight + 1);
+        }
+
         [Fact]
         public void ReportWithTextAndTableIsPublishedToPdf()
         {

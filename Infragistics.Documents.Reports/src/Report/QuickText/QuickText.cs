@@ -852,6 +852,7 @@ namespace Infragistics.Documents.Reports.Report.QuickText
 
 			Word word;
 			word = null;
+			char previous = '\0';
 
 			foreach(char c in content)
 			{ 
@@ -871,10 +872,12 @@ namespace Infragistics.Documents.Reports.Report.QuickText
 						break;
 					case '\n':
 					case '\r':
+						// "\r\n" is one line break: its '\n' adds no second EOL.
+						if (c == '\n' && previous == '\r')
+							break;
 						EOL eol;
 						eol = new EOL();
-						// A line break has a fixed width of 10 whatever the font, and '\r' and
-						// '\n' each make their own EOL, so "\r\n" gives two line breaks.
+						// A line break has a fixed width of 10 whatever the font.
 						eol.Width = 10;
 
 						units.Add(eol);
@@ -899,6 +902,7 @@ namespace Infragistics.Documents.Reports.Report.QuickText
 
 						break;
 				}
+				previous = c;
 			}
 
 			// Empty content still yields one zero-width word, so the block lays out a single empty
