@@ -150,6 +150,35 @@ namespace ValreVex.Tests
         }
 
         [Fact]
+        public void MetafileTextOnItsBaselineSitsBelowTextOnItsBottom()
+        {
+            // A placeable metafile, 1440 units to the inch: a 36-point font, then "Hg" aligned on its
+            // baseline (TA_BASELINE, 24) and "Ok" on its bottom (TA_BOTTOM, 8), both at y = 720.
+            var data = new System.IO.MemoryStream();
+            var w = new System.IO.BinaryWriter(data);
+            w.Write(0x9AC6CDD7); w.Write((short)0);
+            foreach (short v in new short[] { 0, 0, 2880, 1440, 1440 }) w.Write(v);
+            w.Write(0); w.Write((short)0); w.Write(new byte[18]);
+            w.Write(13); w.Write((short)0x02FB); w.Write((short)-720); w.Write(new byte[18]);
+            w.Write(4); w.Write((short)0x012D); w.Write((short)0);
+            foreach (var text in new[] { new { Align = 24, Word = "Hg", X = 100 }, new { Align = 8, Word = "Ok", X = 1400 } })
+            {
+                w.Write(4); w.Write((short)0x012E); w.Write((short)text.Align);
+                w.Write(7); w.Write((short)0x0521); w.Write((short)2); w.Write(System.Text.Encoding.ASCII.GetBytes(text.Word));
+                w.Write((short)720); w.Write((short)text.X);
+            }
+            w.Write(3); w.Write((short)0);
+
+            Report report = new Report();
+            report.AddSection().AddMetafile(new Metafile(data));
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "report-library-metafile.pdf");
+            report.Publish(path, FileFormat.PDF);
+            var bottoms = WordBottoms(path);
+            // Both stand on one line; the baseline-aligned word drops below it by the font's descent.
+            Assert.True(bottoms["Hg"] > bottoms["Ok"] + 3, "Hg " + bottoms["Hg"] + ", Ok " + bottoms["Ok"]);
+        }
+
+        [Fact]
         public void ReportWithTextAndTableIsPublishedToPdf()
         {
             Style style = new Style(new Font("DejaVu Sans", 11, FontFile), new SolidColorBrush(Colors.Black));

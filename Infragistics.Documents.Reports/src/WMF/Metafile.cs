@@ -820,16 +820,16 @@ namespace Infragistics.Documents.Reports.WMF
             x -= deltaX;
 
             float deltaY = 0.0f;
-            // 24 covers both the baseline and bottom bits, so it is checked before baseline alone.
+            // Baseline (24) includes the bottom bit (8), so it is checked before bottom alone.
             if ((textAlignment & 24) == 24)
-            {
-                // Bottom
-                deltaY = height;
-            }
-            else if ((textAlignment & 8) == 8)
             {
                 // Base line
                 deltaY = emHeight;
+            }
+            else if ((textAlignment & 8) == 8)
+            {
+                // Bottom
+                deltaY = height;
             }
             // Convert Y to the point that points to the top-left corner of the text.
             y -= deltaY;
