@@ -39,5 +39,19 @@ namespace ValreVex.Tests
                 Assert.Contains("North pump: 3 alarms", extracted);
             }
         }
+
+        [Fact]
+        public void MonospacedFontIsMarkedFixedPitchInPdf()
+        {
+            // The font descriptor's Flags take bit 1 from the 'post' table's isFixedPitch field.
+            Infragistics.Documents.Reports.Report.Report report = new Infragistics.Documents.Reports.Report.Report();
+            Infragistics.Documents.Reports.Report.Text.IText text = report.AddSection().AddText();
+            text.AddContent("Site 12", new Infragistics.Documents.Reports.Report.Text.Style(new Infragistics.Documents.Reports.Graphics.Font("DejaVu Sans Mono", 11,
+                "/usr/share/fonts/truetype/dejavu/DejaVuSansMono.ttf"), new Infragistics.Documents.Reports.Graphics.SolidColorBrush(Infragistics.Documents.Reports.Graphics.Colors.Black)));
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "report-fonts-mono.pdf");
+            report.Publish(path, FileFormat.PDF);
+            string pdf = System.Text.Encoding.GetEncoding(28591).GetString(System.IO.File.ReadAllBytes(path));
+            Assert.Equal(1, int.Parse(System.Text.RegularExpressions.Regex.Match(pdf, @"/Flags (\d+)").Groups[1].Value) & 1);
+        }
     }
 }

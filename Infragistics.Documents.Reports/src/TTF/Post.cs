@@ -34,9 +34,10 @@ internal class Post
 		// Skips the leading 32-bit field.
 		reader.ReadInt();
 		_italicAngle = reader.ReadInt();
-		// Skips two 32-bit fields before the fixed-pitch flag.
-		reader.ReadInt();
-		reader.ReadInt ();
+		// Skips the two 16-bit fields, underline position and thickness, before the fixed-pitch
+		// flag.
+		reader.ReadShort();
+		reader.ReadShort ();
 		_isFixedPitch = reader.ReadUInt();
 	}
 	#endregion // Methods
