@@ -264,16 +264,16 @@ namespace Infragistics.Win.UltraWinDock
 			// collection.
 			pane.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 
+			// The group sees ItemRemoving while the pane is still in the list and ItemRemoved once
+			// it is gone.
+			this.ownerPane.ItemRemoving( pane );
+
 			// the pane may have been removed during an event
 			if ( this.manager != null )
 			{
 				this.manager.PaneRemoved( pane );
 				
 			}
-
-			// The group sees ItemRemoving while the pane is still in the list and ItemRemoved once
-			// it is gone.
-			this.ownerPane.ItemRemoving( pane );
 
 			this.InternalRemove( pane );
 
