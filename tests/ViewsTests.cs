@@ -218,20 +218,14 @@ namespace ValreVex.Tests
         [Fact]
         public void EditorRemoveVerticalSpacingStacksTheSelectedControls()
         {
-            NavigatorJobsTests.OnSta(() =>
+            OnEditor((form, editor) =>
             {
-                var views = (IDefaultViewService)Activator.CreateInstance(Type.GetType("UpdateCustomViewFormat.DefaultViewService, UpdateCustomViewFormat", true), true);
-                using (var form = new EditorForm(new CustomViewReportPrinter(), views))
-                {
-                    form.Show();
-                    var editor = NavigatorJobsTests.Field<CustomViewEditor>(form, "ctrlEditor");
-                    StandardRectangle[] shapes = new[] { 10, 60, 150 }.Select(top => new StandardRectangle { Bounds = new Rectangle(20, top, 40, 20) }).ToArray();
-                    foreach (StandardRectangle shape in shapes)
-                        editor.Add(shape);
-                    editor.EditSelectAll();
-                    NavigatorJobsTests.Call(NavigatorJobsTests.Field<UltraToolbarsManager>(form, "mgrToolbars").Tools["VerticalRemove"], "OnItemClick");
-                    Assert.Equal(new[] { 10, 30, 50 }, shapes.Select(shape => shape.Top));
-                }
+                StandardRectangle[] shapes = new[] { 10, 60, 150 }.Select(top => new StandardRectangle { Bounds = new Rectangle(20, top, 40, 20) }).ToArray();
+                foreach (StandardRectangle shape in shapes)
+                    editor.Add(shape);
+                editor.EditSelectAll();
+                NavigatorJobsTests.Call(NavigatorJobsTests.Field<UltraToolbarsManager>(form, "mgrToolbars").Tools["VerticalRemove"], "OnItemClick");
+                Assert.Equal(new[] { 10, 30, 50 }, shapes.Select(shape => shape.Top));
             });
         }
 
@@ -240,25 +234,34 @@ namespace ValreVex.Tests
         [Fact]
         public void EditorBindCancelledLeavesTheControlUnbound()
         {
+            OnEditor((form, editor) =>
+            {
+                var label = new ValreVex.AutoPilot.CustomViews.UI.Label();
+                var led = new RoundLed { Location = new Point(100, 0) };
+                editor.Add(label);
+                editor.Add(led);
+                foreach (string key in new[] { "BindCommand", "BindStatus" })
+                {
+                    editor.SetSelectedComponent(key == "BindCommand" ? (IComponent)label : led);
+                    ToolBase bind = NavigatorJobsTests.Field<UltraToolbarsManager>(form, "mgrToolbars").Tools[key];
+                    Assert.Single(NavigatorJobsTests.Answering(dialog => dialog.DialogResult = DialogResult.Cancel, () => NavigatorJobsTests.Call(bind, "OnItemClick")));
+                }
+                Assert.Null(label.CommandAdaptor);
+                Assert.Null(led.ChannelAdaptor);
+            });
+        }
+
+        // Runs a test on a shown custom view editor, with the view service UpdateCustomViewFormat
+        // hands its editors.
+        private static void OnEditor(Action<EditorForm, CustomViewEditor> test)
+        {
             NavigatorJobsTests.OnSta(() =>
             {
                 var views = (IDefaultViewService)Activator.CreateInstance(Type.GetType("UpdateCustomViewFormat.DefaultViewService, UpdateCustomViewFormat", true), true);
                 using (var form = new EditorForm(new CustomViewReportPrinter(), views))
                 {
                     form.Show();
-                    var editor = NavigatorJobsTests.Field<CustomViewEditor>(form, "ctrlEditor");
-                    var label = new ValreVex.AutoPilot.CustomViews.UI.Label();
-                    var led = new RoundLed { Location = new Point(100, 0) };
-                    editor.Add(label);
-                    editor.Add(led);
-                    foreach (string key in new[] { "BindCommand", "BindStatus" })
-                    {
-                        editor.SetSelectedComponent(key == "BindCommand" ? (IComponent)label : led);
-                        ToolBase bind = NavigatorJobsTests.Field<UltraToolbarsManager>(form, "mgrToolbars").Tools[key];
-                        Assert.Single(NavigatorJobsTests.Answering(dialog => dialog.DialogResult = DialogResult.Cancel, () => NavigatorJobsTests.Call(bind, "OnItemClick")));
-                    }
-                    Assert.Null(label.CommandAdaptor);
-                    Assert.Null(led.ChannelAdaptor);
+                    test(form, NavigatorJobsTests.Field<CustomViewEditor>(form, "ctrlEditor"));
                 }
             });
         }
