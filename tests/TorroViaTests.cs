@@ -58,6 +58,13 @@ namespace ValreVex.Tests
         }
 
         [Fact]
+        public void NegativeIntegerInMinimalFormIsDecodedNegative()
+        {
+            Assert.Equal(-1, BasicEncodingRules.ToInteger32(new MemoryStream(new byte[] { 0x01, 0xFF })));
+            Assert.Equal(200u, BasicEncodingRules.ToUnsignedInteger32(new MemoryStream(new byte[] { 0x01, 0xC8 })));
+        }
+
+        [Fact]
         public void OidEndingInsideASubidentifierIsRefused()
         {
             Assert.Equal("1.3.6.1", BasicEncodingRules.ToOID(new MemoryStream(new byte[] { 0x03, 0x2B, 0x06, 0x01 })));

@@ -374,7 +374,7 @@ namespace TorroVia
 			
 			if(length > 0)
 			{
-				Ret = (byte)memorystream.ReadByte();
+				Ret = (sbyte)memorystream.ReadByte(); // the first byte carries the sign
 				length--;
 				while(length > 0)
 				{
@@ -394,7 +394,7 @@ namespace TorroVia
 		/// <returns>uint</returns>
 		public static uint ToUnsignedInteger32(MemoryStream memorystream)
 		{
-			return (uint)ToInteger32(memorystream);
+			return (uint)ToUnsignedInteger64(memorystream);
 		}
 
 		/// <summary>
