@@ -35,7 +35,7 @@ namespace ValreVex.RemoteControls.ArcSolo.Macros
 
         /// <summary>
         /// Prefers the vocabulary file under common application data and falls back to the embedded
-        /// resource only when the file is missing; other I/O errors propagate.
+        /// resource only when the file or its folder is missing; other I/O errors propagate.
         /// </summary>
         public void ReadVocabularyFile()
         {
@@ -51,7 +51,7 @@ namespace ValreVex.RemoteControls.ArcSolo.Macros
                     Dictionary = new EsiWordCollection(dictionary);
                 }
             }
-            catch (FileNotFoundException)
+            catch (IOException ex) when (ex is FileNotFoundException || ex is DirectoryNotFoundException)
             {
                 using (Stream dictionary = Assembly.GetAssembly(GetType()).GetManifestResourceStream("ValreVex.RemoteControls.ArcPlus.Esi.EsiVocab.xml"))
                 {
