@@ -893,13 +893,11 @@ namespace ValreVex.RemoteControls.ArcPlus
                                 case PidParameter.FlowIndex:
                                 case PidParameter.FlowStatus:
                                 case PidParameter.FlowTotalizer:
-                                    // Indexes Units by unit number, which assumes the list order
-                                    // matches ArcUnitNumber values.
-                                    s = ((ArcPlusMeterChannel)Units[(int)e.Packet.ArcUnitNumber].MeterChannels[p.Channel]).UpdatesEnabled;
+                                    s = ((ArcPlusMeterChannel)GetUnit(e.Packet.ArcUnitNumber).MeterChannels[p.Channel]).UpdatesEnabled;
                                     break;
 
                                 case PidParameter.AlarmStatus:
-                                    s = ((ArcPlusStatusChannel)Units[(int)e.Packet.ArcUnitNumber].StatusChannels[p.Channel]).UpdatesEnabled;
+                                    s = ((ArcPlusStatusChannel)GetUnit(e.Packet.ArcUnitNumber).StatusChannels[p.Channel]).UpdatesEnabled;
                                     break;
 
                                 case PidParameter.CompleteMacroSetup:
@@ -912,7 +910,7 @@ namespace ValreVex.RemoteControls.ArcPlus
 
                                 case PidParameter.CommandIndex:
                                 case PidParameter.ControlSetup:
-                                    s = ((ArcPlusCommandChannel)Units[(int)e.Packet.ArcUnitNumber].CommandChannels[p.Channel]).UpdatesEnabled;
+                                    s = ((ArcPlusCommandChannel)GetUnit(e.Packet.ArcUnitNumber).CommandChannels[p.Channel]).UpdatesEnabled;
                                     break;
                             }
 
