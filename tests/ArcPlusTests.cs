@@ -193,6 +193,21 @@ namespace ValreVex.Tests
         }
 
         [Fact]
+        public void TcpAssemblerEmitsAHeaderOnlyPacket()
+        {
+            TcpPacketAssembler assembler = new TcpPacketAssembler();
+            List<byte[]> assembled = new List<byte[]>();
+            assembler.PacketAssembled += (s, e) => assembled.Add(e.GetBuffer());
+            byte[] packet = new byte[] { 10, 0, 1, 0, 0, 0, 0xA, 0xB, 0xC, 0xD };
+
+            assembler.ReadData(new byte[] { 6, 0, 1, 0, 0, 0 }.Concat(packet).ToArray());
+
+            Assert.Equal(2, assembled.Count);
+            Assert.Equal(new byte[] { 6, 0, 1, 0, 0, 0 }, assembled[0]);
+            Assert.Equal(packet, assembled[1]);
+        }
+
+        [Fact]
         public void ReceivedMessagesAreFramedBeforeTheLicenceRefusesThem()
         {
             // A PID value answering a subscription (DataResponse, the Update message): 4-byte
