@@ -208,6 +208,21 @@ namespace ValreVex.Tests
         }
 
         [Fact]
+        public void UdpAssemblerEmitsEachDatagramHeaderOnlyOnesToo()
+        {
+            UdpPacketAssembler assembler = new UdpPacketAssembler();
+            List<byte[]> assembled = new List<byte[]>();
+            assembler.PacketAssembled += (s, e) => assembled.Add(e.GetBuffer());
+            byte[] packet = new byte[] { 0, 0, 0, 1, 0, 0, 0, 0xA, 0xB, 0xC };
+
+            assembler.ReadData(new byte[] { 0, 0, 0, 1, 0, 0, 0 });
+            assembler.ReadData(packet);
+
+            Assert.Equal(2, assembled.Count);
+            Assert.Equal(packet, assembled[1]);
+        }
+
+        [Fact]
         public void ReceivedMessagesAreFramedBeforeTheLicenceRefusesThem()
         {
             // A PID value answering a subscription (DataResponse, the Update message): 4-byte

@@ -45,6 +45,13 @@ namespace ValreVex.RemoteControls.ArcPlus.IO
                             }
                             m_packetLength = data.Length;
                             m_state = ReadState.Packet;
+                            if (m_bufferIndex == m_packetLength)
+                            {
+                                byte[] result = new byte[m_packetLength];
+                                System.Buffer.BlockCopy(m_packetBuffer, 0, result, 0, m_packetLength);
+                                OnPacketAssembled(new PacketAssembledEventArgs(result));
+                                Reset();
+                            }
                         }
                         break;
                     case ReadState.Packet:
