@@ -47,8 +47,8 @@ namespace ValreVex.RemoteControls.ArcPlus.Protocol.Messages {
       public override byte[] GetBytes() {
          byte[] payload = base.GetBytes();
 
-         Nonce.CopyTo(payload, MessageHeaderSize);
-         Salt.CopyTo(payload, MessageHeaderSize + MsgSecureNonce.NonceSize);
+         Nonce?.CopyTo(payload, MessageHeaderSize);
+         Salt?.CopyTo(payload, MessageHeaderSize + MsgSecureNonce.NonceSize);
          
          return payload;
       }
