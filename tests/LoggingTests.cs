@@ -1,8 +1,11 @@
 using System;
+using System.Collections.ObjectModel;
 using System.Data.Common;
 using System.IO;
 using System.Linq;
 using ValreVex.AutoPilot.Logging;
+using ValreVex.AutoPilot.Logging.LogItems;
+using ValreVex.RemoteControls.ArcSolo;
 using ValreVex.RemoteControls.ObjectModel;
 using Xunit;
 
@@ -83,6 +86,30 @@ namespace ValreVex.Tests
                 File.WriteAllText(Path.Combine(database.Folder, "Northern - Rx2 (5).txt"), "");
                 database.RenameNetwork("North", "South");
                 Assert.Equal(new[] { "Northern - Rx2 (5).txt", "South - Tx1 (4).txt" }, Directory.GetFiles(database.Folder).Select(Path.GetFileName).OrderBy(n => n));
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
+
+        /// <summary>A PTT sample that cannot be stored fails its batch: nothing of it is committed.</summary>
+        [Fact]
+        public void PttSampleThatCannotBeStoredRollsBackItsBatch()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "pttlog-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(root);
+            if (ValreVex.AutoPilot.Framework.SiteManager.Networks == null)
+                ValreVex.AutoPilot.Framework.SiteManager.Initialize();
+            try
+            {
+                var database = new SqliteDatabase(Path.Combine(root, "Log.db"));
+                using (IDatabaseConnectionManager connection = database.CreatePttConnection())
+                    database.ExecuteNonQuery(connection, "DROP TABLE PttData");
+                var sample = new PttLog(new ArcherUnit(), new PttSnapshot { Timestamp = DateTime.UtcNow, FwdPower = 20, RefPower = 1, PttStatus = true });
+                Assert.Throws<LoggingException>(() => database.LogPtt(new Collection<PttLog> { sample }));
+                using (IDatabaseConnectionManager connection = database.CreatePttConnection())
+                    Assert.Equal(0L, database.CreateDataSet(connection, "SELECT COUNT(*) FROM PttEvents").Tables[0].Rows[0][0]);
             }
             finally
             {

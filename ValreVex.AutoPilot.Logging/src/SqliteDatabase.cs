@@ -1062,6 +1062,7 @@ namespace ValreVex.AutoPilot.Logging
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
