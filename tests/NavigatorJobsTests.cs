@@ -768,6 +768,39 @@ namespace ValreVex.Tests
         }
 
         /// <summary>
+        /// A navigator save reads the tree on the window's thread: one started while that thread
+        /// is still changing the tree writes the tree as the change leaves it.
+        /// </summary>
+        [Fact]
+        public void NavigatorSaveReadsTheTreeOnTheWindowsThread()
+        {
+            WithOwnFiles(() => OnSta(() =>
+            {
+                string path = ValreVex.AutoPilot.Framework.APPaths.UserFiles[ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfiguration];
+                object form = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(Program.GetType("ValreVex.AutoPilot.MainForm", true));
+                var flex = new Infragistics.Win.UltraWinTree.UltraTree();
+                Assert.NotEqual(IntPtr.Zero, flex.Handle);
+                object manager = Create("ValreVex.AutoPilot.Navigator.FlexManager", form, flex, new Infragistics.Win.UltraWinTree.UltraTree());
+                Call(manager, "Initialize", (IEnumerable<Type>)new[] { Program.GetType("ValreVex.AutoPilot.Navigator.FlexFolderNode", true) });
+                Call(manager, "AddFlexFolder", new object[] { null });
+                Func<bool, bool> saved = folder =>
+                {
+                    for (DateTime end = DateTime.Now.AddSeconds(5); DateTime.Now < end; Thread.Sleep(20))
+                    {
+                        Application.DoEvents();
+                        if (File.Exists(path) && File.ReadAllText(path).Contains("New Folder") == folder) return true;
+                    }
+                    return false;
+                };
+                Assert.True(saved(true));
+                Call(manager, "Save");
+                Thread.Sleep(500);
+                flex.Nodes[0].Remove();
+                Assert.True(saved(false));
+            }), ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfiguration, ValreVex.AutoPilot.Framework.AutoPilotUserFile.FlexDockConfigurationBackup);
+        }
+
+        /// <summary>
         /// An ARC Plus network dropped on the custom navigator adds a node for the unit of each
         /// of its sites, past a site that has no unit yet.
         /// </summary>

@@ -384,19 +384,28 @@ namespace ValreVex.AutoPilot.Navigator
                 {
                     xml.WriteStartElement("FlexDockConfig");
                     xml.WriteAttributeString("Version", "1.0");
-                    foreach (UltraTreeNode node in SiteManager.FlexTree.Nodes)
+                    // The nodes are read on the tree's own thread, where drops, sorts and deletes
+                    // change them; the file is still written on this thread.
+                    MethodInvoker saveNodes = delegate
                     {
-                        try
+                        foreach (UltraTreeNode node in SiteManager.FlexTree.Nodes)
                         {
-                            var savable = node as ISupportsSave;
-                            if (savable != null)
-                                savable.Save(xml);
+                            try
+                            {
+                                var savable = node as ISupportsSave;
+                                if (savable != null)
+                                    savable.Save(xml);
+                            }
+                            catch (SaveXmlException ex)
+                            {
+                                ApplicationLog.WriteFormattedEntry(ex, "Unable to save flex data for {0}.", node.ToString());
+                            }
                         }
-                        catch (SaveXmlException ex)
-                        {
-                            ApplicationLog.WriteFormattedEntry(ex, "Unable to save flex data for {0}.", node.ToString());
-                        }
-                    }
+                    };
+                    if (SiteManager.FlexTree.InvokeRequired)
+                        SiteManager.FlexTree.Invoke(saveNodes);
+                    else
+                        saveNodes();
                     xml.WriteEndElement();
                     xml.Save(fileName);
                 }
