@@ -251,6 +251,24 @@ namespace ValreVex.Tests
             });
         }
 
+        // A button whose command sets its caption shows Caption read-only in Properties, also
+        // with a button beside it selected too; that button, bound to no command, keeps it editable.
+        [Fact]
+        public void EditorLocksTheAutomaticCaptionOfTheBoundButtonOnly()
+        {
+            OnEditor((form, editor) =>
+            {
+                var bound = new CommandButton { CommandAdaptor = new CommandChannelAdaptor("Plant.cv", 0, 0, true, CommandAction.Navigate) };
+                var free = new CommandButton { Location = new Point(100, 0) };
+                editor.Add(bound);
+                editor.Add(free);
+                editor.SetSelectedComponent(bound);
+                editor.EditSelectAll();
+                Assert.Equal("Navigate to Plant", bound.Caption);
+                Assert.Equal(new[] { true, false }, new[] { bound, free }.Select(b => TypeDescriptor.GetProperties(b)["Caption"].IsReadOnly));
+            });
+        }
+
         // Runs a test on a shown custom view editor, with the view service UpdateCustomViewFormat
         // hands its editors.
         private static void OnEditor(Action<EditorForm, CustomViewEditor> test)

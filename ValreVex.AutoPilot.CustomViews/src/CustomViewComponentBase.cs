@@ -1,8 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using ValreVex.AutoPilot.CustomViews.UI;
 using ValreVex.AutoPilot.CustomViews.UI.Design;
@@ -88,6 +88,7 @@ namespace ValreVex.AutoPilot.CustomViews
         private StatusVisibility m_visibility;
         private StatusChannelAdaptor m_visibilityAdaptor;
         private Font m_font;
+        private ReadOnlyPropertiesProvider m_readOnlyProvider;
 
         #endregion
 
@@ -1109,15 +1110,12 @@ namespace ValreVex.AutoPilot.CustomViews
 
         protected virtual void SetAutomaticProperties(bool b)
         {
-            PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(this);
-            // This clears the read-only flag on every property of the control, so anything locked
-            // by an earlier SetAutomaticProperty becomes editable after the command adaptor
-            // resolves.
-            foreach (PropertyDescriptor pd in properties)
+            // This drops the read-only flags this control's SetAutomaticProperty calls set, so
+            // anything they locked becomes editable after the command adaptor resolves; every
+            // property is back to what its own ReadOnly attribute says.
+            if (m_readOnlyProvider != null)
             {
-                Attribute attr = pd.Attributes[typeof(ReadOnlyAttribute)];
-                FieldInfo field = attr.GetType().GetField("isReadOnly", BindingFlags.Instance | BindingFlags.NonPublic) ?? attr.GetType().GetField("<IsReadOnly>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic); // the second name is Mono's
-                field.SetValue(attr, false);
+                m_readOnlyProvider.ReadOnly.Clear();
             }
         }
 
@@ -1694,12 +1692,49 @@ namespace ValreVex.AutoPilot.CustomViews
         protected void SetReadOnlyProperty(string propertyName, bool value) {
             PropertyDescriptor prop = TypeDescriptor.GetProperties(this)[propertyName];
             if (prop != null) {
-                ReadOnlyAttribute attr = (ReadOnlyAttribute)prop.Attributes[typeof(ReadOnlyAttribute)];
-                // This writes the private isReadOnly field of the attribute object itself, through
-                // reflection, because ReadOnlyAttribute exposes no setter. Every descriptor that
-                // holds that same attribute instance sees the change.
-                FieldInfo field = attr.GetType().GetField("isReadOnly", BindingFlags.Instance | BindingFlags.NonPublic) ?? attr.GetType().GetField("<IsReadOnly>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic); // the second name is Mono's
-                field.SetValue(attr, value);
+                // The flag is kept for this control alone: its own type description provider hands
+                // the property out with a ReadOnlyAttribute of that value. The attribute objects
+                // are shared by every control and type that declares or inherits the property.
+                if (m_readOnlyProvider == null) {
+                    m_readOnlyProvider = new ReadOnlyPropertiesProvider(TypeDescriptor.GetProvider(this));
+                    TypeDescriptor.AddProvider(m_readOnlyProvider, this);
+                }
+                m_readOnlyProvider.ReadOnly[propertyName] = value;
+            }
+        }
+
+        /// <summary>
+        /// Describes one control as its parent provider does, but for the properties named in
+        /// ReadOnly, which get copies that carry a ReadOnlyAttribute of the stored value.
+        /// </summary>
+        private class ReadOnlyPropertiesProvider : TypeDescriptionProvider {
+            public readonly Dictionary<string, bool> ReadOnly = new Dictionary<string, bool>();
+
+            public ReadOnlyPropertiesProvider(TypeDescriptionProvider parent) : base(parent) { }
+
+            public override ICustomTypeDescriptor GetTypeDescriptor(Type objectType, object instance) {
+                return new Descriptor(base.GetTypeDescriptor(objectType, instance), ReadOnly);
+            }
+
+            private class Descriptor : CustomTypeDescriptor {
+                private Dictionary<string, bool> m_readOnly;
+
+                public Descriptor(ICustomTypeDescriptor parent, Dictionary<string, bool> readOnly) : base(parent) {
+                    m_readOnly = readOnly;
+                }
+
+                public override PropertyDescriptorCollection GetProperties() {
+                    return GetProperties(null);
+                }
+
+                public override PropertyDescriptorCollection GetProperties(Attribute[] attributes) {
+                    List<PropertyDescriptor> properties = new List<PropertyDescriptor>();
+                    foreach (PropertyDescriptor pd in base.GetProperties(attributes)) {
+                        bool value;
+                        properties.Add(m_readOnly.TryGetValue(pd.Name, out value) ? TypeDescriptor.CreateProperty(pd.ComponentType, pd, new ReadOnlyAttribute(value)) : pd);
+                    }
+                    return new PropertyDescriptorCollection(properties.ToArray());
+                }
             }
         }
 
