@@ -95,6 +95,32 @@ namespace ValreVex.Tests
             }
         }
 
+        // A docked pane toggled to floating reports itself floating, and toggled again goes back to its side.
+        [Fact]
+        public void ToggledPaneFloatsAndDocksBack()
+        {
+            NavigatorJobsTests.OnSta(ToggleTwice);
+        }
+
+        private static void ToggleTwice()
+        {
+            using (Form form = new Form())
+            using (UltraDockManager manager = new UltraDockManager())
+            {
+                form.ClientSize = new Size(600, 400);
+                TextBox navigator = new TextBox { Name = "Navigator" };
+                form.Controls.Add(navigator);
+                manager.HostControl = form;
+                DockableControlPane pane = (DockableControlPane)manager.DockControls(new Control[] { navigator }, DockedLocation.DockedLeft, ChildPaneStyle.VerticalSplit).Panes[0];
+                form.Show();
+
+                pane.ToggleDockState();
+                Assert.Equal(DockedState.Floating, pane.DockedState);
+                pane.ToggleDockState();
+                Assert.Equal(DockedLocation.DockedLeft, pane.DockAreaPane.DockedLocation);
+            }
+        }
+
         private static void Pump(Form form)
         {
             for (int i = 0; i < 20; i++)

@@ -1863,7 +1863,7 @@ namespace Infragistics.Win.UltraWinDock
 				if ( null == parent )
 					throw new System.NotSupportedException( SR.GetString("LE_V2_Exception_11") );
 
-				if ( DockedLocation.FloatingOnTop != parent.DockedLocation )
+				if ( DockedLocation.Floating != parent.DockedLocation )
 					return DockedState.Docked;
 				else
 					return DockedState.Floating;
